@@ -1,0 +1,9 @@
+namespace Assets.CodeBase.Data
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class MapData
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using CodeBase.Gameplay.BehaviourModules;
+using CodeBase.Gameplay.Bosses;
+using CodeBase.Gameplay.Common;
+using CodeBase.Infrastructure.Systems;
+using Entitas;
+
+namespace CodeBase.Gameplay.Bosses.Common.Systems
+{
+  /// <summary>
+  /// Stops effect emission on every boss when an end-emit ability becomes ready and active.
+  /// </summary>
+  public class EndEmitEffectsAbilitySystem : BufferedExecuteSystem<BossEntity>
+  {
+    private readonly IGroup<GameEntity> _bosses;
+    private readonly IGroup<BossEntity> _abilities;
+    private readonly List<GameEntity> _bossBuffer;
+
+    public EndEmitEffectsAbilitySystem(GameContext game, BossContext boss) : base(2)
+    {
+      _bosses = game.GetGroup(GameMatcher.AllOf(GameMatcher.Boss));
+      _abilities = boss.GetGroup(BossMatcher.AllOf(BossMatcher.EndEmitEffectsAbility,
+        BossMatcher.ActiveAbility, BossMatcher.Ready));
+      _bossBuffer = new List<GameEntity>(2);
+    }
+
+    public override void Execute()
+    {
+      foreach (GameEntity boss in _bosses.GetEntities(_bossBuffer))
+      {
+        foreach (BossEntity ability in _abilities.GetEntities(Buffer))
+        {
+          ability.isReady = false;
+
+          // Assumes each boss carries an EmitEffects behaviour; the group does not require
+          // GameMonster.
+          boss.GameMonster.GetBehaviour<EmitEffects>().SwitchOff();
+        }
+      }
+    }
+  }
+}

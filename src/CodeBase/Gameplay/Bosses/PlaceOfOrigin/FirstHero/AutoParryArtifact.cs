@@ -1,0 +1,12 @@
+using Entitas.CodeGeneration.Attributes;
+
+namespace CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero
+{
+    /// <summary>
+    /// Boss-context marker for the auto-parry artifact.
+    /// </summary>
+    [Boss]
+    public class AutoParryArtifact : Entitas.IComponent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+using XNode;
+
+namespace CodeBase.Gameplay.WeaponMoveSets
+{
+  [CreateAssetMenu(menuName ="Greedventory/Weapon Move Sequence", fileName = "moveSequence")]
+  public class MoveSequence : NodeGraph
+  {
+  }
+}

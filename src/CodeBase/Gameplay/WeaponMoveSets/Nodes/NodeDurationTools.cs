@@ -1,0 +1,6 @@
+namespace CodeBase.Gameplay.WeaponMoveSets.Nodes
+{
+  public class NodeDurationTools
+  {
+  }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+namespace CodeBase.View.Components.VisualFx
+{
+    /// <summary>
+    /// Pushes the object sideways from where it stood when the shake began, with an oscillation
+    /// that dies away over time.
+    /// </summary>
+    public class TransformShaker : MonoBehaviour
+    {
+        [SerializeField]
+        private TweenVibrationSettings _vibrationSettings;
+        private Vector3 _initialPos;
+        
+        private bool _right;
+
+        public void Shake(bool right)
+        {
+            _right = right;
+            CreateVibrationTween();
+        }
+
+        private LTDescr CreateVibrationTween()
+        {
+            // The rest position is captured again on every shake, so a new shake started mid-shake
+            // treats the shifted position as its rest point.
+            _initialPos = transform.localPosition;
+            return LeanTween.value(gameObject, t => Vibration(t), 0f, 1.0f, _vibrationSettings.Time);
+        }
+    
+        private void Vibration(float t)
+        {
+            var settings = _vibrationSettings;
+            // Sine wave divided by a term growing with t squared. With the defaults, t=0 gives 0
+            // and t=1 gives sin(16)/8.5, about -0.034, times Amplitude 0.1.
+            float vect =
+                Mathf.Sin((float) t * settings.Frequency * settings.ScaleTime) / (t * t * settings.ScaleTime * settings.ScaleTime * settings.Descending + 0.5f);
+            Vector3 dir = _right ? Vector3.right : Vector3.left;
+            transform.localPosition = _initialPos + dir * (vect * settings.Amplitude);
+        }
+
+        [System.Serializable]
+        private class TweenVibrationSettings
+        {
+            public float Time = 0.2f;
+            public float Amplitude = 0.1f;
+            public float Descending = 1f;
+            public float Frequency = 8f;
+            public float ScaleTime = 2f;
+        }
+    }
+}

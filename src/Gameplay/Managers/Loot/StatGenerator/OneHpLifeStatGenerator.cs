@@ -1,0 +1,36 @@
+using Assets.CodeBase.Gameplay.Mechanics.Items;
+
+namespace Gameplay.Managers.Loot.StatGenerator
+{
+    public class OneHpLifeStatGenerator : RandomStatGenerator
+    {
+        private const float WeightPrice = .9f;
+
+        /// <summary>
+        /// Offered only for rings that don't have the effect yet, so it can't be granted twice.
+        /// </summary>
+        public override bool Prepare(Item item)
+        {
+            return item.IsRing() && !item.OneHpLife;
+        }
+
+        /// <summary>
+        /// All or nothing: either the full price is paid or nothing changes and 0 is returned.
+        /// </summary>
+        public override float Generate(Item item, float maxWeight)
+        {
+            if (WeightPrice > maxWeight)
+            {
+                return 0;
+            }
+
+            item.OneHpLife = true;
+            return WeightPrice;
+        }
+
+        public override float MinWeightRequired(Item item)
+        {
+            return WeightPrice;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Mechanics;
+
+namespace Gameplay.Managers.Loot.StatGenerator
+{
+    /// <summary>
+    /// Uses the shared resist rules with no level requirement.
+    /// </summary>
+    public class ResistBloodGenerator : ResistsGenerator
+    {
+        public override StatsMain GetStat()
+        {
+            return StatsMain.ResistBlood;
+        }
+    }
+}

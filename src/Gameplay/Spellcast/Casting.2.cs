@@ -1,0 +1,4 @@
+namespace Gameplay.Spellcast
+{
+    public class Casting : Entitas.IComponent { }
+}

@@ -1,0 +1,4 @@
+namespace Gameplay.Spellcast
+{
+    public class Succeeded : Entitas.IComponent { }
+}

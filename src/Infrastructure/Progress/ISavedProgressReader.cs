@@ -1,0 +1,9 @@
+using Assets.CodeBase.Data;
+
+namespace Infrastructure.Progress
+{
+    public interface ISavedProgressReader
+    {
+        void LoadProgress(ProgressData progress);
+    }
+}

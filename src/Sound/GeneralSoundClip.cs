@@ -1,0 +1,82 @@
+namespace Sound
+{
+  /// <summary>
+  /// Unknown is 0, the default of an unset field. The other cues are grouped by hundreds: 1xx gear
+  /// and bags, 2xx items, 3xx trade, 4xx menus, 5xx doors, 6xx quick bar, 7xx goals, 8xx generic
+  /// UI.
+  /// </summary>
+  public enum GeneralSoundClip
+  {
+    Unknown,
+    OpenGear = 101,
+    CloseGear = 102,
+    OpenBag = 103,
+    CloseBag = 104,
+    TakeItem = 201,
+    PutItem = 202,
+    DropItem = 203,
+    SwapItem = 204,
+    AcquiredItem = 205,
+    LostItem = 206,
+    GrabAllLoot = 209,
+    NotEnoughGold = 213,
+    InventoryFull = 214,
+    CannotDropQuestItem = 215,
+    BrokenItem = 216,
+    AscendedItem = 217,
+    OpenLootBag = 218,
+    CloseLootBag = 219,
+    OpenTrade = 301,
+    CloseTrade = 302,
+    BoughtItem = 303,
+    SoldItem = 304,
+    OpenWoundMenu = 401,
+    CloseWoundMenu = 402,
+    WoundFound = 408,
+    OpenMenu = 403,
+    CloseMenu = 404,
+    NewEntryWiki = 405,
+    OpenWiki = 406, 
+    CloseWiki = 407,
+    LevelUpAccepted = 408,
+    OpenedLevelUpWindow = 409,
+    ClosedLevelUpWindow = 410,
+    HeroChoseDialogOption = 411,
+    HeroOnHoverDialogOption = 412,
+    FillingGold = 413,
+    HeroResurrection = 414,
+    /// <summary>
+    /// Door feedback cues, which line up with the DoorLockReason cases and the distance check.
+    /// </summary>
+    Locked = 501,
+    Unlocked = 502,
+    EnteredDoor = 503,
+    TooFar = 504,
+    NotOperable = 505,
+    NotOpenedThisSide = 506,
+    UsedQuickBarItem = 601,
+    QuickBarItemCantBeUsed = 602,
+    UsedRing = 603,
+    SelectedNextRing = 605,
+    OutOfStamina = 606,
+    AchievementUnlocked = 701,
+    ChangedGoal = 702,
+    CompletedGoal = 703,
+    DeniedSound = 801,
+    EntrySelected = 802,
+    ClickedButton = 803,
+    PlusClickedButton = 804,
+    MinusClickedButton = 805,
+    CancelButton = 806,
+    OkButton = 807,
+    ResetButton = 808,
+    QuestTabSelected = 809,
+    GenericTabSelected = 810,
+    CheckmarkOn = 811,
+    CheckmarkOff = 812,
+    CreatedProfile = 813,
+    DeletedProfile = 814,
+    TypingSoundProfile = 815,
+    HoverButton = 816
+  }
+}
