@@ -1,0 +1,6 @@
+namespace Assets.CodeBase.Infrastructure.GameplayStates
+{
+    public interface IGameplayState
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections;
+using UnityEngine;
+
+namespace Assets.CodeBase.Infrastructure
+{
+  public interface ICoroutineRunner
+  {
+    Coroutine StartCoroutine(IEnumerator routine);
+  }
+}

@@ -1,0 +1,9 @@
+namespace Assets.CodeBase.Infrastructure.TimeService
+{
+  public interface ITime
+  {
+    float Current { get; }
+    float DeltaTime { get; }
+    float FixedDeltaTime { get; }
+  }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Plugins.States
+{
+    public interface IExitable
+    {
+        void Exit();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Plugins.States
+{
+    public interface IPayloadedState<TPayload> : IExitable
+    {
+        void Enter(TPayload payload);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Plugins.States
+{
+    public interface IState : IExitable
+    {
+        void Enter();
+    }
+}

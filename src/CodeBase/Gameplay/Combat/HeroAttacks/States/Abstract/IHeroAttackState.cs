@@ -1,0 +1,6 @@
+namespace CodeBase.Gameplay.Combat.HeroAttacks.States.Abstract
+{
+    public interface IHeroAttackState
+    {
+    }
+}
