@@ -1,6 +1,6 @@
 using System;
 using Gameplay.EffectProcessing.Affection;
-using Gameplay.EffectProcessing.Common.EffectComponents;
+using static Gameplay.EffectProcessing.Common.EffectComponents;
 using Common.Timers.Delays;
 using Gameplay.Combat.Attacks;
 using Common.ToStrings.Abstract;

@@ -1,5 +1,5 @@
 using Gameplay.EffectProcessing.Affection;
-using Gameplay.EffectProcessing.Common.EffectComponents;
+using static Gameplay.EffectProcessing.Common.EffectComponents;
 public sealed partial class AffectionEntity {
      /// <summary>
      /// Every flag property below follows one pattern: a marker component with no data whose

@@ -33,7 +33,7 @@ using CodeBase.Gameplay.Common.Behaviours;
 using Assets.CodeBase.Gameplay.Mechanics;
 using UnityEngine.Animations;
 using Gameplay.Bosses.Magician.Behaviours;
-using Gameplay.Bosses.FishermenTown.WitchhunterStorgz.WitchhunterComponents;
+using static Gameplay.Bosses.FishermenTown.WitchhunterStorgz.WitchhunterComponents;
 using UnityEngine.Rendering.Universal;
 
 /// <summary>

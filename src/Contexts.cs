@@ -17,16 +17,11 @@ using Assets.CodeBase.Gameplay.Mechanics;
 using CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero;
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gameplay.Bosses.PlaceOfOrigin.FirstHero.Boss;
 using Gameplay.Components;
 using Gameplay.DirectedAttacks;
 using Gameplay.EffectProcessing.Affection;
 using Gameplay.EffectProcessing.Common;
-using Gameplay.EffectProcessing.Common.EffectComponents;
-using Gameplay.EffectProcessing.SpellProcessing.Tutorial;
-using Gameplay.EffectProcessing.TileProcessing.Tutorial;
-using Gameplay.Gates;
-using Gameplay.Tutorial;
+using static Gameplay.EffectProcessing.Common.EffectComponents;
 
 public class Contexts : IContexts {
     private static Contexts _sharedInstance;

@@ -7,7 +7,7 @@ using Gameplay.Combat.Parry;
 using UnityEngine;
 using Gameplay.Components;
 using Gameplay.EffectProcessing.Affection;
-using Gameplay.EffectProcessing.Common.EffectComponents;
+using static Gameplay.EffectProcessing.Common.EffectComponents;
 using Entitas.VisualDebugging.Unity;
 
 public sealed class EffectContext : Entitas.Context<EffectEntity> {

@@ -8,7 +8,7 @@ using Common.Timers.Cooldowns;
 using Gameplay.AffectableState;
 using Gameplay.BehaviourModules.Tutorial;
 using Gameplay.Bosses;
-using Gameplay.Bosses.Challenge.ElementSpider.ElementSpiderComponents;
+using static Gameplay.Bosses.Challenge.ElementSpider.ElementSpiderComponents;
 using Gameplay.Bosses.Challenge.PaperDragon;
 using Gameplay.Bosses.Magician;
 using Gameplay.Bosses.Midgets;
@@ -33,7 +33,6 @@ public sealed partial class GameEntity {
     /// the life of the type and every entity that holds a given flag points at the same object.
     /// </summary>
     static readonly StunnedComponent                               stunnedComponent = new StunnedComponent();
-    static readonly SilencedComponent                              silencedComponent = new SilencedComponent();
     static readonly EffectImmuneComponent                          effectImmuneComponent = new EffectImmuneComponent();
     static readonly AttackBlockedComponent                         attackBlockedComponent = new AttackBlockedComponent();
 
@@ -42,13 +41,11 @@ public sealed partial class GameEntity {
     /// can hold several at once; each is added or removed on its own and none clears another here.
     /// </summary>
     static readonly Parrying                                       parryingComponent = new Parrying();
-    static readonly StaggeredComponent                             staggeredComponent = new StaggeredComponent();
     /// <summary>
     /// A request flag is a one-shot signal that some system is expected to consume; sharing the
     /// instance means two entities asking at the same time still hold the same object, so the
     /// entity that has the flag, not the object, tells which request it is.
     /// </summary>
-    static readonly StartParryRequest                              startParryRequestComponent = new StartParryRequest();
     static readonly DisabledForRiposte                             disabledForRiposteComponent = new DisabledForRiposte();
 
     /// <summary>
@@ -79,12 +76,10 @@ public sealed partial class GameEntity {
     static readonly SuperStrongShake                               superStrongShakeComponent = new SuperStrongShake();
     static readonly StrongShake                                    strongShakeComponent = new StrongShake();
     static readonly NailedPointIgnored                             nailedPointIgnoredComponent = new NailedPointIgnored();
-    static readonly Destructed                                     destructedComponent = new Destructed();
+    static readonly Gameplay.Components.Destructed                                     destructedComponent = new Gameplay.Components.Destructed();
     static readonly LongZoomLightShake                             longZoomLightShakeComponent = new LongZoomLightShake();
     static readonly Hero                                           heroComponent = new Hero();
-    static readonly Stopped                                        stoppedComponent = new Stopped();
     static readonly FollowingPlayer                                followingPlayerComponent = new FollowingPlayer();
-    static readonly ScreenBorderFx                                 screenBorderFxComponent = new ScreenBorderFx();
     static readonly MaxReached                                     maxReachedComponent = new MaxReached();
     static readonly LightShake                                     lightShakeComponent = new LightShake();
     static readonly FxChromaticAberration                          fxChromaticAberrationComponent = new FxChromaticAberration();
@@ -95,7 +90,6 @@ public sealed partial class GameEntity {
     /// Casting runs through start, casting, end, succeeded and interrupted as separate flags; this
     /// file only supplies the instances and does not enforce the order between them.
     /// </summary>
-    static readonly StartCasting                                   startCastingComponent = new StartCasting();
     static readonly Casting                                        castingComponent = new Casting();
     static readonly ConductorEvent                                 conductorEventComponent = new ConductorEvent();
     static readonly EndCasting                                     endCastingComponent = new EndCasting();
@@ -114,7 +108,6 @@ public sealed partial class GameEntity {
     static readonly UnderIceBurst                                  underIceBurstComponent = new UnderIceBurst();
     static readonly UnderPoisonBurst                               underPoisonBurstComponent = new UnderPoisonBurst();
     static readonly ElementSpiderBoss                              elementSpiderBossComponent = new ElementSpiderBoss();
-    static readonly StartingSacrificialAttack                      startingSacrificialAttackComponent = new StartingSacrificialAttack();
     static readonly PerformedSacrificialAttack                     performedSacrificialAttackComponent = new PerformedSacrificialAttack();
     static readonly Boss                                           bossComponent = new Boss();
     static readonly BossDependant                                  bossDependantComponent = new BossDependant();
@@ -134,13 +127,11 @@ public sealed partial class GameEntity {
     /// </summary>
     static readonly EnteredFirstPhase                              enteredFirstPhaseComponent = new EnteredFirstPhase();
     static readonly DefendingFromTarget                            defendingFromTargetComponent = new DefendingFromTarget();
-    static readonly StartShuffle                                   startShuffleComponent = new StartShuffle();
     static readonly PerformedCastPoint                             performedCastPointComponent = new PerformedCastPoint();
     static readonly PerformedAttack                                performedAttackComponent = new PerformedAttack();
     static readonly SwitchTargetsRight                             switchTargetsRightComponent = new SwitchTargetsRight();
     static readonly SwitchTargetsLeft                              switchTargetsLeftComponent = new SwitchTargetsLeft();
     static readonly MoveCompleted                                  moveCompletedComponent = new MoveCompleted();
-    static readonly StartDefenceMode                               startDefenceModeComponent = new StartDefenceMode();
     static readonly PerformedAbility                               performedAbilityComponent = new PerformedAbility();
     static readonly EnteredSecondPhase                             enteredSecondPhaseComponent = new EnteredSecondPhase();
     static readonly EnteredThirdPhase                              enteredThirdPhaseComponent = new EnteredThirdPhase();
@@ -174,7 +165,7 @@ public sealed partial class GameEntity {
     static readonly Pure								pureComponent = new Pure();
 		static readonly Electric   			electricComponent = new Electric();
     static readonly ImmunityIgnored immunityIgnoredComponent = new ImmunityIgnored();
-    static readonly BlowUpIfLethal blowUpIfLethalComponent = new BlowUpIfLethal();
+    static readonly Gameplay.EffectProcessing.Affection.BlowUpIfLethal blowUpIfLethalComponent = new Gameplay.EffectProcessing.Affection.BlowUpIfLethal();
     static readonly ValueHidden valueHiddenComponent = new ValueHidden();
 
     /// <summary>
@@ -187,7 +178,7 @@ public sealed partial class GameEntity {
     /// Achievement and tutorial flags. Update and refresh requests are one-shot signals, and since
     /// the object is shared, what tells them apart is which entity holds the flag.
     /// </summary>
-    static readonly DodgeSpellUsed              dodgeSpellUsedComponent = new DodgeSpellUsed();
+    static readonly Gameplay.Components.DodgeSpellUsed              dodgeSpellUsedComponent = new Gameplay.Components.DodgeSpellUsed();
     static readonly AchievementFulfilled        achievementFulfilledComponent = new AchievementFulfilled();
     static readonly AchievementUpdateRequest    achievementUpdateRequestComponent = new AchievementUpdateRequest();
     static readonly TutorialDummy tutorialDummyComponent = new TutorialDummy();
@@ -198,23 +189,17 @@ public sealed partial class GameEntity {
     /// </summary>
     static readonly AliveUntilEffectUnapplied aliveUntilEffectUnappliedComponent =
       new AliveUntilEffectUnapplied();
-    static readonly ReadyForRiposteDamage readyForRiposteDamageComponent =
-      new ReadyForRiposteDamage();
     static readonly MutedSounds mutedSoundsComponent =
       new MutedSounds();
 
     /// <summary>
     /// UI-facing flag, shared like all the others.
     /// </summary>
-    static readonly ShowStaminaBar showStaminaBarComponent = new ShowStaminaBar();
 
     /// <summary>
     /// Regeneration and presentation flags; HP and stamina are separate types, so each can be on or
     /// off alone.
     /// </summary>
-    static readonly ReplenishingHp replenishingHpComponent = new ReplenishingHp();
-    static readonly ReplenishingStamina replenishingStaminaComponent = new ReplenishingStamina();
-    static readonly ReadyToVisualize readyToVisualizeComponent = new ReadyToVisualize();
     /// <summary>
     /// Though the name suggests data, it is held as one shared instance, so it must carry no
     /// per-entity values.

@@ -1,4 +1,4 @@
-using Assets.CodeBase.Gameplay.BehaviourModules.Objects.Campfire;
+using static Assets.CodeBase.Gameplay.BehaviourModules.Objects.Campfire;
 
 namespace Data
 {

@@ -11,6 +11,7 @@ namespace Mechanics
         ElementalDamage = 3,
         CriticalStrike = 4,
         Effect = 5,
-        Riposte = 6
+        Riposte = 6,
+        Melee = 7
     }
 }

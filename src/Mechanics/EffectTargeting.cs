@@ -10,6 +10,7 @@ namespace Mechanics
         InitiatorProducer = 2,
         Producer = 3,
         TargetAllies = 4,
-        Allies = 5
+        Allies = 5,
+        Nothing = 6
     }
 }

@@ -71,6 +71,9 @@ namespace Mechanics
     StaminaRestorationDelayDecrease = 150,
     ElementalDotFlatCap = 160,
     SpellCdDecrease = 170,
-    ElementalResist = 180
+    ElementalResist = 180,
+    Evasion = 190,
+    CritChance = 200,
+    SkillPower = 210
   }
 }

@@ -98,6 +98,9 @@ namespace Sound
       _combatThemes = combatThemes;
     }
 
+    public void Setup(AudioClip mainTheme) =>
+      _mainTheme = mainTheme;
+
     public void PlayMainTheme()
     {
       // A playing source with a different clip needs the fade-out and fade-in switch; otherwise a

@@ -1,4 +1,5 @@
-using Assets.CodeBase.Common.Game.Sound;
+using Assets.CodeBase.Sound;
+using static Assets.CodeBase.Common.Game;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

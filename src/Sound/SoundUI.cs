@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using Assets.CodeBase.Common.Game.DialogImp;
-using Assets.CodeBase.Common.Game.Sound;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using CodeBase.Sound;
 using StaticData.Data;
 using UnityEngine;
@@ -36,7 +36,7 @@ namespace Sound
       }
       else if (ImpDeniedEvents.Contains(clip))
       {
-        SpeechPlayer.Play(SoundType.Denied);
+        DialogImp.SpeechPlayer.Play(SoundType.Denied);
       }
       else
       { 

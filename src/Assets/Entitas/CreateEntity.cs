@@ -7,7 +7,7 @@ using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Abstract;
 using Assets.Common.Tutorial;
 using Assets.Gameplay.Components;
-using Assets.Mechanics;
+using Mechanics;
 using DesperateDevs.Utils;
 using Entitas;
 using UnityEngine;

@@ -42,6 +42,7 @@ namespace CodeBase.Data
         v0_9_7,
         v0_9_8,
         v0_9_9,
+        v0_9_9e_19,
         v0_9_10,
         v0_9_11,
         v0_9_12,

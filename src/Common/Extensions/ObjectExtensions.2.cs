@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Common.Extensions
 {
-    public static class ObjectExtensions
+    public static partial class ObjectExtensions
     {
         /// <summary>
         /// Equals(null) catches destroyed Unity objects, whose overridden equality reports null

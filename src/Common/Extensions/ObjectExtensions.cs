@@ -3,7 +3,7 @@ using Object = UnityEngine.Object;
 
 namespace Common.Extensions
 {
-    public static class ObjectExtensions
+    public static partial class ObjectExtensions
     {
         /// <summary>
         /// Unity's overloaded == also reports destroyed objects as null.

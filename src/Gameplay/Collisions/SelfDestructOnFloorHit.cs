@@ -1,5 +1,5 @@
 using Assets.CodeBase.Common;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.View.Controllers;
 using UnityEngine;
 using Time = Assets.CodeBase.Common.Game.Time;

@@ -22,6 +22,7 @@ using Infrastructure.InputService;
 using Mechanics;
 using UnityEngine;
 using Gameplay.Combat.Attacks;
+using Gameplay.EffectProcessing;
 using Gameplay.Optimization.CombatPhysics;
 
 namespace Gameplay.Components

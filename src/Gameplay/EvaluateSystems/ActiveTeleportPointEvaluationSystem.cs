@@ -5,7 +5,7 @@ using Gameplay;
 using Gameplay.Bosses;
 using Gameplay.Bosses.Common.WorldContext;
 using Infrastructure.Injection;
-using Mechanics.Common.Evaluation;
+using Common.Evaluation;
 
 namespace Gameplay.EvaluateSystems
 {

@@ -1,5 +1,5 @@
 using Entitas;
-using Mechanics.Common.Evaluation;
+using Common.Evaluation;
 
 namespace Gameplay.EvaluateSystems
 {

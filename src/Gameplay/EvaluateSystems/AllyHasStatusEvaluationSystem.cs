@@ -1,7 +1,7 @@
 using CodeBase.Gameplay.Bosses.Common.Summon;
 using Entitas;
 using Gameplay.EffectProcessing.Common;
-using Mechanics.Common.Evaluation;
+using Common.Evaluation;
 using Assets.CodeBase.StaticData.EntityIds;
 
 namespace Gameplay.EvaluateSystems
@@ -43,8 +43,8 @@ namespace Gameplay.EvaluateSystems
                 if (ally.AllyPosition != _allyPosition)
                     continue;
 
-                // EffectTypeId.Nothing means any source counts.
-                if (_appliedBy != EffectTypeId.Nothing)
+                // EffectTypeId.None means any source counts.
+                if (_appliedBy != EffectTypeId.None)
                     return ally.Affectable.HasStatus(_effectTypeId, _appliedBy);
 
                 return ally.Affectable.HasStatus(_effectTypeId);

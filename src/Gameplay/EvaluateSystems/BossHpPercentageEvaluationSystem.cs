@@ -1,6 +1,6 @@
 using System.Linq;
 using Entitas;
-using Mechanics.Common.Evaluation;
+using Common.Evaluation;
 
 namespace Gameplay.EvaluateSystems
 {

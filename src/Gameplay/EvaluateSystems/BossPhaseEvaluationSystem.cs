@@ -1,6 +1,6 @@
 using Entitas;
 using Gameplay.Bosses;
-using Mechanics.Common.Evaluation;
+using Common.Evaluation;
 
 namespace Gameplay.EvaluateSystems
 {

@@ -5,7 +5,7 @@ using Entitas;
 using Gameplay;
 using Gameplay.Bosses;
 using Infrastructure.Injection;
-using Mechanics.Common.Evaluation;
+using Common.Evaluation;
 
 namespace Gameplay.EvaluateSystems
 {

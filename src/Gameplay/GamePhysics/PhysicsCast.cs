@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.View.Abstract;
-using Assets.CodeBase.View.Controllers.Battle;
+using static Assets.CodeBase.View.Controllers.Battle;
 using Entitas;
 using Infrastructure.Injection;
 using UnityEngine;

@@ -8,7 +8,7 @@ using Data.SavedEntities;
 using Entitas;
 using Gameplay.Components;
 using Gameplay.EffectProcessing;
-using Gameplay.EffectProcessing.Common.EffectComponents;
+using static Gameplay.EffectProcessing.Common.EffectComponents;
 using Infrastructure.EntitySerialization.ComponentSerialization;
 
 namespace Infrastructure.EntitySerialization

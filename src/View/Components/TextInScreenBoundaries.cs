@@ -1,5 +1,5 @@
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game.Camera;
+using static Assets.CodeBase.Common.Game;
 using TMPro;
 using UnityEngine;
 

@@ -29,3 +29,12 @@ namespace UnityEngine
         Self
     }
 }
+
+namespace UnityEngine
+{
+    public interface ISerializationCallbackReceiver
+    {
+        void OnBeforeSerialize();
+        void OnAfterDeserialize();
+    }
+}

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using UnityEngine.Events;
 using Assets.CodeBase.View.Controllers;
+using Assets.CodeBase.View.Components;
 
 namespace CodeBase.View.Components
 {

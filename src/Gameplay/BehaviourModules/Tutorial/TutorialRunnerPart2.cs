@@ -1,6 +1,6 @@
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics;
-using Assets.CodeBase.Gameplay.Player;
+using static Assets.CodeBase.Gameplay.Player;
 using Assets.CodeBase.View.Controllers;
 using Gameplay.BehaviourModules.Tutorial.Behaviours;
 using Gameplay.Components;

@@ -1,4 +1,4 @@
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Gameplay.Combat.Attacks.Systems;
 using Infrastructure.Identifiers;
 using Sirenix.Utilities;

@@ -1,6 +1,7 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gameplay.Infrastructure.EntitySerialization.ComponentSerialization;
+using Gameplay.EffectProcessing;
+using Infrastructure.EntitySerialization.ComponentSerialization;
 using Mechanics;
 
 namespace Gameplay.Combat.Attacks

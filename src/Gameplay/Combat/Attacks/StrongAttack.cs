@@ -1,6 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
-using Gameplay.Infrastructure.EntitySerialization.ComponentSerialization;
+using Infrastructure.EntitySerialization.ComponentSerialization;
 
 namespace Gameplay.Combat.Attacks
 {

@@ -2,7 +2,7 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.Entitas;
 using CodeBase.Infrastructure.Systems;
 using Entitas;
-using Gameplay.Infrastructure.InputService;
+using Infrastructure.InputService;
 
 namespace Gameplay.Combat.LockTarget
 {

@@ -1,7 +1,7 @@
 using Assets.Entitas;
 using CodeBase.Infrastructure.Systems;
 using Entitas;
-using Gameplay.Infrastructure.InputService;
+using Infrastructure.InputService;
 
 namespace Gameplay.Combat.LockTarget
 {

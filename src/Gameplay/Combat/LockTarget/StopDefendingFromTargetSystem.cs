@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using CodeBase.Infrastructure.Systems;
 using Entitas;
-using Gameplay.Infrastructure.InputService;
+using Infrastructure.InputService;
 using Zenject;
 
 namespace Gameplay.Combat.LockTarget

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Entitas;
-using Gameplay.Infrastructure.InputService;
+using Infrastructure.InputService;
 using Zenject;
 
 namespace Gameplay.Combat.LockTarget

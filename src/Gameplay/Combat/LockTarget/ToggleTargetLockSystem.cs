@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using CodeBase.Infrastructure.Systems;
 using Entitas;
-using Gameplay.Infrastructure.InputService;
+using Infrastructure.InputService;
 using Zenject;
 
 namespace Gameplay.Combat.LockTarget

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Assets.CodeBase.Common.Extensions;
 using CodeBase.Infrastructure.Systems;
 using Entitas;
-using Gameplay.Infrastructure.InputService;
+using Infrastructure.InputService;
 using UnityEngine;
 using Zenject;
 

@@ -1,5 +1,5 @@
 using Entitas;
-using Gameplay.Infrastructure.InputService;
+using Infrastructure.InputService;
 
 namespace Gameplay.Combat.LockTarget
 {

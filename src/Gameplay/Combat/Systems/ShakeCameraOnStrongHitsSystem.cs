@@ -1,5 +1,6 @@
 using Assets.Entitas;
 using Entitas;
+using Mechanics;
 
 namespace Gameplay.Combat.Systems
 {

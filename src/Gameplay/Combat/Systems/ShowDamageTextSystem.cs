@@ -3,6 +3,7 @@ using Assets.CodeBase.Gameplay.Mechanics;
 using CodeBase.View.Controllers.Hero;
 using Entitas;
 using Infrastructure.Injection;
+using Mechanics;
 using UnityEngine;
 using View.SceneText;
 

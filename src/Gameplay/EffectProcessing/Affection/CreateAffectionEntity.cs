@@ -3,7 +3,7 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Components.Flags;
 using Assets.CodeBase.Utils.Constants;
 using Infrastructure.Identifiers;
-using static Assets.CodeBase.Common.Game.Identifiers;
+using static Assets.CodeBase.Common.Game;
 
 namespace Gameplay.EffectProcessing.Affection
 {
@@ -43,7 +43,7 @@ namespace Gameplay.EffectProcessing.Affection
     public static AffectionEntity WithNewAffectionId(this AffectionEntity affection, int of) =>
       affection
         .AddEffectLink(of)
-        .AddAffectionId(Next(Identity.Affection));
+        .AddAffectionId(Identifiers.Next(Identity.Affection));
     
     /// <summary>
     /// Items are linked by Guid through ItemId instead of an effect link.
@@ -51,6 +51,6 @@ namespace Gameplay.EffectProcessing.Affection
     public static AffectionEntity WithNewAffectionId(this AffectionEntity affection, Guid itemId) =>
       affection
         .AddItemId(itemId)
-        .AddAffectionId(Next(Identity.Affection));
+        .AddAffectionId(Identifiers.Next(Identity.Affection));
   }
 }

@@ -11,7 +11,6 @@ using CodeBase.StaticData.Repositories.Effects;
 using CodeBase.Gameplay.Mechanics;
 using DesperateDevs.Utils;
 using Entitas;
-using Gameplay.Mechanics;
 using Gameplay.EffectProcessing.Affection;
 using Gameplay.EffectProcessing.Infrastructure.Systems;
 using Gameplay.EffectProcessing.StatusEffects;
@@ -144,7 +143,7 @@ namespace Gameplay.EffectProcessing.Common
     /// <summary>
     /// Builds from the imprint of the effect type, then lets the description override it. Each
     /// override applies only when its value is set: positive for sizes and times, nonzero for
-    /// values, non-empty for paths and lists, not Undefined for the element. A zero or empty field
+    /// values, non-empty for paths and lists, not Unknown for the element. A zero or empty field
     /// therefore keeps the imprint value instead of clearing it.
     /// </summary>
     public static EffectEntity AsEffect(
@@ -158,7 +157,7 @@ namespace Gameplay.EffectProcessing.Common
       .With(e => e.ReplaceSecondaryValue(description.Effect.SecondaryValue), when: description.Effect.SecondaryValue != 0)
       .With(e => e.ReplaceFxPrefabPath(description.Effect.FxPrefabPath), when: !description.Effect.FxPrefabPath.IsNullOrEmpty())
       .With(e => e.ReplaceAffectionFxPrefabPath(description.Effect.AffectionFxPrefabPath), when: !description.Effect.AffectionFxPrefabPath.IsNullOrEmpty())
-      .With(e => e.ReplaceElement(description.Effect.Element), when: description.Effect.Element != Element.Undefined)
+      .With(e => e.ReplaceElement(description.Effect.Element), when: description.Effect.Element != Element.Unknown)
       .With(e => e.ReplaceBuildupMax(100), when: description.Buildup != null && !description.Buildup.FullBuildupEffects.IsNullOrEmpty())
       .With(e => e.ReplaceBuildupTickValue(description.Buildup.Tick), when: description.Buildup != null && description.Buildup.Tick != 0)
       .With(e => e.ReplaceFullBuildupEffects(description.Buildup.FullBuildupEffects), when: description.Buildup != null && !description.Buildup.FullBuildupEffects.IsNullOrEmpty())
@@ -191,7 +190,7 @@ namespace Gameplay.EffectProcessing.Common
       .With(e => e.ReplaceSecondaryValue(effectParams.SecondaryValue), when: effectParams.SecondaryValue != 0)
       .With(e => e.ReplaceFxPrefabPath(effectParams.FxPrefabPath), when: !effectParams.FxPrefabPath.IsNullOrEmpty())
       .With(e => e.ReplaceAffectionFxPrefabPath(effectParams.AffectionFxPrefabPath), when: !effectParams.AffectionFxPrefabPath.IsNullOrEmpty())
-      .With(e => e.ReplaceElement(effectParams.Element), when: effectParams.Element != Element.Undefined)
+      .With(e => e.ReplaceElement(effectParams.Element), when: effectParams.Element != Element.Unknown)
       .With(e => e.ReplaceDuration(effectParams.Duration), when: effectParams.Duration > 0)
       .With(e => e.ReplaceTimeLeft(effectParams.Duration), when: effectParams.Duration > 0)
       .With(e => e.ReplacePeriod(effectParams.Period), when: effectParams.Period > 0)
@@ -302,7 +301,7 @@ namespace Gameplay.EffectProcessing.Common
         .With(e => e.AddEffectValue(imprint.EffectValue), when: imprint.EffectValue != 0)
         .With(e => e.AddSecondaryValue(imprint.SecondaryValue), when: imprint.SecondaryValue != 0)
         .With(e => e.AddValueAmplification(imprint.ValueAmplification), when: imprint.ValueAmplification != 0)
-        .With(e => e.AddElement(imprint.Element), when: () => imprint.Element != Element.Undefined)
+        .With(e => e.AddElement(imprint.Element), when: () => imprint.Element != Element.Unknown)
         .With(e => e.AddCategory(imprint.Category))
         .With(e => e.AddMaxAbsorbed(imprint.Absorption), when: () => imprint.Absorption > 0)
         .With(e => e.isRemainReadyAfterProcessed = imprint.RemainsReadyAfterProcessed)

@@ -6,7 +6,6 @@
 //     the code is regenerated.
 // </auto-generated>
 //------------------------------------------------------------------------------
-namespace Gameplay.EffectProcessing.Items {
     using Entitas;
     using System.Collections.Generic;
     using System.Linq;
@@ -395,4 +394,3 @@ namespace Gameplay.EffectProcessing.Items {
             }
         }
     }
-}

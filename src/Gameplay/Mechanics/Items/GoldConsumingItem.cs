@@ -1,5 +1,5 @@
-using Assets.CodeBase.Common.Game;
-using Assets.CodeBase.Common.Game.Sound;
+using static Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.Gameplay.Mechanics.Skills;
 using Assets.CodeBase.Gameplay;

@@ -1,7 +1,7 @@
 using System;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
-using Assets.CodeBase.Common.Game.Hero;
+using static Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay.BehaviourModules.Objects;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Infrastructure;

@@ -1,5 +1,5 @@
 using System;
-using Gameplay.EffectProcessing.Common.EffectComponents;
+using static Gameplay.EffectProcessing.Common.EffectComponents;
 
 namespace Infrastructure.EntitySerialization.ComponentSerialization
 {

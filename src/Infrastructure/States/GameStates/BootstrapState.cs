@@ -8,7 +8,7 @@ namespace Infrastructure.States.GameStates
     /// First state: caps the frame rate, warms shaders, loads the main scene, then shows the splash
     /// screen.
     /// </summary>
-    public class BootstrapState : IGameState
+    public class BootstrapState : IGameState, IState
     {
         private const string Main = "Main";
 

@@ -7,7 +7,7 @@ namespace Infrastructure.States.GameStates
     /// Plays the intro only for a profile with no saved progress; otherwise it goes straight to
     /// loading progress.
     /// </summary>
-    public class IntroState : IGameState
+    public class IntroState : IGameState, IState
     {
         private const string IntroSceneName = "Intro";
 

@@ -17,7 +17,7 @@ namespace Infrastructure.States.GameStates
     /// Shows the curtain and loads the current profile's save through one promise chain, then
     /// enters scene loading.
     /// </summary>
-    public class LoadProgressState : IGameState
+    public class LoadProgressState : IGameState, IState
     {
         private readonly GameStateMachine _gameStateMachine;
         private readonly IProgressService _progressService;

@@ -1,6 +1,6 @@
 using Gameplay.Dialogs.StageDialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.Repositories;
 using static Assets.CodeBase.StaticData.Repositories.DialogRepository;
 using static Assets.CodeBase.StaticData.EntityIds.DialogScenarioId;
@@ -12,7 +12,7 @@ namespace StaticData.Dialogs.MidgetCaves
     /// These are one-off conversations for the cave level. Each Add method registers one scenario
     /// in the repository under its DialogScenarioId.
     /// </summary>
-    public class MidgetCavesMisc
+    public partial class MidgetCavesMisc
     {
         /// <summary>
         /// The static-noise branch replaces the pipe chatter once SecurityHubSeen is set. Its lines

@@ -1,5 +1,5 @@
 using Gameplay.Bosses.Challenge.PaperDragon.Behaviours;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Controllers.StageDialogs;

@@ -1,7 +1,7 @@
 namespace StaticData.Dialogs.UndefeatableChallenge {
   using Assets.CodeBase.Common.Extensions;
   using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
-  using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+  using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
   using Assets.CodeBase.Model;
   using Assets.CodeBase.StaticData.Dialogs;
   using Assets.CodeBase.StaticData.EntityIds;

@@ -10,7 +10,7 @@ using Data.Knowledge;
 
 namespace StaticData.Dialogs.UndefeatableChallenge
 {
-  public class UndefeatableChallenge
+  public partial class UndefeatableChallenge
   {
     /// <summary>
     /// The chase scene with the tied captive, the survivor's threats and the trap being set off.

@@ -1,6 +1,6 @@
 using CodeBase.Data.Knowledge;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using CodeBase.Gameplay.Quests;
 using Assets.CodeBase.Model;
 using Assets.CodeBase.StaticData.Dialogs;
@@ -17,7 +17,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     /// Builds the story scenarios of the challenge area and registers them with a dialog
     /// repository.
     /// </summary>
-    public class UndefeatableChallenge
+    public partial class UndefeatableChallenge
     {
         /// <summary>
         /// Scenario after the sewer boss falls; its steps run in listed order, so state changes

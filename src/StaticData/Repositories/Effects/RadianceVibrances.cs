@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.StaticData;
 using Assets.CodeBase.StaticData.EntityIds;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Services.Progress;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Events;
@@ -15,6 +15,7 @@ using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Core.Selection;
 using Assets.CodeBase.View.UI.QuickBar;
 using Assets.Entitas;
+using Data.Services;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

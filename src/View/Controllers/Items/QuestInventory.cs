@@ -7,6 +7,7 @@ using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Core.Selection;
 using Assets.CodeBase.View.ItemContainers;
+using Data.Services;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Zenject;

@@ -1,5 +1,5 @@
 using System;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.View.Controllers;
 using UnityEngine;
 using UnityEngine.EventSystems;

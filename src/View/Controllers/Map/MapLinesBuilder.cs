@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.View.Controllers.Locations;
 using Gameplay.Dungeon;
+using Assets.CodeBase.StaticData;
 using UnityEngine;
 
 namespace View.Controllers.Map

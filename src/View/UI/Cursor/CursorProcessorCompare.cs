@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using View.UI.Cursor.Processors;
 
 namespace View.UI.Cursor
 {

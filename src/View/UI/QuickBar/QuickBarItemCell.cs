@@ -1,6 +1,6 @@
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
-using Assets.CodeBase.Common.Game.Sound;
+using static Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Services;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Mechanics.Items;

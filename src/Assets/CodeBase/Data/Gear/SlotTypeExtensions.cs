@@ -13,17 +13,17 @@ namespace Assets.CodeBase.Data.Gear
             switch (typeId)
             {
                 case GearSlotTypeId.Weapon:
-                case GearSlotTypeId.Helm:
-                case GearSlotTypeId.Armor:
-                case GearSlotTypeId.Gauntlets:
+                case GearSlotTypeId.Head:
+                case GearSlotTypeId.Body:
+                case GearSlotTypeId.Gloves:
                 case GearSlotTypeId.Belt:
                 case GearSlotTypeId.Boots:
                 case GearSlotTypeId.Amulet:
-                case GearSlotTypeId.LeftRing:
-                case GearSlotTypeId.RightRing:
-                case GearSlotTypeId.LeftGem:
-                case GearSlotTypeId.RightGem:
-                case GearSlotTypeId.Shield:
+                case GearSlotTypeId.Ring1:
+                case GearSlotTypeId.Ring2:
+                case GearSlotTypeId.Ring3:
+                case GearSlotTypeId.Ring4:
+                case GearSlotTypeId.Offhand:
                     return true;
                 
                 case GearSlotTypeId.Cape:

@@ -26,7 +26,7 @@ namespace Assets.CodeBase.Infrastructure.GameplayStates
         /// <summary>
         /// Skips re-entry so the active state's enter logic is not run twice.
         /// </summary>
-        public void EnterIfNotAlready<TState>() where TState : class, IGameplayState
+        public void EnterIfNotAlready<TState>() where TState : class, IGameplayState, IState
         {
             if (ActiveStateType == typeof(TState)) return;
             Enter<TState>();

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.View.Controllers;

@@ -3,6 +3,7 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.BehaviourModules.Objects;
 using Assets.CodeBase.Gameplay.Combat.Attacks;
 using Assets.CodeBase.Gameplay.Mechanics;
+using Assets.CodeBase.Gameplay.Mechanics.Events;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Characters;

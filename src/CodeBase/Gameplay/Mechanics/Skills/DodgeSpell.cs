@@ -10,8 +10,7 @@ using Mechanics;
 using UnityEngine;
 using View.TechArt;
 using Object = UnityEngine.Object;
-using Hero = Assets.CodeBase.Common.Game.Hero;
-using Sound = Assets.CodeBase.Common.Game.Sound;
+using static Assets.CodeBase.Common.Game;
 
 namespace CodeBase.Gameplay.Mechanics.Skills
 {

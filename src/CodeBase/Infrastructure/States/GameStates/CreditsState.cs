@@ -1,6 +1,7 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.View.Controllers;
+using Assets.Plugins.States;
 using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.Controllers.Loot;
 using Assets.CodeBase.View.Fx;
@@ -23,7 +24,7 @@ namespace CodeBase.Infrastructure.States.GameStates
     /// Tears down the running session and loads the Credits scene. Exit does nothing, so all
     /// cleanup has to happen here on entry.
     /// </summary>
-    public class CreditsState : IGameState
+    public class CreditsState : IGameState, IState
     {
         private const string Credits = "Credits";
         private readonly SceneLoader _sceneLoader;

@@ -1,6 +1,7 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.View.Controllers;
+using Assets.Plugins.States;
 using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.Controllers.Loot;
 using Assets.CodeBase.View.Fx;
@@ -24,7 +25,7 @@ namespace CodeBase.Infrastructure.States.GameStates
     /// Reloads the Main scene from scratch and then re-enters LoadProgressState. Exit does nothing,
     /// so all teardown happens on entry.
     /// </summary>
-    public class HardReloadGameState : IGameState
+    public class HardReloadGameState : IGameState, IState
     {
         private const string Main = "Main";
         private readonly GameStateMachine _gameStateMachine;

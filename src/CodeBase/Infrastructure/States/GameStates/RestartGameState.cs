@@ -1,6 +1,7 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.View.Controllers;
+using Assets.Plugins.States;
 using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.Controllers.Loot;
 using Assets.CodeBase.View.Fx;
@@ -24,7 +25,7 @@ namespace CodeBase.Infrastructure.States.GameStates
     /// Resets the session back to the main menu by reloading the Main scene. Exit does nothing, so
     /// all teardown happens on entry.
     /// </summary>
-    public class RestartGameState : IGameState
+    public class RestartGameState : IGameState, IState
     {
         private const string Main = "Main";
         private readonly GameStateMachine _gameStateMachine;

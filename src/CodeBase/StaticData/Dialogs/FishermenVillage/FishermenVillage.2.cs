@@ -1,5 +1,5 @@
 using System;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
@@ -11,7 +11,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
     /// Holds the scenario definitions for the fishing village. Each method registers one scenario
     /// on the repository it is given, under its own DialogScenarioId.
     /// </summary>
-    public class FishermenVillage
+    public partial class FishermenVillage
     {
         /// <summary>
         /// Apprentice-heals-fisherman cutscene: camera focus, hero move, the healing, then a player

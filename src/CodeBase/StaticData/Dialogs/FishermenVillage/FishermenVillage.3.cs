@@ -4,7 +4,7 @@ using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Controllers.StageDialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Gameplay.Dialogs.StageDialogs;
 using CodeBase.StaticData.Dialogs.Boss;
 using CodeBase.Gameplay.Bosses.FishermenTown.Tormentress;

@@ -1,4 +1,4 @@
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
@@ -11,7 +11,7 @@ using static Assets.CodeBase.StaticData.EntityIds.DialogScenarioId;
 
 namespace CodeBase.StaticData.Dialogs.OldMill
 {
-  public class TheOldMill
+  public partial class TheOldMill
   {
     /// <summary>
     /// Records one unit of progress on the Leech Prince achievement, then advances the uncle's

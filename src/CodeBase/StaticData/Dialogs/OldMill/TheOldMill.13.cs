@@ -1,6 +1,6 @@
 using System;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.Model;
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;

@@ -1,7 +1,7 @@
 using System.Linq;
 using Assets.CodeBase.Gameplay.Dialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.Gameplay.Tools.Adventure.Quests;
 using Assets.CodeBase.Logic.Input;
 using Assets.CodeBase.Logic.Progress;

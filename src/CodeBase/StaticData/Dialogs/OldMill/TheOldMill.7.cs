@@ -18,7 +18,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
     /// Holds the scripted stage dialogs for the old mill library. Each Add method registers one
     /// scenario with the DialogRepository it is given.
     /// </summary>
-    public class TheOldMill
+    public partial class TheOldMill
     {
         /// <summary>
         /// Registers the librarians' scenario. Their reply depends on how many library pages the

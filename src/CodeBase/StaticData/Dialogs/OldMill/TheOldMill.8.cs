@@ -1,6 +1,6 @@
 using System.Linq;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
@@ -15,7 +15,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
   /// This registers the scripted scenes for the Old Mill library. Each method adds one scenario to
   /// the repository under its DialogScenarioId, and its steps run in the order they are listed.
   /// </summary>
-  public class TheOldMill
+  public partial class TheOldMill
   {
     /// <summary>
     /// This is the hint read from the library notes. The note lines always play in a fixed order,

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.Dialogs;
 using Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.StaticData.Dialogs.ScenarioExtensions;

@@ -1,7 +1,7 @@
 namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
 {
     using System.Collections.Generic;
-    using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+    using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
     using Assets.CodeBase.StaticData.Dialogs;
     using Assets.CodeBase.StaticData.Repositories;
     using CodeBase.Data.Knowledge;

@@ -2,7 +2,7 @@ using Assets.CodeBase.Extension;
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using CodeBase.Data.Knowledge;
 using CodeBase.Data.Knowledge.Dungeons;
 using CodeBase.Data.Knowledge.Dungeons.PlaceOfOrigin;

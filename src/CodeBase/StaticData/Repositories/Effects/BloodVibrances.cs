@@ -7,7 +7,7 @@ using Gameplay.EffectProcessing.Common;
 using StaticData.Repositories.Effects;
 using StaticData.Repositories.Effects.EffectBuilding;
 using UnityEngine;
-using static Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.EntityIds;
 
 namespace CodeBase.StaticData.Repositories.Effects
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.StaticData;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.Entitas;

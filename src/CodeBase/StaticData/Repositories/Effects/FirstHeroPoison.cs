@@ -1,6 +1,6 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.StaticData.EntityIds;

@@ -19,7 +19,7 @@ using UnityEngine;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Infrastructure;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.View.Components;
 using Assets.CodeBase.StaticData.Repositories;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.StaticData.EntityIds;

@@ -5,14 +5,14 @@ using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.Infrastructure.GameplayStates;
 using Assets.CodeBase.View.Controllers.Locations;
-using Assets.CodeBase.Common.Game.DialogImp;
+using static Assets.CodeBase.Common.Game;
 using Data.Services;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Zenject;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.View.Core.Selection;
 using Assets.CodeBase.View.ItemContainers;
 

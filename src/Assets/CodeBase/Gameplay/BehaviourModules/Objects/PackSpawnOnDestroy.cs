@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics.Events;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Gameplay.EntityCore.Entities;
 using Assets.CodeBase.Gameplay.Items;

@@ -1,7 +1,7 @@
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
-using Assets.CodeBase.Common.Game.Sound;
+using static Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay.EntityCore.Entities;
 using Assets.CodeBase.Gameplay.Mechanics.Skills;
 using Gameplay.EffectProcessing.Common;

@@ -1,6 +1,6 @@
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Gear;
 using CodeBase.View.Core.Tooltip;
 using CodeBase.Gameplay.WeaponMoveSets;

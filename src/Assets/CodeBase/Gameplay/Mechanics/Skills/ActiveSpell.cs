@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
 using CodeBase.Gameplay.Mechanics.Skills.Metadata;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Gameplay.EffectProcessing;
 using Gameplay.EffectProcessing.Common;
 using Gameplay.EffectProcessing.Items.ItemAscension;

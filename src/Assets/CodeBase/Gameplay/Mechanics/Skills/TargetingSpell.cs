@@ -1,4 +1,4 @@
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Gameplay.EffectProcessing;
 using Gameplay.EffectProcessing.Common;
 using Gameplay.EffectProcessing.Items.ItemAscension;

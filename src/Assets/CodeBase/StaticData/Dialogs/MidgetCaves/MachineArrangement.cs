@@ -1,5 +1,5 @@
 using Assets.CodeBase.Common;
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using Assets.CodeBase.Model;
 using Assets.CodeBase.StaticData.EntityIds;

@@ -1,4 +1,4 @@
-using Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
+using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.IconsData;
 using Assets.CodeBase.StaticData.Repositories;

@@ -6,7 +6,7 @@ using CodeBase.Data.Knowledge;
 using CodeBase.Gameplay.Quests;
 using Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.StaticData.Repositories.DialogRepository;
-using static ScenarioExtensions;
+using static Assets.CodeBase.StaticData.Dialogs.ScenarioExtensions;
 
 namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
 {

@@ -12,7 +12,7 @@ using static Mechanics.Element;
 using static Mechanics.EffectTargeting;
 using static Mechanics.Substance;
 using static StaticData.Repositories.Effects.EffectBuilding.StatusBuilder;
-using static Assets.CodeBase.Common.Game.Sound;
+using static Assets.CodeBase.Common.Game;
 using Gameplay.EffectProcessing.Affection;
 using static Assets.CodeBase.Common.Extensions.EnumerableExtensions;
 using System.Linq;

@@ -7,8 +7,7 @@ using static Assets.CodeBase.StaticData.EntityIds.EffectTypeId;
 using UnityEngine;
 using static Mechanics.DamageOrigin;
 using static StaticData.Repositories.Effects.EffectBuilding.StatusBuilder;
-using static Assets.CodeBase.Common.Game.Sound;
-using static Assets.CodeBase.Common.Game.Gear;
+using static Assets.CodeBase.Common.Game;
 using static Mechanics.Element;
 using CodeBase.StaticData.Repositories;
 using CodeBase.StaticData.Repositories.Effects;
@@ -81,7 +80,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
               .ReplaceTimeLeft(duration)
               .ReplaceDuration(duration);
 
-            PlayOnce($"Common/SoundFx/spells/spell_radiance");
+            Sound.PlayOnce($"Common/SoundFx/spells/spell_radiance");
 
             initiator.PlayRippleFx();
           }

@@ -4,7 +4,7 @@ using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Mechanics;
-using Assets.CodeBase.Gameplay.Player;
+using static Assets.CodeBase.Gameplay.Player;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Components;

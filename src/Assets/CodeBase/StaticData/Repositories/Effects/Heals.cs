@@ -1,5 +1,5 @@
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.Entitas;
 using CodeBase.Common;

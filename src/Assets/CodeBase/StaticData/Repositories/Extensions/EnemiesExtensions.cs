@@ -7,7 +7,8 @@ using CodeBase.Gameplay.Mechanics;
 using System.Collections.Generic;
 using System.Linq;
 using CodeBase.Gameplay.BehaviourModules.Imprints;
-using Toughness = CodeBase.Gameplay.Mechanics.Toughness;
+using Toughness = Mechanics.Toughness;
+using Mechanics;
 using UnityEngine;
 
 namespace Assets.CodeBase.StaticData.Repositories.Extensions

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay.BehaviourModules;
 using Assets.CodeBase.Infrastructure.TimeService;
 using Assets.CodeBase.View.Controllers.Enemies.Abstract;

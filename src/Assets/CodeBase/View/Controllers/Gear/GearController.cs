@@ -1,6 +1,6 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Gear;
 using Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Events;
@@ -21,7 +21,6 @@ using System.Linq;
 using Common.Extensions;
 using UnityEngine;
 using View.Controllers.Items;
-using StatsExtensions = Assets.CodeBase.Common.Extensions.StatsExtensions;
 
 namespace Assets.CodeBase.View.Controllers.Gear
 {

@@ -15,6 +15,7 @@ using Zenject;
 using System;
 using Assets.CodeBase.Common.Extensions;
 using System.Linq;
+using Assets.CodeBase.StaticData;
 
 namespace Assets.CodeBase.View.Controllers.Locations
 {

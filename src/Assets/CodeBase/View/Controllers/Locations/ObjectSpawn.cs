@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data;
 using Assets.CodeBase.Infrastructure;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using Assets.CodeBase.Common;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Sound;

@@ -5,7 +5,7 @@ using Gameplay.EffectProcessing;
 using Sirenix.OdinInspector;
 using UnityEngine;
 
-namespace CodeBase.Gameplay.BehaviourModules.Objects.Barrel
+namespace CodeBase.Gameplay.BehaviourModules.Objects
 {
     /// <summary>
     /// Chances and weighted spell pools for barrels; chances are fractions, e.g. 0.15 means 15

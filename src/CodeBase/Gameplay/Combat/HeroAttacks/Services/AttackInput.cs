@@ -1,6 +1,7 @@
 using System;
 using Assets.CodeBase.View.UI;
 using UnityEngine;
+using Cursor = Assets.CodeBase.View.UI.Cursor;
 
 namespace CodeBase.Gameplay.Combat.HeroAttacks.Services
 {

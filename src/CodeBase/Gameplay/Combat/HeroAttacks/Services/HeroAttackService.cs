@@ -1,6 +1,6 @@
 using System;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Mechanics.Events;

@@ -1,6 +1,7 @@
 using Assets.CodeBase.View.Controllers.Enemies;
 using UnityEngine;
 using View.Controllers.Enemies.Death;
+using View.Controllers;
 
 namespace CodeBase.View.Controllers.Enemies.Death
 {

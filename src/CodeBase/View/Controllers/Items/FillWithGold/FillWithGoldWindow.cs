@@ -22,7 +22,7 @@ namespace CodeBase.View.Controllers.Items.FillWithGold
     public PlaceForGolden PlaceForGolden;
     public GameObject BlockTouch;
     public LockAnimate LockAnimate;
-    public SceneText Warning;
+    public global::View.SceneText.SceneText Warning;
     public Image Icon;
     public GameObject Price;
     public TextMeshProUGUI PriceText;

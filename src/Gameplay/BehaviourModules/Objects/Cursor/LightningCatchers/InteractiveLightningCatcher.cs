@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.MainCamera;

@@ -1,10 +1,11 @@
 using CodeBase.View.Core.Tooltip;
 using Assets.CodeBase.StaticData.EntityIds;
-using Assets.CodeBase.Common.Game;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Gameplay.EntityCore.Entities;
 using Assets.CodeBase.Gameplay.Mechanics.Skills;
 using Assets.CodeBase.StaticData.Repositories;
+using Mechanics;
 using UnityEngine;
 using UnityEngine.Serialization;
 

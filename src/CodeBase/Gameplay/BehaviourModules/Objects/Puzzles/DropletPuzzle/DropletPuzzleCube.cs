@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using View.Controllers;
 
 namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle {
   public class DropletPuzzleCube : MonoBehaviour {

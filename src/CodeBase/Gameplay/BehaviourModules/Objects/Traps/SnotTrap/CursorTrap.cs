@@ -7,11 +7,11 @@ using View.UI.Cursor;
 using View.UI.Cursor.Processors;
 using Zenject;
 using Camera = UnityEngine.Camera;
-using Cursor = Assets.CodeBase.View.UI.Cursor;
 using Random = UnityEngine.Random;
 
 namespace CodeBase.Gameplay.BehaviourModules.Objects.Traps.SnotTrap
 {
+    using Cursor = Assets.CodeBase.View.UI.Cursor;
     /// <summary>
     /// Cursor processor that, while active, clamps the cursor into the region where all trap
     /// points' circles overlap, and destroys itself once no point is still activated.

@@ -3,10 +3,10 @@ using Gameplay.Combat.Attacks;
 using Mechanics;
 using UnityEngine;
 using Zenject;
-using Cursor = Assets.CodeBase.View.UI.Cursor;
 
 namespace CodeBase.Gameplay.BehaviourModules.Objects.Traps.SnotTrap
 {
+    using Cursor = Assets.CodeBase.View.UI.Cursor;
     public class CursorTrapOnHit : EnemyDependant
     {
         public CursorTrapGenerator CursorTrapGenerator;

@@ -11,7 +11,7 @@ using CodeBase.Gameplay.Bosses.Common.Spawn;
 using CodeBase.Gameplay.Bosses.Common.Summon;
 using CodeBase.Gameplay.Bosses.Common.Teleport;
 using CodeBase.Gameplay.BehaviourModules;
-using CodeBase.Gameplay.Common.Extensions;
+using static CodeBase.Gameplay.Common.Extensions;
 using Common;
 using Gameplay.Bosses;
 using Gameplay.Bosses.AbilityScenarios.Sequences;

@@ -1,5 +1,5 @@
 using CodeBase.Infrastructure.Systems;
-using CodeBase.Gameplay.Common.Extensions;
+using static CodeBase.Gameplay.Common.Extensions;
 using Entitas;
 
 namespace CodeBase.Gameplay.Bosses.TheOldMill.LeechPrince.Systems

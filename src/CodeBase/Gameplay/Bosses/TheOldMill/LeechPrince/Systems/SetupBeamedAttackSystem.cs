@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Assets.CodeBase.Common.Extensions;
 using Assets.Entitas;
-using CodeBase.Gameplay.Common.Extensions;
+using static CodeBase.Gameplay.Common.Extensions;
 using Entitas;
 using Gameplay.DirectedAttacks.Behaviors;
 

@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.CodeBase.Common.Extensions;
 using UnityEngine;
 using UnityEngine.Events;
+using View.Controllers;
 
 namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam
 {

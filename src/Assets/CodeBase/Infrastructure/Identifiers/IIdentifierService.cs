@@ -1,0 +1,9 @@
+using Infrastructure.Identifiers;
+
+namespace Assets.CodeBase.Infrastructure.Identifiers
+{
+  public interface IIdentifierService
+  {
+    int Next(Identity identity);
+  }
+}

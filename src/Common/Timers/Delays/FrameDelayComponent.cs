@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+namespace Common.Timers.Delays
+{
+  [Game, Boss, Attack, Affection, Effect]
+  public class FrameDelayComponent : IComponent
+  {
+    public int Value;
+  }
+}

@@ -1,0 +1,12 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+using RSG;
+
+namespace Common.Timers.Delays
+{
+  [Game, Boss, Attack, Affection, Effect]
+  public class PromiseHandle : IComponent
+  {
+    public IPendingPromise Value;
+  }
+}

@@ -1,0 +1,11 @@
+using Entitas;
+
+namespace Infrastructure.EntitySerialization.ComponentSerialization
+{
+  /// <summary>
+  /// Marks a component that entity serialization writes into the save.
+  /// </summary>
+  public interface ISavedComponent : IComponent
+  {
+  }
+}

@@ -1,0 +1,18 @@
+// Working replacement of Zenject (written from the calls in src/): injection attributes.
+using System;
+
+namespace Zenject
+{
+    [AttributeUsage(AttributeTargets.Constructor | AttributeTargets.Method | AttributeTargets.Parameter
+        | AttributeTargets.Property | AttributeTargets.Field)]
+    public class InjectAttribute : Attribute
+    {
+        public object Id;
+        public bool Optional;
+    }
+
+    [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.Field)]
+    public class InjectOptionalAttribute : Attribute
+    {
+    }
+}
