@@ -1,6 +1,7 @@
 using CodeBase.Gameplay.Achievements;
 using CodeBase.Gameplay.Dungeon;
 using Gameplay.AffectableState.Systems;
+using Gameplay.BehaviourModules.Tutorial.Systems;
 using Gameplay.Bosses;
 using Gameplay.Combat;
 using Gameplay.EffectProcessing.Items;
@@ -28,10 +29,12 @@ namespace Gameplay
 			Add(systems.Create<ItemAscensionFeature>());
 			Add(systems.Create<BossFeature>());
 			Add(systems.Create<DungeonFeature>());
+			Add(systems.Create<TutorialFeature>());
 			Add(systems.Create<MonsterLifetimeFeature>());
 			Add(systems.Create<Gameplay.Spellcast.Systems.SpellcastFeature>());
 			Add(systems.Create<AchievementsFeature>());
 			Add(systems.Create<GameEventSystems>());
+			Add(systems.Create<BossEventSystems>());
 
 			Add(systems.Create<CleanupDestructedGameEntities>());
 			Add(systems.Create<CleanupDestructedAttackEntities>());

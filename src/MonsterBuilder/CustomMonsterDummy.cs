@@ -68,7 +68,7 @@ namespace MonsterBuilder
     {
       _enemyPack.Register(_minionController);
       _minionController.RegisterInBattle();
-      _enemyPack.EnterBattle(isSilent: true);
+      _enemyPack.EnterBattle(null, playBattleTheme: false);
       // Holds the hero in place with the same flag a stop zone uses.
       _hero.MovementLockedByStopZone = true;
     }

@@ -65,7 +65,7 @@ namespace MonsterBuilder
     {
       _enemyPack.Register(_minionController);
       _minionController.RegisterInBattle();
-      _enemyPack.EnterBattle(isSilent: true);
+      _enemyPack.EnterBattle(null, playBattleTheme: false);
       _hero.MovementLockedByStopZone = true;
     }
 

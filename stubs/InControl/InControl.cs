@@ -149,4 +149,9 @@ namespace InControl
     {
         public static InputDevice ActiveDevice { get; } = new InputDevice();
     }
+
+    // Marks a type to be kept by the linker (a marker).
+    public sealed class PreserveAttribute : System.Attribute
+    {
+    }
 }

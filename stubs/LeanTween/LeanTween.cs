@@ -499,3 +499,9 @@ internal static class LeanTweenEasing
         return n * t * t + 0.984375f;
     }
 }
+
+// The GameObject shortcuts of LeanTween.
+public static class LeanTweenExt
+{
+    public static LTDescr LeanAlpha(this GameObject gameObject, float to, float time) => LeanTween.alpha(gameObject, to, time);
+}

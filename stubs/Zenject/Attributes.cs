@@ -15,4 +15,10 @@ namespace Zenject
     public class InjectOptionalAttribute : Attribute
     {
     }
+
+    // Marks a type to be left out of reflection baking; nothing is baked here.
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct)]
+    public class NoReflectionBakingAttribute : Attribute
+    {
+    }
 }

@@ -5,8 +5,6 @@ using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Abstract;
-using Assets.Common.Tutorial;
-using Assets.Gameplay.Components;
 using Mechanics;
 using DesperateDevs.Utils;
 using Entitas;
@@ -192,6 +190,12 @@ namespace Assets.Entitas
       return duplicatedEntity;
     }
     
+    public static GameEntity WithNewFxId(this GameEntity entity) =>
+      entity.AddFxId(Assets.CodeBase.Common.Game.Identifiers.Next(global::Infrastructure.Identifiers.Identity.Fx));
+
+    public static GameEntity WithNewSpellId(this GameEntity entity) =>
+      entity.AddSpellId(Assets.CodeBase.Common.Game.Identifiers.Next(global::Infrastructure.Identifiers.Identity.Spell));
+
     /// <summary>
     /// Finds the context by name; the result is null if no context matches or if the context has a
     /// different entity type.

@@ -8,5 +8,5 @@ namespace Gameplay.Bosses
   /// </summary>
   [Game] [Event(EventTarget.Any)]
   [Unique]
-  public partial class CleaningBossUp : IComponent { }
+  public class CleaningBossUp : IComponent { }
 }

@@ -8,7 +8,7 @@ namespace Gameplay.Bosses
     /// Maps each boss phase to the HP threshold that triggers it.
     /// </summary>
     [Game] public class PhaseHpConditions : IComponent { public System.Collections.Generic.Dictionary<BossPhase, PhaseConditions.HpPhaseCondition> Value; }
-    public partial class CleaningBossUp : IComponent { }
+    [Game] public class CleaningBossUp : IComponent { }
     [Game] public class WaitingSetup : IComponent { }
     [Game] public class Transforming : IComponent { }
     [Game] public class OpenerPlayed : IComponent { }

@@ -2,7 +2,6 @@ using Assets.CodeBase.Common;
 using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.View.Controllers;
 using UnityEngine;
-using Time = Assets.CodeBase.Common.Game.Time;
 
 namespace Gameplay.Collisions
 {
@@ -21,7 +20,7 @@ namespace Gameplay.Collisions
       if (other.gameObject.layer == _floorLayer)
       {
         // Each new floor contact pushes destruction back by DestructionDelta.
-        _destructTime = Time.Current + DestructionDelta;
+        _destructTime = Assets.CodeBase.Common.Game.Time.Current + DestructionDelta;
       }
     }
 
@@ -34,7 +33,7 @@ namespace Gameplay.Collisions
 
     public override void Update()
     {
-      if (_destructTime > 0 && _destructTime < Time.Current)
+      if (_destructTime > 0 && _destructTime < Assets.CodeBase.Common.Game.Time.Current)
       {
         Destroy(gameObject);
       }

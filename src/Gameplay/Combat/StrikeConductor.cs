@@ -1,6 +1,5 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Infrastructure.InputService;
 using Assets.CodeBase.View.Fx;
 using Assets.Entitas;
 using Infrastructure.Injection;

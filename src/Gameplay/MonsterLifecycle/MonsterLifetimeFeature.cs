@@ -1,7 +1,4 @@
-using Assets.CodeBase.Gameplay.Infrastructure.Features.View;
 using Assets.CodeBase.Gameplay.MonsterDeathState;
-using Assets.Entitas.Features.Common;
-using Gameplay.Infrastructure.Injection.Systems;
 using Gameplay.Mechanics.Monsters;
 using Gameplay.ViewInfrastructure.EnemyDeath;
 

@@ -342,6 +342,8 @@ namespace UnityEngine
             return (object)parentTransform == null ? r : parentTransform.TransformVector(r);
         }
 
+        public Vector3 TransformVector(float x, float y, float z) => TransformVector(new Vector3(x, y, z));
+
         public Vector3 InverseTransformVector(Vector3 v)
         {
             Vector3 p = (object)parentTransform == null ? v : parentTransform.InverseTransformVector(v);

@@ -9,7 +9,6 @@ using Assets.CodeBase.StaticData.Repositories.Audio;
 using Assets.CodeBase.View.Controllers;
 using DG.Tweening;
 using Mechanics;
-using Service.Sound.Data;
 using Sound;
 using Sound.Music;
 using UnityEngine;

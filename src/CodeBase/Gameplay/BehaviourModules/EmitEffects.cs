@@ -5,7 +5,6 @@ using CodeBase.Gameplay.Bosses.AbilityScenarios.Sequences.CustomConfigs;
 using Gameplay.EffectProcessing;
 using Gameplay.EffectProcessing.Common;
 using UnityEngine;
-using Time = Assets.CodeBase.Common.Game.Time;
 
 namespace CodeBase.Gameplay.BehaviourModules
 {
@@ -65,7 +64,7 @@ namespace CodeBase.Gameplay.BehaviourModules
         {
             // _lastEmitTime starts at 0, so the first emit comes as soon as the current time
             // reaches Interval.
-            if (!_isOn || Time.Current - _lastEmitTime < Interval)
+            if (!_isOn || Assets.CodeBase.Common.Game.Time.Current - _lastEmitTime < Interval)
             {
                 return;
             }
@@ -88,7 +87,7 @@ namespace CodeBase.Gameplay.BehaviourModules
                 CreateEffectEntity.AsEffect(effect, _producer ?? EnvironmentProducer.Instance, EmitPoint.position, true);
                 // Set inside the loop, so an empty effects list never updates the time and the
                 // check passes on every step.
-                _lastEmitTime = Time.Current;
+                _lastEmitTime = Assets.CodeBase.Common.Game.Time.Current;
             }
         }
 

@@ -23,6 +23,11 @@ namespace CodeBase.Gameplay.Quests
     public enum QuestStepId
     {
         Unknown = 00,
+        /// <summary>
+        /// A quest update with no step set carries 0, which the dialog controller reads as a decline.
+        /// </summary>
+        None = 0,
+        Completed = 1,
 
         /// <summary>
         /// Steps 1xx belong to UnclesTask at 100, for example GoToCaves 106.

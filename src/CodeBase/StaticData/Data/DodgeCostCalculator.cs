@@ -4,7 +4,7 @@ namespace CodeBase.StaticData.Data
 	using Assets.CodeBase.View.Controllers.Gear;
 	using System.Collections.Generic;
 	using Assets.CodeBase.Gameplay.Mechanics.Items;
-	using Mechanics;
+	using global::Mechanics;
 
 	/// <summary>
 	/// Dodge cost is BaseCost plus, for each listed slot, a cost set by the armour set type of the

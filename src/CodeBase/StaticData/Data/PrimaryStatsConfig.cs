@@ -1,7 +1,7 @@
 namespace CodeBase.StaticData.Data
 {
 	using System;
-	using Mechanics;
+	using global::Mechanics;
 	using UnityEngine;
 
 	[CreateAssetMenu(menuName = "Greedventory/Configs/PrimaryStatsConfig", fileName = "PrimaryStatsConfig")]

@@ -1,5 +1,6 @@
 using Entitas;
 using Entitas.CodeGeneration.Attributes;
+using Gameplay.EffectProcessing;
 
 namespace Common.Timers.Delays
 {

@@ -8,13 +8,11 @@ using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Gameplay.BehaviourModules.PerilousAttacks;
 using Gameplay.Combat.Attacks;
-using Gameplay.Common;
 using Gameplay.Components;
 using Gameplay.EffectProcessing;
 using Gameplay.EffectProcessing.Common;
 using Mechanics;
 using UnityEngine;
-using Time = Assets.CodeBase.Common.Game.Time;
 
 namespace Gameplay.BehaviourModules.Common
 {
@@ -63,7 +61,7 @@ namespace Gameplay.BehaviourModules.Common
       // Seeding with the instance id gives each monster a repeatable first-attack offset of up to
       // one AttackSpeed. Reseeding afterwards restores varied randomness elsewhere.
       Random.InitState(Parent.InstanceId);
-      LastCooldownSet = Time.Current +
+      LastCooldownSet = Assets.CodeBase.Common.Game.Time.Current +
                         Random.value * Monster.MainStats[StatsMain.AttackSpeed].Effective;
       Random.InitState(System.Environment.TickCount);
     }

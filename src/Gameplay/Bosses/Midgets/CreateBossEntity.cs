@@ -6,7 +6,7 @@ namespace Gameplay.Bosses.Midgets
     /// <summary>
     /// Factory for boss-context entities; boss-dependant entities are tied to the boss's lifetime.
     /// </summary>
-    public class CreateBossEntity
+    public static class CreateBossEntity
     {
         public static BossEntity Empty() =>
             Contexts.sharedInstance.boss.CreateEntity();
@@ -15,7 +15,7 @@ namespace Gameplay.Bosses.Midgets
             Empty()
                 .With(x => x.isBossDependant = true);
 
-        public static BossEntity AsBossAbility(IAffectable boss) =>
+        public static BossEntity AsBossAbility(this IAffectable boss) =>
             Empty()
                 .AddAffectable(boss)
                 .With(x => x.isBossDependant = true)

@@ -8,6 +8,7 @@ using Assets.CodeBase.Model;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Controllers.StageDialogs;
 using CodeBase.Gameplay.Dialogs.StageDialogs;
+using CodeBase.Gameplay.Quests;
 using CodeBase.Gameplay.Wiki;
 using CodeBase.View.UI.Cinematics;
 using CodeBase.View.UI.WindowService;

@@ -19,7 +19,7 @@ namespace Gameplay.EffectProcessing.Affection
     /// Copies category and element always, prototype, AoE link and applied flag only when the
     /// effect carries them; the effect id becomes the effect link.
     /// </summary>
-    public static AffectionEntity AsAffectionOf(EffectEntity effect) =>
+    public static AffectionEntity AsAffectionOf(this EffectEntity effect) =>
       Empty()
         .Do(x=>
         {

@@ -2,7 +2,6 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Entities;
 using Assets.CodeBase.Gameplay.GameManagement;
 using Assets.CodeBase.Gameplay.Mechanics;
-using Assets.CodeBase.Plugins.State;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.Common.Extensions;
@@ -147,7 +146,7 @@ namespace Gameplay.EffectProcessing.Common
     /// therefore keeps the imprint value instead of clearing it.
     /// </summary>
     public static EffectEntity AsEffect(
-      EffectDescription description,
+      this EffectDescription description,
       IAffectable producer,
       IAffectable target,
       bool asInitiator) =>
@@ -174,6 +173,15 @@ namespace Gameplay.EffectProcessing.Common
       .Do(e => e.ReplaceCategory(EffectCategory.Positive), when: description.IsPositiveStatChange())
       .Do(e => e.ReplaceCategory(EffectCategory.Negative), when: description.IsNegativeStatChange())
       .Do(e => e.ReplaceApplierPrototypeId(description.Effect.EffectTypeId), e => e.isAppliedEffect);
+
+    /// <summary>
+    /// Attack and shield effects are created as initiators.
+    /// </summary>
+    public static EffectEntity AsEffect(
+      EffectDescription description,
+      IAffectable source,
+      IAffectable target) =>
+      AsEffect(description, source, target, asInitiator: true);
 
     /// <summary>
     /// Same override rules as the description overload, minus buildup, death and reversal settings,
@@ -217,7 +225,7 @@ namespace Gameplay.EffectProcessing.Common
     /// aoe replaces only when positive.
     /// </summary>
     public static EffectEntity AsEffect(
-      EffectDescription description,
+      this EffectDescription description,
       IAffectable producer,
       bool asInitiator,
       Vector2 worldPosition,
@@ -233,7 +241,7 @@ namespace Gameplay.EffectProcessing.Common
     /// than added twice.
     /// </summary>
     public static EffectEntity AsEffect(
-      EffectDescription description,
+      this EffectDescription description,
       IAffectable producer,
       Vector2 worldPosition,
       bool asInitiator,

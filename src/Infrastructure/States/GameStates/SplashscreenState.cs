@@ -5,7 +5,6 @@ using RSG;
 using UnityEngine;
 using View.Controllers.Menus.StatsOverview;
 using Assets.CodeBase.View.Controllers.Menus.Systems;
-using View.Controllers.Menus.Systems.Inventory;
 using Assets.CodeBase.View.Controllers.Menus.Systems.MapIntro;
 using Assets.Plugins.States;
 

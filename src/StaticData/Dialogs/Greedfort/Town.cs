@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.Model;
 using Assets.CodeBase.StaticData.Repositories;
@@ -52,10 +53,10 @@ namespace StaticData.Dialogs.Greedfort
 			repo.AddStageDialogScenario(DialogScenarioId.TownWindow1,
 				compareConfessed.Then(() => new DialogLine[]
 				{
-					Says("imp", "Good ol’ Greedfort, I was not missing you.", "still_a_dump", 2.8f),
+					ScenarioExtensions.Says("imp", "Good ol’ Greedfort, I was not missing you.", "still_a_dump", 2.8f),
 					ForceEnd
 				}),
-				Says("imp", "One of the crucial nests of Brotherhood. Such a dump.", "good_ol_greedfort", 2.8f)
+				ScenarioExtensions.Says("imp", "One of the crucial nests of Brotherhood. Such a dump.", "good_ol_greedfort", 2.8f)
 			);
 		}
 
@@ -66,15 +67,15 @@ namespace StaticData.Dialogs.Greedfort
 			repo.AddStageDialogScenario(DialogScenarioId.TownDoor1,
 				compareConfessed.Then(() => new DialogLine[]
 				{
-					Says("townDoor1", "Prick.", "prick", 0.7f, true, SoundType.Custom1),
+					ScenarioExtensions.Says("townDoor1", "Prick.", "prick", 0.7f, true, SoundType.Custom1),
 					ShortSilence,
-					Says("imp", "Moron.", "moron", 0.7f, true),
+					ScenarioExtensions.Says("imp", "Moron.", "moron", 0.7f, true),
 					ForceEnd
 				}),
-				Says("townDoor1", "Rejoice! Brotherhood's Sigil shines upon us!", "being_a_port", 1.7f, true, SoundType.Custom2),
+				ScenarioExtensions.Says("townDoor1", "Rejoice! Brotherhood's Sigil shines upon us!", "being_a_port", 1.7f, true, SoundType.Custom2),
 				ShortSilence,
 				ImpSquints(false),
-				Says("imp", "<i>*fanatics!*</i>", "still_a_dump_first_time", 1.2f)
+				ScenarioExtensions.Says("imp", "<i>*fanatics!*</i>", "still_a_dump_first_time", 1.2f)
 			);
 		}
 
@@ -92,22 +93,22 @@ namespace StaticData.Dialogs.Greedfort
 			repo.AddStageDialogScenario(DialogScenarioId.OldSailor,
 				compareMorzokDefeated.Then(() => new DialogLine[]
 				{
-					Says("trader", "Still alive? Didn't expect that.", "am_still_alive", 1.1f),
-					SaysOneOf("player",
+					ScenarioExtensions.Says("trader", "Still alive? Didn't expect that.", "am_still_alive", 1.1f),
+					ScenarioExtensions.SaysOneOf("player",
 						"Well, I am. Now show me your goods.".ToPlayerLine("am_y", () => new DialogLine[]
 						{
-							Says("trader", "Sure.", "am_here", 0.8f),
+							ScenarioExtensions.Says("trader", "Sure.", "am_here", 0.8f),
 							StartTrade,
 							ForceEnd
 						}),
 						"Don't judge the book, you know.".ToPlayerLine("am_confl", () => new DialogLine[]
 						{
-							Says("trader", "What book?.. The hell ye're babbling about?", "am_idk", 0.8f),
+							ScenarioExtensions.Says("trader", "What book?.. The hell ye're babbling about?", "am_idk", 0.8f),
 							ForceEnd
 						}),
 						"Yes, I am alive, you're an asshole and I'm leaving.".ToPlayerLine("am_no", () => new DialogLine[]
 						{
-							Says("trader", "Good riddance.", "am_f_off", 1.2f),
+							ScenarioExtensions.Says("trader", "Good riddance.", "am_f_off", 1.2f),
 							ForceEnd
 						}))
 				}),
@@ -115,113 +116,113 @@ namespace StaticData.Dialogs.Greedfort
 				compareTraderNotMet.Then(() => new DialogLine[]
 				{
 					DeactivateDialogEnterZone,
-					GetsCameraFocus("oldSailor"),
-					Says("oldSailor", "...whole town, hopping mad.", "madness", 1f),
+					ScenarioExtensions.GetsCameraFocus("oldSailor"),
+					ScenarioExtensions.Says("oldSailor", "...whole town, hopping mad.", "madness", 1f),
 					ShortSilence,
-					Says("trader", "Damn, grumps, that's tough.", "dats_tough", 1.2f),
+					ScenarioExtensions.Says("trader", "Damn, grumps, that's tough.", "dats_tough", 1.2f),
 					RestoreCamera,
 					ShortSilence,
-					Says("imp", "Sh-h-h! Let me hear what's that about!", "shush", 1.5f),
-					SaysOneOf("player",
+					ScenarioExtensions.Says("imp", "Sh-h-h! Let me hear what's that about!", "shush", 1.5f),
+					ScenarioExtensions.SaysOneOf("player",
 						"*stay awhile and listen*".ToPlayerLine("eavesdrop", () => new DialogLine[]
 						{
-							GetsCameraFocus("oldSailor"),
-							Says("oldSailor", "Only by Sea's mercy I'm standing here alive, boy.", "1_lucky_im_alive", 1.3f, true, SoundType.Custom1),
+							ScenarioExtensions.GetsCameraFocus("oldSailor"),
+							ScenarioExtensions.Says("oldSailor", "Only by Sea's mercy I'm standing here alive, boy.", "1_lucky_im_alive", 1.3f, true, SoundType.Custom1),
 							ShortSilence,
-							Says("trader", "Did anyone else make it..?", "1_anyone_else", 1.3f),
+							ScenarioExtensions.Says("trader", "Did anyone else make it..?", "1_anyone_else", 1.3f),
 							ShortSilence,
-							Says("oldSailor", "...", "1_silence", 1f, true, SoundType.Custom2),
+							ScenarioExtensions.Says("oldSailor", "...", "1_silence", 1f, true, SoundType.Custom2),
 							ShortSilence,
-							Says("trader", "Fuck, grumps. And the Brotherhood?", "1_mb_brotherhood", 1.8f),
+							ScenarioExtensions.Says("trader", "Fuck, grumps. And the Brotherhood?", "1_mb_brotherhood", 1.8f),
 							ShortSilence,
-							Says("oldSailor", "<shakeall a=0.15>They can choke on an anchor-sized dick!</shakeall>", "1_fuck_BH", 2.5f, false, SoundType.Custom3),
-							Says("trader", "Not so loud, old man!", "1_shush", 2f),
+							ScenarioExtensions.Says("oldSailor", "<shakeall a=0.15>They can choke on an anchor-sized dick!</shakeall>", "1_fuck_BH", 2.5f, false, SoundType.Custom3),
+							ScenarioExtensions.Says("trader", "Not so loud, old man!", "1_shush", 2f),
 							ShortSilence,
-							Says("oldSailor", "Then don't ask stupid questions!", "1_wont_help", 1.5f, true, SoundType.Custom4),
+							ScenarioExtensions.Says("oldSailor", "Then don't ask stupid questions!", "1_wont_help", 1.5f, true, SoundType.Custom4),
 							ShortSilence,
 							RestoreCamera,
-							Says("imp", "I think they've talked about other place, not Greedfort.", "1_other_town", 1.6f),
+							ScenarioExtensions.Says("imp", "I think they've talked about other place, not Greedfort.", "1_other_town", 1.6f),
 							ShortSilence,
-							Says("imp", "I'm curious though...", "1_alas", 1.2f, interruptible:false),
-							GetsCameraFocus("oldSailor"),
+							ScenarioExtensions.Says("imp", "I'm curious though...", "1_alas", 1.2f, interruptible:false),
+							ScenarioExtensions.GetsCameraFocus("oldSailor"),
 							ShortSilence,
 							ShortSilence,
-							Says("trader", "Oi, you there! Buyin' anything?", "1_oi_you", 0.9f),
+							ScenarioExtensions.Says("trader", "Oi, you there! Buyin' anything?", "1_oi_you", 0.9f),
 							HeroMovesTo(1),
 							Knowledge(x => x.Dialogs.Circus.TraderMetAlready = true),
-							SaysOneOf("player",
+							ScenarioExtensions.SaysOneOf("player",
 								"Uh, sure. What do you have?".ToPlayerLine("1.2_y", () => new DialogLine[]
 								{
-									Says("trader", "Take yer look.", "1.2_here", 0.8f),
+									ScenarioExtensions.Says("trader", "Take yer look.", "1.2_here", 0.8f),
 									StartTrade,
 									ForceEnd
 								}),
 								"What were you two talking about?".ToPlayerLine("1.2_confl", () => new DialogLine[]
 								{
-									Says("trader", "None to yer interest.", "1.2_nonna_your_business", 0.8f),
+									ScenarioExtensions.Says("trader", "None to yer interest.", "1.2_nonna_your_business", 0.8f),
 									StartTrade,
 									ForceEnd
 								}),
 								"No, just passing by.".ToPlayerLine("1.2_no", () => new DialogLine[]
 								{
-									Says("trader", "Then pass elsewhere, would ye?.", "1.2_f_off", 1.2f),
+									ScenarioExtensions.Says("trader", "Then pass elsewhere, would ye?.", "1.2_f_off", 1.2f),
 									ForceEnd
 								}))
 						}),
 						"*come closer*".ToPlayerLine("interrupt", () => new DialogLine[]
 						{
-							Says("oldSailor", "Only by Sea's mercy...", "2_lucky", 0.9f, true, SoundType.Laugh),
+							ScenarioExtensions.Says("oldSailor", "Only by Sea's mercy...", "2_lucky", 0.9f, true, SoundType.Laugh),
 							HeroMovesTo(1),
 							ShortSilence,
-							Says("trader", "Wait, grumps, we'll talk later.", "2_hold_up", 1.3f),
+							ScenarioExtensions.Says("trader", "Wait, grumps, we'll talk later.", "2_hold_up", 1.3f),
 							ShortSilence,
-							Says("trader", "Oi, you. Buyin' anything?", "2_buying_anything", 1.1f),
+							ScenarioExtensions.Says("trader", "Oi, you. Buyin' anything?", "2_buying_anything", 1.1f),
 							Knowledge(x => x.Dialogs.Circus.TraderMetAlready = true),
-							SaysOneOf("player",
+							ScenarioExtensions.SaysOneOf("player",
 								"Uh, sure. What do you have?".ToPlayerLine("2_y", () => new DialogLine[]
 								{
-									Says("trader", "Take yer look.", "2_here", 0.8f),
+									ScenarioExtensions.Says("trader", "Take yer look.", "2_here", 0.8f),
 									StartTrade,
 									ForceEnd
 								}),
 								"What were you two talking about?".ToPlayerLine("2_confl", () => new DialogLine[]
 								{
-									Says("trader", "None to yer interest.", "2_nonna_your_business", 0.8f),
+									ScenarioExtensions.Says("trader", "None to yer interest.", "2_nonna_your_business", 0.8f),
 									StartTrade,
 									ForceEnd
 								}),
 								"No, just passing by.".ToPlayerLine("2_no", () => new DialogLine[]
 								{
-									Says("trader", "Then pass elsewhere, would ye?.", "2_f_off", 1.2f),
+									ScenarioExtensions.Says("trader", "Then pass elsewhere, would ye?.", "2_f_off", 1.2f),
 									ForceEnd
 								}))
 						}),
 						"*step away*".ToPlayerLine("3_get_away", () => new DialogLine[]
 						{
 							ShortSilence,
-							Says("imp", "Hey! Damn, you're no fun.", "3_imp_pissed", 1.2f),
+							ScenarioExtensions.Says("imp", "Hey! Damn, you're no fun.", "3_imp_pissed", 1.2f),
 							Knowledge(x => x.Dialogs.Circus.TraderMetAlready = true),
 							ForceEnd
 						}))
 				}),
 
-				Says("trader", "You again? Fancy anything?", "buying_anything", 1.1f),
-				SaysOneOf("player",
+				ScenarioExtensions.Says("trader", "You again? Fancy anything?", "buying_anything", 1.1f),
+				ScenarioExtensions.SaysOneOf("player",
 					"Uh, sure. What do you have?".ToPlayerLine("y", () => new DialogLine[]
 					{
-						Says("trader", "Take yer look.", "here", 0.8f),
+						ScenarioExtensions.Says("trader", "Take yer look.", "here", 0.8f),
 						StartTrade,
 						ForceEnd
 					}),
 					"So, what were you two talking about?".ToPlayerLine("confl", () => new DialogLine[]
 					{
-						Says("trader", "Something called 'nonna yer business'.", "nonna_your_business", 0.8f),
+						ScenarioExtensions.Says("trader", "Something called 'nonna yer business'.", "nonna_your_business", 0.8f),
 						StartTrade,
 						ForceEnd
 					}),
 					"No, just passing by.".ToPlayerLine("no", () => new DialogLine[]
 					{
-						Says("trader", "Then pass elsewhere, would ye?.", "f_off", 1.2f),
+						ScenarioExtensions.Says("trader", "Then pass elsewhere, would ye?.", "f_off", 1.2f),
 						ForceEnd
 					}))
 			);
@@ -231,17 +232,17 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.Trader,
-				Says("trader", "Fancy anything?", "hey", 0.5f, true, SoundType.Custom1),
-				SaysOneOf("player",
+				ScenarioExtensions.Says("trader", "Fancy anything?", "hey", 0.5f, true, SoundType.Custom1),
+				ScenarioExtensions.SaysOneOf("player",
 					"What's in stock?".ToPlayerLine("lets_trade", true, () => new DialogLine[]
 					{
-						Says("trader", "See for yerself...", "trader_response_y", 1f, true, SoundType.Custom2),
+						ScenarioExtensions.Says("trader", "See for yerself...", "trader_response_y", 1f, true, SoundType.Custom2),
 						StartTrade
 					}),
 					"Nah, not now.".ToPlayerLine("lets_not_trade", true, () => new DialogLine[]
 					{
 						ShortSilence,
-						Says("trader", "See ye.", "trader_response_bye", 0.5f, true, SoundType.Custom3)
+						ScenarioExtensions.Says("trader", "See ye.", "trader_response_bye", 0.5f, true, SoundType.Custom3)
 					}))
 			);
 		}
@@ -258,29 +259,29 @@ namespace StaticData.Dialogs.Greedfort
 				compareTraderNotMet.Then(() => new DialogLine[]
 				{
 					Knowledge(x => x.Dialogs.Circus.GoldChestMetAlready = true),
-					Animates("laughingChest", 11),
-					Says("laughingChest", "Hey, tin-head! Want to improve your things?", "1_hey", 2.1f, true, SoundType.Custom1),
-					Animates("laughingChest", 1),
+					ScenarioExtensions.Animates("laughingChest", 11),
+					ScenarioExtensions.Says("laughingChest", "Hey, tin-head! Want to improve your things?", "1_hey", 2.1f, true, SoundType.Custom1),
+					ScenarioExtensions.Animates("laughingChest", 1),
 					ShortSilence,
-					Says("imp", "He's been a real jerk to us! This must be another trap of his!", "1_trap", 2.2f),
+					ScenarioExtensions.Says("imp", "He's been a real jerk to us! This must be another trap of his!", "1_trap", 2.2f),
 					ShortSilence,
-					Animates("laughingChest", 11),
-					Says("laughingChest", "What? I've never seen you two before.", "1_dunno", 2.1f, true, SoundType.Custom1),
-					Animates("laughingChest", 1),
-					SaysOneOf("player",
+					ScenarioExtensions.Animates("laughingChest", 11),
+					ScenarioExtensions.Says("laughingChest", "What? I've never seen you two before.", "1_dunno", 2.1f, true, SoundType.Custom1),
+					ScenarioExtensions.Animates("laughingChest", 1),
+					ScenarioExtensions.SaysOneOf("player",
 						"Um... you are a different one? Okay, what's the cost?".ToPlayerLine("1_lets_upgrade", () => new DialogLine[]
 						{
-							Animates("laughingChest", 11),
-							Says("laughingChest", "Depends, shiny-head. Look.", "2_response_y1_look", 1.5f, true, SoundType.Custom2),
-							Animates("laughingChest", 1),
+							ScenarioExtensions.Animates("laughingChest", 11),
+							ScenarioExtensions.Says("laughingChest", "Depends, shiny-head. Look.", "2_response_y1_look", 1.5f, true, SoundType.Custom2),
+							ScenarioExtensions.Animates("laughingChest", 1),
 							ShortSilence,
-							Animates("laughingChest", 11),
-							Says("laughingChest", "I Cast in Gold your favourite boomstick and it stays with you forever.", "3_response_y2_cast", 2.1f, true, SoundType.Custom1),
-							Animates("laughingChest", 1),
+							ScenarioExtensions.Animates("laughingChest", 11),
+							ScenarioExtensions.Says("laughingChest", "I Cast in Gold your favourite boomstick and it stays with you forever.", "3_response_y2_cast", 2.1f, true, SoundType.Custom1),
+							ScenarioExtensions.Animates("laughingChest", 1),
 							ShortSilence,
-							Animates("laughingChest", 11),
-							Says("laughingChest", "Armor as well.", "4_response_y3_armor", 1.1f, true, SoundType.Custom2),
-							Animates("laughingChest", 1),
+							ScenarioExtensions.Animates("laughingChest", 11),
+							ScenarioExtensions.Says("laughingChest", "Armor as well.", "4_response_y3_armor", 1.1f, true, SoundType.Custom2),
+							ScenarioExtensions.Animates("laughingChest", 1),
 							RestoreCamera,
 							UnskippableShortSilence,
 							StartGoldUpgrade,
@@ -289,22 +290,22 @@ namespace StaticData.Dialogs.Greedfort
 						"No way in hell I'd trust a chest like you.".ToPlayerLine("2_lets_not_upgrade", () => new DialogLine[]
 						{
 							ShortSilence,
-							Animates("laughingChest", 11),
-							Says("laughingChest", "Oh, c'mon, don't be such a wuss!", "5_response_bye", 1.5f, true, SoundType.Custom3),
-							Animates("laughingChest", 1)
+							ScenarioExtensions.Animates("laughingChest", 11),
+							ScenarioExtensions.Says("laughingChest", "Oh, c'mon, don't be such a wuss!", "5_response_bye", 1.5f, true, SoundType.Custom3),
+							ScenarioExtensions.Animates("laughingChest", 1)
 						}))
 				}),
 
-				Animates("laughingChest", 11),
-				Says("laughingChest", "How 'bout some Casting, eh?", "6_hey", 0.5f, true, SoundType.Custom1),
-				GetsCameraFocus("laughingChest"),
-				Animates("laughingChest", 1),
-				SaysOneOf("player",
+				ScenarioExtensions.Animates("laughingChest", 11),
+				ScenarioExtensions.Says("laughingChest", "How 'bout some Casting, eh?", "6_hey", 0.5f, true, SoundType.Custom1),
+				ScenarioExtensions.GetsCameraFocus("laughingChest"),
+				ScenarioExtensions.Animates("laughingChest", 1),
+				ScenarioExtensions.SaysOneOf("player",
 					"Yup.".ToPlayerLine("3_lets_upgrade", true, () => new DialogLine[]
 					{
-						Animates("laughingChest", 11),
-						Says("laughingChest", "Shiny gold!", "7_shiny_gold", 1f, true, SoundType.Custom2),
-						Animates("laughingChest", 1),
+						ScenarioExtensions.Animates("laughingChest", 11),
+						ScenarioExtensions.Says("laughingChest", "Shiny gold!", "7_shiny_gold", 1f, true, SoundType.Custom2),
+						ScenarioExtensions.Animates("laughingChest", 1),
 						RestoreCamera,
 						UnskippableShortSilence,
 						StartGoldUpgrade,
@@ -313,9 +314,9 @@ namespace StaticData.Dialogs.Greedfort
 					"Nah, not now.".ToPlayerLine("4_lets_not_upgrade", true, () => new DialogLine[]
 					{
 						ShortSilence,
-						Animates("laughingChest", 11),
-						Says("laughingChest", "Scrooge.", "8_bye", 0.5f, true, SoundType.Custom3),
-						Animates("laughingChest", 1)
+						ScenarioExtensions.Animates("laughingChest", 11),
+						ScenarioExtensions.Says("laughingChest", "Scrooge.", "8_bye", 0.5f, true, SoundType.Custom3),
+						ScenarioExtensions.Animates("laughingChest", 1)
 					}))
 			);
 		}
@@ -324,7 +325,7 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDoor2,
-				Says("townDoor2", "Holy Sigil, is that furry demon spawn still there?", "demon_cat", 2f)
+				ScenarioExtensions.Says("townDoor2", "Holy Sigil, is that furry demon spawn still there?", "demon_cat", 2f)
 			);
 		}
 
@@ -332,7 +333,7 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownCat,
-				Says("cat", "Meow?...", "meow", 1.5f)
+				ScenarioExtensions.Says("cat", "Meow?...", "meow", 1.5f)
 			);
 		}
 
@@ -340,9 +341,9 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDoor3,
-				Says("townDoor3", "Bwa-ha-ha, take that, old hag, you can never hide from cats!", "funny_af_every_time", 1.4f, true, SoundType.Custom1),
+				ScenarioExtensions.Says("townDoor3", "Bwa-ha-ha, take that, old hag, you can never hide from cats!", "funny_af_every_time", 1.4f, true, SoundType.Custom1),
 				ShortSilence,
-				Says("townDoor3", "C’mere you fluffy raskal, you’ve earned a snack.", "cat_earned_snacks", 2f, true, SoundType.Custom2)
+				ScenarioExtensions.Says("townDoor3", "C’mere you fluffy raskal, you’ve earned a snack.", "cat_earned_snacks", 2f, true, SoundType.Custom2)
 			);
 		}
 		
@@ -356,22 +357,22 @@ namespace StaticData.Dialogs.Greedfort
 				DialogScenarioId.TownSquid,
 				compareTouchedFish.Then(() => new DialogLine[]
 				{
-					SaysOneOf("player",
+					ScenarioExtensions.SaysOneOf("player",
 						"My hands stink again.".ToPlayerLine("hands_stink_again", () => new DialogLine[]
 						{
 							ShortSilence,
-							Says("imp", "You don't learn from your mistakes, do you..?", "you_dont_learn_huh", 2f, true),
+							ScenarioExtensions.Says("imp", "You don't learn from your mistakes, do you..?", "you_dont_learn_huh", 2f, true),
 							ForceEnd
 						}))
 				}),
 				
-				SaysOneOf("player",
+				ScenarioExtensions.SaysOneOf("player",
 					"Now my hands stink.".ToPlayerLine("hands_stink", () => new DialogLine[]
 					{
 						ReleaseHeroMovement,
 						Knowledge(x => x.Dialogs.Circus.FishTouched = true),
 						ShortSilence,
-						Says("imp", "Well, what else did you expect..?", "what_else_did_you_expect", 2f)
+						ScenarioExtensions.Says("imp", "Well, what else did you expect..?", "what_else_did_you_expect", 2f)
 					})));
 		}
 
@@ -383,26 +384,26 @@ namespace StaticData.Dialogs.Greedfort
 				DialogScenarioId.TownDrunkard2,
 				compareConfessed.Then(() => new DialogLine[]
 				{
-					Says("drunkhard2", "What is the difference between a dog and a fox?", "joke_start", 2.2f, true, SoundType.Custom3),
+					ScenarioExtensions.Says("drunkhard2", "What is the difference between a dog and a fox?", "joke_start", 2.2f, true, SoundType.Custom3),
 					ShortSilence,
-					Says("drunkhard2", "About five drinks.", "joke_end", 1.4f, true, SoundType.Custom4),
-					SaysOneOf("player",
+					ScenarioExtensions.Says("drunkhard2", "About five drinks.", "joke_end", 1.4f, true, SoundType.Custom4),
+					ScenarioExtensions.SaysOneOf("player",
 						"I hate it.".ToPlayerLine("joke_player_response_n", () => new DialogLine[]
 						{
 							ShortSilence,
-							Says("imp", "And I love it.", "joke_imp_response_y", 0.6f)
+							ScenarioExtensions.Says("imp", "And I love it.", "joke_imp_response_y", 0.6f)
 						}),
 						"I love it.".ToPlayerLine("joke_player_response_y", () => new DialogLine[]
 						{
 							ShortSilence,
-							Says("imp", "And I hate it.", "joke_imp_response_n", 0.6f)
+							ScenarioExtensions.Says("imp", "And I hate it.", "joke_imp_response_n", 0.6f)
 						})),
 					ForceEnd
 				}),
 				
-				Says("drunkhard2", "Damned Brotherhood... *hic* How did my shop 'violate' their rules?!", "lights_n_clowns", 1.5f, true, SoundType.Custom1),
+				ScenarioExtensions.Says("drunkhard2", "Damned Brotherhood... *hic* How did my shop 'violate' their rules?!", "lights_n_clowns", 1.5f, true, SoundType.Custom1),
 				ShortSilence,
-				Says("drunkhard2", "Damn clowns...", "damn_clowns", 2f, true, SoundType.Custom2),
+				ScenarioExtensions.Says("drunkhard2", "Damn clowns...", "damn_clowns", 2f, true, SoundType.Custom2),
 				ShortSilence
 			);
 		}
@@ -411,13 +412,13 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDog,
-				Says("imp", "Uh, don't touch that thing.", "imp_dislikes", 1.3f),
-				SaysOneOf("player",
+				ScenarioExtensions.Says("imp", "Uh, don't touch that thing.", "imp_dislikes", 1.3f),
+				ScenarioExtensions.SaysOneOf("player",
 					"*Pet the dog*".ToPlayerLine("pet_the_dog", () => new DialogLine[]
 					{
 						ReleaseHeroMovement,
 						ShortSilence,
-						Says("dog", "*happy doggo noises*", "happy_petted_dog", 1.5f, true, SoundType.Custom1),
+						ScenarioExtensions.Says("dog", "*happy doggo noises*", "happy_petted_dog", 1.5f, true, SoundType.Custom1),
 						Execute(_ => CreateEntity.AsAchievementUpdate(AchievementTypeId.PetTheDog, 1).AddAchievementParameterToAdd("x1")),
 						ImpSquints(false)
 					}),
@@ -425,7 +426,7 @@ namespace StaticData.Dialogs.Greedfort
 					{
 						ReleaseHeroMovement,
 						ShortSilence,
-						Says("dog", "*very happy doggo noises*", "happy_petted_dog_x2", 1.5f, true, SoundType.Custom2),
+						ScenarioExtensions.Says("dog", "*very happy doggo noises*", "happy_petted_dog_x2", 1.5f, true, SoundType.Custom2),
 						Execute(_ => CreateEntity.AsAchievementUpdate(AchievementTypeId.PetTheDog, 1).AddAchievementParameterToAdd("x2")),
 						ImpSquints(false)
 					}),
@@ -433,7 +434,7 @@ namespace StaticData.Dialogs.Greedfort
 					{
 						ReleaseHeroMovement,
 						ShortSilence,
-						Says("dog", "*the happiest doggo noises*", "happy_petted_dog_x3", 1.5f, true, SoundType.Custom3),
+						ScenarioExtensions.Says("dog", "*the happiest doggo noises*", "happy_petted_dog_x3", 1.5f, true, SoundType.Custom3),
 						Execute(_ => CreateEntity.AsAchievementUpdate(AchievementTypeId.PetTheDog, 1).AddAchievementParameterToAdd("x3")),
 						ImpSquints(false)
 					}))
@@ -448,16 +449,16 @@ namespace StaticData.Dialogs.Greedfort
 				DialogScenarioId.TownDrunkard1,
 				compareConfessed.Then(() => new DialogLine[]
 				{
-					Says("drunkhard1", "You can consider yourself lucky in life, if the cognac you drink is older than the woman that you’re sleeping with.", "sad_drunko_joke", 3.2f, true, SoundType.Custom1),
+					ScenarioExtensions.Says("drunkhard1", "You can consider yourself lucky in life, if the cognac you drink is older than the woman that you’re sleeping with.", "sad_drunko_joke", 3.2f, true, SoundType.Custom1),
 					ShortSilence,
-					Says("townDoor4", "I heard that! You are so sleeping on the couch tonight!", "angry_wife_2", 1.9f, true, SoundType.Custom1),
+					ScenarioExtensions.Says("townDoor4", "I heard that! You are so sleeping on the couch tonight!", "angry_wife_2", 1.9f, true, SoundType.Custom1),
 					ForceEnd
 				}),
-				Says("townDoor4", "Why’d ya marry me if you're always drunk?!", "angry_wife_1", 2.1f, true, SoundType.Custom2),
+				ScenarioExtensions.Says("townDoor4", "Why’d ya marry me if you're always drunk?!", "angry_wife_1", 2.1f, true, SoundType.Custom2),
 				ShortSilence,
-				Says("drunkhard1", "Beauty is in the eye of the beer holder, dear.", "sad_drunko_1", 1.5f, true, SoundType.Custom3),
+				ScenarioExtensions.Says("drunkhard1", "Beauty is in the eye of the beer holder, dear.", "sad_drunko_1", 1.5f, true, SoundType.Custom3),
 				ShortSilence,
-				Says("drunkhard1", "...Please, may I come in now?", "sad_drunko_2", 1.2f, true, SoundType.Custom2)
+				ScenarioExtensions.Says("drunkhard1", "...Please, may I come in now?", "sad_drunko_2", 1.2f, true, SoundType.Custom2)
 			);
 		}
 
@@ -476,18 +477,18 @@ namespace StaticData.Dialogs.Greedfort
 				DialogScenarioId.GreedfortSetupAfterMorzokDefeated,
 				compareMorzokNotDefeated.Then(() => new DialogLine[] { ForceEnd }),
 				compareHaventSeenAcrobatsOrMagicianPlan.Then(() => new DialogLine[] { SetQuestStep(QuestId.UnclesTask, QuestStepId.ReportToBeastMasterAboutSaved) }),
-				DeactivatesPermanently("dialogsBeforeMidgetCaves"),
-				DeactivatesPermanently("transferToMidgetCaves"),
-				Activates("dialogsAfterMorzokDefeated"),
-				DeactivatesPermanently("townNPCBeforeCaves"),
-				Activates("townNPCAfterMorzokDefeated"),
-				DeactivatesPermanently("npcBeforeCaves"),
-				Activates("npcAfterMorzokDefeated"),
-				DeactivatesPermanently("objectsBeforeCaves"),
-				Activates("objectsAfterMorzokDefeated"),
-				Activates("laughingChest"),
-				DeactivatesPermanently("scaredMagicianDialog"),
-				Disappears("zooDoor", false)
+				ScenarioExtensions.DeactivatesPermanently("dialogsBeforeMidgetCaves"),
+				ScenarioExtensions.DeactivatesPermanently("transferToMidgetCaves"),
+				ScenarioExtensions.Activates("dialogsAfterMorzokDefeated"),
+				ScenarioExtensions.DeactivatesPermanently("townNPCBeforeCaves"),
+				ScenarioExtensions.Activates("townNPCAfterMorzokDefeated"),
+				ScenarioExtensions.DeactivatesPermanently("npcBeforeCaves"),
+				ScenarioExtensions.Activates("npcAfterMorzokDefeated"),
+				ScenarioExtensions.DeactivatesPermanently("objectsBeforeCaves"),
+				ScenarioExtensions.Activates("objectsAfterMorzokDefeated"),
+				ScenarioExtensions.Activates("laughingChest"),
+				ScenarioExtensions.DeactivatesPermanently("scaredMagicianDialog"),
+				ScenarioExtensions.Disappears("zooDoor", false)
 			);
 		}
 
@@ -505,12 +506,12 @@ namespace StaticData.Dialogs.Greedfort
 				DialogScenarioId.GreedfortSetupAfterPaperDragonDefeated,
 				compareWitchhunterDefeated.Then(() => new DialogLine[] { ForceEnd }),
 				compareDragonNotDefeated.Then(() => new DialogLine[] { ForceEnd }),
-				DeactivatesPermanently("oldSailor"),
-				DeactivatesPermanently("arenaDoor"),
-				DeactivatesPermanently("wagonDoor"),
-				DeactivatesPermanently("zooDoor"),
-				DeactivatesPermanently("kid_afterMorzok"),
-				Activates("raidDoor")
+				ScenarioExtensions.DeactivatesPermanently("oldSailor"),
+				ScenarioExtensions.DeactivatesPermanently("arenaDoor"),
+				ScenarioExtensions.DeactivatesPermanently("wagonDoor"),
+				ScenarioExtensions.DeactivatesPermanently("zooDoor"),
+				ScenarioExtensions.DeactivatesPermanently("kid_afterMorzok"),
+				ScenarioExtensions.Activates("raidDoor")
 			);
 		}
 
@@ -518,12 +519,12 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.Squid_AM,
-				SaysOneOf("player",
+				ScenarioExtensions.SaysOneOf("player",
 					"I'm sticking my hand in it.".ToPlayerLine("hand_stick", () => new DialogLine[]
 					{
 						ReleaseHeroMovement,
 						ShortSilence,
-						Says("imp", "If it was a spittoon, would you dive elbow deep in it too?", "spitoon_ref", 2f)
+						ScenarioExtensions.Says("imp", "If it was a spittoon, would you dive elbow deep in it too?", "spitoon_ref", 2f)
 					}))
 			);
 		}
@@ -532,7 +533,7 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownWindow_AM,
-				Says("imp", "You know, after those caves I feel like Greedfort ain't that bad.", "not_bad", 2.8f)
+				ScenarioExtensions.Says("imp", "You know, after those caves I feel like Greedfort ain't that bad.", "not_bad", 2.8f)
 			);
 		}
 
@@ -540,9 +541,9 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDoor1_AM,
-				Says("imp", "Greedfort, we're back and kickin'!", "we_r_back", 1.8f),
+				ScenarioExtensions.Says("imp", "Greedfort, we're back and kickin'!", "we_r_back", 1.8f),
 				ShortSilence,
-				Says("greedfortDoor", "I'm sooooo glad for you!", "so_glad", 1.4f)
+				ScenarioExtensions.Says("greedfortDoor", "I'm sooooo glad for you!", "so_glad", 1.4f)
 			);
 		}
 
@@ -551,7 +552,7 @@ namespace StaticData.Dialogs.Greedfort
 			// This reuses the "we_r_back" voice key from the window line in AddGreedfortDoor1.
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownCat_AM,
-				Says("cat_afterMorzok", "Purrrr!", "we_r_back", 1.8f, true, SoundType.Custom1),
+				ScenarioExtensions.Says("cat_afterMorzok", "Purrrr!", "we_r_back", 1.8f, true, SoundType.Custom1),
 				ShortSilence
 			);
 		}
@@ -560,9 +561,9 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDrunkard2_AM,
-				Says("drunkhard2_afterMorzok", "Why did they had to burn my potion shop?", "every_day", 2f, true, SoundType.Custom4),
+				ScenarioExtensions.Says("drunkhard2_afterMorzok", "Why did they had to burn my potion shop?", "every_day", 2f, true, SoundType.Custom4),
 				ShortSilence,
-				Says("drunkhard2_afterMorzok", "Damn you, Brotherhood!", "damn_city", 1.5f, true, SoundType.Custom1),
+				ScenarioExtensions.Says("drunkhard2_afterMorzok", "Damn you, Brotherhood!", "damn_city", 1.5f, true, SoundType.Custom1),
 				ShortSilence
 			);
 		}
@@ -573,23 +574,23 @@ namespace StaticData.Dialogs.Greedfort
 			// key "happy_petted_dog_x2" from the earlier dog scene.
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDog_AM,
-				Says("imp", "Why are you keep getting back to that... <i>thing</i>?", "imp_dislikes", 1.3f),
-				SaysOneOf("player",
+				ScenarioExtensions.Says("imp", "Why are you keep getting back to that... <i>thing</i>?", "imp_dislikes", 1.3f),
+				ScenarioExtensions.SaysOneOf("player",
 					"*Pet the dog*".ToPlayerLine("pet_the_dog", () => new DialogLine[]
 					{
 						ReleaseHeroMovement,
 						ShortSilence,
-						Says("dog_after_morzok", "Woof!", "happy_petted_dog", 1.5f, true, SoundType.Laugh),
+						ScenarioExtensions.Says("dog_after_morzok", "Woof!", "happy_petted_dog", 1.5f, true, SoundType.Laugh),
 						ImpSquints(false)
 					}),
 					"*Don't pet the dog*".ToPlayerLine("not_pet_the_dog", () => new DialogLine[]
 					{
 						ReleaseHeroMovement,
 						ShortSilence,
-						Says("dog_after_morzok", "*sad doggo noises*", "happy_petted_dog_x2", 1.5f, true, SoundType.Custom4),
+						ScenarioExtensions.Says("dog_after_morzok", "*sad doggo noises*", "happy_petted_dog_x2", 1.5f, true, SoundType.Custom4),
 						ImpSquints(false),
 						ShortSilence,
-						Says("imp", "Atta boy.", "atta_boy", 0.7f)
+						ScenarioExtensions.Says("imp", "Atta boy.", "atta_boy", 0.7f)
 					}))
 			);
 		}
@@ -598,9 +599,9 @@ namespace StaticData.Dialogs.Greedfort
 		{
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDrunkard1_AM,
-				Says("drunkhard1_afterMorzok", "Not my fault you don't have enough money for a sober amulet license!", "no_amulet", 2.9f, true, SoundType.Custom2),
+				ScenarioExtensions.Says("drunkhard1_afterMorzok", "Not my fault you don't have enough money for a sober amulet license!", "no_amulet", 2.9f, true, SoundType.Custom2),
 				ShortSilence,
-				Says("townDoor4", "We'd have enough if you weren't spending it all on booze! Now get lost!", "angry_wife_2", 1.9f, true, SoundType.Custom1)
+				ScenarioExtensions.Says("townDoor4", "We'd have enough if you weren't spending it all on booze! Now get lost!", "angry_wife_2", 1.9f, true, SoundType.Custom1)
 			);
 		}
 	}

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.EntityIds;
@@ -26,42 +27,42 @@ namespace StaticData.Dialogs.MidgetCaves
             // with MoveTo(1), and "one more thing" or "Who's after you?" jump to loop 2, so the
             // player can keep asking until a final reply is picked.
             repo.AddStageDialogScenario(DialogScenarioId.MidgetPrisoner,
-                GetsCameraFocus("prisoner"),
-                Turns("prisoner", ToPlayer),
-                Animates("prisoner", 1, true),
+                ScenarioExtensions.GetsCameraFocus("prisoner"),
+                ScenarioExtensions.Turns("prisoner", ToPlayer),
+                ScenarioExtensions.Animates("prisoner", 1, true),
                 ShortSilence,
-                Says("prisoner", "Wha~!", "intro_wha", 0.2f, true, SoundType.Default),
+                ScenarioExtensions.Says("prisoner", "Wha~!", "intro_wha", 0.2f, true, SoundType.Default),
                 ImpOu(false),
-                Says("prisoner", "Don't touch me!!", "intro_dont_touch", 0.3f, true, SoundType.Default),
-                Says("prisoner", "Wait!", "intro_wait", 0.2f, true, SoundType.Default),
-                Shouts("prisoner", "Wait!!!", "intro_wait2", 0.3f, true, SoundType.Default),
-                Says("prisoner", "Wait, man!..", "intro_wait3", 1f, true, SoundType.Default),
+                ScenarioExtensions.Says("prisoner", "Don't touch me!!", "intro_dont_touch", 0.3f, true, SoundType.Default),
+                ScenarioExtensions.Says("prisoner", "Wait!", "intro_wait", 0.2f, true, SoundType.Default),
+                ScenarioExtensions.Shouts("prisoner", "Wait!!!", "intro_wait2", 0.3f, true, SoundType.Default),
+                ScenarioExtensions.Says("prisoner", "Wait, man!..", "intro_wait3", 1f, true, SoundType.Default),
                 ShortSilence,
-                Says("prisoner", "Are you...?", "intro_r_u", 1f, true, SoundType.Default),
+                ScenarioExtensions.Says("prisoner", "Are you...?", "intro_r_u", 1f, true, SoundType.Default),
                 ShortSilence,
-                Says("prisoner", "Are you from the outside...?", "intro_r_u_from_outside", 2f, true, SoundType.Default),
+                ScenarioExtensions.Says("prisoner", "Are you from the outside...?", "intro_r_u_from_outside", 2f, true, SoundType.Default),
                 ShortSilence,
                 ImpSquints(false),
-                Says("imp", "You're a chatty one, aren't you?", "intro_chatty", 1.4f, true, SoundType.Default),
-                SaysOneOfWithLoop("player", 1,
+                ScenarioExtensions.Says("imp", "You're a chatty one, aren't you?", "intro_chatty", 1.4f, true, SoundType.Default),
+                ScenarioExtensions.SaysOneOfWithLoop("player", 1,
                 () => new PlayerLine[]
                 {
-                    ToPlayerLine("What were you doing in there? Is this a how you guys sleep? And why are you so grimy?",
+                    ScenarioExtensions.ToPlayerLine("What were you doing in there? Is this a how you guys sleep? And why are you so grimy?",
                     "1_yes",
                     () => new DialogLine[]
                     {
                         ShortSilence,
-                        Says("prisoner", "Uhh... I guess I should've picked an empty one...", "1_y_empty", 1.9f, true, SoundType.Default),
+                        ScenarioExtensions.Says("prisoner", "Uhh... I guess I should've picked an empty one...", "1_y_empty", 1.9f, true, SoundType.Default),
                         ShortSilence,
-                        Says("prisoner", "Nevermind!", "1_y_nvm", 0.9f, true, SoundType.Default),
+                        ScenarioExtensions.Says("prisoner", "Nevermind!", "1_y_nvm", 0.9f, true, SoundType.Default),
                         ShortSilence,
-                        Says("prisoner", "You have no idea, how happy I am to see a normal man of a normal HEIGHT!", "1_y_height", 2.3f, true, SoundType.Default),
+                        ScenarioExtensions.Says("prisoner", "You have no idea, how happy I am to see a normal man of a normal HEIGHT!", "1_y_height", 2.3f, true, SoundType.Default),
                         ShortSilence,
-                        Says("prisoner", "Lemme hug you, man!", "1_y_lemme_hug", 1.3f, true, SoundType.Default),
+                        ScenarioExtensions.Says("prisoner", "Lemme hug you, man!", "1_y_lemme_hug", 1.3f, true, SoundType.Default),
                         RestoreCamera,
                         ShortSilence,
-                        SaysOneOf("player",
-                        ToPlayerLine("Thanks, but stay where you are, would you? Tell us, why were you hiding?",
+                        ScenarioExtensions.SaysOneOf("player",
+                        ScenarioExtensions.ToPlayerLine("Thanks, but stay where you are, would you? Tell us, why were you hiding?",
                         "1_y_why_hide",
                         () => new DialogLine[]
                         {
@@ -132,7 +133,7 @@ namespace StaticData.Dialogs.MidgetCaves
                                     })
                             })
                         }),
-                        ToPlayerLine("Let's start from the beginning.",
+                        ScenarioExtensions.ToPlayerLine("Let's start from the beginning.",
                         "1_y_go_b",
                         () => new DialogLine[]
                         {
@@ -140,12 +141,12 @@ namespace StaticData.Dialogs.MidgetCaves
                             MoveTo(1)
                         }))
                     }),
-                    ToPlayerLine("That's a weird one. Still I can't stand this squeaky voice. You'll die like the others.",
+                    ScenarioExtensions.ToPlayerLine("That's a weird one. Still I can't stand this squeaky voice. You'll die like the others.",
                     "1_kill",
                     () => new DialogLine[]
                     {
                         Execute((controller)=>{ Assets.Entitas.CreateEntity.AsAchievementUpdate(AchievementTypeId.Exterminator, 1).AddAchievementParameterToAdd("MidgetPrisoner");}),
-                        BecomesHostile("prisoner", false),
+                        ScenarioExtensions.BecomesHostile("prisoner", false),
                         Knowledge(wrapper => { wrapper.Knowledge.DialogKnowledge.MidgetCaves.MidgetPrisonerStatus = global::Data.Knowledge.Dungeons.MidgetPrisonerState.Killed; })
                     })
                 })
@@ -171,18 +172,18 @@ namespace StaticData.Dialogs.MidgetCaves
             // Each branch ends with ForceEnd, so only one comment is spoken even though the two
             // Then blocks are listed one after the other.
             repo.AddStageDialogScenario(DialogScenarioId.MidgetPrisonerWeirdo,
-                Then(isPrisonerKiled.MidgetPrisonerFreed, () => new DialogLine[]
+                ScenarioExtensions.Then(isPrisonerKiled.MidgetPrisonerFreed, () => new DialogLine[]
                 {
-                    Says("imp", "What a weirdo.", "wairdo", 0.7f, true, SoundType.Default),
+                    ScenarioExtensions.Says("imp", "What a weirdo.", "wairdo", 0.7f, true, SoundType.Default),
                     ShortSilence,
-                    Says("imp", "Are you sure it's okay to release him out in the wilds like that?", "release", 2.9f, true, SoundType.Default),
+                    ScenarioExtensions.Says("imp", "Are you sure it's okay to release him out in the wilds like that?", "release", 2.9f, true, SoundType.Default),
                     ForceEnd
                 }),
-                Then(isPrisonerKiled.MidgetPrisonerKilled, () => new DialogLine[]
+                ScenarioExtensions.Then(isPrisonerKiled.MidgetPrisonerKilled, () => new DialogLine[]
                 {
-                    Says("imp", "No mercy, huh..?", "no_mercy", 1.2f, true, SoundType.Default),
+                    ScenarioExtensions.Says("imp", "No mercy, huh..?", "no_mercy", 1.2f, true, SoundType.Default),
                     ShortSilence,
-                    Says("imp", "I mean, he didn't do anything bad to us, right?", "didnt_harm", 1.9f, true, SoundType.Default),
+                    ScenarioExtensions.Says("imp", "I mean, he didn't do anything bad to us, right?", "didnt_harm", 1.9f, true, SoundType.Default),
                     ForceEnd
                 })
                 );
@@ -206,12 +207,12 @@ namespace StaticData.Dialogs.MidgetCaves
             // ForceEnd ends the scenario first and the trigger can fire again. When the condition
             // fails, nothing runs, and the trigger stays active for a later visit.
             repo.AddStageDialogScenario(DialogScenarioId.MidgetPrisonerHowMany,
-            Then(isPrisonerSeenOrKilled.MidgetPrisonerSeen, () => new DialogLine[]
+            ScenarioExtensions.Then(isPrisonerSeenOrKilled.MidgetPrisonerSeen, () => new DialogLine[]
             {
-                Says("imp", "Great, now I'm paranoid of those jars.", "paranoid", 2.5f, true, SoundType.Default),
+                ScenarioExtensions.Says("imp", "Great, now I'm paranoid of those jars.", "paranoid", 2.5f, true, SoundType.Default),
                 ShortSilence,
-                Says("imp", "What if there is something worse than halfings..? Ugh.", "worse", 1.8f, true, SoundType.Default),
-                DeactivatesPermanently("cavesMidgetPrisonerHowMany"),
+                ScenarioExtensions.Says("imp", "What if there is something worse than halfings..? Ugh.", "worse", 1.8f, true, SoundType.Default),
+                ScenarioExtensions.DeactivatesPermanently("cavesMidgetPrisonerHowMany"),
                 ForceEnd
             }));
         }
@@ -223,7 +224,7 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddCavesLabDrinking(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesLabDrinking,
-            Says("imp", "Someone's got a drinking problem, huh..?", "drinking_problem", 2.1f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "Someone's got a drinking problem, huh..?", "drinking_problem", 2.1f, true, SoundType.Default),
             ShortSilence,
             ForceEnd
             );
@@ -235,9 +236,9 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddCavesLabRealHungry(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesLabRealHungry,
-            Says("imp", "Damn, that's a lot of food.", "lots_food", 1.8f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "Damn, that's a lot of food.", "lots_food", 1.8f, true, SoundType.Default),
             ShortSilence,
-            Says("imp", "Or somebody's been REAL hungry.", "real_hangy", 1.9f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "Or somebody's been REAL hungry.", "real_hangy", 1.9f, true, SoundType.Default),
             ForceEnd
             );
         }
@@ -259,17 +260,17 @@ namespace StaticData.Dialogs.MidgetCaves
             // "maybe you're right" lines play. That tail has no ForceEnd, unlike the other
             // scenarios here.
             repo.AddStageDialogScenario(DialogScenarioId.CavesLabBloodBathOh,
-            Then(isBerserksOvercharged.BerserksOvercharged, () => new DialogLine[]
+            ScenarioExtensions.Then(isBerserksOvercharged.BerserksOvercharged, () => new DialogLine[]
             {
-                Says("imp", "Oh.", "oh", 1.4f, true, SoundType.Default),
+                ScenarioExtensions.Says("imp", "Oh.", "oh", 1.4f, true, SoundType.Default),
                 ShortSilence,
-                Says("imp", "...", "silence", 1.4f, true, SoundType.Default),
+                ScenarioExtensions.Says("imp", "...", "silence", 1.4f, true, SoundType.Default),
                 ShortSilence,
                 ForceEnd
             }),
-            Says("imp", "Well, maybe you're right.", "mb_u_right", 1.2f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "Well, maybe you're right.", "mb_u_right", 1.2f, true, SoundType.Default),
             ShortSilence,
-            Says("imp", "It might be more useful somewhere else.", "useful_elsewhere", 2.2f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "It might be more useful somewhere else.", "useful_elsewhere", 2.2f, true, SoundType.Default),
             ShortSilence);
         }
 
@@ -279,9 +280,9 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddCavesKitchenNightmare(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesKitchenNightmare,
-            Says("imp", "No labeled dates, meat cross-contamination...", "no_dates", 2.5f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "No labeled dates, meat cross-contamination...", "no_dates", 2.5f, true, SoundType.Default),
             ShortSilence,
-            Says("imp", "THIS is a real kitchen nightmare, heh", "kitchen_nightmare_ref", 2.8f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "THIS is a real kitchen nightmare, heh", "kitchen_nightmare_ref", 2.8f, true, SoundType.Default),
             ShortSilence,
             ForceEnd
             );
@@ -293,9 +294,9 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddCavesCorridorShowMe(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesCorridorShowMe,
-            Says("imp", "Well, here we go!", "here_we_go", 1.2f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "Well, here we go!", "here_we_go", 1.2f, true, SoundType.Default),
             ShortSilence,
-            Says("imp", "Show me what you've got, bud!", "bring_it", 2.1f, true, SoundType.Default),
+            ScenarioExtensions.Says("imp", "Show me what you've got, bud!", "bring_it", 2.1f, true, SoundType.Default),
             ShortSilence,
             ForceEnd
             );

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Gameplay.Dialogs.StageDialogs;
@@ -26,55 +27,55 @@ namespace StaticData.Dialogs.MidgetCaves
             repo.AddStageDialogScenario(DialogScenarioId.MidgetShootingRange,
                 cond.ShootingRangeSeen.Then(() => new DialogLine[]
                 {
-                    DeactivatesPermanently("instructor"),
-                    DeactivatesPermanently("trainee1"),
-                    DeactivatesPermanently("trainee2"),
-                    DeactivatesPermanently("trainee3"),
-                    DeactivatesPermanently("trainee4"),
+                    ScenarioExtensions.DeactivatesPermanently("instructor"),
+                    ScenarioExtensions.DeactivatesPermanently("trainee1"),
+                    ScenarioExtensions.DeactivatesPermanently("trainee2"),
+                    ScenarioExtensions.DeactivatesPermanently("trainee3"),
+                    ScenarioExtensions.DeactivatesPermanently("trainee4"),
                     ForceEnd
                 })
-                , GetsCameraFocus("instructor"),
+                , ScenarioExtensions.GetsCameraFocus("instructor"),
                 ShortSilence,
-                ThrowsProjectile("trainee1", 1),
+                ScenarioExtensions.ThrowsProjectile("trainee1", 1),
                 ShortSilence,
-                ThrowsProjectile("trainee2", 1),
+                ScenarioExtensions.ThrowsProjectile("trainee2", 1),
                 ShortSilence,
-                ThrowsProjectile("trainee3", 1),
+                ScenarioExtensions.ThrowsProjectile("trainee3", 1),
                 SilenceFor(.1f),
-                ThrowsProjectile("trainee4", 1),
+                ScenarioExtensions.ThrowsProjectile("trainee4", 1),
                 ShortSilence,
-                Says("instructor", "Who the hell...", "tf_r_u", 1.3f),
+                ScenarioExtensions.Says("instructor", "Who the hell...", "tf_r_u", 1.3f),
                 ShortSilence,
-                Says("instructor", "We've got drilling here, for fuck's sake!", "drilling_here", 1.9f),
+                ScenarioExtensions.Says("instructor", "We've got drilling here, for fuck's sake!", "drilling_here", 1.9f),
                 ShortSilence,
-                Shouts("instructor", "Skedaddle outta the range, dumbass!", "skeddadle", 1.7f),
+                ScenarioExtensions.Shouts("instructor", "Skedaddle outta the range, dumbass!", "skeddadle", 1.7f),
                 ShortSilence,
-                Says("instructor", "Can't see shit... damn, it's too far!", "cant_see_shit", 2.5f),
+                ScenarioExtensions.Says("instructor", "Can't see shit... damn, it's too far!", "cant_see_shit", 2.5f),
                 ShortSilence,
-                Says("trainee2", "*I've said, it's too far...*", "told_you", 2),
+                ScenarioExtensions.Says("trainee2", "*I've said, it's too far...*", "told_you", 2),
                 ShortSilence,
-                Turns("instructor", FromPlayer),
-                Says("instructor", "Cry me a river, bitchbaby!", "piss_off", 1.4f),
-                Turns("instructor", ToPlayer),
+                ScenarioExtensions.Turns("instructor", FromPlayer),
+                ScenarioExtensions.Says("instructor", "Cry me a river, bitchbaby!", "piss_off", 1.4f),
+                ScenarioExtensions.Turns("instructor", ToPlayer),
                 ShortSilence,
-                Says("instructor", "Hold on... That's not one of our berserks...", "waaaaait", 2.4f),
+                ScenarioExtensions.Says("instructor", "Hold on... That's not one of our berserks...", "waaaaait", 2.4f),
                 ShortSilence,
-                Says("instructor", "Oh, fuck! INTRUDER!!!", "intruder", 0.8f),
+                ScenarioExtensions.Says("instructor", "Oh, fuck! INTRUDER!!!", "intruder", 0.8f),
                 ShortSilence,
-                Says("instructor", "Time to test your accuracy, boys!", "showtime", 1.4f),
+                ScenarioExtensions.Says("instructor", "Time to test your accuracy, boys!", "showtime", 1.4f),
                 ShortSilence,
-                Shouts("instructor", "READY! AIM! FIRE!", "fire_in_the_hole", 1.5f),
+                ScenarioExtensions.Shouts("instructor", "READY! AIM! FIRE!", "fire_in_the_hole", 1.5f),
                 ShortSilence,
                 Knowledge(x => x.Dialogs.MidgetCaves.ShootingRangeSeen = true),
                 ShortSilence,
                 RestoreCamera,
                 Silence,
-                DeactivatesPermanently("instructor"),
-                DeactivatesPermanently("trainee1"),
-                DeactivatesPermanently("trainee2"),
-                DeactivatesPermanently("trainee3"),
-                DeactivatesPermanently("trainee4"),
-                DeactivatesPermanently("dialogZone"));
+                ScenarioExtensions.DeactivatesPermanently("instructor"),
+                ScenarioExtensions.DeactivatesPermanently("trainee1"),
+                ScenarioExtensions.DeactivatesPermanently("trainee2"),
+                ScenarioExtensions.DeactivatesPermanently("trainee3"),
+                ScenarioExtensions.DeactivatesPermanently("trainee4"),
+                ScenarioExtensions.DeactivatesPermanently("dialogZone"));
         }
 
         /// <summary>
@@ -84,9 +85,9 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddEveryTimeItCantGetWorse(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.EveryTimeItCantGetWorse,
-                Says("imp", "Every time I think it can't get any worse...", "every_time", 1.5f),
+                ScenarioExtensions.Says("imp", "Every time I think it can't get any worse...", "every_time", 1.5f),
                 ShortSilence,
-                Says("imp", "It certainly does.", "goes_worse", .6f),
+                ScenarioExtensions.Says("imp", "It certainly does.", "goes_worse", .6f),
                 ShortSilence);
 
         }
@@ -98,7 +99,7 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddCavesStopThrowingShit(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesStopThrowingShit,
-                Says("imp", "For Dice's sake, stop throwing shit at us!", "stop_ffs", 2.4f));
+                ScenarioExtensions.Says("imp", "For Dice's sake, stop throwing shit at us!", "stop_ffs", 2.4f));
         }
 
         /// <summary>
@@ -114,21 +115,21 @@ namespace StaticData.Dialogs.MidgetCaves
             var cond = new { SwordSeen = Condition(() => Player.Knowledge.Dialogs.MidgetCaves.SwordSeen) };
             repo.AddStageDialogScenario(DialogScenarioId.ShootingRangeEnd,
                 ImpDisagrees(),
-                Says("imp", "Damn, that was rough!", "dats_rough", 1f),
+                ScenarioExtensions.Says("imp", "Damn, that was rough!", "dats_rough", 1f),
                 ShortSilence,
-                Says("imp", "Dunno about you, but I'm exhausted!", "im_exhausted", 1.5f),
+                ScenarioExtensions.Says("imp", "Dunno about you, but I'm exhausted!", "im_exhausted", 1.5f),
                 cond.SwordSeen.Then(() => new DialogLine[] { ForceEnd }),
-                Says("imp", "Hey, look at that!", "look", 1.8f),
+                ScenarioExtensions.Says("imp", "Hey, look at that!", "look", 1.8f),
                 ShortSilence,
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 ShortSilence,
-                Says("imp", "Holy Dice! Now we’re talkin’!", "intro_1", 1.8f),
+                ScenarioExtensions.Says("imp", "Holy Dice! Now we’re talkin’!", "intro_1", 1.8f),
                 ShortSilence,
-                Says("imp", "Here I can channel your greed into the experience.", "wound_reality", 2.3f),
+                ScenarioExtensions.Says("imp", "Here I can channel your greed into the experience.", "wound_reality", 2.3f),
                 ShortSilence,
                 Wiki(CodeBase.Gameplay.Wiki.WikiId.Wound),
                 ShortSilence,
-                Says("imp", "And send you places we’ve already been. Wanna check?", "nah", 2.3f),
+                ScenarioExtensions.Says("imp", "And send you places we’ve already been. Wanna check?", "nah", 2.3f),
                 ShortSilence,
                 RestoreCamera,
                 Knowledge(x => x.Dialogs.MidgetCaves.SwordSeen = true));
@@ -140,9 +141,9 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddBloodyForepost(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.BloodyForepost,
-                Says("imp", "What's wrong with these caves..?", "damn_caves", 1.5f),
+                ScenarioExtensions.Says("imp", "What's wrong with these caves..?", "damn_caves", 1.5f),
                 ShortSilence,
-                Says("imp", "Looks like it's a bloody forepost!", "forepost", 1.2f));
+                ScenarioExtensions.Says("imp", "Looks like it's a bloody forepost!", "forepost", 1.2f));
         }
 
         /// <summary>
@@ -152,9 +153,9 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.WhySoManyJars,
                 ImpOu(), 
-                Says("imp", "Why so many jars?", "whats_w_the_jars", 1.5f),
+                ScenarioExtensions.Says("imp", "Why so many jars?", "whats_w_the_jars", 1.5f),
                 ShortSilence,
-                Says("imp", "I'm genuinely curious now.", "curious", 1.6f));
+                ScenarioExtensions.Says("imp", "I'm genuinely curious now.", "curious", 1.6f));
         }
 
         /// <summary>
@@ -164,9 +165,9 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesBlacksmithWoah,
                 ImpOu(),
-                Says("imp", "So, this is where the Brotherhood's most skilled blacksmiths work?", "blacksmith_joke", 2),
+                ScenarioExtensions.Says("imp", "So, this is where the Brotherhood's most skilled blacksmiths work?", "blacksmith_joke", 2),
                 ShortSilence,
-                Says("imp", "Such a hellhole.", "huh", 1.6f));
+                ScenarioExtensions.Says("imp", "Such a hellhole.", "huh", 1.6f));
         }
 
         /// <summary>
@@ -177,9 +178,9 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesBhArmor,
                 ImpSquints(), 
-                Says("imp", "That shorty said something about \"small orders for the Brotherhood\".", "odd", 0.7f),
+                ScenarioExtensions.Says("imp", "That shorty said something about \"small orders for the Brotherhood\".", "odd", 0.7f),
                 ShortSilence,
-                Says("imp", "So that's where they get their armor done? Smartasses.", "BH_armor", 1.6f));
+                ScenarioExtensions.Says("imp", "So that's where they get their armor done? Smartasses.", "BH_armor", 1.6f));
         }
 
         /// <summary>
@@ -188,7 +189,7 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddCavesHelmet(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesHelmet,
-                Says("imp", "Isn't that your Uncle's Lighting Helmet?.. I swear it looks the same.", "helmet", 2.5f));
+                ScenarioExtensions.Says("imp", "Isn't that your Uncle's Lighting Helmet?.. I swear it looks the same.", "helmet", 2.5f));
         }
 
         /// <summary>
@@ -199,10 +200,10 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesWorkshopParts,
                 ImpSquints(),
-                Says("imp", "Spare parts, partially disassembled relics...", "tf_this", 2.7f),
+                ScenarioExtensions.Says("imp", "Spare parts, partially disassembled relics...", "tf_this", 2.7f),
                 ShortSilence,
                 ImpDisagrees(),
-                Says("imp", "And Brotherhood sigils.", "me_no_like", 2.3f));
+                ScenarioExtensions.Says("imp", "And Brotherhood sigils.", "me_no_like", 2.3f));
         }
 
         /// <summary>
@@ -213,13 +214,13 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesWorkshopArtifacts,
                 ImpInteracts(),
-                Says("imp", "These artifacts...", "artifacts", 1.2f),
+                ScenarioExtensions.Says("imp", "These artifacts...", "artifacts", 1.2f),
                 ShortSilence,
-                Says("imp", "I don't sense even an ounce of magic in them.", "no_magic", 2.3f),
+                ScenarioExtensions.Says("imp", "I don't sense even an ounce of magic in them.", "no_magic", 2.3f),
                 ShortSilence,
-                Says("imp", "But there should've been at least traces of magic left in them.", "no_magic_2", 2.3f),
+                ScenarioExtensions.Says("imp", "But there should've been at least traces of magic left in them.", "no_magic_2", 2.3f),
                 ShortSilence,
-                Says("imp", "They're empty. And by empty I mean fake.", "fake", 2.3f));
+                ScenarioExtensions.Says("imp", "They're empty. And by empty I mean fake.", "fake", 2.3f));
         }
 
         /// <summary>
@@ -229,7 +230,7 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesHelmetStaring,
                 ImpSquints(),
-                Says("imp", "And what are you staring at?", "unsettled", 1.2f),
+                ScenarioExtensions.Says("imp", "And what are you staring at?", "unsettled", 1.2f),
                 ShortSilence);
         }
 
@@ -240,9 +241,9 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesAtLastSomeReward,
                 ImpSquints(),
-                Says("imp", "Goodness gracious!", "thank_god", .9f),
+                ScenarioExtensions.Says("imp", "Goodness gracious!", "thank_god", .9f),
                 ShortSilence,
-                Says("imp", "Finally, a reward!", "reward", 1.2f));
+                ScenarioExtensions.Says("imp", "Finally, a reward!", "reward", 1.2f));
         }
 
         /// <summary>
@@ -252,7 +253,7 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.CavesLakeSkeleton,
                 ImpSquints(), 
-                Says("imp", "Let's not end up like these guys here, yeah?", "not_like_this", 1.5f),
+                ScenarioExtensions.Says("imp", "Let's not end up like these guys here, yeah?", "not_like_this", 1.5f),
                 ShortSilence);
         }
 
@@ -271,50 +272,50 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(DialogScenarioId.MidgetSecurityPoint,
                 UnskippableShortSilence, 
-                TurnsTo("controlGuard1", "controlGuard3"),
-                TurnsTo("controlGuard2", "controlGuard1"),
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.TurnsTo("controlGuard1", "controlGuard3"),
+                ScenarioExtensions.TurnsTo("controlGuard2", "controlGuard1"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
 
                 ShortSilence,
-                Says("controlGuard2", "Bro, best workplace in this hellhole!", "best_workplace", 1.9f),
+                ScenarioExtensions.Says("controlGuard2", "Bro, best workplace in this hellhole!", "best_workplace", 1.9f),
                 ShortSilence,
-                Says("controlGuard3", "Fuck yeah, bro! Peace and quiet, finally!", "peace", 2),
+                ScenarioExtensions.Says("controlGuard3", "Fuck yeah, bro! Peace and quiet, finally!", "peace", 2),
                 ShortSilence,
-                Says("controlGuard1", "How 'bout some drinks, bro?", "drinks", 1.4f),
+                ScenarioExtensions.Says("controlGuard1", "How 'bout some drinks, bro?", "drinks", 1.4f),
                 ShortSilence,
-                Says("controlGuard3", "Read my mind there, bro!", "hell_yeah", 1.2f),
+                ScenarioExtensions.Says("controlGuard3", "Read my mind there, bro!", "hell_yeah", 1.2f),
                 ShortSilence,
-                Turns("controlGuard2", ToPlayer),
-                GetsCameraFocus("cameraFocus2"),
+                ScenarioExtensions.Turns("controlGuard2", ToPlayer),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus2"),
                 HeroMovesForwardFor(1.6f),
                 ShortSilence,
                 ImpSquints(),
-                Says("imp", "Wazzup, fellow 'bros'?", "fellow_kids", 1.9f),
-                Turns("controlGuard3", ToPlayer),
+                ScenarioExtensions.Says("imp", "Wazzup, fellow 'bros'?", "fellow_kids", 1.9f),
+                ScenarioExtensions.Turns("controlGuard3", ToPlayer),
                 ShortSilence,
-                Turns("controlGuard1", ToPlayer),
-                Says("controlGuard3", "<wave a=0.25 f=0.4>...Fuuuuuck.</wave>", "fuuuuuuuuu", 1f),
+                ScenarioExtensions.Turns("controlGuard1", ToPlayer),
+                ScenarioExtensions.Says("controlGuard3", "<wave a=0.25 f=0.4>...Fuuuuuck.</wave>", "fuuuuuuuuu", 1f),
                 ShortSilence,
-                Says("controlGuard1", "Intruder! But... how?!", "but_how", 1.2f),
+                ScenarioExtensions.Says("controlGuard1", "Intruder! But... how?!", "but_how", 1.2f),
                 ShortSilence,
-                Says("controlGuard2", "Impossible, the Entry Guard Chain System is impenetrable!", "impossibru", 2.5f),
+                ScenarioExtensions.Says("controlGuard2", "Impossible, the Entry Guard Chain System is impenetrable!", "impossibru", 2.5f),
                 ImpSquints(),
                 ShortSilence,
                 RestoreCamera,
                 ShortSilence,
                 Blackout,
                 Knowledge(x => x.Knowledge.DialogKnowledge.MidgetCaves.SecurityHubSeen = true),
-                DeactivatesPermanently("controlGuard1"),
-                DeactivatesPermanently("controlGuard3"),
-                DeactivatesPermanently("reception_front"),
+                ScenarioExtensions.DeactivatesPermanently("controlGuard1"),
+                ScenarioExtensions.DeactivatesPermanently("controlGuard3"),
+                ScenarioExtensions.DeactivatesPermanently("reception_front"),
 
-                Appears("controlGuard1_ground", false),
-                Appears("controlGuard3_ground", false),
+                ScenarioExtensions.Appears("controlGuard1_ground", false),
+                ScenarioExtensions.Appears("controlGuard3_ground", false),
                 ShortSilence,
                 ShortSilence,
-                BecomesHostile("controlGuard1_ground", false),
-                BecomesHostile("controlGuard3_ground", false),
-                BecomesHostile("controlGuard2", false)
+                ScenarioExtensions.BecomesHostile("controlGuard1_ground", false),
+                ScenarioExtensions.BecomesHostile("controlGuard3_ground", false),
+                ScenarioExtensions.BecomesHostile("controlGuard2", false)
             );
         }
 
@@ -325,10 +326,10 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddMidgetSecurityPointDefeated(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.MidgetSecurityPointDefeated,
-                Says("imp", "An impenetrable Entry Guard Security Chain...", "loosers_1", 2.6f),
+                ScenarioExtensions.Says("imp", "An impenetrable Entry Guard Security Chain...", "loosers_1", 2.6f),
                 ImpDisagrees(),
                 ShortSilence,
-                Says("imp", "That's just plain sad.", "loosers_2", 1.9f),
+                ScenarioExtensions.Says("imp", "That's just plain sad.", "loosers_2", 1.9f),
                 ShortSilence);
         }
         
@@ -339,7 +340,7 @@ namespace StaticData.Dialogs.MidgetCaves
         private static void AddDeflectWiki(DialogRepository repo)
         {
             repo.AddStageDialogScenario(DialogScenarioId.DeflectWiki,
-                Says("imp", "Hey, you know you can not only block with your shield but also deflect, right?", "deflect_reminder", 2.5f),
+                ScenarioExtensions.Says("imp", "Hey, you know you can not only block with your shield but also deflect, right?", "deflect_reminder", 2.5f),
                 ShortSilence,
                 Wiki(CodeBase.Gameplay.Wiki.WikiId.Deflect),
                 OpenWikiOnPage(CodeBase.Gameplay.Wiki.WikiId.Deflect),

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Gameplay.Dialogs.StageDialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
@@ -28,16 +29,16 @@ namespace StaticData.Dialogs.MidgetCaves
             {
                 condition.SecurityHubSeen.Then(() => new DialogLine[]
                 {
-                    Says("imp", "Check-check?", "checking", .7f),
+                    ScenarioExtensions.Says("imp", "Check-check?", "checking", .7f),
                     ShortSilence,
-                    Says("hearingPipe1", "<wiggle a=0.3 f=8>*static noise*</wiggle>", "static_noise", 1.5f),
+                    ScenarioExtensions.Says("hearingPipe1", "<wiggle a=0.3 f=8>*static noise*</wiggle>", "static_noise", 1.5f),
                     ForceEnd,
                 }),
-                Says("hearingPipe1", "<wiggle a=0.3 f=8>sh-h-pf-psh</wiggle>", "psh", .8f),
+                ScenarioExtensions.Says("hearingPipe1", "<wiggle a=0.3 f=8>sh-h-pf-psh</wiggle>", "psh", .8f),
                 SilenceFor(.2f),
-                Says("imp", "Hey, you hear anything?", "hear_anything", .8f),
+                ScenarioExtensions.Says("imp", "Hey, you hear anything?", "hear_anything", .8f),
                 ShortSilence,
-                Says("imp", "Probably just the wind.", "just_the_wind", 1.2f),
+                ScenarioExtensions.Says("imp", "Probably just the wind.", "just_the_wind", 1.2f),
             });
         }
 
@@ -57,49 +58,49 @@ namespace StaticData.Dialogs.MidgetCaves
             {
                 condition.safe.Then(() => new DialogLine[]
                 {
-                    Says("imp", "<wave a=0.25 f=0.4>Yello-o?</wave>", "yello", .7f),
+                    ScenarioExtensions.Says("imp", "<wave a=0.25 f=0.4>Yello-o?</wave>", "yello", .7f),
                     ShortSilence,
                     ReleaseHeroMovement,
-                    Says("hearingPipe2", "<wiggle a=0.3 f=8>*static noise*</wiggle>", "static_noise", 1.5f),
+                    ScenarioExtensions.Says("hearingPipe2", "<wiggle a=0.3 f=8>*static noise*</wiggle>", "static_noise", 1.5f),
                     ForceEnd,
                 }),
                 
                 condition.seen.Then(() => new DialogLine[]
                 {
                     ReleaseHeroMovement,
-                    Says("imp", "So that's what they are for, huh.", "thats_why", 2f),
+                    ScenarioExtensions.Says("imp", "So that's what they are for, huh.", "thats_why", 2f),
                     ShortSilence,
-                    Says("hearingPipe2", "<wiggle a=0.3 f=8>sh-h-pf-psh</wiggle>", "psh", .8f),
+                    ScenarioExtensions.Says("hearingPipe2", "<wiggle a=0.3 f=8>sh-h-pf-psh</wiggle>", "psh", .8f),
                     ShortSilence,
                     ForceEnd,
                 }),
                 
-                Says("imp", "What are these pipes for anyways..?", "tf_r_these", 1.7f),
+                ScenarioExtensions.Says("imp", "What are these pipes for anyways..?", "tf_r_these", 1.7f),
                 ShortSilence,
 
-                SaysOneOf("player",
+                ScenarioExtensions.SaysOneOf("player",
                     new [] 
                     {
-                        ToPlayerLine("Yell in it.", "calm_yell", () => new DialogLine[]
+                        ScenarioExtensions.ToPlayerLine("Yell in it.", "calm_yell", () => new DialogLine[]
                         {
                             ReleaseHeroMovement,
                             ShortSilence,
-                            Says("hearingPipe2", "<shakeall a=0.15>Piss off,</shakeall> bro, we're trying to work here!", "piss_off", 1.9f),
-                            Says("imp", "Huh. So that's what they are for.", "understood", 1.5f),
+                            ScenarioExtensions.Says("hearingPipe2", "<shakeall a=0.15>Piss off,</shakeall> bro, we're trying to work here!", "piss_off", 1.9f),
+                            ScenarioExtensions.Says("imp", "Huh. So that's what they are for.", "understood", 1.5f),
                             ShortSilence,
                             Knowledge(x => x.Knowledge.DialogKnowledge.MidgetCaves.CavesPipes2Seen = true),
                         }),
                         
-                        ToPlayerLine("YELL IN IT.", "load_yell", () => new DialogLine[]
+                        ScenarioExtensions.ToPlayerLine("YELL IN IT.", "load_yell", () => new DialogLine[]
                         {
                             ReleaseHeroMovement,
                             ShortSilence,
-                            Shouts("hearingPipe2", "Holy fuck!", "holy_fuck", .3f, true),
+                            ScenarioExtensions.Shouts("hearingPipe2", "Holy fuck!", "holy_fuck", .3f, true),
                             ShortSilence,
-                            Says("hearingPipe2", "Bro, stop fucking around already!", "stahp", 2f),
+                            ScenarioExtensions.Says("hearingPipe2", "Bro, stop fucking around already!", "stahp", 2f),
                             ShortSilence,
-                            Says("hearingPipe2", "You're supposed to stay alert, dumbass!", "u_a_hole", 1.5f),
-                            Says("imp", "Huh. So that's what they are for.", "understood", 1.5f),
+                            ScenarioExtensions.Says("hearingPipe2", "You're supposed to stay alert, dumbass!", "u_a_hole", 1.5f),
+                            ScenarioExtensions.Says("imp", "Huh. So that's what they are for.", "understood", 1.5f),
                             ShortSilence,
                             Knowledge(x => x.Knowledge.DialogKnowledge.MidgetCaves.CavesPipes2Seen = true),
                         }),
@@ -120,14 +121,14 @@ namespace StaticData.Dialogs.MidgetCaves
             {
                 condition.SecurityHubSeen.Then(() => new DialogLine[]
                 {
-                    Says("imp", "<wave a=0.25 f=0.4>Hullo-o?</wave>", "hello", .7f),
+                    ScenarioExtensions.Says("imp", "<wave a=0.25 f=0.4>Hullo-o?</wave>", "hello", .7f),
                     ShortSilence,
-                    Says("hearingPipe3", "<wiggle a=0.3 f=8>*static noise*</wiggle>", "static_noise", 1.5f),
+                    ScenarioExtensions.Says("hearingPipe3", "<wiggle a=0.3 f=8>*static noise*</wiggle>", "static_noise", 1.5f),
                     ForceEnd,
                 }),
-                Says("hearingPipe3", "<wiggle a=0.3 f=8>sh-h-pf-psh</wiggle>", "psh", .8f),
+                ScenarioExtensions.Says("hearingPipe3", "<wiggle a=0.3 f=8>sh-h-pf-psh</wiggle>", "psh", .8f),
                 ShortSilence,
-                Says("imp", "No, seriously, what's that noise..?", "fr_tf", 1.9f),
+                ScenarioExtensions.Says("imp", "No, seriously, what's that noise..?", "fr_tf", 1.9f),
                 ShortSilence,
             });
         }
@@ -151,37 +152,37 @@ namespace StaticData.Dialogs.MidgetCaves
                 condition.EntranceGuardSeen.Then(() => new DialogLine[]
                 {
                     HeroMovesForwardFor(1f),
-                    BecomesHostile("midgetGuard", false),
+                    ScenarioExtensions.BecomesHostile("midgetGuard", false),
                     ForceEnd,
                 }),
                 HeroMovesForwardFor(1f),
                 ShortSilence,
-                Turns("midgetGuard", ToPlayer),
-                Says("midgetGuard", "Oh crap... intruders.", "oh_crap", 1.2f),
+                ScenarioExtensions.Turns("midgetGuard", ToPlayer),
+                ScenarioExtensions.Says("midgetGuard", "Oh crap... intruders.", "oh_crap", 1.2f),
                 ImpSquints(false),
                 ShortSilence,
-                Turns("midgetGuard", FromPlayer),
-                Says("midgetGuard", "Hem-hem... <wave a=0.25 f=0.4>hello-o?..</wave>", "ahem", 1.1f),
-                Says("imp", "What is he...", "tf_is_he", 1f),
+                ScenarioExtensions.Turns("midgetGuard", FromPlayer),
+                ScenarioExtensions.Says("midgetGuard", "Hem-hem... <wave a=0.25 f=0.4>hello-o?..</wave>", "ahem", 1.1f),
+                ScenarioExtensions.Says("imp", "What is he...", "tf_is_he", 1f),
                 ShortSilence,
                 ImpSquints(false),
-                Says("midgetGuard", "I repeat.. <shakeall a=0.15>INTRUDERS!!!</shakeall>", "intruders", 1.5f),
+                ScenarioExtensions.Says("midgetGuard", "I repeat.. <shakeall a=0.15>INTRUDERS!!!</shakeall>", "intruders", 1.5f),
                 ShortSilence,
-                Turns("midgetGuard", ToPlayer),
-                Says("midgetGuard", "Just you wait!", "just_u_wait", 1.4f),
+                ScenarioExtensions.Turns("midgetGuard", ToPlayer),
+                ScenarioExtensions.Says("midgetGuard", "Just you wait!", "just_u_wait", 1.4f),
                 ShortSilence,
-                Says("midgetGuard", "My friends are almost here!", "almost_here", 1.5f),
+                ScenarioExtensions.Says("midgetGuard", "My friends are almost here!", "almost_here", 1.5f),
                 ShortSilence,
-                Says("imp", "I get a feeling he's trying to call for backup.", "he_tries_call", 2.5f),
+                ScenarioExtensions.Says("imp", "I get a feeling he's trying to call for backup.", "he_tries_call", 2.5f),
                 ShortSilence,
-                Says("midgetGuard", "Fuck.", "fuck", .6f),
+                ScenarioExtensions.Says("midgetGuard", "Fuck.", "fuck", .6f),
                 ShortSilence,
-                Says("imp", "...and failing.", "he_fails", .9f),
+                ScenarioExtensions.Says("imp", "...and failing.", "he_fails", .9f),
                 Knowledge(x => x.Dialogs.MidgetCaves.EntranceGuardSeen = true),
-                Activates("DodgeTutorialText"),
-                Appears("DodgeTutorialText", false),
+                ScenarioExtensions.Activates("DodgeTutorialText"),
+                ScenarioExtensions.Appears("DodgeTutorialText", false),
                 UnskippableSilenceFor(2f),
-                BecomesHostile("midgetGuard", false),
+                ScenarioExtensions.BecomesHostile("midgetGuard", false),
             });
         }
 
@@ -193,9 +194,9 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(MidgetGuardBackup, new DialogLine[]
             {
-                Says("imp", "Do you think there's any backup at all?", "backup_real", 2.4f),
+                ScenarioExtensions.Says("imp", "Do you think there's any backup at all?", "backup_real", 2.4f),
                 ShortSilence,
-                Says("imp", "Eh, probably just his imagination.", "nah", 1.9f)
+                ScenarioExtensions.Says("imp", "Eh, probably just his imagination.", "nah", 1.9f)
             });
         }
 
@@ -203,7 +204,7 @@ namespace StaticData.Dialogs.MidgetCaves
         {
             repo.AddStageDialogScenario(CavesWarmWelcome, new DialogLine[]
             {
-                Says("imp", "Awww, they threw us a welcome party! How thoughtful!", "welcome_party", 2.4f),
+                ScenarioExtensions.Says("imp", "Awww, they threw us a welcome party! How thoughtful!", "welcome_party", 2.4f),
             });
         }
 
@@ -219,26 +220,26 @@ namespace StaticData.Dialogs.MidgetCaves
             repo.AddStageDialogScenario(MidgetPranker, new DialogLine[]
             {
                 ShortSilence,
-                EntersAnimationState("guardPranker", 1),
-                GetsCameraFocus("guardPranker"),
+                ScenarioExtensions.EntersAnimationState("guardPranker", 1),
+                ScenarioExtensions.GetsCameraFocus("guardPranker"),
                 Silence,
-                Says("prankAccomplice", "...are you done yet?", "r_u_done", 1.7f),
+                ScenarioExtensions.Says("prankAccomplice", "...are you done yet?", "r_u_done", 1.7f),
                 ShortSilence,
-                ExitsAnimationState("guardPranker", -1),
-                TurnsTo("guardPranker", "prankAccomplice"),
-                Animates("guardPranker", 4, true),
-                Says("guardPranker", "Imagine Narzik's dumb face, when he finds THIS on the training range!", "imagine_his_face", 2.8f),
+                ScenarioExtensions.ExitsAnimationState("guardPranker", -1),
+                ScenarioExtensions.TurnsTo("guardPranker", "prankAccomplice"),
+                ScenarioExtensions.Animates("guardPranker", 4, true),
+                ScenarioExtensions.Says("guardPranker", "Imagine Narzik's dumb face, when he finds THIS on the training range!", "imagine_his_face", 2.8f),
                 ShortSilence,
                 HeroMovesForwardFor(2.1f),
                 ShortSilence,
-                Turns("guardPranker", ToPlayer),
+                ScenarioExtensions.Turns("guardPranker", ToPlayer),
                 ImpSquints(false),
-                Turns("prankAccomplice", ToPlayer),
+                ScenarioExtensions.Turns("prankAccomplice", ToPlayer),
                 ShortSilence,
-                Shouts("prankAccomplice", "SHIT! TOLD YOU WE SHOULD'VE STAYED AT THE OUTPOST!", "shit", 2f),
+                ScenarioExtensions.Shouts("prankAccomplice", "SHIT! TOLD YOU WE SHOULD'VE STAYED AT THE OUTPOST!", "shit", 2f),
                 RestoreCamera,
-                BecomesHostile("guardPranker", false),
-                BecomesHostile("prankAccomplice", false),
+                ScenarioExtensions.BecomesHostile("guardPranker", false),
+                ScenarioExtensions.BecomesHostile("prankAccomplice", false),
             });
         }
         
@@ -251,11 +252,11 @@ namespace StaticData.Dialogs.MidgetCaves
             repo.AddStageDialogScenario(GreatAdventures, new DialogLine[]
             {
                 ImpSquints(false),
-                Says("imp", "'Great adventures', they said...", "great_adventures", 1.2f),
+                ScenarioExtensions.Says("imp", "'Great adventures', they said...", "great_adventures", 1.2f),
                 ShortSilence,
-                Says("imp", "'Fun times', they said...", "fun_times", 1f),
+                ScenarioExtensions.Says("imp", "'Fun times', they said...", "fun_times", 1f),
                 ShortSilence,
-                Says("imp", "As if! It's shit and piss, <shakeall a=0.15>literally!</shakeall>", "literally_shit", 1.8f),
+                ScenarioExtensions.Says("imp", "As if! It's shit and piss, <shakeall a=0.15>literally!</shakeall>", "literally_shit", 1.8f),
             });
         }
 
@@ -268,9 +269,9 @@ namespace StaticData.Dialogs.MidgetCaves
             repo.AddStageDialogScenario(PrankerRoomStinks, new DialogLine[]
             {
                 ImpOu(false),
-                Says("imp", "Bloody hell, this place reeks!", "reeks", 1.5f),
+                ScenarioExtensions.Says("imp", "Bloody hell, this place reeks!", "reeks", 1.5f),
                 ShortSilence,
-                Says("imp", "Worst place ever.", "worst_place", 1f),
+                ScenarioExtensions.Says("imp", "Worst place ever.", "worst_place", 1f),
             });
         }
     }

@@ -37,32 +37,32 @@ namespace StaticData.Dialogs.MidgetCaves
             repo.AddStageDialogScenario(DialogScenarioId.CavesLakeImpSongs,
                 cond.ImpSorrySeen.Then(() => new[]
                 {
-                    Says("imp", "Let's get going.", "lets_go", 1.4f),
+                    ScenarioExtensions.Says("imp", "Let's get going.", "lets_go", 1.4f),
                     _.ShortSilence,
                     _.ForceEnd
                 }),
                 cond.ImpSorry.Then(() => new[]
                 {
-                    Says("imp", "It's just...", "its_just", 0.8f),
+                    ScenarioExtensions.Says("imp", "It's just...", "its_just", 0.8f),
                     _.ShortSilence,
 
-                    Says("imp", "I don't like places where there's no magic left.", "dont_like_no_magic", 2),
+                    ScenarioExtensions.Says("imp", "I don't like places where there's no magic left.", "dont_like_no_magic", 2),
                     _.Knowledge(x => x.Dialogs.MidgetCaves.CavesImpSorrySeen = true),
                     _.ForceEnd
                 }),
                 cond.SongMining.Then(() => new[]
                 {
-                    Says("imp", "<wave a=0.25 f=0.4>Goin' awaaay~</wave>", "mining_away_1_reference", 0.8f),
+                    ScenarioExtensions.Says("imp", "<wave a=0.25 f=0.4>Goin' awaaay~</wave>", "mining_away_1_reference", 0.8f),
                     _.ShortSilence,
-                    Says("imp", "<wave a=0.25 f=0.4>I don't know where to go~</wave>", "mining_away_2", 0.9f),
+                    ScenarioExtensions.Says("imp", "<wave a=0.25 f=0.4>I don't know where to go~</wave>", "mining_away_2", 0.9f),
                     _.ShortSilence,
 
-                    Says("imp", "<wave a=0.25 f=0.4>But I'm going anywaaaay~</wave>", "mining_away_3", 0.9f),
+                    ScenarioExtensions.Says("imp", "<wave a=0.25 f=0.4>But I'm going anywaaaay~</wave>", "mining_away_3", 0.9f),
                     _.ForceEnd
                 }),
                 cond.SongHum.Then(() => new[]
                 {
-                    Says("imp", "<wave a=0.25 f=0.4>*humming*</wave>", "humms", 0.8f),
+                    ScenarioExtensions.Says("imp", "<wave a=0.25 f=0.4>*humming*</wave>", "humms", 0.8f),
                     _.ShortSilence,
 
                     _.ForceEnd
@@ -81,25 +81,25 @@ namespace StaticData.Dialogs.MidgetCaves
             // the hero has stepped away.
             repo.AddStageDialogScenario(DialogScenarioId.HandJanitor,
                 _.ShortSilence,
-                Appears("janitor"),
-                Appears("bagOfHands"),
+                ScenarioExtensions.Appears("janitor"),
+                ScenarioExtensions.Appears("bagOfHands"),
 
-                GetsCameraFocus("janitor"),
+                ScenarioExtensions.GetsCameraFocus("janitor"),
                 _.ShortSilence,
-                Says("janitor", "'Safety first' my ass...", "safety_first_my_ass", 2),
+                ScenarioExtensions.Says("janitor", "'Safety first' my ass...", "safety_first_my_ass", 2),
                 _.ShortSilence,
-                Says("janitor",
+                ScenarioExtensions.Says("janitor",
                     "With these crapheads we’ll never get past 'zero days since the last incident'!",
                     "zero_days", 3.2f),
                 _.ShortSilence,
-                Turns("janitor", _.ToPlayer),
+                ScenarioExtensions.Turns("janitor", _.ToPlayer),
                 _.HeroMovesBackFor(1.5f),
 
-                Says("janitor", "<wave a=0.25 f=0.4>Oh, crap...</wave>", "fuck", 2),
+                ScenarioExtensions.Says("janitor", "<wave a=0.25 f=0.4>Oh, crap...</wave>", "fuck", 2),
                 _.ImpSquints(),
                 _.ShortSilence,
                 _.RestoreCamera,
-                BecomesHostile("janitor")
+                ScenarioExtensions.BecomesHostile("janitor")
             );
         }
     }

@@ -93,17 +93,17 @@ namespace StaticData.Dialogs.MidgetCaves
         /// </summary>
         private static void AddMidgetShadow(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.MidgetShadow,
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 SilenceFor(0.25f),
-                AnimatesSprites("midgetShadow", 0, forward: true),
+                ScenarioExtensions.AnimatesSprites("midgetShadow", 0, forward: true),
                 ShortSilence,
                 ShortSilence,
                 RestoreCamera,
                 ShortSilence,
                 ImpOu(front: false),
-                Says("imp", "Woah! Did you see that?!", "did_you_see", speechDuration: 1.5f),
+                ScenarioExtensions.Says("imp", "Woah! Did you see that?!", "did_you_see", speechDuration: 1.5f),
                 ShortSilence,
-                DeactivatesPermanently("dialogZone"));
+                ScenarioExtensions.DeactivatesPermanently("dialogZone"));
 
         /// <summary>
         /// The arrival scene at the cave entrance. It gives the hero the cape, moves the uncle's
@@ -114,49 +114,49 @@ namespace StaticData.Dialogs.MidgetCaves
                 HeroMovesForwardFor(0.05f),
                 UnskippableSilence,
                 Silence,
-                Says("compere", "Yes, this is definitely it...", "definitely_the_place", speechDuration: 1.8f),
+                ScenarioExtensions.Says("compere", "Yes, this is definitely it...", "definitely_the_place", speechDuration: 1.8f),
                 ShortSilence,
-                Turns("compere", FromPlayer),
-                Says("compere", "No skeletons before though.", "no_skeles", speechDuration: 2.2f),
+                ScenarioExtensions.Turns("compere", FromPlayer),
+                ScenarioExtensions.Says("compere", "No skeletons before though.", "no_skeles", speechDuration: 2.2f),
                 ShortSilence,
-                Turns("compere", ToPlayer),
+                ScenarioExtensions.Turns("compere", ToPlayer),
                 ImpSquints(),
-                Says("imp", "Love what they've done with the place, heh.", "love_aesthetics", speechDuration: 1.9f),
+                ScenarioExtensions.Says("imp", "Love what they've done with the place, heh.", "love_aesthetics", speechDuration: 1.9f),
                 ShortSilence,
                 ImpHandshakes(),
-                Says("imp", "We'll take it from here.", "ty", speechDuration: 1.4f),
+                ScenarioExtensions.Says("imp", "We'll take it from here.", "ty", speechDuration: 1.4f),
                 ShortSilence,
-                Says("compere", "One more thing...", "1_more_thing", speechDuration: 1.1f),
+                ScenarioExtensions.Says("compere", "One more thing...", "1_more_thing", speechDuration: 1.1f),
                 ShortSilence,
-                Says("compere", "...", "silence", 1.2f, false),
-                ReceivesAndEquips("player", ItemPrototypeId.DisapearanceCape),
+                ScenarioExtensions.Says("compere", "...", "silence", 1.2f, false),
+                ScenarioExtensions.ReceivesAndEquips("player", ItemPrototypeId.DisapearanceCape),
                 ShortSilence,
-                Says("compere", "My boss asked to give you this.", "take_this", speechDuration: 1.2f),
+                ScenarioExtensions.Says("compere", "My boss asked to give you this.", "take_this", speechDuration: 1.2f),
                 ShortSilence,
-                Says("compere", "Couldn't afford a license for this second one anyway...", "license_joke_1", speechDuration: 1.8f),
+                ScenarioExtensions.Says("compere", "Couldn't afford a license for this second one anyway...", "license_joke_1", speechDuration: 1.8f),
                 ShortSilence,
-                Says("compere", "Uh, I mean, we couldn't afford to leave a Hero without a reward!", "license_joke_2", speechDuration: 1.9f),
+                ScenarioExtensions.Says("compere", "Uh, I mean, we couldn't afford to leave a Hero without a reward!", "license_joke_2", speechDuration: 1.9f),
                 ShortSilence,
-                Says("compere", "...I think I'll go now.", "byeee", speechDuration: 1.1f),
+                ScenarioExtensions.Says("compere", "...I think I'll go now.", "byeee", speechDuration: 1.1f),
                 ShortSilence,
                 SetQuestStep(QuestId.UnclesTask, QuestStepId.FindAcrobats),
-                Says("imp", "Thanks?", "lol", speechDuration: 0.9f),
+                ScenarioExtensions.Says("imp", "Thanks?", "lol", speechDuration: 0.9f),
                 Blackout,
-                DeactivatesPermanently("compere"),
+                ScenarioExtensions.DeactivatesPermanently("compere"),
                 ShortSilence,
                 Wiki(WikiId.Dodge),
-                DeactivatesPermanently("dialogZone"),
+                ScenarioExtensions.DeactivatesPermanently("dialogZone"),
                 ProgressSaves);
 
         private static void AddGraffitiThisShort(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.GraffitiThisShort,
-                Says("imp", "Huh, I'd say I fit the requirements.", "requirements", speechDuration: 2.1f),
+                ScenarioExtensions.Says("imp", "Huh, I'd say I fit the requirements.", "requirements", speechDuration: 2.1f),
                 ShortSilence,
-                Says("imp", "You? Not so much.", "you_no_fit", speechDuration: 1.2f));
+                ScenarioExtensions.Says("imp", "You? Not so much.", "you_no_fit", speechDuration: 1.2f));
 
         private static void AddSkeletonVibeCheck(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.SkeletonVibeCheck,
-                Says("imp", "I guess this guy didn't pass the vibe check either.", "vibe_check", speechDuration: 2.1f),
+                ScenarioExtensions.Says("imp", "I guess this guy didn't pass the vibe check either.", "vibe_check", speechDuration: 2.1f),
                 ShortSilence);
 
         /// <summary>
@@ -173,23 +173,23 @@ namespace StaticData.Dialogs.MidgetCaves
             // Ends at once once the intro has been seen, so revisiting the sword skips the speech.
             repo.AddStageDialogScenario(DialogScenarioId.CavesSwordIntro,
                 ScenarioExtensions.Then(cond.SwordSeen, () => new DialogLine[] { ForceEnd }),
-                Says("imp", "Holy Dice! Now we’re talkin’!", "intro_1", speechDuration: 1.8f),
+                ScenarioExtensions.Says("imp", "Holy Dice! Now we’re talkin’!", "intro_1", speechDuration: 1.8f),
                 ShortSilence,
-                Says("imp", "Here I can channel your greed into the experience.", "wound_reality", speechDuration: 2.3f),
+                ScenarioExtensions.Says("imp", "Here I can channel your greed into the experience.", "wound_reality", speechDuration: 2.3f),
                 ShortSilence,
-                Says("imp", "And send you places we’ve already been. Wanna check?", "nah", speechDuration: 2.3f),
+                ScenarioExtensions.Says("imp", "And send you places we’ve already been. Wanna check?", "nah", speechDuration: 2.3f),
                 ShortSilence,
                 Knowledge(x => x.Dialogs.MidgetCaves.SwordSeen = true));
         }
 
         private static void AddHowBigAreThisCaves(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.HowBigAreThisCaves,
-                Says("imp", "How big are these damn caves?", "how_big", speechDuration: 1.9f),
+                ScenarioExtensions.Says("imp", "How big are these damn caves?", "how_big", speechDuration: 1.9f),
                 Wiki(WikiId.ItemResolve));
 
         private static void AddCavesLookyLooky(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.CavesLookyLooky,
-                Says("imp", "Looky-looky, what do we have here?", "looky-looky", speechDuration: 1.9f));
+                ScenarioExtensions.Says("imp", "Looky-looky, what do we have here?", "looky-looky", speechDuration: 1.9f));
 
         /// <summary>
         /// The berserk kills the guard in a cutscene and then turns on the player. It becomes
@@ -197,24 +197,24 @@ namespace StaticData.Dialogs.MidgetCaves
         /// </summary>
         private static void AddBerserkKillsGuards(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.BerserkKillsGuards,
-                TurnsTo("berserk", "guard"),
+                ScenarioExtensions.TurnsTo("berserk", "guard"),
                 ShortSilence,
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 ShortSilence,
-                Shouts("berserk", "HHRRAAARH!!!", "roar", 2f, false, Speech.SoundType.Anger),
-                Animates("berserk", 1, forward: true),
-                Shouts("guard", "WHAT THE FUCK?!!", "wtf", 1.5f, false),
-                Animates("berserk", 4, forward: true),
-                Dies("guard", instantly: false),
+                ScenarioExtensions.Shouts("berserk", "HHRRAAARH!!!", "roar", 2f, false, Speech.SoundType.Anger),
+                ScenarioExtensions.Animates("berserk", 1, forward: true),
+                ScenarioExtensions.Shouts("guard", "WHAT THE FUCK?!!", "wtf", 1.5f, false),
+                ScenarioExtensions.Animates("berserk", 4, forward: true),
+                ScenarioExtensions.Dies("guard", instantly: false),
                 ShortSilence,
                 RestoreCamera,
                 ShortSilence,
                 ImpAgrees(),
-                Says("imp", "Say, another tiny complication, right?!", "tiny_comlication", speechDuration: 3f),
+                ScenarioExtensions.Says("imp", "Say, another tiny complication, right?!", "tiny_comlication", speechDuration: 3f),
                 ShortSilence,
-                Turns("berserk", ToPlayer),
+                ScenarioExtensions.Turns("berserk", ToPlayer),
                 ShortSilence,
-                BecomesHostile("berserk", false),
+                ScenarioExtensions.BecomesHostile("berserk", false),
                 DeactivateDialogEnterZone);
 
         /// <summary>
@@ -241,19 +241,19 @@ namespace StaticData.Dialogs.MidgetCaves
             // was seen strip the actors and blockers.
             repo.AddStageDialogScenario(DialogScenarioId.BossFightOnRespawn,
                 ScenarioExtensions.Then(cond.MachineArrangementNotSeen, () => new DialogLine[] { ForceEnd }),
-                DeactivatesPermanently("normalMachineDialogZone"),
-                DeactivatesPermanently("corruptedMachineDialogZone"),
-                DeactivatesPermanently("allActors"),
-                DeactivatesPermanently("movementBlock"),
-                ScenarioExtensions.Then(cond.MachinePartWasTainted, () => new DialogLine[] { Activates("machineCorruptedBroken") }),
-                ScenarioExtensions.Then(cond.MachinePartWasNotTainted, () => new DialogLine[] { Activates("machineNormalBroken") }),
+                ScenarioExtensions.DeactivatesPermanently("normalMachineDialogZone"),
+                ScenarioExtensions.DeactivatesPermanently("corruptedMachineDialogZone"),
+                ScenarioExtensions.DeactivatesPermanently("allActors"),
+                ScenarioExtensions.DeactivatesPermanently("movementBlock"),
+                ScenarioExtensions.Then(cond.MachinePartWasTainted, () => new DialogLine[] { ScenarioExtensions.Activates("machineCorruptedBroken") }),
+                ScenarioExtensions.Then(cond.MachinePartWasNotTainted, () => new DialogLine[] { ScenarioExtensions.Activates("machineNormalBroken") }),
                 ScenarioExtensions.Then(cond.BossDefeated, () => new DialogLine[]
                 {
-                    DeactivatesPermanently("dialogZone"),
-                    DeactivatesPermanently("bossSpawn"),
+                    ScenarioExtensions.DeactivatesPermanently("dialogZone"),
+                    ScenarioExtensions.DeactivatesPermanently("bossSpawn"),
                     ForceEnd
                 }),
-                Activates("bossSpawn"));
+                ScenarioExtensions.Activates("bossSpawn"));
         }
     }
 }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.Dialogs.Intro;
@@ -57,24 +58,24 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       // rely on that parameter's default value.
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTrader2Floor,
-        Says("trader", "Anything to yer liking?", "hey", 0.5f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("Show me what you have.", "lets_trade", () =>
+        ScenarioExtensions.Says("trader", "Anything to yer liking?", "hey", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Show me what you have.", "lets_trade", () =>
           {
             // The branch lines are built inside a lambda, so a new array is made each time the
             // branch is requested rather than shared between plays.
             return new DialogLine[]
             {
-              Says("trader", "See for yerself...", "trader_response_y", 1f, playAnimation: Custom2),
+              ScenarioExtensions.Says("trader", "See for yerself...", "trader_response_y", 1f, playAnimation: Custom2),
               HeroMovesTo(floorIndex: 1, true),
               StartTrade
             };
           }),
-          ToPlayerLine("Nope.", "lets_not_trade", () =>
+          ScenarioExtensions.ToPlayerLine("Nope.", "lets_not_trade", () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "As ye wish.", "trader_response_bye", 0.9f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "As ye wish.", "trader_response_bye", 0.9f, playAnimation: Custom3)
             };
           })
         )
@@ -89,27 +90,27 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeTrader2Floor,
-        Says("imp", "Wh..? How the literal fuck you've got <i>here</i>?", "1_how", 1.8f),
+        ScenarioExtensions.Says("imp", "Wh..? How the literal fuck you've got <i>here</i>?", "1_how", 1.8f),
         ShortSilence,
-        Says("trader", "Just followed the scent of gold, and it let me right to ye!", "1_gold_scent", 0.5f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("Don't know, don't care, show me the goods.", "lets_trade", () =>
+        ScenarioExtensions.Says("trader", "Just followed the scent of gold, and it let me right to ye!", "1_gold_scent", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Don't know, don't care, show me the goods.", "lets_trade", () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "Sure.", "2_trader_response_y", 0.5f, playAnimation: Custom2),
+              ScenarioExtensions.Says("trader", "Sure.", "2_trader_response_y", 0.5f, playAnimation: Custom2),
               HeroMovesTo(floorIndex: 1, true),
               StartTrade
             };
           }),
-          ToPlayerLine("I'm not interested right now.", "lets_not_trade", () =>
+          ScenarioExtensions.ToPlayerLine("I'm not interested right now.", "lets_not_trade", () =>
           {
             // The short pause before the farewell is only in this first-time decline branch. The
             // repeat version on this floor answers at once.
             return new DialogLine[]
             {
               ShortSilence,
-              Says("trader", "Sure, busy man.", "3_trader_response_bye", 1.1f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "Sure, busy man.", "3_trader_response_bye", 1.1f, playAnimation: Custom3)
             };
           })
         )
@@ -125,19 +126,19 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChest2Floor,
-        GetsCameraFocus("laughingChest"),
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "Hey, tin-head! Want to improve your things?", "1_hey", 2.1f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "Hey, tin-head! Want to improve your things?", "1_hey", 2.1f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
         HeroMovesTo(floorIndex: 1, true),
         ShortSilence,
-        Says("imp", "You're here too! Did you travel together with that trader or what?",  "1_trap", 2.2f),
+        ScenarioExtensions.Says("imp", "You're here too! Did you travel together with that trader or what?",  "1_trap", 2.2f),
         ShortSilence,
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "No, but I can hear the gold crying to be spent!", "1_dunno", 2.1f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
-        SaysOneOf("player",
-          ToPlayerLine("Um... Okay, what's the cost?", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "No, but I can hear the gold crying to be spent!", "1_dunno", 2.1f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Um... Okay, what's the cost?", "lets_upgrade", allowToChoose: true, () =>
           {
             // This is the accepting branch. The camera is restored before StartGoldUpgrade, and
             // the unskippable pause between them cannot be skipped past, so the upgrade always
@@ -152,7 +153,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("No way in hell I'd trust a chest like you.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("No way in hell I'd trust a chest like you.", "lets_not_upgrade", allowToChoose: true, () =>
           {
             // The decline branches in the chest scenarios contain no RestoreCamera step.
             return new DialogLine[]
@@ -175,13 +176,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest2Floor,
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "How 'bout some Casting, eh?", "1_hey", 1.5f, playAnimation: Custom1),
-        GetsCameraFocus("laughingChest"),
-        Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "How 'bout some Casting, eh?", "1_hey", 1.5f, playAnimation: Custom1),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
         HeroMovesTo(floorIndex: 1, true),
-        SaysOneOf("player",
-          ToPlayerLine("Sure!", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Sure!", "lets_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -193,7 +194,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("Nope!", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nope!", "lets_not_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -214,9 +215,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTrader3Floor,
-        Says("trader", "Fancy anything?", "hey", 1.1f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
+        ScenarioExtensions.Says("trader", "Fancy anything?", "hey", 1.1f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -225,7 +226,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartTrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -244,11 +245,11 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeTrader3Floor,
-        Says("imp", "I swear to Dice if you got a teleport hidden somehwere, I want it!",  "1_teleport", 2f),
+        ScenarioExtensions.Says("imp", "I swear to Dice if you got a teleport hidden somehwere, I want it!",  "1_teleport", 2f),
         ShortSilence,
-        Says("trader", "No idea what ye'r babbling aboot.",  "1_wares", 1.9f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true,  () =>
+        ScenarioExtensions.Says("trader", "No idea what ye'r babbling aboot.",  "1_wares", 1.9f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true,  () =>
           {
             return new DialogLine[]
             {
@@ -257,7 +258,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartTrade
             };
           }),
-          ToPlayerLine("I'm not up for trading now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("I'm not up for trading now.", "lets_not_trade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -277,18 +278,18 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChest3Floor,
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "How about more Casting in Gold, hmmm?", "1_hey", 1.9f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
-        GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "How about more Casting in Gold, hmmm?", "1_hey", 1.9f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(floorIndex: 1, true),
         ShortSilence,
-        Says("imp", "Hey, why are you helping us?",  "1_why", 1.9f),
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "A poor chest just trying to make some coin, can you blame it?", "2_making_coin", 2.5f),
-        Animates("laughingChest", 1, loop: false),
-        SaysOneOf("player",
-          ToPlayerLine("Alright.", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.Says("imp", "Hey, why are you helping us?",  "1_why", 1.9f),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "A poor chest just trying to make some coin, can you blame it?", "2_making_coin", 2.5f),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Alright.", "lets_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -300,7 +301,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("Not interested.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Not interested.", "lets_not_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -321,13 +322,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest3Floor,
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "Cast in Gold?", "1_hey", 0.5f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
-        GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "Cast in Gold?", "1_hey", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(floorIndex: 1, true),
-        SaysOneOf("player",
-          ToPlayerLine("Yup.", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Yup.", "lets_upgrade", allowToChoose: true, () =>
           {
             // The accepting branch has no chest reply and no pause. The camera is restored and the
             // upgrade starts straight away.
@@ -337,7 +338,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -359,9 +360,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTrader4Floor,
-        Says("trader", "Fancy anything?", "1_hey", 0.5f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
+        ScenarioExtensions.Says("trader", "Fancy anything?", "1_hey", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -370,7 +371,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartTrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -390,25 +391,25 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeTrader4Floor,
-        Says("imp", "No. Nope, I don't even want to know.", "1_dont_want", 1.8f),
+        ScenarioExtensions.Says("imp", "No. Nope, I don't even want to know.", "1_dont_want", 1.8f),
         ShortSilence,
-        Says("trader", "And I was just aboot to tell ye. Wanna see me goods?", "1_tell", 1.9f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("Yeah.", "lets_trade",  () =>
+        ScenarioExtensions.Says("trader", "And I was just aboot to tell ye. Wanna see me goods?", "1_tell", 1.9f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Yeah.", "lets_trade",  () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "'Ere.", "2_response_y", 0.5f, playAnimation: Custom2),
+              ScenarioExtensions.Says("trader", "'Ere.", "2_response_y", 0.5f, playAnimation: Custom2),
               HeroMovesTo(floorIndex: 1, true),
               StartTrade
             };
           }),
-          ToPlayerLine("No, maybe later.", "lets_not_trade", () =>
+          ScenarioExtensions.ToPlayerLine("No, maybe later.", "lets_not_trade", () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Says("trader", "Good luck!", "3_response_bye", 0.9f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "Good luck!", "3_response_bye", 0.9f, playAnimation: Custom3)
             };
           })
         )
@@ -423,13 +424,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest4Floor,
-        GetsCameraFocus("laughingChest"),
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "Back for more?", "1_hey", 0.9f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "Back for more?", "1_hey", 0.9f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
         HeroMovesTo(floorIndex: 1, true),
-        SaysOneOf("player",
-          ToPlayerLine("Yes. Just do your thing.", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Yes. Just do your thing.", "lets_upgrade", allowToChoose: true, () =>
           {
             // This is the only accepting branch that uses UnskippableSilence instead of
             // UnskippableShortSilence.
@@ -440,7 +441,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -462,15 +463,15 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChest4Floor,
-        Says("imp", "They both keep somehow getting to such place. Soon I'll develop a complex.",   "1_complex", 2.1f),
+        ScenarioExtensions.Says("imp", "They both keep somehow getting to such place. Soon I'll develop a complex.",   "1_complex", 2.1f),
         ShortSilence,
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "Whining does not suite you. Shiny-head, more Cast in Gold?", "1_hey", 1.9f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
-        GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "Whining does not suite you. Shiny-head, more Cast in Gold?", "1_hey", 1.9f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(floorIndex: 1, true),
-        SaysOneOf("player",
-          ToPlayerLine("Sure.", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Sure.", "lets_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -479,7 +480,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -500,23 +501,23 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTraderBackStage,
-        Says("trader", "Fancy anything?", "1_hey", 0.5f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("What do you have?", "lets_trade", () =>
+        ScenarioExtensions.Says("trader", "Fancy anything?", "1_hey", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("What do you have?", "lets_trade", () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "Take yer look...", "2_response_y", 1f, playAnimation: Custom2),
+              ScenarioExtensions.Says("trader", "Take yer look...", "2_response_y", 1f, playAnimation: Custom2),
               HeroMovesTo(floorIndex: 1, true),
               StartTrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_trade", () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Says("trader", "See ye.", "3_response_bye", 0.5f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "See ye.", "3_response_bye", 0.5f, playAnimation: Custom3)
             };
           })
         )
@@ -531,11 +532,11 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeTraderBackStage,
-        Says("imp", "No, seriously, HOW? We've just went through so many monsters and Dice damned trials!",  "1_wtf", 2.9f),
+        ScenarioExtensions.Says("imp", "No, seriously, HOW? We've just went through so many monsters and Dice damned trials!",  "1_wtf", 2.9f),
         ShortSilence,
-        Says("trader", "I've just been waiting for ye. Knew ye'd had some new gear to sell and buy.",  "1_hey", 2.5f, playAnimation: Custom1),
-        SaysOneOf("player",
-          ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
+        ScenarioExtensions.Says("trader", "I've just been waiting for ye. Knew ye'd had some new gear to sell and buy.",  "1_hey", 2.5f, playAnimation: Custom1),
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -544,7 +545,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartTrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -563,13 +564,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChestBackStage,
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "A lil' Golden Cast?", "1_hey", 0.9f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
-        GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "A lil' Golden Cast?", "1_hey", 0.9f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(floorIndex: 1, true),
-        SaysOneOf("player",
-          ToPlayerLine("Sure.", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Sure.", "lets_upgrade", allowToChoose: true, () =>
           {
             // The chest's reply is wrapped in the usual animation pair and finishes before the
             // camera is restored and the upgrade starts.
@@ -583,7 +584,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {
@@ -605,15 +606,15 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChestBackStage,
-        Says("imp", "What do you need gold for anyways?",   "1_why_need", 1.7f),
+        ScenarioExtensions.Says("imp", "What do you need gold for anyways?",   "1_why_need", 1.7f),
         ShortSilence,
-        Animates("laughingChest", 11, loop: false),
-        Says("laughingChest", "None of your business! Get a Cast and skedaddle!", "1_none_business", 1.8f, playAnimation: Custom1),
-        Animates("laughingChest", 1, loop: false),
-        GetsCameraFocus("laughingChest"),
+        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Says("laughingChest", "None of your business! Get a Cast and skedaddle!", "1_none_business", 1.8f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(floorIndex: 1, true),
-        SaysOneOf("player",
-          ToPlayerLine("Sheesh, sure.", "lets_upgrade", allowToChoose: true, () =>
+        ScenarioExtensions.SaysOneOf("player",
+          ScenarioExtensions.ToPlayerLine("Sheesh, sure.", "lets_upgrade", allowToChoose: true, () =>
           {
             // As on the fourth floor, accepting in the first-time scenario skips any reply from
             // the chest and goes straight to the upgrade after the pause.
@@ -624,7 +625,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
           {
             return new DialogLine[]
             {

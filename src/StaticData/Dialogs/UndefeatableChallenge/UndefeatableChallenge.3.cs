@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
@@ -28,14 +29,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       // DeactivatesPermanently must stay the last step; placing any line for "mandrik" after it
       // would refer to a removed participant.
       repo.AddStageDialogScenario(Challenge2LvlMidTraps,
-      Says("mandrik", "How... How in the bloody hell did you do that?!", "wtf", 2.9f, animated: true, soundType: SoundType.Fear),
+      ScenarioExtensions.Says("mandrik", "How... How in the bloody hell did you do that?!", "wtf", 2.9f, animated: true, soundType: SoundType.Fear),
                 DialogRepository.ShortSilence,
-      Says("imp", "Fuck you, that's how.", "f_u", 2.2f, animated: true, soundType: SoundType.Default),
+      ScenarioExtensions.Says("imp", "Fuck you, that's how.", "f_u", 2.2f, animated: true, soundType: SoundType.Default),
               DialogRepository.ShortSilence,
-      Shouts("mandrik", "UNACCEPTABLE!", "unacceptable", 1.5f, animated: true, soundType: SoundType.Fear),
+      ScenarioExtensions.Shouts("mandrik", "UNACCEPTABLE!", "unacceptable", 1.5f, animated: true, soundType: SoundType.Fear),
               DialogRepository.ShortSilence,
-      Animates("mandrik", Animations.MandrikAnims.TeleportOut, true),
-      DeactivatesPermanently("mandrik"));
+      ScenarioExtensions.Animates("mandrik", Animations.MandrikAnims.TeleportOut, true),
+      ScenarioExtensions.DeactivatesPermanently("mandrik"));
     }
 
     /// <summary>
@@ -48,63 +49,63 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       // Both branches of the first choice start with ReleaseHeroMovement, so the hero can move
       // whichever reply is picked; a new branch needs the same step.
       repo.AddStageDialogScenario(Challenge2LvlPreparations,
-      SaysOneOf("player",
-                    ToPlayerLine("Weren't you supposed to help me get rid of the traps?",
+      ScenarioExtensions.SaysOneOf("player",
+                    ScenarioExtensions.ToPlayerLine("Weren't you supposed to help me get rid of the traps?",
                                   "accept",
                                   () => new DialogLine[]
                                   {
                   DialogRepository.ReleaseHeroMovement,
                   DialogRepository.ShortSilence,
-                  Says("imp", "Well...", "accept_what", 1.2f, animated: true, soundType: SoundType.Default),
+                  ScenarioExtensions.Says("imp", "Well...", "accept_what", 1.2f, animated: true, soundType: SoundType.Default),
                   DialogRepository.ShortSilence,
-                  Says("imp", "Yes, but you finally had at least <i>some</i> challenge, hadn't you?", "accept_true_trial", 2.7f, animated: true, soundType: SoundType.Default),
+                  ScenarioExtensions.Says("imp", "Yes, but you finally had at least <i>some</i> challenge, hadn't you?", "accept_true_trial", 2.7f, animated: true, soundType: SoundType.Default),
                                   }),
-                      ToPlayerLine("You're making it even worse.",
+                      ScenarioExtensions.ToPlayerLine("You're making it even worse.",
                                   "reject",
                                   () => new DialogLine[]
                                   {
                   DialogRepository.ReleaseHeroMovement,
                   DialogRepository.ShortSilence,
-                  Says("imp", "Pfft, even you can't spoil my mood now.", "reject", 1.2f, animated: true, soundType: SoundType.Default)
+                  ScenarioExtensions.Says("imp", "Pfft, even you can't spoil my mood now.", "reject", 1.2f, animated: true, soundType: SoundType.Default)
                                   })),
-      Says("mandrikSpeaker", "<wiggle a=0.1 f=8>*pshh* Listen! Listen-listen-listen!</wiggle>", "crazed_talk_1", 1.9f, animated: true, soundType: SoundType.Default),
+      ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>*pshh* Listen! Listen-listen-listen!</wiggle>", "crazed_talk_1", 1.9f, animated: true, soundType: SoundType.Default),
               DialogRepository.ShortSilence,
-      Says("mandrikSpeaker", "<wiggle a=0.1 f=8>I'm willing to close my eyes at your.. little protest demarche over there.</wiggle>", "crazed_talk_2", 2.1f, animated: true, soundType: SoundType.Default),
+      ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>I'm willing to close my eyes at your.. little protest demarche over there.</wiggle>", "crazed_talk_2", 2.1f, animated: true, soundType: SoundType.Default),
               DialogRepository.ShortSilence,
-      Says("mandrikSpeaker", "<wiggle a=0.1 f=8>But only if you participate in a little...</wiggle>", "crazed_talk_3", 1.8f, animated: true, soundType: SoundType.Default),
+      ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>But only if you participate in a little...</wiggle>", "crazed_talk_3", 1.8f, animated: true, soundType: SoundType.Default),
               DialogRepository.ShortSilence,
-      Says("mandrikSpeaker", "<wiggle a=0.1 f=8>activity I've carefully put together!</wiggle>", "crazed_talk_4", 2.1f, animated: true, soundType: SoundType.Default),
+      ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>activity I've carefully put together!</wiggle>", "crazed_talk_4", 2.1f, animated: true, soundType: SoundType.Default),
               DialogRepository.ShortSilence,
 
-      SaysOneOf("player",
-                    ToPlayerLine("...",
+      ScenarioExtensions.SaysOneOf("player",
+                    ScenarioExtensions.ToPlayerLine("...",
                                   "silent",
                                   () => new DialogLine[]
                                   {
                     DialogRepository.ShortSilence,
-                    Says("mandrikSpeaker", "<wiggle a=0.1 f=8>That's a good boy!</wiggle>", "silent_1", 1.5f, animated: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>That's a good boy!</wiggle>", "silent_1", 1.5f, animated: true, soundType: SoundType.Default),
                     DialogRepository.ShortSilence,
-                    Says("imp", "...", "silent_2", 1.2f, animated: true, soundType: SoundType.Default),
-                    Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Now, go. Into. Next. Room.</wiggle>", "silent_3", 2.1f, animated: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "...", "silent_2", 1.2f, animated: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Now, go. Into. Next. Room.</wiggle>", "silent_3", 2.1f, animated: true, soundType: SoundType.Default),
                     DialogRepository.ShortSilence,
                                   }),
-                      ToPlayerLine("Fuck you.",
+                      ScenarioExtensions.ToPlayerLine("Fuck you.",
                                   "reject",
                                   () => new DialogLine[]
                                   {
                     DialogRepository.ShortSilence,
-                    Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Oh, come on now, don't be like that.</wiggle>",
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Oh, come on now, don't be like that.</wiggle>",
                                                 "reject_1", 1.5f, animated: true, soundType: SoundType.Custom1),
                     DialogRepository.ShortSilence,
-                    Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Your friend clearly wants to have some fun, doesn't he?</wiggle>",
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Your friend clearly wants to have some fun, doesn't he?</wiggle>",
                                                 "reject_2", 1.1f, animated: true, soundType: SoundType.Custom2),
                     DialogRepository.ShortSilence,
-                    Says("imp", "...", "reject_3", 1.2f, animated: true, soundType: SoundType.Default),
-                    Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Now, go. Into. Next. Room.</wiggle>", "reject_4", 2.1f, animated: true, soundType: SoundType.Custom3),
+                    ScenarioExtensions.Says("imp", "...", "reject_3", 1.2f, animated: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Now, go. Into. Next. Room.</wiggle>", "reject_4", 2.1f, animated: true, soundType: SoundType.Custom3),
                     DialogRepository.ShortSilence,
                                   })),
       DialogRepository.ImpSquints(false),
-      Says("imp", "It's clearly a pit-stop before a battle.", "preparation_room", 1.9f, animated: true, soundType: SoundType.Default));
+      ScenarioExtensions.Says("imp", "It's clearly a pit-stop before a battle.", "preparation_room", 1.9f, animated: true, soundType: SoundType.Default));
     }
 
     /// <summary>
@@ -119,69 +120,69 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       // turn on cue, and it is turned back on only after the props are gone. BecomesHostile comes
       // after the knowledge write so the save that follows includes both.
       repo.AddStageDialogScenario(Challenge2LvlTwinBossIntro,
-                Animates("mandrik", Animations.MandrikAnims.Idle, false),
+                ScenarioExtensions.Animates("mandrik", Animations.MandrikAnims.Idle, false),
                 DialogRepository.HeroMovesTo(Append.End, moveHero: true),
                 DeactivatesComponent<WatchHero>("mandrik"),
                 DialogRepository.ShortSilence,
-                Says("mandrik", "You have demonstrated considerable mental and physical acuity!", "scary_1", 2.1f, animated: true, soundType: SoundType.Custom1),
+                ScenarioExtensions.Says("mandrik", "You have demonstrated considerable mental and physical acuity!", "scary_1", 2.1f, animated: true, soundType: SoundType.Custom1),
                 DialogRepository.ShortSilence,
-                Says("mandrik", "So I would like to know more about the psychological effect...", "scary_2", 2.1f, animated: true, soundType: SoundType.Custom1),
+                ScenarioExtensions.Says("mandrik", "So I would like to know more about the psychological effect...", "scary_2", 2.1f, animated: true, soundType: SoundType.Custom1),
                 DialogRepository.ShortSilence,
-                Says("mandrik", "of the most common mortals' fear has on you and how it may be exploited.", "scary_3", 2.1f, animated: true, soundType: SoundType.Custom1),
+                ScenarioExtensions.Says("mandrik", "of the most common mortals' fear has on you and how it may be exploited.", "scary_3", 2.1f, animated: true, soundType: SoundType.Custom1),
                 DialogRepository.ShortSilence,
-                Says("mandrik", "Witness and tremble in fear!", "tremble", 1.8f, animated: false, soundType: SoundType.Default),
-                Animates("mandrik", Animations.MandrikAnims.BowForth, true),
-                Animates("mandrik", Animations.MandrikAnims.TeleportIn, false),
+                ScenarioExtensions.Says("mandrik", "Witness and tremble in fear!", "tremble", 1.8f, animated: false, soundType: SoundType.Default),
+                ScenarioExtensions.Animates("mandrik", Animations.MandrikAnims.BowForth, true),
+                ScenarioExtensions.Animates("mandrik", Animations.MandrikAnims.TeleportIn, false),
                 DialogRepository.SilenceFor(1f),
-                Shouts("mandrik", "The Double Lighting Trial!", "name_of_trial", 1.5f, animated: true, soundType: SoundType.Default),
-                Animates("soffits", Animations.SofAnims.InstantShakeLittle, false),
+                ScenarioExtensions.Shouts("mandrik", "The Double Lighting Trial!", "name_of_trial", 1.5f, animated: true, soundType: SoundType.Default),
+                ScenarioExtensions.Animates("soffits", Animations.SofAnims.InstantShakeLittle, false),
                 DialogRepository.ShortSilence,
-                Says("imp", "<fade>*Does he mean the famous Electric Twins..?*</fade>", "electric_twins", 1.6f, animated: true, soundType: SoundType.Default),
+                ScenarioExtensions.Says("imp", "<fade>*Does he mean the famous Electric Twins..?*</fade>", "electric_twins", 1.6f, animated: true, soundType: SoundType.Default),
                 DialogRepository.ShortSilence,
                 DialogRepository.ShortSilence,
-                Says("imp", "...", "silence", 1.4f, animated: false, soundType: SoundType.Default),
+                ScenarioExtensions.Says("imp", "...", "silence", 1.4f, animated: false, soundType: SoundType.Default),
 
-                Animates("mandrik", Animations.MandrikAnims.Drink2_0_1, true),
-                Animates("mandrik", Animations.MandrikAnims.Idle, false),
-                Turns("mandrik", DialogRepository.FromPlayer),
-                Says("mandrik", "...", "silence", 1f, animated: true, soundType: SoundType.Default),
+                ScenarioExtensions.Animates("mandrik", Animations.MandrikAnims.Drink2_0_1, true),
+                ScenarioExtensions.Animates("mandrik", Animations.MandrikAnims.Idle, false),
+                ScenarioExtensions.Turns("mandrik", DialogRepository.FromPlayer),
+                ScenarioExtensions.Says("mandrik", "...", "silence", 1f, animated: true, soundType: SoundType.Default),
                 DialogRepository.ShortSilence,
-                Says("imp", "Your... uhm... Trial looks out of charge.", "sarcasm_1", 1.4f, animated: true, soundType: SoundType.Default),
+                ScenarioExtensions.Says("imp", "Your... uhm... Trial looks out of charge.", "sarcasm_1", 1.4f, animated: true, soundType: SoundType.Default),
                 DialogRepository.ShortSilence,
-                Turns("mandrik", DialogRepository.ToPlayer),
+                ScenarioExtensions.Turns("mandrik", DialogRepository.ToPlayer),
                 DialogRepository.ShortSilence,
-                Says("mandrik", "Erm... I swear they were perfectly functional!", "r_u_humbled", 1.8f, animated: true, soundType: SoundType.Anger),
+                ScenarioExtensions.Says("mandrik", "Erm... I swear they were perfectly functional!", "r_u_humbled", 1.8f, animated: true, soundType: SoundType.Anger),
                 DialogRepository.ShortSilence,
-                Says("mandrik", "I've checked like a week ago!", "r_u_humbled_2", 1.5f, animated: true, soundType: SoundType.Default),
-                Says("imp", "Oh, sweet mother of Dice!", "come_on", 1.9f, animated: true, soundType: SoundType.Default),
+                ScenarioExtensions.Says("mandrik", "I've checked like a week ago!", "r_u_humbled_2", 1.5f, animated: true, soundType: SoundType.Default),
+                ScenarioExtensions.Says("imp", "Oh, sweet mother of Dice!", "come_on", 1.9f, animated: true, soundType: SoundType.Default),
                 DialogRepository.ShortSilence,
                 DialogRepository.HeroMovesTo(Append.After, true),
                 DialogRepository.ShortSilence,
                 DialogRepository.ImpGrowsUp(false),
-                Shouts("imp", "Watch and learn!", "lo_n_behold", 2.5f, animated: false, soundType: SoundType.Default),
+                ScenarioExtensions.Shouts("imp", "Watch and learn!", "lo_n_behold", 2.5f, animated: false, soundType: SoundType.Default),
                 DialogRepository.SilenceFor(.3f),
-                Appears("bonePrism", true),
+                ScenarioExtensions.Appears("bonePrism", true),
                 DialogRepository.UnskippableSilenceFor(1f),
-                TurnsTo("mandrik", "bonePrism"),
+                ScenarioExtensions.TurnsTo("mandrik", "bonePrism"),
 
-                Activates("transformation"),
+                ScenarioExtensions.Activates("transformation"),
                 DialogRepository.UnscaledSilenceFor(.5f),
-                Executes("weakTwins", x => x.GetComponent<TweenAlphaFade>().Fade(0f, .5f)),
+                ScenarioExtensions.Executes("weakTwins", x => x.GetComponent<TweenAlphaFade>().Fade(0f, .5f)),
                 DialogRepository.UnscaledSilenceFor(.5f),
-                DeactivatesPermanently("weakTwins"),
+                ScenarioExtensions.DeactivatesPermanently("weakTwins"),
 
-                Activates("electricTwins"),
-                Executes("electricTwins", x => x.GetComponent<TweenAlphaFade>().Fade(1f, .5f)),
+                ScenarioExtensions.Activates("electricTwins"),
+                ScenarioExtensions.Executes("electricTwins", x => x.GetComponent<TweenAlphaFade>().Fade(1f, .5f)),
                 DialogRepository.UnscaledSilenceFor(.5f),
                 DialogRepository.UnscaledSilenceFor(2),
-                TurnsTo("mandrik", "electricTwins"),
-                Disappears("bonePrism", true),
+                ScenarioExtensions.TurnsTo("mandrik", "electricTwins"),
+                ScenarioExtensions.Disappears("bonePrism", true),
 
                 DialogRepository.UnscaledSilenceFor(2),
-                Says("mandrik", "Wow! They weren't as powerful by design", "wow", 1.9f, animated: true, soundType: SoundType.Default),
+                ScenarioExtensions.Says("mandrik", "Wow! They weren't as powerful by design", "wow", 1.9f, animated: true, soundType: SoundType.Default),
                 DialogRepository.UnscaledShortSilence,
 
-                Executes("transformation", x =>
+                ScenarioExtensions.Executes("transformation", x =>
                 {
                   // Only the first Animator found under the transformation object is stopped; it
                   // is disabled before the post effects so nothing animates them back on during
@@ -191,7 +192,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                   // Animator child, so the scene keeps running instead of throwing mid-dialog.
                   face?.With(animator => animator.enabled = false);
                 }),
-                Executes("transformation", x =>
+                ScenarioExtensions.Executes("transformation", x =>
                 {
                   // Each screen effect is switched off in its own step so a missing component only
                   // skips that one effect. They must all be off before "transformation" is
@@ -202,7 +203,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                   // later steps still run.
                   chrome?.With(settings => settings.Enabled = false);
                 }),
-                Executes("transformation", x =>
+                ScenarioExtensions.Executes("transformation", x =>
                 {
                   // Radial blur is turned off through its Active flag rather than by deactivating
                   // the object, because the object is only deactivated after every effect has been
@@ -210,14 +211,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                   RadialBlurPostEffectService chrome = x.GetComponentInChildren<RadialBlurPostEffectService>();
                   chrome?.With(effect => effect.Active = false);
                 }),
-                Executes("transformation", x =>
+                ScenarioExtensions.Executes("transformation", x =>
                 {
                   // Colour grading is reset the same way; if it were left active, the grade
                   // applied during the transformation would stay on the screen for the boss fight.
                   ColorGradingPostEffectService chrome = x.GetComponentInChildren<ColorGradingPostEffectService>();
                   chrome?.With(effect => effect.Active = false);
                 }),
-                Executes("transformation", x =>
+                ScenarioExtensions.Executes("transformation", x =>
                 {
                   BoxBlurPostEffectService chrome = x.GetComponentInChildren<BoxBlurPostEffectService>();
                   // Same teardown as the other post-effect steps: a missing component is skipped,
@@ -225,7 +226,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                   // it.
                   chrome?.With(effect => effect.Active = false);
                 }),
-                Executes("transformation", x =>
+                ScenarioExtensions.Executes("transformation", x =>
                 {
                   // Screen distortion is the last effect reset before the transformation object is
                   // permanently deactivated.
@@ -233,14 +234,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                   chrome?.With(effect => effect.Active = false);
                 }),
 
-                DeactivatesPermanently("transformation"),
-                DeactivatesPermanently("soffits"),
-                DeactivatesPermanently("bonePrism"),
+                ScenarioExtensions.DeactivatesPermanently("transformation"),
+                ScenarioExtensions.DeactivatesPermanently("soffits"),
+                ScenarioExtensions.DeactivatesPermanently("bonePrism"),
                 ActivatesComponent<WatchHero>("mandrik"),
                 DialogRepository.ShortSilence,
                 DialogRepository.Knowledge(x =>
                     x.Choices.Challenge.AddUnique(Choice.ElectricTwinsIntroSeen)),
-                BecomesHostile("electricTwins", true),
+                ScenarioExtensions.BecomesHostile("electricTwins", true),
                 DialogRepository.ProgressSavesWithoutPosition);
     }
   }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Gameplay.Bosses.Challenge.PaperDragon.Behaviours;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.EntityIds;
@@ -31,86 +32,86 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             repo.AddStageDialogScenario(
                 DialogScenarioId.ChallengeLaughingChestCoin,
                 // Main part start
-                    Animates("laughingChest", 1, skippable: false),
-                    GetsCameraFocus("focusPoint"),
+                    ScenarioExtensions.Animates("laughingChest", 1, skippable: false),
+                    ScenarioExtensions.GetsCameraFocus("focusPoint"),
                     HeroMovesTo(1, true),
                     ShortSilence,
-                    Animates("laughingChest", 13, skippable: false),
-                    Says("laughingChest", "Why such a long face, eh, tin-head?", "poor_hero", 1.8f, isOverride: false, soundType: SoundType.Custom1),
+                    ScenarioExtensions.Animates("laughingChest", 13, skippable: false),
+                    ScenarioExtensions.Says("laughingChest", "Why such a long face, eh, tin-head?", "poor_hero", 1.8f, isOverride: false, soundType: SoundType.Custom1),
                     SilenceFor(3.5f),
-                    Says("laughingChest", "Don't you want some goldaahh-hhah?", "want_gold", 1.5f, isOverride: false, soundType: SoundType.Custom1),
+                    ScenarioExtensions.Says("laughingChest", "Don't you want some goldaahh-hhah?", "want_gold", 1.5f, isOverride: false, soundType: SoundType.Custom1),
                     SilenceFor(0.6f),
-                    Animates("laughingChest", 10, skippable: false),
+                    ScenarioExtensions.Animates("laughingChest", 10, skippable: false),
                     SilenceFor(1.3f),
-                    Animates("laughingChest", 2, skippable: false),
+                    ScenarioExtensions.Animates("laughingChest", 2, skippable: false),
                     SilenceFor(1f),
-                    Animates("laughingChest", 2, skippable: false),
+                    ScenarioExtensions.Animates("laughingChest", 2, skippable: false),
                     SilenceFor(1f),
-                    Animates("laughingChest", 7, skippable: false),
+                    ScenarioExtensions.Animates("laughingChest", 7, skippable: false),
                     SilenceFor(0.3f),
-                    DropsGold("laughingChest", 50),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
                     SilenceFor(0.4f),
-                    DropsGold("laughingChest", 50),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
 
                     SilenceFor(0.5f),
-                    Moves("lootPoint", new Vector3(-2, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
-                    Animates("laughingChest", 2, skippable: false),
+                    ScenarioExtensions.Moves("lootPoint", new Vector3(-2, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
+                    ScenarioExtensions.Animates("laughingChest", 2, skippable: false),
                     SilenceFor(0.4f),
-                    Turns("laughingChest", FromPlayer),
+                    ScenarioExtensions.Turns("laughingChest", FromPlayer),
                     SilenceFor(1),
-                    Animates("laughingChest", 8, skippable: false),
+                    ScenarioExtensions.Animates("laughingChest", 8, skippable: false),
                     SilenceFor(0.3f),
-                    Says("laughingChest", "You, Heroes, lo-o-ove gold!", "laugh_0", 1.5f, isOverride: false, soundType: SoundType.Anger),
-                    DropsGold("laughingChest", 50),
+                    ScenarioExtensions.Says("laughingChest", "You, Heroes, lo-o-ove gold!", "laugh_0", 1.5f, isOverride: false, soundType: SoundType.Anger),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
                     SilenceFor(0.3f),
-                    DropsGold("laughingChest", 50),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
                     SilenceFor(0.2f),
-                    Says("laughingChest", "Ahhaha-ha-h!", "laugh_1", 0.4f, isOverride: false, soundType: SoundType.Laugh),
-                    DropsGold("laughingChest", 50),
+                    ScenarioExtensions.Says("laughingChest", "Ahhaha-ha-h!", "laugh_1", 0.4f, isOverride: false, soundType: SoundType.Laugh),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
                     SilenceFor(0.1f),
-                    DropsGold("laughingChest", 50),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
                     SilenceFor(1),
 
                     SilenceFor(0.3f),
-                    Animates("laughingChest", 2, skippable: false),
+                    ScenarioExtensions.Animates("laughingChest", 2, skippable: false),
                     SilenceFor(0.4f),
-                    Turns("laughingChest", ToPlayer),
+                    ScenarioExtensions.Turns("laughingChest", ToPlayer),
                     SilenceFor(1f),
-                    Moves("lootPoint", new Vector3(2, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
-                    Animates("laughingChest", 9, skippable: false),
-                    Says("laughingChest", "So get some!", "laugh_2", 0.3f, isOverride: false, soundType: SoundType.Laugh),
+                    ScenarioExtensions.Moves("lootPoint", new Vector3(2, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
+                    ScenarioExtensions.Animates("laughingChest", 9, skippable: false),
+                    ScenarioExtensions.Says("laughingChest", "So get some!", "laugh_2", 0.3f, isOverride: false, soundType: SoundType.Laugh),
                     SilenceFor(0.5f),
-                    DropsGold("laughingChest", 50),
-                    Says("laughingChest", "Blrgh-blaaah-ha-hah!", "laugh_3", 0.2f, isOverride: false, soundType: SoundType.Anger),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
+                    ScenarioExtensions.Says("laughingChest", "Blrgh-blaaah-ha-hah!", "laugh_3", 0.2f, isOverride: false, soundType: SoundType.Anger),
                     SilenceFor(0.2f),
-                    DropsGold("laughingChest", 50),
-                    Says("laughingChest", "Ahhaha-ha-ha-blrgh-haah-gaaahh!", "laugh_4", 0.5f, isOverride: false, soundType: SoundType.Anger),
+                    ScenarioExtensions.DropsGold("laughingChest", 50),
+                    ScenarioExtensions.Says("laughingChest", "Ahhaha-ha-ha-blrgh-haah-gaaahh!", "laugh_4", 0.5f, isOverride: false, soundType: SoundType.Anger),
                     SilenceFor(0.2f),
-                    DropsGold("laughingChest", 100),
+                    ScenarioExtensions.DropsGold("laughingChest", 100),
                     SilenceFor(0.5f),
 
-                    Animates("laughingChest", 10, skippable: false),
-                    Says("laughingChest", "Bwaha-ha-blrgh-bl-bl-hah!", "long_laughter", 1.2f, isOverride: true, soundType: SoundType.Laugh),
+                    ScenarioExtensions.Animates("laughingChest", 10, skippable: false),
+                    ScenarioExtensions.Says("laughingChest", "Bwaha-ha-blrgh-bl-bl-hah!", "long_laughter", 1.2f, isOverride: true, soundType: SoundType.Laugh),
                     SilenceFor(0.3f),
-                    Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
-                    Animates("laughingChest", animationIndex: 15, skippable: false),
+                    ScenarioExtensions.Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
+                    ScenarioExtensions.Animates("laughingChest", animationIndex: 15, skippable: false),
                     SilenceFor(1.2f),
-                    Animates("laughingChest", 3, skippable: false),
+                    ScenarioExtensions.Animates("laughingChest", 3, skippable: false),
                     SilenceFor(0.2f),
-                    Says("laughingChest", "Heh.", "short_laughter", 0.5f, isOverride: true, soundType: SoundType.Custom1),
-                    Animates("laughingChest", 1, skippable: false),
+                    ScenarioExtensions.Says("laughingChest", "Heh.", "short_laughter", 0.5f, isOverride: true, soundType: SoundType.Custom1),
+                    ScenarioExtensions.Animates("laughingChest", 1, skippable: false),
                     SilenceFor(0.4f),
-                    Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
-                    Animates("laughingChest", animationIndex: 15, skippable: false),
+                    ScenarioExtensions.Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
+                    ScenarioExtensions.Animates("laughingChest", animationIndex: 15, skippable: false),
                     SilenceFor(1f),
-                    Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
-                    Animates("laughingChest", animationIndex: 15, skippable: false),
+                    ScenarioExtensions.Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
+                    ScenarioExtensions.Animates("laughingChest", animationIndex: 15, skippable: false),
 
                     UnskippableSilenceFor(1.0f),
 
-                    Animates("laughingChest", animationIndex: 1, skippable: false),
-                    DeactivatesPermanently("laughingChest"),
-                    Executes("bombs", x => x.GetComponentInChildren<SlimeBombSpawner>().Spawn()),
+                    ScenarioExtensions.Animates("laughingChest", animationIndex: 1, skippable: false),
+                    ScenarioExtensions.DeactivatesPermanently("laughingChest"),
+                    ScenarioExtensions.Executes("bombs", x => x.GetComponentInChildren<SlimeBombSpawner>().Spawn()),
 
                     ForceEnd);
             // Main part end
@@ -126,7 +127,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                 DialogScenarioId.Challenge3LvlEntrance,
                 // Main part start
                     ReleaseHeroMovement,
-                    Says("imp", "He's insufferable incompetent moron.", "preparation_room", 1.5f, isOverride: true, soundType: SoundType.Default)
+                    ScenarioExtensions.Says("imp", "He's insufferable incompetent moron.", "preparation_room", 1.5f, isOverride: true, soundType: SoundType.Default)
                 );
         }
 
@@ -139,9 +140,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             repo.AddStageDialogScenario(
                 DialogScenarioId.Challenge3LvlDecorEntrance,
                 // Main part start
-                    Says("tablet", "Stage Two.", "tablet", 2.5f, isOverride: false, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("tablet", "Stage Two.", "tablet", 2.5f, isOverride: false, soundType: SoundType.Default),
                     SilenceFor(0.2f),
-                    Says("scribble", "Death to Mandrik", "scribble", 2.5f, isOverride: false, soundType: SoundType.Default)
+                    ScenarioExtensions.Says("scribble", "Death to Mandrik", "scribble", 2.5f, isOverride: false, soundType: SoundType.Default)
                 );
         }
 
@@ -154,15 +155,15 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             repo.AddStageDialogScenario(
                 DialogScenarioId.Challenge3LvlFirstTraps,
                 // Main part start
-                    Animates("mandrik", 1, skippable: false),
-                    GetsCameraFocus("mandrik"),
+                    ScenarioExtensions.Animates("mandrik", 1, skippable: false),
+                    ScenarioExtensions.GetsCameraFocus("mandrik"),
                     ShortSilence,
-                    Says("mandrik", "Thanks to your recklessness and defiance...", "changed", 1.9f, isOverride: true, soundType: SoundType.Custom1),
+                    ScenarioExtensions.Says("mandrik", "Thanks to your recklessness and defiance...", "changed", 1.9f, isOverride: true, soundType: SoundType.Custom1),
                     ShortSilence,
-                    Says("mandrik", "now even I don't know what's up ahead.", "unknown_future", 2.1f, isOverride: true, soundType: SoundType.Custom1),
+                    ScenarioExtensions.Says("mandrik", "now even I don't know what's up ahead.", "unknown_future", 2.1f, isOverride: true, soundType: SoundType.Custom1),
                     RestoreCamera,
                     ShortSilence,
-                    Says("imp", "So it sounds promising then.", "preparation_room", 1.5f, isOverride: true, soundType: SoundType.Default)
+                    ScenarioExtensions.Says("imp", "So it sounds promising then.", "preparation_room", 1.5f, isOverride: true, soundType: SoundType.Default)
             );
         }
 
@@ -176,23 +177,23 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             repo.AddStageDialogScenario(
                 DialogScenarioId.Challenge3LvlFirstTrapsSolved,
                 // Main part start
-                    Animates("mandrik", 1, skippable: false),
+                    ScenarioExtensions.Animates("mandrik", 1, skippable: false),
                     ShortSilence,
-                    Says("mandrik", "You've changed only the wrapping.", "appearance", 1.5f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("mandrik", "You've changed only the wrapping.", "appearance", 1.5f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("mandrik", "While the nature of challenges remains the same!", "but_same", 2.1f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("mandrik", "While the nature of challenges remains the same!", "but_same", 2.1f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("imp", "That's the whole point!", "thats_the_point", 1.2f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "That's the whole point!", "thats_the_point", 1.2f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("imp", "Even with bare minimum I made it exciting!", "skills_matter", 1.9f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "Even with bare minimum I made it exciting!", "skills_matter", 1.9f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("mandrik", "Unbelievable!", "unbelievable", 0.5f, isOverride: true, soundType: SoundType.Anger),
-                    Animates("mandrik", animationIndex: 9, skippable: false),
+                    ScenarioExtensions.Says("mandrik", "Unbelievable!", "unbelievable", 0.5f, isOverride: true, soundType: SoundType.Anger),
+                    ScenarioExtensions.Animates("mandrik", animationIndex: 9, skippable: false),
                     ShortSilence,
                     ShortSilence,
-                    Says("imp", "At lest he admitted I WAS reasonable there.", "pun_1", 2.5f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "At lest he admitted I WAS reasonable there.", "pun_1", 2.5f, isOverride: true, soundType: SoundType.Default),
 
-                    DeactivatesPermanently("mandrik")
+                    ScenarioExtensions.DeactivatesPermanently("mandrik")
                 ); 
         }
 
@@ -206,17 +207,17 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             repo.AddStageDialogScenario(
                 DialogScenarioId.Challenge3LvlSecondTraps,
                 // Main part start
-                    Animates("mandrik", 1, skippable: false),
-                    Says("imp", "What's up with the silent treatment?", "treatment_1", 1.7f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Animates("mandrik", 1, skippable: false),
+                    ScenarioExtensions.Says("imp", "What's up with the silent treatment?", "treatment_1", 1.7f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("mandrik", "I do exactly like an observer does — I observe.", "treatment_1", 2.4f, isOverride: true, soundType: SoundType.Custom1),
+                    ScenarioExtensions.Says("mandrik", "I do exactly like an observer does — I observe.", "treatment_1", 2.4f, isOverride: true, soundType: SoundType.Custom1),
                     ShortSilence,
-                    Says("imp", "So it's not connected with me outperforming you?", "treatment_2", 2.8f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "So it's not connected with me outperforming you?", "treatment_2", 2.8f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("mandrik", "Nyeeegh!", "treatment_2", 0.7f, isOverride: true, soundType: SoundType.Anger),
-                    Animates("mandrik", animationIndex: 9, skippable: false),
+                    ScenarioExtensions.Says("mandrik", "Nyeeegh!", "treatment_2", 0.7f, isOverride: true, soundType: SoundType.Anger),
+                    ScenarioExtensions.Animates("mandrik", animationIndex: 9, skippable: false),
                     SilenceFor(2),
-                    DeactivatesPermanently("mandrik")
+                    ScenarioExtensions.DeactivatesPermanently("mandrik")
                 );
         }
 
@@ -231,11 +232,11 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                 DialogScenarioId.Challenge3LvlSecondPreparations,
                 // Main part start
                     ReleaseHeroMovement,
-                    Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Huh, next room is almost same I've left it.</wiggle>", "almost_same", 1.5f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Huh, next room is almost same I've left it.</wiggle>", "almost_same", 1.5f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("mandrikSpeaker", "<wiggle a=0.1 f=8>This one WILL test your skills!</wiggle>", "entertained_yet", 1.9f, isOverride: true, soundType: SoundType.Default),
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>This one WILL test your skills!</wiggle>", "entertained_yet", 1.9f, isOverride: true, soundType: SoundType.Default),
                     ShortSilence,
-                    Says("imp", "Amuse me.", "amuse_me", 1.2f, isOverride: true, soundType: SoundType.Default)
+                    ScenarioExtensions.Says("imp", "Amuse me.", "amuse_me", 1.2f, isOverride: true, soundType: SoundType.Default)
                 );
         }
     }

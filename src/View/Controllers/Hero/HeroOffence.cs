@@ -5,7 +5,6 @@ using CodeBase.View.Controllers.Hero;
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.View.Controllers.Gear;
 using Gameplay.Combat.Attacks;
-using Infrastructure.Data.Progress;
 using Mechanics;
 using UnityEngine;
 using Cursor = Assets.CodeBase.View.UI.Cursor;

@@ -13,6 +13,7 @@ using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Core.Selection;
+using Selected = Assets.CodeBase.View.Core.Selection.Selected;
 using Assets.CodeBase.View.UI.QuickBar;
 using Assets.Entitas;
 using Data.Services;
@@ -230,7 +231,7 @@ namespace View.Controllers.Items
 			GoldAmount.text = _progress.Progress.InventoryData.Gold > 99999 ? $"{_progress.Progress.InventoryData.Gold / 1000}K" : $"{_progress.Progress.InventoryData.Gold}";
 		}
 
-		private IEnumerator<ISubInventory> EnumerateMatching(ItemPrototypeId id)
+		private IEnumerable<ISubInventory> EnumerateMatching(ItemPrototypeId id)
 		{
 			foreach (ISubInventory orderedSubInventory in _orderedSubInventories)
 			{
@@ -239,7 +240,7 @@ namespace View.Controllers.Items
 			}
 		}
 		
-		private IEnumerator<ISubInventory> EnumerateMatchingNoGear(ItemPrototypeId id)
+		private IEnumerable<ISubInventory> EnumerateMatchingNoGear(ItemPrototypeId id)
 		{
 			IEnumerable<ISubInventory> subInventories = _orderedSubInventories.Except(new[] {_gear});
 			

@@ -1,11 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
+using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Data.Services.Progress;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Core.Selection;
+using Selected = Assets.CodeBase.View.Core.Selection.Selected;
 using Assets.CodeBase.View.ItemContainers;
 using Data.Services;
 using UnityEngine;

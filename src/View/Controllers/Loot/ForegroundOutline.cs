@@ -92,8 +92,8 @@ namespace View.Controllers.Loot
         private void CreatePool()
         {
             _objectPool = new ObjectPool<LootOutlineSprite>(
-                createMethod: () => OutlinePrefab.Instantiate(transform),
-                initialCapacity: 2,
+                objectGenerator: () => OutlinePrefab.Instantiate(transform),
+                initialSize: 2,
                 parent: transform,
                 onPut: t => t.Deactivate());
         }

@@ -37,7 +37,7 @@ namespace View.Controllers.Map
 
         private void UpdateState()
         {
-            Image.Alpha(_campfire.Seen && _campfire.ActiveState >= CheckpointState.Selected ? 1 : 0);
+            Image.Alpha(_campfire.Seen && _campfire.ActiveState >= Campfire.FireState.Enkindled ? 1 : 0);
         }
 
         private void OnStateChanged()

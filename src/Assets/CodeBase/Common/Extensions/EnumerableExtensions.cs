@@ -5,7 +5,7 @@ using Random = UnityEngine.Random;
 
 namespace Assets.CodeBase.Common.Extensions
 {
-    public static class CollectionExtensions
+    public static class EnumerableExtensions
     {
         public static bool IsNullOrEmpty(this string value) =>
             string.IsNullOrEmpty(value);
@@ -14,10 +14,13 @@ namespace Assets.CodeBase.Common.Extensions
             source == null || !source.Any();
 
         /// <summary>
-        /// Throws on an empty list.
+        /// Default when empty.
         /// </summary>
         public static T PickRandom<T>(this IList<T> list) =>
-            list[Random.Range(0, list.Count)];
+            list.Count == 0 ? default : list[Random.Range(0, list.Count)];
+
+        public static T PickRandom<T>(this IEnumerable<T> source) =>
+            source.ToList().PickRandom();
 
         /// <summary>
         /// The element with the greatest key; the first one on ties, default when empty.

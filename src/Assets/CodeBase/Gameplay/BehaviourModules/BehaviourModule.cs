@@ -3,7 +3,6 @@ using Assets.CodeBase.View.Controllers.Enemies;
 using CodeBase.Gameplay.BehaviourModules;
 using Mechanics;
 using UnityEngine;
-using Time = Assets.CodeBase.Common.Game.Time;
 
 namespace Assets.CodeBase.Gameplay.BehaviourModules
 {
@@ -37,7 +36,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules
                 return true;
             }
             
-            if (Time.Current - LastCooldownSet >= Cooldown)
+            if (Assets.CodeBase.Common.Game.Time.Current - LastCooldownSet >= Cooldown)
             {
                 return true;
             }
@@ -56,13 +55,13 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules
 
         public void RewindupCooldown()
         {
-            LastCooldownSet = Time.Current;
+            LastCooldownSet = Assets.CodeBase.Common.Game.Time.Current;
         }
 
         public void ResetCooldown()
         {
             // Backdates the last set time by one cooldown, so the module is ready at once.
-            LastCooldownSet = Time.Current - Cooldown;
+            LastCooldownSet = Assets.CodeBase.Common.Game.Time.Current - Cooldown;
         }
 
         public virtual bool IsReady()

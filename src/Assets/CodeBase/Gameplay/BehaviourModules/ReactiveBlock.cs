@@ -10,7 +10,6 @@ using UniRx.Triggers;
 using View.Fx;
 using View.GameplayObjects.Mono;
 using Object = UnityEngine.Object;
-using Time = Assets.CodeBase.Common.Game.Time;
 using TimeSpan = System.TimeSpan;
 
 namespace Assets.CodeBase.Gameplay.BehaviourModules
@@ -58,7 +57,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules
 
             // More than a second with no counted hit drops the streak, so hits must come close
             // together.
-            bool shouldClear = Time.Current - _lastHitTaken > 1f;
+            bool shouldClear = Assets.CodeBase.Common.Game.Time.Current - _lastHitTaken > 1f;
 
             if (shouldClear)
             {
@@ -76,7 +75,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules
             if (args.Origin.IsFastOrStrongStrike() && CooldownIsUp())
             {
                 _currentHitTaken += 1;
-                _lastHitTaken = Time.Current;
+                _lastHitTaken = Assets.CodeBase.Common.Game.Time.Current;
             }
 
             // The shield only rises from Idle, so a ready block waits for the next hit that lands

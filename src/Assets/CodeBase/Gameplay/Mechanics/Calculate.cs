@@ -4,7 +4,6 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Biomechanics;
 using Assets.CodeBase.Model;
 using CodeBase.Common.Extensions;
-using CodeBase.Data.Stats;
 using Data.Stats;
 using Mechanics;
 using UnityEngine;

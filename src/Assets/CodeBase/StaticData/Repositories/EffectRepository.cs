@@ -9,9 +9,7 @@ using System.Collections.Generic;
 using Assets.CodeBase.StaticData.Repositories.Effects;
 using CodeBase.StaticData.Repositories.Effects;
 using Assets.CodeBase.StaticData.Repositories.Extensions;
-using CodeBase.StaticData.Repositories.Extensions;
 using StaticData.Repositories;
-using StaticData.Repositories.Extensions;
 using UnityEngine;
 
 namespace Assets.CodeBase.StaticData.Repositories

@@ -1,4 +1,3 @@
-using Assets.CodeBase.View.Controllers.Hero.Detection;
 using UnityEngine;
 
 namespace Assets.CodeBase.View.Abstract

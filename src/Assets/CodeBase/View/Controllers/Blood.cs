@@ -7,7 +7,6 @@ using Assets.CodeBase.View.Components;
 using UnityEngine;
 using Common;
 using Common.Extensions;
-using GameBlood = Assets.CodeBase.Common.Game.Blood;
 
 namespace Assets.CodeBase.View.Controllers
 {
@@ -18,6 +17,7 @@ namespace Assets.CodeBase.View.Controllers
   public class Blood : ControllerBase
   {
     private static readonly int PhaseProperty = Shader.PropertyToID("_Phase");
+    private static Blood GameBlood => Assets.CodeBase.Common.Game.Blood;
 
     private const int BackOrderDefault = 250;
     private const int FrontOrderDefault = 400;
@@ -40,7 +40,7 @@ namespace Assets.CodeBase.View.Controllers
       SpatterPool = new ObjectPool<SpriteFX>(() => 
         PoolFactory.InitFromPrefab(BloodSpatterPrefabs.PickRandom(), transform),
         initialSize: 10,
-        containerTransform: transform);
+        parent: transform);
     }
 
     public static void PlayBackBlood(Vector2 pos, int order = BackOrderDefault, float scale = RiposteScaleDefault)

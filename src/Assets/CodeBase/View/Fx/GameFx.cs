@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Infrastructure.Services;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.View.Components;

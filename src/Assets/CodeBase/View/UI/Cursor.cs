@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Infrastructure.Gameplay;
 using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.MainCamera;
 using Assets.Entitas;

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using UnityEngine;
 using CodeBase.Data;
 using Assets.CodeBase.StaticData.EntityIds;
@@ -6,7 +7,6 @@ using Assets.CodeBase.View.Controllers.StageDialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Gameplay.Dialogs.StageDialogs;
-using CodeBase.StaticData.Dialogs.Boss;
 using CodeBase.Gameplay.Bosses.FishermenTown.Tormentress;
 using CodeBase.Gameplay.DropSystem;
 using Assets.CodeBase.StaticData.Characters.Marcus;
@@ -92,9 +92,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         {
             repo.AddStageDialogScenario(
                 DialogScenarioId.FisherTownTormentressIntro,
-                EntersAnimationState("tormentress", 1),
+                ScenarioExtensions.EntersAnimationState("tormentress", 1),
                 UnskippableShortSilence,
-                GetsCameraFocus("tormentress"),
+                ScenarioExtensions.GetsCameraFocus("tormentress"),
                 UnskippableShortSilence,
                 UnskippableShortSilence,
                 "imp".Says("Kinky. Not judging tho.", "intro_1", 2.1f, isContinuation: false),
@@ -103,15 +103,15 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ShortSilence,
                 "villager".Says("Khhh... Please...", "plead_1", 1.1f),
 
-                Animates("tormentress", 3, true),
+                ScenarioExtensions.Animates("tormentress", 3, true),
                 "tormentress".Says("<shakeall a=0.15>HE STOLE MY HEART! THE FUCKER STOLE MY HEART!!!</shakeall>", "lore_2", 2.3f),
                 ShortSilence,
                 "villager".Says("I don't know anything! Ple...", "plead_1", 1.1f),
 
-                ExitsAnimationState("tormentress", 1),
+                ScenarioExtensions.ExitsAnimationState("tormentress", 1),
                 "tormentress".Says("<shakeall a=0.15>USELESS TRASH.</shakeall>", "lore_3", 1.6f, isContinuation: false),
 
-                EntersAnimationState("tormentress", 3),
+                ScenarioExtensions.EntersAnimationState("tormentress", 3),
                 "tormentress".Says("<shakeall a=0.15>HE SHALL PAY FOR WHAT HE HAD DONE.</shakeall>", "lore_4", 2.3f),
                 UnskippableShortSilence,
                 DialogRepository.RestoreCamera,
@@ -127,7 +127,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         {
             repo.AddStageDialogScenario(
                 DialogScenarioId.FisherTownTormentressVsWitchHunter,
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 ShortSilence,
 
                 "witchHunter".Says("Lands plundered, villages in ruin, lives perished...", "intro_1", 2.1f),
@@ -137,9 +137,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 "tormentress".Says("You know nothing, witch hunter.", "intro_1", 1.7f),
                 ShortSilence,
 
-                Executes("tormentress", x => x.GetComponent<ShootDialogBehaviour>().Shoot()),
+                ScenarioExtensions.Executes("tormentress", x => x.GetComponent<ShootDialogBehaviour>().Shoot()),
                 UnskippableSilenceFor(0.2f),
-                Animates("witchHunter", 1, false),
+                ScenarioExtensions.Animates("witchHunter", 1, false),
                 UnskippableSilenceFor(2.5f),
 
                 "tormentress".Says("I'd stay and dance with you, pretty face...", "intro_2", 1.9f),
@@ -147,9 +147,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 "tormentress".Says("But I have <i>someone</i> I need to finish first.", "intro_3", 2.2f),
                 ShortSilence,
 
-                Animates("tormentress", 2, false),
+                ScenarioExtensions.Animates("tormentress", 2, false),
                 UnskippableSilenceFor(0.3f),
-                DeactivatesPermanently("tormentress"),
+                ScenarioExtensions.DeactivatesPermanently("tormentress"),
 
                 UnskippableSilenceFor(1f),
                 "witchHunter".Says("Run while you can!", "run", 1.1f),
@@ -157,7 +157,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 
                 DialogRepository.RestoreCamera,
                 SilenceFor(.5f),
-                DeactivatesPermanently("witchHunter")
+                ScenarioExtensions.DeactivatesPermanently("witchHunter")
                 );
         }
 
@@ -189,7 +189,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 DialogScenarioId.FisherTownChesterIntro,
                 declined.Then(
                     () => new[] {
-                        Animates("laughingChest", 2),
+                        ScenarioExtensions.Animates("laughingChest", 2),
                         "laughingChest".Says("You, Heroes, are always like this!", "1_fuck_off", 1.8f),
                         ShortSilence,
                         "laughingChest".Says("So go give yourself a fuck and die!", "2_fuck_off", 1.8f),
@@ -199,17 +199,17 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 
                 finished.Then(
                     () => new[] {
-                        Animates("laughingChest", 14),
+                        ScenarioExtensions.Animates("laughingChest", 14),
                         "laughingChest".Says("You've done your heroic part, now piss off.", "2_none_business", 1.8f),
                         DialogRepository.ForceEnd
                     }
                 ),
 
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 DialogRepository.HeroMovesTo(1, checkTargetDirection: true),
 
                 introNotSeen.Then(() => new[] {
-                        Animates("laughingChest", 1),
+                        ScenarioExtensions.Animates("laughingChest", 1),
                         UnskippableSilenceFor(1.8f),
                         "laughingChest".Says("Hey, slimy pal, come here. Yes, right here. \nLook at me. Come up close. Closer, dickhead, closer.", "intro_1", 2.2f, true, SoundType.Loud),
                         ShortSilence,
@@ -227,7 +227,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                             .If(
                                 gaveNothing, () => new DialogLine[] {})
                             .Else(() => new[] {
-                                Animates("laughingChest", 12),
+                                ScenarioExtensions.Animates("laughingChest", 12),
                                 "laughingChest".Says("You'd kicked the can for me, huh?\nHaha, joking, of course. Forget it.", "intro_6", 2.8f, true, SoundType.Loud),
                                 DialogRepository.ForceEnd
                             }),
@@ -235,7 +235,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                         Player.Tumbles(),
                         ShortSilence,
 
-                        Animates("laughingChest", 12),
+                        ScenarioExtensions.Animates("laughingChest", 12),
                         "laughingChest".Says("How they ever call you a hero?", "intro_5", 1.8f),
                         ShortSilence,
 
@@ -248,7 +248,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                             DialogRepository.ForceEnd
                         }),
 
-                        Animates("laughingChest", 1),
+                        ScenarioExtensions.Animates("laughingChest", 1),
                         ShortSilence,
                         "laughingChest".Says("And who told you you can be my backbone?\n<shakeall>I ain't a blowfish, dude.</shakeall>", "intro_4", 2.8f),
                         ShortSilence,
@@ -257,7 +257,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ),
 
                 introSeen.Then(() => new[] {
-                        Animates("laughingChest", 1),
+                        ScenarioExtensions.Animates("laughingChest", 1),
                         ShortSilence,
                         "laughingChest".Says("Nuh, pipsqueak, I don't feel like expelling my guts, sorry.", "intro_6", 2.5f, true, SoundType.Loud),
                         DialogRepository.ForceEnd
@@ -275,7 +275,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
             repo.AddStageDialogScenario(
                 DialogScenarioId.FisherTownTormentressMeetsHero,
                 UnskippableShortSilence,
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 "tormentress".Says("<shakeall a=0.15>And who do we have here?</shakeall>", "lore_1", 1.8f),
                 ShortSilence,
                 "tormentress".Says("<shakeall a=0.15>Fresh little fish in a bucket to play with?</shakeall>", "lore_2", 2.8f),
@@ -284,18 +284,18 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 RestoreCamera,
                 ShortSilence,
                 "imp".Says("Ehhhh. Hello to y...", "intro_1", 2.1f),
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 UnskippableShortSilence,
 
                 "tormentress".Says("<shakeall a=0.15>Let's see how long you'll last, shall we?!</shakeall>", "lore_3", 2.2f),
                 ShortSilence,
 
-                Executes("tormentress", x => x.GetComponent<ShootDialogBehaviour>().Shoot()),
+                ScenarioExtensions.Executes("tormentress", x => x.GetComponent<ShootDialogBehaviour>().Shoot()),
                 UnskippableSilenceFor(2.5f),
 
-                Animates("tormentress", 2, false),
+                ScenarioExtensions.Animates("tormentress", 2, false),
                 UnskippableSilenceFor(0.3f),
-                DeactivatesPermanently("tormentress"),
+                ScenarioExtensions.DeactivatesPermanently("tormentress"),
                 UnskippableSilenceFor(1f),
 
                 DialogRepository.RestoreCamera,

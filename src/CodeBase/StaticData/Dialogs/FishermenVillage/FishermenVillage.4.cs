@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Controllers.StageDialogs;
@@ -21,61 +22,61 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         private static void AddFisherTownTormentressShootsRaven(DialogRepository repo) =>
             repo.AddStageDialogScenario(
                 DialogScenarioId.FisherTownTormentressShootsRaven,
-                ChangesOpacity("tormentress", 0, 0.05f, false),
+                ScenarioExtensions.ChangesOpacity("tormentress", 0, 0.05f, false),
 
-                GetsCameraFocus("cameraFocus"),
-                Moves("apprentice", new UnityEngine.Vector3(-2, 0), 2, 0, LeanTweenType.easeInCubic, false),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.Moves("apprentice", new UnityEngine.Vector3(-2, 0), 2, 0, LeanTweenType.easeInCubic, false),
                 SilenceFor(1.5f),
-                ChangesOpacity("tormentress", 1, 0.05f, false),
-                Animates("tormentress", 3, false),
+                ScenarioExtensions.ChangesOpacity("tormentress", 1, 0.05f, false),
+                ScenarioExtensions.Animates("tormentress", 3, false),
                 SilenceFor(1f),
                 ShortSilence,
-                Shouts("tormentress", "<shakeall a=0.15>YOU STOLE MY HEART!</shakeall>", "1_stolen_heart", 1.8f),
+                ScenarioExtensions.Shouts("tormentress", "<shakeall a=0.15>YOU STOLE MY HEART!</shakeall>", "1_stolen_heart", 1.8f),
                 ShortSilence,
-                Says("tormentress", "And thought I won't come back for you, <shakeall a=0.15>luv?</shakeall>", "2_come_back", 2.4f),
+                ScenarioExtensions.Says("tormentress", "And thought I won't come back for you, <shakeall a=0.15>luv?</shakeall>", "2_come_back", 2.4f),
                 ShortSilence,
-                Says("tormentress", "Carnival tricks <shakeall a=0.15>can't fool me</shakeall>, I'd know you from a <shakeall a=0.15>hundred</shakeall> feathered vermins!", "3_recognize", 2.8f),
+                ScenarioExtensions.Says("tormentress", "Carnival tricks <shakeall a=0.15>can't fool me</shakeall>, I'd know you from a <shakeall a=0.15>hundred</shakeall> feathered vermins!", "3_recognize", 2.8f),
                 ShortSilence,
-                Says("tormentress", "In life and in death, <shakeall a=0.15>REMEMBER?!</shakeall>", "4_life_and_death", 1.8f, false),
+                ScenarioExtensions.Says("tormentress", "In life and in death, <shakeall a=0.15>REMEMBER?!</shakeall>", "4_life_and_death", 1.8f, false),
                 SilenceFor(1f),
 
-                Executes("tormentress", tormentress => tormentress.GetComponent<ShootDialogBehaviour>().Shoot()),
+                ScenarioExtensions.Executes("tormentress", tormentress => tormentress.GetComponent<ShootDialogBehaviour>().Shoot()),
                 UnskippableSilenceFor(0.2f),
 
-                Shouts("apprentice_raven", "<shakeall a=0.15>WAIT! SORRY!</shakeall>", "1_wait", 1.3f, false),
+                ScenarioExtensions.Shouts("apprentice_raven", "<shakeall a=0.15>WAIT! SORRY!</shakeall>", "1_wait", 1.3f, false),
                 UnskippableSilenceFor(1f),
-                EntersAnimationState("apprentice", 1),
+                ScenarioExtensions.EntersAnimationState("apprentice", 1),
                 UnskippableSilenceFor(2.5f),
-                Says("tormentress", "Now <shakeall a=0.15>I</shakeall> kill <shakeall a=0.15>YOU</shakeall>! See? It's only fair <shakeall a=0.15>in turns</shakeall>!", "5_kill", 2.1f),
+                ScenarioExtensions.Says("tormentress", "Now <shakeall a=0.15>I</shakeall> kill <shakeall a=0.15>YOU</shakeall>! See? It's only fair <shakeall a=0.15>in turns</shakeall>!", "5_kill", 2.1f),
                 SilenceFor(1f),
-                Animates("apprentice", 4),
-                Says("apprentice_human", "You.. will.. I.. de..", "1_you_will", 1.6f),
+                ScenarioExtensions.Animates("apprentice", 4),
+                ScenarioExtensions.Says("apprentice_human", "You.. will.. I.. de..", "1_you_will", 1.6f),
                 ShortSilence,
-                Animates("apprentice", 4),
-                Says("apprentice_human", "I deserve.. that... and more", "2_deserve", 1.6f, false),
+                ScenarioExtensions.Animates("apprentice", 4),
+                ScenarioExtensions.Says("apprentice_human", "I deserve.. that... and more", "2_deserve", 1.6f, false),
                 SilenceFor(1.6f),
-                Animates("apprentice", 4),
+                ScenarioExtensions.Animates("apprentice", 4),
                 SilenceFor(2.5f),
                 ShortSilence,
-                Says("apprentice_human", "But not this time.. my last chance... to make it right", "3_last_chance", 2f, false),
+                ScenarioExtensions.Says("apprentice_human", "But not this time.. my last chance... to make it right", "3_last_chance", 2f, false),
                 SilenceFor(2.2f),
-                ExitsAnimationState("apprentice", 1),
+                ScenarioExtensions.ExitsAnimationState("apprentice", 1),
                 UnskippableSilenceFor(1.2f),
-                Animates("tormentress", 4),
+                ScenarioExtensions.Animates("tormentress", 4),
                 UnskippableSilenceFor(1.2f),
-                Turns("apprentice", FromPlayer),
-                Moves("apprentice", new UnityEngine.Vector3(4, -0.5f), 3, 0.3f, LeanTweenType.linear, false),
+                ScenarioExtensions.Turns("apprentice", FromPlayer),
+                ScenarioExtensions.Moves("apprentice", new UnityEngine.Vector3(4, -0.5f), 3, 0.3f, LeanTweenType.linear, false),
                 ShortSilence,
                 SilenceFor(2.5f),
-                Shouts("tormentress", "<shakeall a=0.15>HA! CAN'T HIDE FROM ME NOW, YOU SLIME!</shakeall>", "6_cant_hide", 2.1f),
+                ScenarioExtensions.Shouts("tormentress", "<shakeall a=0.15>HA! CAN'T HIDE FROM ME NOW, YOU SLIME!</shakeall>", "6_cant_hide", 2.1f),
                 ShortSilence,
                 Blackout,
-                DeactivatesPermanently("tormentress"),
-                DeactivatesPermanently("apprentice"),
+                ScenarioExtensions.DeactivatesPermanently("tormentress"),
+                ScenarioExtensions.DeactivatesPermanently("apprentice"),
                 UnskippableSilenceFor(1.5f),
                 RestoreCamera,
                 ShortSilence,
-                Says("imp", "...talk about true love, right?", "1_true_love", 1.6f),
+                ScenarioExtensions.Says("imp", "...talk about true love, right?", "1_true_love", 1.6f),
                 ShortSilence
             );
 
@@ -85,19 +86,19 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         private static void AddFisherTownShootingRange(DialogRepository repo) =>
             repo.AddStageDialogScenario(
                 DialogScenarioId.FisherTownShootingRange,
-                Says("imp", "Not this again!", "joke_1", 1.5f));
+                ScenarioExtensions.Says("imp", "Not this again!", "joke_1", 1.5f));
 
         private static void AddFisherTownHallEntrance(DialogRepository repo) =>
             repo.AddStageDialogScenario(
                 DialogScenarioId.FisherTownHallEntrance,
-                Says("imp", "This... was... phew. You think that's all of them?", "1_tired", 1.5f),
+                ScenarioExtensions.Says("imp", "This... was... phew. You think that's all of them?", "1_tired", 1.5f),
                 ShortSilence,
-                Says("imp", "I mean, <i>those</i> guys are definitely now all over the place!", "2_joke", 1.7f));
+                ScenarioExtensions.Says("imp", "I mean, <i>those</i> guys are definitely now all over the place!", "2_joke", 1.7f));
 
         private static void AddFisherTownHallImpSurvivors(DialogRepository repo) =>
             repo.AddStageDialogScenario(
                 DialogScenarioId.FisherTownHallImpSurvivors,
-                Says("imp", "To be fair i was expecting to see at least a couple of survivors...", "1_no_survivors", 1.7f)
+                ScenarioExtensions.Says("imp", "To be fair i was expecting to see at least a couple of survivors...", "1_no_survivors", 1.7f)
             );
 
         /// <summary>
@@ -112,36 +113,36 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 DialogScenarioId.FisherTownWitchHunterBossIntro,
                 HeroMovesTo(1, true),
                 ShortSilence,
-                Says("imp", "What an unpleasant surprise.", "intro_1", 1.7f),
+                ScenarioExtensions.Says("imp", "What an unpleasant surprise.", "intro_1", 1.7f),
                 ShortSilence,
-                Executes("witchHunter", x => x.GetComponent<WitchhunterBehaviour>().ShowSword()),
-                Says("witchHunter", "This time no ravens will save you.", "intro_1", 2.5f),
+                ScenarioExtensions.Executes("witchHunter", x => x.GetComponent<WitchhunterBehaviour>().ShowSword()),
+                ScenarioExtensions.Says("witchHunter", "This time no ravens will save you.", "intro_1", 2.5f),
                 ShortSilence,
-                Activates("uncle"),
-                Shouts("uncle", "Let me out and I will show that punk whose sword's longer!", "shout_01", 3.2f),
+                ScenarioExtensions.Activates("uncle"),
+                ScenarioExtensions.Shouts("uncle", "Let me out and I will show that punk whose sword's longer!", "shout_01", 3.2f),
                 ShortSilence,
                 SetQuestStep(QuestId.UnclesTask, QuestStepId.DefeatStorgz2),
-                SaysOneOf(
+                ScenarioExtensions.SaysOneOf(
                     "player",
-                    ToPlayerLine("Uncle!", "1_feeling", () => new DialogLine[]
+                    ScenarioExtensions.ToPlayerLine("Uncle!", "1_feeling", () => new DialogLine[]
                     {
-                        Says("imp", "Hang in there, old bag!", "1_feeling_reply_1", 1.7f),
+                        ScenarioExtensions.Says("imp", "Hang in there, old bag!", "1_feeling_reply_1", 1.7f),
                         ShortSilence
                     }),
-                    ToPlayerLine("Don't go anywhere, Uncle, I've got this.", "1_sass", () => new DialogLine[]
+                    ScenarioExtensions.ToPlayerLine("Don't go anywhere, Uncle, I've got this.", "1_sass", () => new DialogLine[]
                     {
-                        Says("uncle", "Imp, you were supposed to teach him how to be a hero, not your shitty jokes!", "1_sass_reply_1", 3),
+                        ScenarioExtensions.Says("uncle", "Imp, you were supposed to teach him how to be a hero, not your shitty jokes!", "1_sass_reply_1", 3),
                         ShortSilence,
-                        Says("imp", "One doesn't go without the other!", "1_sass_reply_1", 1.7f),
+                        ScenarioExtensions.Says("imp", "One doesn't go without the other!", "1_sass_reply_1", 1.7f),
                         ShortSilence
                     })
                 ),
-                Says("witchHunter", "Let's make it short.", "intro_2", 2.1f),
+                ScenarioExtensions.Says("witchHunter", "Let's make it short.", "intro_2", 2.1f),
                 ShortSilence,
-                Shouts("uncle", "Go kick his ass, boy!", "shout_02", 1.2f),
+                ScenarioExtensions.Shouts("uncle", "Go kick his ass, boy!", "shout_02", 1.2f),
                 ShortSilence,
                 Knowledge(x => x.Choices.FishermanTown.AddUnique(Choice.WitchHunterIntroSeen)),                
-                BecomesHostile("witchHunter"),
+                ScenarioExtensions.BecomesHostile("witchHunter"),
                 ProgressSavesWithoutPosition
             );
         }
@@ -168,14 +169,14 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 }),
                 bossDefeated.Then(() => new[]
                 {
-                    DeactivatesPermanently("bossSpawn"),
+                    ScenarioExtensions.DeactivatesPermanently("bossSpawn"),
                     ForceEnd
                 }),
 
-                DeactivatesPermanently("witchHunterStartDialogZone"),                
+                ScenarioExtensions.DeactivatesPermanently("witchHunterStartDialogZone"),                
                 bossNotDefeated.Then(() => new[]
                 {
-                    Activates("bossSpawn")
+                    ScenarioExtensions.Activates("bossSpawn")
                 })
             );
         }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.Gameplay.Quests;
@@ -31,7 +32,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
             // short branch.
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownGhostShipStarted,
 
-                Then(If.GhostShipIntroSeen,
+                ScenarioExtensions.Then(If.GhostShipIntroSeen,
                 () => new DialogLine[]
                 {
                     UnscaledSilenceFor(4),
@@ -42,18 +43,18 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                         // spawning.
                         CreateBossEntity.AsBossDependant().isCannonballRepelBuffZoneSpawnWatcher = true;
                     }),
-                    Shouts("imp", "MOVE! Collect Raven's energy to repel those cannonballs!", "imp_ghostship_2", skippable: true),
+                    ScenarioExtensions.Shouts("imp", "MOVE! Collect Raven's energy to repel those cannonballs!", "imp_ghostship_2", skippable: true),
                     ForceEnd
                 }),
 
                 UnscaledSilenceFor(1),
-		    Executes("cinematic", x => x.GetComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play()),
+		    ScenarioExtensions.Executes("cinematic", x => x.GetComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play()),
 		    UnscaledSilenceFor(6),
-                Executes("apprenticeWounded", x => x.Animator.SetTrigger(HeadUp)),
-                Says("apprenticeWounded", "Hey! You'll need help with this... let me...", "apprentice_ghostship_1"),
+                ScenarioExtensions.Executes("apprenticeWounded", x => x.Animator.SetTrigger(HeadUp)),
+                ScenarioExtensions.Says("apprenticeWounded", "Hey! You'll need help with this... let me...", "apprentice_ghostship_1"),
                 UnscaledSilenceFor(4.3f),
-                Shouts("apprenticeWounded", "Arhhh!", "apprentice_ghostship_2"),
-                Executes("apprenticeWounded", x => x.Animator.SetTrigger(Cast)),
+                ScenarioExtensions.Shouts("apprenticeWounded", "Arhhh!", "apprentice_ghostship_2"),
+                ScenarioExtensions.Executes("apprenticeWounded", x => x.Animator.SetTrigger(Cast)),
                 UnscaledSilenceFor(3),
                 Execute(_ =>
                 {
@@ -62,13 +63,13 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     // the first line.
                     CreateBossEntity.AsBossDependant().isCannonballRepelBuffZoneSpawnWatcher = true;
                 }),
-                Says("apprenticeWounded", "Collect my power, it will give you strength to repel her shots", "apprentice_ghostship_3"),
+                ScenarioExtensions.Says("apprenticeWounded", "Collect my power, it will give you strength to repel her shots", "apprentice_ghostship_3"),
                 UnscaledSilenceFor(4),
-                Executes("cinematic", x => x.GetComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Stop()),
+                ScenarioExtensions.Executes("cinematic", x => x.GetComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Stop()),
 
                 UnscaledSilenceFor(1),
                 Knowledge(x => x.Dialogs.FishermenTown.GhostShipIntroSeen = true),
-                Shouts("imp", "MOVE, let's try to repel those cannonballs!", "imp_ghostship_1", skippable: true)
+                ScenarioExtensions.Shouts("imp", "MOVE, let's try to repel those cannonballs!", "imp_ghostship_1", skippable: true)
             );
         }
     }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.Model;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
@@ -58,15 +59,15 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         /// </summary>
         private static void AddFisherTownIntroArrival(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownIntroArrival,
-                Says("imp", "Damn, this place is even worse than Greedfort!", "intro_1", 2.1f),
+                ScenarioExtensions.Says("imp", "Damn, this place is even worse than Greedfort!", "intro_1", 2.1f),
                 DialogRepository.ShortSilence,
-                Says("imp", "And I thought nothing can smell worse than it.", "intro_2", 1.7f),
+                ScenarioExtensions.Says("imp", "And I thought nothing can smell worse than it.", "intro_2", 1.7f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Hate to admit it, but i was wrong.", "intro_3", 1.5f),
+                ScenarioExtensions.Says("imp", "Hate to admit it, but i was wrong.", "intro_3", 1.5f),
                 DialogRepository.ShortSilence,
-                Says("imp", "I took your award from the old mill", "mill_award", 1.9f),
-                Drops("masterOfTheMillLoot", ItemPrototypeId.CandleRing, ItemPrototypeId.RespecStone),
-                DropsGold("masterOfTheMillLoot", 5000)
+                ScenarioExtensions.Says("imp", "I took your award from the old mill", "mill_award", 1.9f),
+                ScenarioExtensions.Drops("masterOfTheMillLoot", ItemPrototypeId.CandleRing, ItemPrototypeId.RespecStone),
+                ScenarioExtensions.DropsGold("masterOfTheMillLoot", 5000)
             );
         }
 
@@ -78,107 +79,107 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         /// </summary>
         private static void AddScaredFisherman(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownScaredFisher,
-                EntersAnimationState("scaredFisher", 1),
-                Says("scaredFisher", "AH!!!", "intro_1", 1.4f, false),
-                AnimatesSprites("bucket", 0, true),
+                ScenarioExtensions.EntersAnimationState("scaredFisher", 1),
+                ScenarioExtensions.Says("scaredFisher", "AH!!!", "intro_1", 1.4f, false),
+                ScenarioExtensions.AnimatesSprites("bucket", 0, true),
                 ActivatesComponent<global::View.Components.SelfDeactivate>("bucket"),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "You... don't look like THEM.", "intro_2", 1.9f),
+                ScenarioExtensions.Says("scaredFisher", "You... don't look like THEM.", "intro_2", 1.9f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Certainly not! Whoever `THEY` are.", "intro_1", 1.8f),
-                Says("imp", "Lively place you've got here. What happened?", "lore_1", 2.1f),
+                ScenarioExtensions.Says("imp", "Certainly not! Whoever `THEY` are.", "intro_1", 1.8f),
+                ScenarioExtensions.Says("imp", "Lively place you've got here. What happened?", "lore_1", 2.1f),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "You don't know?.. Better hide or one of any of those freaks will find you!", "lore_1", 2.9f),
+                ScenarioExtensions.Says("scaredFisher", "You don't know?.. Better hide or one of any of those freaks will find you!", "lore_1", 2.9f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Which freaks? Explain properly and stop shaking already!", "lore_2", 1.7f),
+                ScenarioExtensions.Says("imp", "Which freaks? Explain properly and stop shaking already!", "lore_2", 1.7f),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "Okay-okay, just not that loud!", "lore_2", 1.7f),
+                ScenarioExtensions.Says("scaredFisher", "Okay-okay, just not that loud!", "lore_2", 1.7f),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "We shouldn't have let that damned magus in our village!", "lore_3", 2.7f),
+                ScenarioExtensions.Says("scaredFisher", "We shouldn't have let that damned magus in our village!", "lore_3", 2.7f),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "Ever since he arrived all hell broke loose!", "lore_4", 1.9f),
+                ScenarioExtensions.Says("scaredFisher", "Ever since he arrived all hell broke loose!", "lore_4", 1.9f),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "Brotherhood is cleansing the place, but there is too much undead!", "lore_5", 2.9f),
+                ScenarioExtensions.Says("scaredFisher", "Brotherhood is cleansing the place, but there is too much undead!", "lore_5", 2.9f),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "...!", "alert_silence", 1.3f),
+                ScenarioExtensions.Says("scaredFisher", "...!", "alert_silence", 1.3f),
                 DialogRepository.ShortSilence,
-                Says("scaredFisher", "I think I heard something! Go away! And if you smart enough - hide!", "warning_1", 2.9f),
+                ScenarioExtensions.Says("scaredFisher", "I think I heard something! Go away! And if you smart enough - hide!", "warning_1", 2.9f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Wait! What about...", "question_1", 1.7f, false),
-                ExitsAnimationState("scaredFisher"),
+                ScenarioExtensions.Says("imp", "Wait! What about...", "question_1", 1.7f, false),
+                ScenarioExtensions.ExitsAnimationState("scaredFisher"),
                 DialogRepository.ShortSilence,
-                Says("imp", "Dice damn it.", "question_2", 1.7f),
+                ScenarioExtensions.Says("imp", "Dice damn it.", "question_2", 1.7f),
                 DialogRepository.ShortSilence
             );
         }
 
         private static void AddFisherTownImpCommentsCorpse1(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsCorpse1,
-                Says("imp", "That’s pleasing to the eye.", "nice", 1.5f),
+                ScenarioExtensions.Says("imp", "That’s pleasing to the eye.", "nice", 1.5f),
                 DialogRepository.ShortSilence,
-                Says("imp", "What? The fewer of them, the more of us.", "fewer_is_more", 1.7f)
+                ScenarioExtensions.Says("imp", "What? The fewer of them, the more of us.", "fewer_is_more", 1.7f)
             );
         }
 
         private static void AddFisherTownImpCommentsCorpse2(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsCorpse2,
-                Says("imp", "Good riddance!", "good_rid", 1.5f)
+                ScenarioExtensions.Says("imp", "Good riddance!", "good_rid", 1.5f)
             );
         }
 
         private static void AddFisherTownImpCommentsCorpse3(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsCorpse3,
-                Says("imp", "Now that's what I call a proper decoration.", "decoration", 1.7f)
+                ScenarioExtensions.Says("imp", "Now that's what I call a proper decoration.", "decoration", 1.7f)
             );
         }
 
         private static void AddFisherTownImpCommentsCorpse4(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsCorpse4,
-                Says("imp", "Who would do such a thing???", "what_was_that", 1.7f)
+                ScenarioExtensions.Says("imp", "Who would do such a thing???", "what_was_that", 1.7f)
             );
         }
 
         private static void AddFisherTownImpCommentsOctopus(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsOctopus,
-                Says("imp", "This one was well-armed!", "octopus_armed", 1.5f),
+                ScenarioExtensions.Says("imp", "This one was well-armed!", "octopus_armed", 1.5f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Just squidding!", "just_kidding", 1.3f)
+                ScenarioExtensions.Says("imp", "Just squidding!", "just_kidding", 1.3f)
             );
         }
 
         private static void AddFisherTownImpCommentsBodies(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsBodies,
-                Says("imp", "Aw! Looks like we’ve missed a cool party.", "party_is_over", 1.7f)
+                ScenarioExtensions.Says("imp", "Aw! Looks like we’ve missed a cool party.", "party_is_over", 1.7f)
             );
         }
 
         private static void AddFisherTownImpCommentsPrisonCarriage(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsPrisonCarriage,
-                Says("imp", "That must have been quite a ride.", "vagon_crash", 1.7f)
+                ScenarioExtensions.Says("imp", "That must have been quite a ride.", "vagon_crash", 1.7f)
             );
         }
 
         private static void AddFisherTownImpCommentsTent(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsTent,
-                Says("imp", "What a lovely place to pitch a tent! Such sights, such smells…", "lovely_camping_site", 2.5f),
+                ScenarioExtensions.Says("imp", "What a lovely place to pitch a tent! Such sights, such smells…", "lovely_camping_site", 2.5f),
                 DialogRepository.ShortSilence,
-                Says("imp", "...thought some lunatic.", "if_u_r_crazy", 1.3f)
+                ScenarioExtensions.Says("imp", "...thought some lunatic.", "if_u_r_crazy", 1.3f)
             );
         }
 
         private static void AddFisherTownImpCommentsBench(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpCommentsBench,
-                Says("imp", "No time to chill, lad.", "no_chilling", 1.3f),
+                ScenarioExtensions.Says("imp", "No time to chill, lad.", "no_chilling", 1.3f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Or we’ll end up like those guys.", "end_up_dead", 1.5f)
+                ScenarioExtensions.Says("imp", "Or we’ll end up like those guys.", "end_up_dead", 1.5f)
             );
         }
         
         private static void AddFisherTownImpMap(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpMap,
-                Says("imp", "Memorizing the layout of these streets can seriously give me a headache!", "1_memorize", 1.7f),
+                ScenarioExtensions.Says("imp", "Memorizing the layout of these streets can seriously give me a headache!", "1_memorize", 1.7f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Don't you have a map or something?", "2_map", 1.4f)
+                ScenarioExtensions.Says("imp", "Don't you have a map or something?", "2_map", 1.4f)
             );
         }
         
@@ -188,25 +189,25 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         /// </summary>
         private static void AddFisherTownImpTownHall(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpTownHall,
-                Says("imp", "Even with a map this is ridiculous!", "1_memorize", 1.2f),
+                ScenarioExtensions.Says("imp", "Even with a map this is ridiculous!", "1_memorize", 1.2f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Good thing at least the town hall is seen from any location.", "2_map", 1.5f)
+                ScenarioExtensions.Says("imp", "Good thing at least the town hall is seen from any location.", "2_map", 1.5f)
             );
         }
 
         private static void AddFisherTownImpComplains(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownImpComplains,
-                Says("imp", "Bleh. Bleugh!.. You know, adventures always lead to some diceforsaken places...", "1_bad_places", 1.8f),
+                ScenarioExtensions.Says("imp", "Bleh. Bleugh!.. You know, adventures always lead to some diceforsaken places...", "1_bad_places", 1.8f),
                 DialogRepository.ShortSilence,
-                Says("imp", "I want a vacation!", "2_vacation", 1f)
+                ScenarioExtensions.Says("imp", "I want a vacation!", "2_vacation", 1f)
             );
         }
         
         private static void AddFisherTownArrivalBHCorpse(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownArrivalBHCorpse,
-                Says("imp", "Suddenly it reeks of hypocrisy in here!..", "joke_1", 1.8f),
+                ScenarioExtensions.Says("imp", "Suddenly it reeks of hypocrisy in here!..", "joke_1", 1.8f),
                 DialogRepository.ShortSilence,
-                Says("imp", "Ah, if it isn't the Igneous Sigil Brotherhood.", "joke_2", 1.5f)
+                ScenarioExtensions.Says("imp", "Ah, if it isn't the Igneous Sigil Brotherhood.", "joke_2", 1.5f)
             );
         }
         
@@ -226,37 +227,37 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
             // was also seen, so checking seen first would reactivate a knight who should stay
             // gone.
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownKnightvsSlime,
-                defeated.Then(() => new[] { DeactivatesPermanently("knightSpawn"), DialogRepository.ForceEnd }),
-                seen.Then(() => new[] { Activates("knightSpawn"), DialogRepository.ForceEnd }),
-                GetsCameraFocus("focusPoint"),
+                defeated.Then(() => new[] { ScenarioExtensions.DeactivatesPermanently("knightSpawn"), DialogRepository.ForceEnd }),
+                seen.Then(() => new[] { ScenarioExtensions.Activates("knightSpawn"), DialogRepository.ForceEnd }),
+                ScenarioExtensions.GetsCameraFocus("focusPoint"),
                 DialogRepository.ShortSilence,
-                Animates("knight", 1),
+                ScenarioExtensions.Animates("knight", 1),
                 DialogRepository.UnskippableSilenceFor(.6f),
-                Animates("slime", 2),
+                ScenarioExtensions.Animates("slime", 2),
                 DialogRepository.UnskippableSilenceFor(.7f),
-                Animates("slime", 2),
+                ScenarioExtensions.Animates("slime", 2),
                 DialogRepository.UnskippableSilenceFor(1.5f),
-                Animates("slime", 1),
+                ScenarioExtensions.Animates("slime", 1),
                 DialogRepository.UnskippableSilenceFor(.9f),
-                Animates("knight", 3),
+                ScenarioExtensions.Animates("knight", 3),
                 DialogRepository.UnskippableSilenceFor(1.1f),
-                Animates("knight", 3),
+                ScenarioExtensions.Animates("knight", 3),
                 DialogRepository.UnskippableSilenceFor(1.3f),
-                Animates("knight", 2),
+                ScenarioExtensions.Animates("knight", 2),
                 DialogRepository.UnskippableSilenceFor(1),
-                Animates("slime", 3),
+                ScenarioExtensions.Animates("slime", 3),
                 DialogRepository.UnskippableSilenceFor(1.4f),
-                Dies("slime", true),
+                ScenarioExtensions.Dies("slime", true),
                 DialogRepository.ShortSilence,
-                Says("knight", "That's it, to hell, you rotten magic spawn", "spawn", 1.9f),
+                ScenarioExtensions.Says("knight", "That's it, to hell, you rotten magic spawn", "spawn", 1.9f),
                 DialogRepository.ShortSilence,
                 DialogRepository.RestoreCamera,
-                Turns("knight", DialogRepository.ToPlayer),
+                ScenarioExtensions.Turns("knight", DialogRepository.ToPlayer),
                 DialogRepository.ShortSilence,
-                Says("knight", "Who are you? Drop your weapon and freeze!", "die", 1.9f),
+                ScenarioExtensions.Says("knight", "Who are you? Drop your weapon and freeze!", "die", 1.9f),
                 DialogRepository.ShortSilence,
                 DialogRepository.Knowledge(x => x.Dialogs.FishermenTown.KnightVSSlimeSeen = true),
-                BecomesHostile("knight", true),
+                ScenarioExtensions.BecomesHostile("knight", true),
                 DialogRepository.ForceEnd
             );
         }
@@ -268,10 +269,10 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
         /// </summary>
         private static void AddFisherTownAfterKnightVSSlime(DialogRepository repo) {
             repo.AddStageDialogScenario(DialogScenarioId.FisherTownAfterKnightvsSlime,
-                DeactivatesPermanently("dialogZone"),
-                DeactivatesPermanently("knightSpawn"),
+                ScenarioExtensions.DeactivatesPermanently("dialogZone"),
+                ScenarioExtensions.DeactivatesPermanently("knightSpawn"),
                 DialogRepository.Knowledge(x => x.Dialogs.FishermenTown.KnightVSSlimeDefeated = true),
-                Says("imp", "Don't want to meet couple of these at the same time, do you?", "question", 2f),
+                ScenarioExtensions.Says("imp", "Don't want to meet couple of these at the same time, do you?", "question", 2f),
                 DialogRepository.ShortSilence
             );
         }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using CodeBase.Data.Knowledge.Dungeons.FishermenTown;
 using Assets.CodeBase.StaticData.EntityIds;
@@ -52,46 +53,46 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 			repo.AddStageDialogScenario(FisherTownSailorSaviour,
 				ShortSilence,
 				ShortSilence,
-				GetsCameraFocus("oldSailor"),
+				ScenarioExtensions.GetsCameraFocus("oldSailor"),
 				ShortSilence,
 				repeat.MetFirstTime.Then(() => new DialogLine[]
 				{
 					HeroMovesTo(1),
 					ShortSilence,
-					Says("oldSailor", "...Jankooo! Kraken bite that darned boy!", "intro_1", 2.8f),
+					ScenarioExtensions.Says("oldSailor", "...Jankooo! Kraken bite that darned boy!", "intro_1", 2.8f),
 					ShortSilence,
-					Says("imp", "What's up with you?", "intro_1", 2.2f),
+					ScenarioExtensions.Says("imp", "What's up with you?", "intro_1", 2.2f),
 					ShortSilence,
-					SaysOneOf("player",
-						ToPlayerLine("Who are you looking for?.", "1_y", () => new DialogLine[]
+					ScenarioExtensions.SaysOneOf("player",
+						ScenarioExtensions.ToPlayerLine("Who are you looking for?.", "1_y", () => new DialogLine[]
 						{
-							Says("oldSailor", "My halfwit brother!", "1_y_lore_1", 1.4f),
+							ScenarioExtensions.Says("oldSailor", "My halfwit brother!", "1_y_lore_1", 1.4f),
 							ShortSilence,
-							Says("oldSailor", "I went back 'ere to this damn place just to find him!", "1_y_lore_2", 2.1f),
+							ScenarioExtensions.Says("oldSailor", "I went back 'ere to this damn place just to find him!", "1_y_lore_2", 2.1f),
 							ShortSilence,
-							Says("oldSailor", "And that darn eejit wandered off while I was resupplying!", "1_y_lore_3", 2.6f),
+							ScenarioExtensions.Says("oldSailor", "And that darn eejit wandered off while I was resupplying!", "1_y_lore_3", 2.6f),
 							ShortSilence,
-							Says("oldSailor", "And me old leg ain't helping fighting those bastards!", "1_y_lore_4", 2.1f),
+							ScenarioExtensions.Says("oldSailor", "And me old leg ain't helping fighting those bastards!", "1_y_lore_4", 2.1f),
 							Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Talked),
 							
-							SaysOneOf("player",
-								ToPlayerLine("Hey, everything is going to be okay. I'll find your brother.", "2_y", () => new DialogLine[]
+							ScenarioExtensions.SaysOneOf("player",
+								ScenarioExtensions.ToPlayerLine("Hey, everything is going to be okay. I'll find your brother.", "2_y", () => new DialogLine[]
 								{
 									Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Deal),
 									SetQuestStep(QuestId.OldSailorsTask, QuestStepId.FindOldSailorsBrother),
-									Says("oldSailor", "You better, Sea bless your soul.", "2_y_praise", 2.6f),
+									ScenarioExtensions.Says("oldSailor", "You better, Sea bless your soul.", "2_y_praise", 2.6f),
 									ProgressSaves,
 									ShortSilence,
 									ForceEnd
 								}),
-								ToPlayerLine("I don't have time for this.", "2_y_skip", () => new DialogLine[]
+								ScenarioExtensions.ToPlayerLine("I don't have time for this.", "2_y_skip", () => new DialogLine[]
 								{
 									ShortSilence,
 									ForceEnd
 								})
 							)
 						}),
-						ToPlayerLine("I don't have time for this.", "1_skip", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("I don't have time for this.", "1_skip", () => new DialogLine[]
 						{
 							ShortSilence,
 							ForceEnd
@@ -103,19 +104,19 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 				{
 					HeroMovesTo(1),
 					ShortSilence,
-					Says("oldSailor", "If ya still here you might as well look for him!", "intro_2", 2.1f),
+					ScenarioExtensions.Says("oldSailor", "If ya still here you might as well look for him!", "intro_2", 2.1f),
 					ShortSilence,
-					SaysOneOf("player",
-						ToPlayerLine("Okay-okay, I'll find him!", "3_y", () => new DialogLine[]
+					ScenarioExtensions.SaysOneOf("player",
+						ScenarioExtensions.ToPlayerLine("Okay-okay, I'll find him!", "3_y", () => new DialogLine[]
 						{
 							Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Deal),
-							Says("oldSailor", "You better! Just bring him to me, alright, son?", "3_y_praise", 2.6f),
+							ScenarioExtensions.Says("oldSailor", "You better! Just bring him to me, alright, son?", "3_y_praise", 2.6f),
 							SetQuestStep(QuestId.OldSailorsTask, QuestStepId.FindOldSailorsBrother),
 							ProgressSaves,
 							ShortSilence,
 							ForceEnd
 						}),
-						ToPlayerLine("I don't have time for this.", "3_y_skip", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("I don't have time for this.", "3_y_skip", () => new DialogLine[]
 						{
 							ShortSilence,
 							ForceEnd
@@ -125,9 +126,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 				
 				repeat.MadeADeal.Then(() => new DialogLine[]
 				{
-					Says("oldSailor", "Did you find my brother?", "intro_3", 1.8f),
+					ScenarioExtensions.Says("oldSailor", "Did you find my brother?", "intro_3", 1.8f),
 					Silence,
-					Says("oldSailor", "No?! How the hell could you forget?!", "intro_3_1", 2.5f),
+					ScenarioExtensions.Says("oldSailor", "No?! How the hell could you forget?!", "intro_3_1", 2.5f),
 					ForceEnd
 				})
 				
@@ -153,9 +154,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 					ForceEnd
 				}),
 				
-				GetsCameraFocus("picture"),
-				PlaysAudio("picture", "picture_turn"),
-				Executes("picture", x =>
+				ScenarioExtensions.GetsCameraFocus("picture"),
+				ScenarioExtensions.PlaysAudio("picture", "picture_turn"),
+				ScenarioExtensions.Executes("picture", x =>
 				{
 					// The tween rotates to absolute zero rather than by an offset, so a repeated
 					// run leaves the picture in the same final pose. UnscaledSilenceFor(1) matches
@@ -164,9 +165,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 				}),
 				UnscaledSilenceFor(1),
 				RestoreCamera,
-				Activates("door"),
-				DeactivatesPermanently("cupboard"),
-				PlaysAudio("door", "cabinet_move"),
+				ScenarioExtensions.Activates("door"),
+				ScenarioExtensions.DeactivatesPermanently("cupboard"),
+				ScenarioExtensions.PlaysAudio("door", "cabinet_move"),
 				
 				Knowledge(x => x.Dialogs.FishermenTown.PortraitRotated = true),
 				ShortSilence,
@@ -182,10 +183,10 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 		private static void AddFisherTownHallStandWithGold(DialogRepository repo)
 		{
 			repo.AddStageDialogScenario(FisherTownHallStandWithGold,
-				GetsCameraFocus("gold"),
+				ScenarioExtensions.GetsCameraFocus("gold"),
 				HeroMovesTo(1),
-				GivesGold("gold", 1000),
-				DeactivatesPermanently("gold"),
+				ScenarioExtensions.GivesGold("gold", 1000),
+				ScenarioExtensions.DeactivatesPermanently("gold"),
 				ShortSilence,
 				RestoreCamera,
 				ForceEnd
@@ -200,10 +201,10 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 		private static void AddFisherTownHallStandWithSkull(DialogRepository repo)
 		{
 			repo.AddStageDialogScenario(FisherTownHallStandWithSkull,
-				GetsCameraFocus("skull"),
+				ScenarioExtensions.GetsCameraFocus("skull"),
 				HeroMovesTo(1),
 				Blackout,
-				Executes("glass", x =>
+				ScenarioExtensions.Executes("glass", x =>
 				{
 					var glass = x.transform;
 					// These are fixed values, not relative offsets. LocalPosition is set relative
@@ -214,9 +215,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 				}),
 				ShortSilence,
 				ShortSilence,
-				Gives("skull", ItemPrototypeId.GoldenSkull),
+				ScenarioExtensions.Gives("skull", ItemPrototypeId.GoldenSkull),
 				RestoreCamera,
-				DeactivatesPermanently("skull"),
+				ScenarioExtensions.DeactivatesPermanently("skull"),
 				ShortSilence,
 				ForceEnd
 			);
@@ -246,32 +247,32 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 			repo.AddStageDialogScenario(FisherTownHallSailorFriend,
 				If.CanTalk.Then(() => new DialogLine[]
 				{
-					GetsCameraFocus("CameraFocus"),
-					DeactivatesPermanently("oldSailor"),
-					Says("thief", "Damn, it's village's treasury! Here supposed to be treasures!", "intro_1", 2.1f),
+					ScenarioExtensions.GetsCameraFocus("CameraFocus"),
+					ScenarioExtensions.DeactivatesPermanently("oldSailor"),
+					ScenarioExtensions.Says("thief", "Damn, it's village's treasury! Here supposed to be treasures!", "intro_1", 2.1f),
 					ShortSilence,
 					HeroMovesTo(1),
 					ShortSilence,
-					Says("imp", "Ahem.", "intro_1", 1.7f),
-					Shouts("thief", "<shakeall a=0.5>AHHH!</shakeall>", "intro_2", 0.9f),
+					ScenarioExtensions.Says("imp", "Ahem.", "intro_1", 1.7f),
+					ScenarioExtensions.Shouts("thief", "<shakeall a=0.5>AHHH!</shakeall>", "intro_2", 0.9f),
 					ShortSilence,
-					Shouts("thief", "Don't kill me! I'm just hiding here!", "intro_3", 1.9f),
+					ScenarioExtensions.Shouts("thief", "Don't kill me! I'm just hiding here!", "intro_3", 1.9f),
 					ShortSilence,
-					Says("imp", "Ri-ight. And totally not stealing village's gold.", "intro_2", 1.7f),
-					SaysOneOf("player",
+					ScenarioExtensions.Says("imp", "Ri-ight. And totally not stealing village's gold.", "intro_2", 1.7f),
+					ScenarioExtensions.SaysOneOf("player",
 						If.HasQuest.Then(() =>
-							ToPlayerLine("I don't care what you're doing here. Do you know the old sailor? He was looking for his friend. (Bring him to Old Sailor)", "01_quest_taken_helped", () => new DialogLine[]
+							ScenarioExtensions.ToPlayerLine("I don't care what you're doing here. Do you know the old sailor? He was looking for his friend. (Bring him to Old Sailor)", "01_quest_taken_helped", () => new DialogLine[]
 							{
 								Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Helped),
-								Says("thief", "Oh. Oh he would, that old skunk.", "01_qt_helped_1", 1.6f),
+								ScenarioExtensions.Says("thief", "Oh. Oh he would, that old skunk.", "01_qt_helped_1", 1.6f),
 								ShortSilence,
-								Says("thief", "And to be fair, I thought I was done for.", "01_qt_helped_2", 1.7f),
+								ScenarioExtensions.Says("thief", "And to be fair, I thought I was done for.", "01_qt_helped_2", 1.7f),
 								ShortSilence,
-								Says("thief", "Thank you.", "01_qt_helped_3", 1.1f),
+								ScenarioExtensions.Says("thief", "Thank you.", "01_qt_helped_3", 1.1f),
 								ShortSilence,
 								Blackout,
-								DeactivatesPermanently("thief"),
-								Activates("oldSailorWithReward"),
+								ScenarioExtensions.DeactivatesPermanently("thief"),
+								ScenarioExtensions.Activates("oldSailorWithReward"),
 								SetQuestStep(QuestId.OldSailorsTask, QuestStepId.TakeRewardOldSailorsBrother),
 								ShortSilence,
 								ProgressSaves,
@@ -280,16 +281,16 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 						),
 						
 						If.HasntQuest.Then(() =>
-							ToPlayerLine("Who are you anyway?", "01_quest_nottaken_01", () => new DialogLine[]
+							ScenarioExtensions.ToPlayerLine("Who are you anyway?", "01_quest_nottaken_01", () => new DialogLine[]
 							{
 								Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Helped),
-								Says("thief", "Just a honest fisherman!", "01_qnt_intro_1", 1.6f),
+								ScenarioExtensions.Says("thief", "Just a honest fisherman!", "01_qnt_intro_1", 1.6f),
 								ShortSilence,
-								Says("thief", "And I thought I was done for! Thank you!", "01_qnt_intro_2", 1.7f),
+								ScenarioExtensions.Says("thief", "And I thought I was done for! Thank you!", "01_qnt_intro_2", 1.7f),
 								ShortSilence,
-								SaysOneOf("player",
+								ScenarioExtensions.SaysOneOf("player",
 									If.HasQuest.Then(() =>
-										ToPlayerLine("You have nothing to fear, on the way here I killed all the monsters.  (Bring him to Old Sailor)", "02_quest_nottaken_01", () => new DialogLine[]
+										ScenarioExtensions.ToPlayerLine("You have nothing to fear, on the way here I killed all the monsters.  (Bring him to Old Sailor)", "02_quest_nottaken_01", () => new DialogLine[]
 										{
 											Execute(_ =>
 											{
@@ -300,23 +301,23 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 												CreateEntity.AsAchievementUpdate(AchievementTypeId.Pacifist).AddAchievementParameterToAdd("OldSailorsBrother");
 											}),
 											Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Helped),
-											Says("thief", "Thank you! I owe you a big one!", "02_qnt_thanks_1", 1.5f),
+											ScenarioExtensions.Says("thief", "Thank you! I owe you a big one!", "02_qnt_thanks_1", 1.5f),
 											ShortSilence,
 											Blackout,
-											DeactivatesPermanently("thief"),
-											DropsGold("thief", 200),
+											ScenarioExtensions.DeactivatesPermanently("thief"),
+											ScenarioExtensions.DropsGold("thief", 200),
 											ShortSilence,
 											ProgressSaves,
 											ForceEnd
 										})
 									),
 									
-									ToPlayerLine("Whatever you've found here, it's mine now. (Kill him)", "02_kill", () => new DialogLine[]
+									ScenarioExtensions.ToPlayerLine("Whatever you've found here, it's mine now. (Kill him)", "02_kill", () => new DialogLine[]
 									{
 										Blackout,
 										Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Killed),
-										DeactivatesPermanently("thief"),
-										DeactivatesPermanently("thiefNearWithOldSailor"),
+										ScenarioExtensions.DeactivatesPermanently("thief"),
+										ScenarioExtensions.DeactivatesPermanently("thiefNearWithOldSailor"),
 										Execute(_ =>
 										{
 											// Killing the thief removes both copies of him,
@@ -325,15 +326,15 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 											// his brother.
 											CreateEntity.AsAchievementUpdate(AchievementTypeId.Exterminator).AddAchievementParameterToAdd("OldSailorsBrother");
 										}),
-										Drops("thief", ItemPrototypeId.Emerald),
+										ScenarioExtensions.Drops("thief", ItemPrototypeId.Emerald),
 										
-										Activates("corpseThief"),
-										Says("imp", "What the hell, man?!", "02_kill_wtf", 2.1f, skippable: false),
+										ScenarioExtensions.Activates("corpseThief"),
+										ScenarioExtensions.Says("imp", "What the hell, man?!", "02_kill_wtf", 2.1f, skippable: false),
 										ProgressSaves,
 										ForceEnd
 									}),
 									
-									ToPlayerLine("I thought you were in trouble, but you're here just to sate your greed. You're on your own to get out of here. (Leave him)", "02_skip", () => new DialogLine[]
+									ScenarioExtensions.ToPlayerLine("I thought you were in trouble, but you're here just to sate your greed. You're on your own to get out of here. (Leave him)", "02_skip", () => new DialogLine[]
 									{
 										Execute(_ =>
 										{
@@ -352,12 +353,12 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 							})
 						),
 						
-						ToPlayerLine("Whatever you've found here, it's mine now. (Kill him)", "01_kill", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("Whatever you've found here, it's mine now. (Kill him)", "01_kill", () => new DialogLine[]
 						{
 							Blackout,
 							If.HasQuest.Then(() => new DialogLine[]
 							{
-								Activates("oldSailorWithReward"),
+								ScenarioExtensions.Activates("oldSailorWithReward"),
 								SetQuestStep(QuestId.OldSailorsTask, QuestStepId.WhatHappenedWithOldSailorsBrother)
 							}),
 							Execute(_ =>
@@ -369,16 +370,16 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 								CreateEntity.AsAchievementUpdate(AchievementTypeId.Exterminator).AddAchievementParameterToAdd("OldSailorsBrother");
 							}),
 							Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.Killed),
-							DeactivatesPermanently("thief"),
-							DeactivatesPermanently("thiefNearWithOldSailor"),
-							Drops("thief", ItemPrototypeId.Emerald),
-							Activates("corpseThief"),
-							Says("imp", "What the hell, man?!", "01_kill_wtf_1", 2.1f, skippable: false),
+							ScenarioExtensions.DeactivatesPermanently("thief"),
+							ScenarioExtensions.DeactivatesPermanently("thiefNearWithOldSailor"),
+							ScenarioExtensions.Drops("thief", ItemPrototypeId.Emerald),
+							ScenarioExtensions.Activates("corpseThief"),
+							ScenarioExtensions.Says("imp", "What the hell, man?!", "01_kill_wtf_1", 2.1f, skippable: false),
 							ProgressSaves,
 							ForceEnd
 						}),
 						
-						ToPlayerLine("I thought you were in trouble, but you're here just to sate your greed. You're on your own to get out of here. (Leave him)", "01_skip", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("I thought you were in trouble, but you're here just to sate your greed. You're on your own to get out of here. (Leave him)", "01_skip", () => new DialogLine[]
 						{
 							Execute(_ =>
 							{
@@ -389,8 +390,8 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 							}),
 							If.HasQuest.Then(() => new DialogLine[]
 							{
-								Activates("oldSailorWithReward"),
-								DeactivatesPermanently("thiefNearWithOldSailor"),
+								ScenarioExtensions.Activates("oldSailorWithReward"),
+								ScenarioExtensions.DeactivatesPermanently("thiefNearWithOldSailor"),
 								SetQuestStep(QuestId.OldSailorsTask, QuestStepId.WhatHappenedWithOldSailorsBrother)
 							}),
 							Knowledge(x => x.Dialogs.FishermenTown.Stage = OldSailorDialogStage.NoHelped),
@@ -410,7 +411,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 						// helped.
 						CreateEntity.AsAchievementUpdate(AchievementTypeId.Pacifist).AddAchievementParameterToAdd("OldSailorsBrother");
 					}),
-					Says("thief", "Just leave me be, okay?!", "leave_me_alone_3", 2.1f),
+					ScenarioExtensions.Says("thief", "Just leave me be, okay?!", "leave_me_alone_3", 2.1f),
 					ShortSilence,
 					ForceEnd
 				})
@@ -438,16 +439,16 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 				{
 					Silence,
 					Silence,
-					GetsCameraFocus("oldSailor"),
+					ScenarioExtensions.GetsCameraFocus("oldSailor"),
 					ShortSilence,
-					Says("oldSailor", "Thank you for finding my little brother, that moron always finds troubles.", "intro_1", 3.5f),
+					ScenarioExtensions.Says("oldSailor", "Thank you for finding my little brother, that moron always finds troubles.", "intro_1", 3.5f),
 					ShortSilence,
-					Says("thiefNearWithOldSailor", "More like troubles find me.", "intro_1", 2.3f),
+					ScenarioExtensions.Says("thiefNearWithOldSailor", "More like troubles find me.", "intro_1", 2.3f),
 					ShortSilence,
-					Says("oldSailor", "It's not much, but it's all I can give.", "reward_1", 1.5f),
-					Drops("oldSailor", ItemPrototypeId.RespecStone),
-					SaysOneOf("player",
-						ToPlayerLine("Don't worry, old man. Stay safe.", "thanks_1", () => new DialogLine[]
+					ScenarioExtensions.Says("oldSailor", "It's not much, but it's all I can give.", "reward_1", 1.5f),
+					ScenarioExtensions.Drops("oldSailor", ItemPrototypeId.RespecStone),
+					ScenarioExtensions.SaysOneOf("player",
+						ScenarioExtensions.ToPlayerLine("Don't worry, old man. Stay safe.", "thanks_1", () => new DialogLine[]
 						{
 							Execute(_ =>
 							{
@@ -456,29 +457,29 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 								CreateEntity.AsAchievementUpdate(AchievementTypeId.ReturnOldSailorsFriend);
 							}),
 							ShortSilence,
-							Says("oldSailor", "Bless your heart, Hero.", "thanks_1", 1.8f)
+							ScenarioExtensions.Says("oldSailor", "Bless your heart, Hero.", "thanks_1", 1.8f)
 						})
 					)
 				}),
 				
 				If.Killed.Then(() => new DialogLine[]
 				{
-					Says("oldSailor", "Did you find my brother?", "k_1_intro_1", 1.8f),
-					SaysOneOf("player",
-						ToPlayerLine("Yes, and turned him into a corpse. (Tell truth)", "k_1_truth", () => new DialogLine[]
+					ScenarioExtensions.Says("oldSailor", "Did you find my brother?", "k_1_intro_1", 1.8f),
+					ScenarioExtensions.SaysOneOf("player",
+						ScenarioExtensions.ToPlayerLine("Yes, and turned him into a corpse. (Tell truth)", "k_1_truth", () => new DialogLine[]
 						{
-							Says("oldSailor", "What? No! H-how?..", "k_1_truth_1", 1.6f),
+							ScenarioExtensions.Says("oldSailor", "What? No! H-how?..", "k_1_truth_1", 1.6f),
 							ShortSilence,
-							SaysOneOf("player", () => new PlayerLine[]
+							ScenarioExtensions.SaysOneOf("player", () => new PlayerLine[]
 							{
-								ToPlayerLine("Death well deserved - he tried to loot village's treasury.", "k_1_truth_leave", () => new DialogLine[]
+								ScenarioExtensions.ToPlayerLine("Death well deserved - he tried to loot village's treasury.", "k_1_truth_leave", () => new DialogLine[]
 								{
 									ShortSilence,
 									Says("oldSailor", "My poor foolish brother...", "k_1_truth_leave_1", 1.9f),
 									ShortSilence,
 									Says("oldSailor", "Get out of my sight.", "k_1_truth_leave_2", 1.5f)
 								}),
-								ToPlayerLine("And you are next. (Kill him)", "k_2_kill", () => new DialogLine[]
+								ScenarioExtensions.ToPlayerLine("And you are next. (Kill him)", "k_2_kill", () => new DialogLine[]
 								{
 									ShortSilence,
 									Blackout,
@@ -493,52 +494,52 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 								})
 							})
 						}),
-						ToPlayerLine("Yes, but he was already dead. (Lie)", "k_1_lie", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("Yes, but he was already dead. (Lie)", "k_1_lie", () => new DialogLine[]
 						{
-							Says("imp", "<shake><i>Sheesh, you're pure evil!</i></shake>", "k_1_lie_intro_1", 1.7f),
+							ScenarioExtensions.Says("imp", "<shake><i>Sheesh, you're pure evil!</i></shake>", "k_1_lie_intro_1", 1.7f),
 							ShortSilence,
-							Says("oldSailor", "My poor fool brother...", "k_1_lie_intro_2", 1.9f),
+							ScenarioExtensions.Says("oldSailor", "My poor fool brother...", "k_1_lie_intro_2", 1.9f),
 							ShortSilence,
-							Says("oldSailor", "Damn this village!!!", "k_1_lie_intro_3", 1.3f),
+							ScenarioExtensions.Says("oldSailor", "Damn this village!!!", "k_1_lie_intro_3", 1.3f),
 							Silence,
-							Says("oldSailor", "But... at least you found his body.", "k_1_lie_intro_4", 1.7f),
+							ScenarioExtensions.Says("oldSailor", "But... at least you found his body.", "k_1_lie_intro_4", 1.7f),
 							Silence,
-							Drops("oldSailor", ItemPrototypeId.TurtleHead)
+							ScenarioExtensions.Drops("oldSailor", ItemPrototypeId.TurtleHead)
 						}),
-						ToPlayerLine("I didn't find anyone (Lie)", "k_1_skip", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("I didn't find anyone (Lie)", "k_1_skip", () => new DialogLine[]
 						{
-							Says("oldSailor", "Why didn't the Sea gift him with at least an ounce of brains?", "k_1_skip_1", 2.9f),
+							ScenarioExtensions.Says("oldSailor", "Why didn't the Sea gift him with at least an ounce of brains?", "k_1_skip_1", 2.9f),
 							ShortSilence,
-							Says("oldSailor", "But, thank you, you've cleared the path. I'll try to find him nonetheless.", "k_1_skip_2", 2.7f)
+							ScenarioExtensions.Says("oldSailor", "But, thank you, you've cleared the path. I'll try to find him nonetheless.", "k_1_skip_2", 2.7f)
 						})
 					)
 				}),
 				
 				If.NoHelped.Then(() => new DialogLine[]
 				{
-					Says("oldSailor", "Did you find my brother?", "nohelp_intro_3", 1.8f),
+					ScenarioExtensions.Says("oldSailor", "Did you find my brother?", "nohelp_intro_3", 1.8f),
 					ShortSilence,
-					SaysOneOf("player", () => new PlayerLine[]
+					ScenarioExtensions.SaysOneOf("player", () => new PlayerLine[]
 					{
-						ToPlayerLine("No, couldn't find him anywhere. (Lie)", "nohelp_no", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("No, couldn't find him anywhere. (Lie)", "nohelp_no", () => new DialogLine[]
 						{
-							Says("imp", "<shake><i>Aren't you supposed to be a hero, bud?</i></shake>", "nohelp_no_intro_1", 1.7f),
+							ScenarioExtensions.Says("imp", "<shake><i>Aren't you supposed to be a hero, bud?</i></shake>", "nohelp_no_intro_1", 1.7f),
 							ShortSilence,
-							Says("oldSailor", "Where did that poor sod went...", "nohelp_no_intro_1", 1.7f),
+							ScenarioExtensions.Says("oldSailor", "Where did that poor sod went...", "nohelp_no_intro_1", 1.7f),
 							ShortSilence,
-							Says("oldSailor", "But I have to find him, he's family after all.", "nohelp_no_intro_2", 2.7f),
+							ScenarioExtensions.Says("oldSailor", "But I have to find him, he's family after all.", "nohelp_no_intro_2", 2.7f),
 							ShortSilence
 						}),
 						
-						ToPlayerLine("Yes, but I will not help the thief.", "nohelp_denied", () => new DialogLine[]
+						ScenarioExtensions.ToPlayerLine("Yes, but I will not help the thief.", "nohelp_denied", () => new DialogLine[]
 						{
-							Says("imp", "He was looting the village's treasury.", "nohelp_denied_explain_1", 2.2f),
+							ScenarioExtensions.Says("imp", "He was looting the village's treasury.", "nohelp_denied_explain_1", 2.2f),
 							ShortSilence,
-							Says("oldSailor", "What? My brother would never...", "nohelp_denied_intro_1", 1.7f),
+							ScenarioExtensions.Says("oldSailor", "What? My brother would never...", "nohelp_denied_intro_1", 1.7f),
 							ShortSilence,
-							Says("oldSailor", "*sigh* ...miss the opportunity.", "nohelp_denied_intro_2", 1.5f),
+							ScenarioExtensions.Says("oldSailor", "*sigh* ...miss the opportunity.", "nohelp_denied_intro_2", 1.5f),
 							ShortSilence,
-							Says("oldSailor", "I still have to save him, he's my dumb little brother after all.", "nohelp_denied_intro_3", 2.5f),
+							ScenarioExtensions.Says("oldSailor", "I still have to save him, he's my dumb little brother after all.", "nohelp_denied_intro_3", 2.5f),
 							ShortSilence
 						})
 					})
@@ -547,7 +548,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 				SetQuestComplete(QuestId.OldSailorsTask),
 				ShortSilence,
 				Blackout,
-				DeactivatesPermanently("oldSailorWithReward"),
+				ScenarioExtensions.DeactivatesPermanently("oldSailorWithReward"),
 				ProgressSaves,
 				ShortSilence,
 				ForceEnd

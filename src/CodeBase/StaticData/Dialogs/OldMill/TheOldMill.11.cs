@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using System;
 using System.Collections.Generic;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
@@ -24,44 +25,44 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             return new DialogLine[]
             {
                 ShortSilence,
-                Says("untransformedSeeking", "No time, no time!", "intro_1_complain_1", 1.5f, true,
+                ScenarioExtensions.Says("untransformedSeeking", "No time, no time!", "intro_1_complain_1", 1.5f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("untransformedSeeking", "Can't fix it, must fix it!", "intro_1_complain_2", 1.9f, true,
+                ScenarioExtensions.Says("untransformedSeeking", "Can't fix it, must fix it!", "intro_1_complain_2", 1.9f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("untransformedSeeking", "Headmaster! Never enough, it's never enough!", "intro_1_complain_3",
+                ScenarioExtensions.Says("untransformedSeeking", "Headmaster! Never enough, it's never enough!", "intro_1_complain_3",
                     2.2f, true, Speech.SoundType.Default),
                 ShortSilence,
 
                 Knowledge(x => x.Dialogs.OldMill.UntransformedSeekingPartIntroSeen = true),
-                Then(playerHasNoPart, () => new DialogLine[]
+                ScenarioExtensions.Then(playerHasNoPart, () => new DialogLine[]
                 {
-                    SaysOneOf(
+                    ScenarioExtensions.SaysOneOf(
                         "player",
                         new PlayerLine[]
                         {
-                            ToPlayerLine("What's up with you?", "accept_1", () => new DialogLine[]
+                            ScenarioExtensions.ToPlayerLine("What's up with you?", "accept_1", () => new DialogLine[]
                             {
                                 ShortSilence,
-                                Says("untransformedSeeking", "Details! Missing! I need more details!", "a_1_quest_1",
+                                ScenarioExtensions.Says("untransformedSeeking", "Details! Missing! I need more details!", "a_1_quest_1",
                                     2.2f, true, Speech.SoundType.Default),
                                 ShortSilence,
-                                Says("untransformedSeeking", "One spare part, two machines!", "a_1_quest_2", 1.9f,
+                                ScenarioExtensions.Says("untransformedSeeking", "One spare part, two machines!", "a_1_quest_2", 1.9f,
                                     true, Speech.SoundType.Default),
                                 ShortSilence,
                                 ImpDisagrees(false),
-                                Says("untransformedSeeking", "Can't choose, can't fix!", "a_1_quest_3", 1.4f, true,
+                                ScenarioExtensions.Says("untransformedSeeking", "Can't choose, can't fix!", "a_1_quest_3", 1.4f, true,
                                     Speech.SoundType.Default),
                                 ShortSilence,
-                                Says("imp", "So you can't decide which one to fix?", "a_1_summary", 1.9f, true,
+                                ScenarioExtensions.Says("imp", "So you can't decide which one to fix?", "a_1_summary", 1.9f, true,
                                     Speech.SoundType.Default),
 
-                                SaysOneOf(
+                                ScenarioExtensions.SaysOneOf(
                                     "player",
                                     new PlayerLine[]
                                     {
-                                        ToPlayerLine("How about you give us the part and we choose for you?",
+                                        ScenarioExtensions.ToPlayerLine("How about you give us the part and we choose for you?",
                                             "accept_2", () => new DialogLine[]
                                             {
                                                 ShortSilence,
@@ -88,7 +89,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                                     "a_2_summary_3", 2.5f, true, Speech.SoundType.Default)
                                             }),
 
-                                        ToPlayerLine("You're on your own here.", "reject_2", () => new DialogLine[]
+                                        ScenarioExtensions.ToPlayerLine("You're on your own here.", "reject_2", () => new DialogLine[]
                                         {
                                             Says("untransformedSeeking", "No, need to fix it! Fix-fix-fix!",
                                                 "r_2_denied_2", 2f, true, Speech.SoundType.Default),
@@ -98,9 +99,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                     })
                             }),
 
-                            ToPlayerLine("Not my problem.", "reject_1", () => new DialogLine[]
+                            ScenarioExtensions.ToPlayerLine("Not my problem.", "reject_1", () => new DialogLine[]
                             {
-                                Says("untransformedSeeking", "Need to fix it! Fix-fix-fix!", "r_1_denied_1", 2f, true,
+                                ScenarioExtensions.Says("untransformedSeeking", "Need to fix it! Fix-fix-fix!", "r_1_denied_1", 2f, true,
                                     Speech.SoundType.Default),
                                 ShortSilence,
                                 ShortSilence
@@ -124,10 +125,10 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             return new DialogLine[]
             {
                 ShortSilence,
-                Says("untransformedSeeking", "What are you gawking at?!", "intro_2_complain", 1.7f, true,
+                ScenarioExtensions.Says("untransformedSeeking", "What are you gawking at?!", "intro_2_complain", 1.7f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Then(playerHasNoPart, whenPlayerHasNoPart)
+                ScenarioExtensions.Then(playerHasNoPart, whenPlayerHasNoPart)
             };
         }
 
@@ -140,15 +141,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             return new DialogLine[]
             {
-                Says("librarian2", "Oh! Indeed, it was a sword. A precious sword with extraordinary properties.",
+                ScenarioExtensions.Says("librarian2", "Oh! Indeed, it was a sword. A precious sword with extraordinary properties.",
                     "6_extraordinary_properties", 1.5f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian2", "How could I forget???", "7_forget", 2.9f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("librarian2", "How could I forget???", "7_forget", 2.9f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "Yes, I think it was a powerful Radiance Sword.", "9_powerful_sword", 2f, true,
+                ScenarioExtensions.Says("librarian1", "Yes, I think it was a powerful Radiance Sword.", "9_powerful_sword", 2f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian2",
+                ScenarioExtensions.Says("librarian2",
                     "No, it was full of Flesh and Blood powers, that’s why he decided to annihilate it.",
                     "8_decided_annihilate", 2.9f, true, Speech.SoundType.Default),
                 ShortSilence,
@@ -165,10 +166,10 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             return new DialogLine[]
             {
-                Says("librarian1", "It was a Radiance Sword!", "10_radiance_sword", 2.9f, true,
+                ScenarioExtensions.Says("librarian1", "It was a Radiance Sword!", "10_radiance_sword", 2.9f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian2", "No, it was of Flesh and Blood properties.", "9_flesh_blood", 2f, true,
+                ScenarioExtensions.Says("librarian2", "No, it was of Flesh and Blood properties.", "9_flesh_blood", 2f, true,
                     Speech.SoundType.Default),
                 ShortSilence
             };
@@ -182,15 +183,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             return new DialogLine[]
             {
-                Says("librarian1", "Flesh and Blood! How could I forget! The forbidden element!",
+                ScenarioExtensions.Says("librarian1", "Flesh and Blood! How could I forget! The forbidden element!",
                     "11_forbidden_element", 1.5f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "The First Hero didn’t even spare his own brother for using it!",
+                ScenarioExtensions.Says("librarian1", "The First Hero didn’t even spare his own brother for using it!",
                     "12_spare_brother", 2.9f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian2", "Didn’t he?", "10_ask", 2f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("librarian2", "Didn’t he?", "10_ask", 2f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "Yes, he executed him!", "13_executed", 2.9f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("librarian1", "Yes, he executed him!", "13_executed", 2.9f, true, Speech.SoundType.Default),
                 ShortSilence,
                 Knowledge(x => x.Dialogs.OldMill.FirstTimeAfterPassPage2 = true),
                 ProgressSaves
@@ -205,9 +206,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             return new DialogLine[]
             {
-                Says("librarian2", "No, he spared his brother!", "11_spared", 2.9f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("librarian2", "No, he spared his brother!", "11_spared", 2.9f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "I told you, he executed him!", "14_repeat_executed", 2f, true,
+                ScenarioExtensions.Says("librarian1", "I told you, he executed him!", "14_repeat_executed", 2f, true,
                     Speech.SoundType.Default),
                 ShortSilence
             };
@@ -217,44 +218,44 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             return new DialogLine[]
             {
-                Says("imp", "Yeah, a living... person to another shape.", "30_details", 1.8f, true,
+                ScenarioExtensions.Says("imp", "Yeah, a living... person to another shape.", "30_details", 1.8f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "We know the order, but not which potions are which.", "31_potions", 2.2f, true,
+                ScenarioExtensions.Says("imp", "We know the order, but not which potions are which.", "31_potions", 2.2f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "Transfiguration? We know, yes, we know!", "30_what_ritual", 1.5f, true,
+                ScenarioExtensions.Says("librarian1", "Transfiguration? We know, yes, we know!", "30_what_ritual", 1.5f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian2", "One living thing to another, of course!", "30_living_thing", 1.7f, true,
+                ScenarioExtensions.Says("librarian2", "One living thing to another, of course!", "30_living_thing", 1.7f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "Ruby Resonance for who will lead the ritual.", "31_red_potion", 2.2f, true,
+                ScenarioExtensions.Says("librarian1", "Ruby Resonance for who will lead the ritual.", "31_red_potion", 2.2f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian2", "Violet Veil focuses the desired form!", "31_purple_potion", 2.4f, true,
+                ScenarioExtensions.Says("librarian2", "Violet Veil focuses the desired form!", "31_purple_potion", 2.4f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "Amber Ambrosia numbs the pain.", "32_yellow_potion", 2.2f, true,
+                ScenarioExtensions.Says("librarian1", "Amber Ambrosia numbs the pain.", "32_yellow_potion", 2.2f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian2", "Anyone should know this!", "32_shame", 1.4f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("librarian2", "Anyone should know this!", "32_shame", 1.4f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("librarian1", "Now leave us and behave in our library!", "32_behave", 1.6f, true,
+                ScenarioExtensions.Says("librarian1", "Now leave us and behave in our library!", "32_behave", 1.6f, true,
                     Speech.SoundType.Default),
-                ReceivesAndEquips("player", new[] { ItemPrototypeId.LibraryPageTransformHint }),
+                ScenarioExtensions.ReceivesAndEquips("player", new[] { ItemPrototypeId.LibraryPageTransformHint }),
                 Knowledge(x => x.Dialogs.OldMill.DontTellRitual = true),
                 ImpSquints(false),
-                Says("imp", "Hey, we've got it on paper, so check in your bag, if you want to re-read it.",
+                ScenarioExtensions.Says("imp", "Hey, we've got it on paper, so check in your bag, if you want to re-read it.",
                     "32_received_item", 2.7f, true, Speech.SoundType.Default),
-                SaysOneOfWithLoop("player", 1, () => new PlayerLine[]
+                ScenarioExtensions.SaysOneOfWithLoop("player", 1, () => new PlayerLine[]
                 {
-                    ToPlayerLine("Repeat.", "repeat", () => new DialogLine[]
+                    ScenarioExtensions.ToPlayerLine("Repeat.", "repeat", () => new DialogLine[]
                     {
                         Insert(RitualNoteLines),
                         MoveTo(1)
                     }),
-                    ToPlayerLine("I got it, bye", "understood", () => new DialogLine[]
+                    ScenarioExtensions.ToPlayerLine("I got it, bye", "understood", () => new DialogLine[]
                     {
                         ShortSilence,
                         ForceEnd
@@ -273,15 +274,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             return new DialogLine[]
             {
-                Says("imp", "It reads:", "33_reads", 2f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("imp", "It reads:", "33_reads", 2f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "\"Ruby Resonance for who will lead the ritual.\"", "34_red_potion", 2.2f, true,
+                ScenarioExtensions.Says("imp", "\"Ruby Resonance for who will lead the ritual.\"", "34_red_potion", 2.2f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "\"Violet Veil focuses the desired form.\"", "35_purple_potion", 2.4f, true,
+                ScenarioExtensions.Says("imp", "\"Violet Veil focuses the desired form.\"", "35_purple_potion", 2.4f, true,
                     Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "\"Amber Ambrosia numbs the pain.\"", "36_yellow_potion", 2.2f, true,
+                ScenarioExtensions.Says("imp", "\"Amber Ambrosia numbs the pain.\"", "36_yellow_potion", 2.2f, true,
                     Speech.SoundType.Default),
                 ShortSilence
             };
@@ -305,7 +306,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         /// </summary>
         private static PlayerLine TryAgainLine()
         {
-            return ToPlayerLine("Let's try again", "reset", () => new DialogLine[]
+            return ScenarioExtensions.ToPlayerLine("Let's try again", "reset", () => new DialogLine[]
             {
                 HardRestart(),
                 ForceEnd
@@ -334,21 +335,21 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             return new DialogLine[]
             {
-                Says("imp", "Ahem... so:", "r_ahem", 1.1f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("imp", "Ahem... so:", "r_ahem", 1.1f, true, Speech.SoundType.Default),
                 ShortSilence,
                 ImpSquints(false),
-                Says("imp", "\"The light blinds the seeker, the darkness shall unveil hidden.\"", "r_hint_1", 2.2f,
+                ScenarioExtensions.Says("imp", "\"The light blinds the seeker, the darkness shall unveil hidden.\"", "r_hint_1", 2.2f,
                     true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "\"The leader of ritual has to anchor himself be an art of Alchemy.\"", "r_hint_2", 2.2f,
+                ScenarioExtensions.Says("imp", "\"The leader of ritual has to anchor himself be an art of Alchemy.\"", "r_hint_2", 2.2f,
                     true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "\"Flesh is to be prepared as well.\"", "hint_3", 1.9f, true, Speech.SoundType.Default),
+                ScenarioExtensions.Says("imp", "\"Flesh is to be prepared as well.\"", "hint_3", 1.9f, true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "\"And stabilized then by Blood, but leader sheds blood first.\"", "r_hint_4", 2.5f,
+                ScenarioExtensions.Says("imp", "\"And stabilized then by Blood, but leader sheds blood first.\"", "r_hint_4", 2.5f,
                     true, Speech.SoundType.Default),
                 ShortSilence,
-                Says("imp", "\"The last step is to bind by Alchemy to a desired form.\"", "r_hint_5", 2.5f, true,
+                ScenarioExtensions.Says("imp", "\"The last step is to bind by Alchemy to a desired form.\"", "r_hint_5", 2.5f, true,
                     Speech.SoundType.Default)
             };
         }

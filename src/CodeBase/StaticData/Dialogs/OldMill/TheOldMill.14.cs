@@ -19,7 +19,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
     /// is chosen, so its own "if not told" check governs what follows.
     /// </summary>
     private static PlayerLine RitualQuestion() =>
-      ToPlayerLine("Hey you two. Do you know anything about transfiguration ritual?", "1_ritual",
+      ScenarioExtensions.ToPlayerLine("Hey you two. Do you know anything about transfiguration ritual?", "1_ritual",
         () => new[]{Insert(() => RitualArmor.ConversationAskToPlayerIfNotTellRitual)});
 
     /// <summary>
@@ -28,7 +28,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
     /// is reused by both the has-page and no-page branches of a stage.
     /// </summary>
     private static PlayerLine LeaveLibrarians(string text, string id) =>
-      ToPlayerLine(text, id, () => new[]
+      ScenarioExtensions.ToPlayerLine(text, id, () => new[]
         {ShortSilence, RestoreCamera, ForceEnd});
 
     // Before the first page is handed over
@@ -36,25 +36,25 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       Func<bool> playerHasLibraryPage1, Func<bool> ravenAndUntransformedIntroSeen, Func<bool> dontTellRitual) =>
       new[]
       {
-        Then(firstTimeSeen, () => LibrariansFirstMeeting(ravenAndUntransformedIntroSeen, dontTellRitual)).
+        ScenarioExtensions.Then(firstTimeSeen, () => LibrariansFirstMeeting(ravenAndUntransformedIntroSeen, dontTellRitual)).
           Else(LibrariansAlreadyMet),
-        Then(playerHasLibraryPage1, () => new[]
+        ScenarioExtensions.Then(playerHasLibraryPage1, () => new[]
         {
-          SaysOneOf("player",
+          ScenarioExtensions.SaysOneOf("player",
             LeaveLibrarians("I’ve got other stuff to take care of. ", "skip_1"),
-            ToPlayerLine("It was the sword, see? Where’s my reward?", "accept_1",
+            ScenarioExtensions.ToPlayerLine("It was the sword, see? Where’s my reward?", "accept_1",
               () => new[]
               {
                 Knowledge(x => x.Dialogs.OldMill.PassLibraryPage1 = true),
-                LosesItem("player", ItemPrototypeId.LibraryPage1),
+                ScenarioExtensions.LosesItem("player", ItemPrototypeId.LibraryPage1),
                 ProgressSaves
               }),
-            Then(And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
+            ScenarioExtensions.Then(ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
         }).Else(() => new[]
         {
-          SaysOneOf("player",
+          ScenarioExtensions.SaysOneOf("player",
             LeaveLibrarians("I’ve got other stuff to take care of. ", "skip_1"),
-            Then(And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
+            ScenarioExtensions.Then(ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
         })
       };
 
@@ -68,35 +68,35 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       Func<bool> dontTellRitual) =>
       new[]
       {
-        Says("librarian1", "What’s the worst, my memory is getting dim.", "1_memory"),
+        ScenarioExtensions.Says("librarian1", "What’s the worst, my memory is getting dim.", "1_memory"),
         ShortSilence,
-        Says("librarian1", "I’m not even sure if first was the sword…", "2_sword_first"),
+        ScenarioExtensions.Says("librarian1", "I’m not even sure if first was the sword…", "2_sword_first"),
         ShortSilence,
-        Then(And(ravenAndUntransformedIntroSeen, dontTellRitual), () => new[]
+        ScenarioExtensions.Then(ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual), () => new[]
         {
-          SaysOneOf("player",
+          ScenarioExtensions.SaysOneOf("player",
             RitualQuestion(),
-            ToPlayerLine("*Continue listening.*", "02_listen", () => new[]{ShortSilence}))
+            ScenarioExtensions.ToPlayerLine("*Continue listening.*", "02_listen", () => new[]{ShortSilence}))
         }),
-        Says("librarian2", "Fool! First there was the Dice!", "1_dice", 1.5f),
+        ScenarioExtensions.Says("librarian2", "Fool! First there was the Dice!", "1_dice", 1.5f),
         ShortSilence,
-        Says("librarian1", "Not that! The first artifact destroyed by the First Hero.", "3_artifact_destroyed"),
+        ScenarioExtensions.Says("librarian1", "Not that! The first artifact destroyed by the First Hero.", "3_artifact_destroyed"),
         ShortSilence,
-        Says("librarian2", "As far as I can remember, it was a shield…", "2_remember_shield", 2.9f),
+        ScenarioExtensions.Says("librarian2", "As far as I can remember, it was a shield…", "2_remember_shield", 2.9f),
         ShortSilence,
-        Says("librarian1", "Wait, I am pretty sure it was a sword!", "4_sure_sword"),
+        ScenarioExtensions.Says("librarian1", "Wait, I am pretty sure it was a sword!", "4_sure_sword"),
         ShortSilence,
-        Says("imp", "Oh, who really cares!", "1_really_cares"),
+        ScenarioExtensions.Says("imp", "Oh, who really cares!", "1_really_cares"),
         ShortSilence,
-        Says("librarian1", "Shush!", "5_shush"),
+        ScenarioExtensions.Says("librarian1", "Shush!", "5_shush"),
         ShortSilence,
-        Says("librarian2", "We do. Knowledge is the most important thing for librarians.", "3_important_librarians"),
+        ScenarioExtensions.Says("librarian2", "We do. Knowledge is the most important thing for librarians.", "3_important_librarians"),
         ShortSilence,
-        Says("librarian1", "We are the keepers of the Knowledge. We must keep it…", "6_keepers_knowledge"),
+        ScenarioExtensions.Says("librarian1", "We are the keepers of the Knowledge. We must keep it…", "6_keepers_knowledge"),
         ShortSilence,
-        Says("librarian2", "And we will generously reward those who help us restore it.", "4_generously_reward"),
+        ScenarioExtensions.Says("librarian2", "And we will generously reward those who help us restore it.", "4_generously_reward"),
         ShortSilence,
-        Says("librarian1", "And you might even learn something useful. Who knows?", "7_learn_useful"),
+        ScenarioExtensions.Says("librarian1", "And you might even learn something useful. Who knows?", "7_learn_useful"),
         ShortSilence,
         SetQuestStep(QuestId.LibrariansTask, QuestStepId.HelpTheLibrarians),
         Knowledge(x => x.Dialogs.OldMill.FirstTimeSeenMillLibraryLibrarians = true),
@@ -108,24 +108,24 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       Func<bool> playerHasLibraryPage2, Func<bool> ravenAndUntransformedIntroSeen, Func<bool> dontTellRitual) =>
       new[]
       {
-        Then(firstTimeAfterPassPage1, LibrariansFirstTimeAfterPage1).Else(LibrariansAgainAfterPage1),
-        Then(playerHasLibraryPage2, () => new[]
+        ScenarioExtensions.Then(firstTimeAfterPassPage1, LibrariansFirstTimeAfterPage1).Else(LibrariansAgainAfterPage1),
+        ScenarioExtensions.Then(playerHasLibraryPage2, () => new[]
         {
-          SaysOneOf("player",
+          ScenarioExtensions.SaysOneOf("player",
             LeaveLibrarians("You two are lunatics, you know that?", "skip_2"),
-            ToPlayerLine("This may settle your dispute.", "accept_2",
+            ScenarioExtensions.ToPlayerLine("This may settle your dispute.", "accept_2",
               () => new[]
               {
                 Knowledge(x => x.Dialogs.OldMill.PassLibraryPage2 = true),
-                LosesItem("player", ItemPrototypeId.LibraryPage2),
+                ScenarioExtensions.LosesItem("player", ItemPrototypeId.LibraryPage2),
                 ProgressSaves
               }),
-            Then(And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
+            ScenarioExtensions.Then(ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
         }).Else(() => new[]
         {
-          SaysOneOf("player",
+          ScenarioExtensions.SaysOneOf("player",
             LeaveLibrarians("You two are lunatics, you know that?", "skip_2"),
-            Then(And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
+            ScenarioExtensions.Then(ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
         })
       };
 
@@ -134,24 +134,24 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       Func<bool> playerHasLibraryPage3, Func<bool> ravenAndUntransformedIntroSeen, Func<bool> dontTellRitual) =>
       new[]
       {
-        Then(firstTimeAfterPassPage2, LibrariansFirstTimeAfterPage2).Else(LibrariansAgainAfterPage2),
-        Then(playerHasLibraryPage3, () => new[]
+        ScenarioExtensions.Then(firstTimeAfterPassPage2, LibrariansFirstTimeAfterPage2).Else(LibrariansAgainAfterPage2),
+        ScenarioExtensions.Then(playerHasLibraryPage3, () => new[]
         {
-          SaysOneOf("player",
+          ScenarioExtensions.SaysOneOf("player",
             LeaveLibrarians("Yes, he executed him!", "skip_3"),
-            ToPlayerLine("I really hope it’s worth the trouble.", "accept_3",
+            ScenarioExtensions.ToPlayerLine("I really hope it’s worth the trouble.", "accept_3",
               () => new[]
               {
                 Knowledge(x => x.Dialogs.OldMill.PassLibraryPage3 = true),
-                LosesItem("player", ItemPrototypeId.LibraryPage3),
+                ScenarioExtensions.LosesItem("player", ItemPrototypeId.LibraryPage3),
                 ProgressSaves
               }),
-            Then(And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
+            ScenarioExtensions.Then(ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
         }).Else(() => new[]
         {
-          SaysOneOf("player",
+          ScenarioExtensions.SaysOneOf("player",
             LeaveLibrarians("Yes, he executed him!", "skip_3"),
-            Then(And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
+            ScenarioExtensions.Then(ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual), RitualQuestion))
         })
       };
   }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using System;
 using System.Collections.Generic;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
@@ -37,7 +38,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                         "player".SaysOneOf(new[]
                         {
                             MoveOnAnswer(),
-                            ToPlayerLine("The First Hero’s brother is mentioned here.", "accept_4", () => new[]
+                            ScenarioExtensions.ToPlayerLine("The First Hero’s brother is mentioned here.", "accept_4", () => new[]
                             {
                                 Knowledge(x => x.Dialogs.OldMill.PassLibraryPage4 = true),
                                 "player".LosesItem(new[] { ItemPrototypeId.LibraryPage4 }),
@@ -76,7 +77,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         /// for whichever branch uses it.
         /// </summary>
         private static PlayerLine MoveOnAnswer()
-            => ToPlayerLine("Screw you, guys, I’m moving on.", "skip_4", () => new[]
+            => ScenarioExtensions.ToPlayerLine("Screw you, guys, I’m moving on.", "skip_4", () => new[]
             {
                 ShortSilence,
                 RestoreCamera,
@@ -89,8 +90,8 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         /// in sync with the callers in BrotherDiscussion.
         /// </summary>
         private PlayerLine RitualQuestion(Func<bool> ravenAndUntransformedIntroSeen, Func<bool> dontTellRitual)
-            => And(ravenAndUntransformedIntroSeen, dontTellRitual)
-                .Then(() => ToPlayerLine("Hey you two. Do you know anything about transfiguration ritual?", "1_ritual", () => new[]
+            => ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual)
+                .Then(() => ScenarioExtensions.ToPlayerLine("Hey you two. Do you know anything about transfiguration ritual?", "1_ritual", () => new[]
                 {
                     Insert(RitualLines)
                 }));
@@ -162,9 +163,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         private PlayerLine[] InstructionAnswers(Func<bool> ritualStarted)
             => new[]
             {
-                ToPlayerLine("Repeat.", "repeat", RepeatedInstruction),
+                ScenarioExtensions.ToPlayerLine("Repeat.", "repeat", RepeatedInstruction),
                 ritualStarted.Then(() => RitualStartedAnswer()),
-                ToPlayerLine("I've got it.", "understood", UnderstoodInstruction)
+                ScenarioExtensions.ToPlayerLine("I've got it.", "understood", UnderstoodInstruction)
             };
     }
 }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
@@ -23,20 +24,20 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // emptied inventory.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2GravityPuzzleSolved,
-                Says("imp", "So... what does it do, exactly?", "grump_1", duration: 2f),
+                ScenarioExtensions.Says("imp", "So... what does it do, exactly?", "grump_1", duration: 2f),
                 ShortSilence,
-                GetsCameraFocus("chest"),
+                ScenarioExtensions.GetsCameraFocus("chest"),
                 UnskippableSilenceFor(1f),
-                Opens("chest"),
+                ScenarioExtensions.Opens("chest"),
                 SilenceFor(1f),
-                GetsCameraFocus("puzzleContainer"),
+                ScenarioExtensions.GetsCameraFocus("puzzleContainer"),
                 UnskippableShortSilence,
-                Executes("puzzleContainer", x => x.GetComponent<ChangeItemSizeBehaviour>().ChangeSize()),
-                Executes("puzzleContainer", x => x.GetComponent<ConstrainedInventory>().DropItems()),
+                ScenarioExtensions.Executes("puzzleContainer", x => x.GetComponent<ChangeItemSizeBehaviour>().ChangeSize()),
+                ScenarioExtensions.Executes("puzzleContainer", x => x.GetComponent<ConstrainedInventory>().DropItems()),
                 UnskippableSilence,
                 RestoreCamera,
                 ShortSilence,
-                Says("imp", "Did it just... shrink it?", "puzzled_1", duration: 1.9f),
+                ScenarioExtensions.Says("imp", "Did it just... shrink it?", "puzzled_1", duration: 1.9f),
                 ShortSilence
             );
         }
@@ -48,19 +49,19 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Registers the scenario under MillForestSecretRoom2Note1.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Note1,
-                Says("imp", "Charts, schematics, formulas...", "lore_intro", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "Charts, schematics, formulas...", "lore_intro", duration: 1.2f),
                 ShortSilence,
-                Says("imp", "'...Despite any amounts of experiments, the result is always same...'", "lore_1", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "'...Despite any amounts of experiments, the result is always same...'", "lore_1", duration: 2.2f),
                 ShortSilence,
-                Says("imp", "These are the same logs?.. But it seems there's more now.", "lore_interlude", duration: 2.6f),
+                ScenarioExtensions.Says("imp", "These are the same logs?.. But it seems there's more now.", "lore_interlude", duration: 2.6f),
                 ShortSilence,
-                Says("imp", "'...Curvature response of stress-energy tensor... not equivalent to accelerating gradient of the field...'", "lore_2", duration: 3.8f),
+                ScenarioExtensions.Says("imp", "'...Curvature response of stress-energy tensor... not equivalent to accelerating gradient of the field...'", "lore_2", duration: 3.8f),
                 ShortSilence,
-                Says("imp", "'...None of other values doesn't seem to provide such a tendency. Leaving valid only The Constant.'", "lore_3", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'...None of other values doesn't seem to provide such a tendency. Leaving valid only The Constant.'", "lore_3", duration: 3.2f),
                 ShortSilence,
-                Says("imp", "...", "silence", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "...", "silence", duration: 1.2f),
                 ShortSilence,
-                Says("imp", "The heck they are talking about?..", "lore_outro", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "The heck they are talking about?..", "lore_outro", duration: 2.2f),
                 ShortSilence
             );
         }
@@ -73,18 +74,18 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // each line.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Note2,
-                Says("imp", "Papers, more of diary entries...", "lore_intro", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "Papers, more of diary entries...", "lore_intro", duration: 1.2f),
                 ShortSilence,
-                Says("imp", "Bla-bla-bla... '...proved to be useful...'", "lore_1", duration: 2.1f),
+                ScenarioExtensions.Says("imp", "Bla-bla-bla... '...proved to be useful...'", "lore_1", duration: 2.1f),
                 ShortSilence,
-                Says("imp", "'...Brotherhood definitely could utilize the immense possibilities it opens...'", "lore_2", duration: 2.9f),
+                ScenarioExtensions.Says("imp", "'...Brotherhood definitely could utilize the immense possibilities it opens...'", "lore_2", duration: 2.9f),
                 ShortSilence,
-                Says("imp", "'...although shifting research focus to something else. But what?..'", "lore_3", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'...although shifting research focus to something else. But what?..'", "lore_3", duration: 3.2f),
                 ShortSilence,
                 ShortSilence,
-                Says("imp", "The Brotherhood is literally everywhere!", "lore_outro_1", duration: 1.7f),
+                ScenarioExtensions.Says("imp", "The Brotherhood is literally everywhere!", "lore_outro_1", duration: 1.7f),
                 ShortSilence,
-                Says("imp", "I can't even begin to describe how violently primal that makes me!", "lore_outro_2", duration: 2.6f),
+                ScenarioExtensions.Says("imp", "I can't even begin to describe how violently primal that makes me!", "lore_outro_2", duration: 2.6f),
                 ShortSilence
             );
         }
@@ -96,17 +97,17 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Registers the room 2 letter monologue.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Letter,
-                Says("imp", "A quite worn letter. And... stains?", "letter_intro", duration: 1.3f),
+                ScenarioExtensions.Says("imp", "A quite worn letter. And... stains?", "letter_intro", duration: 1.3f),
                 ShortSilence,
-                Says("imp", "It reads: \"Fishermen Town. 8 days...\"", "letter_1", duration: 2.1f),
+                ScenarioExtensions.Says("imp", "It reads: \"Fishermen Town. 8 days...\"", "letter_1", duration: 2.1f),
                 ShortSilence,
-                Says("imp", "\"Keep your word and show me what u've got. Better be more than just fancy words or I'll end ya.\"", "letter_2", duration: 3.5f),
+                ScenarioExtensions.Says("imp", "\"Keep your word and show me what u've got. Better be more than just fancy words or I'll end ya.\"", "letter_2", duration: 3.5f),
                 ShortSilence,
-                Says("imp", "...", "silence", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "...", "silence", duration: 1.2f),
                 ShortSilence,
-                Says("imp", "Dice dammit, they didn't talk about any treasures!", "letter_interlude_1", duration: 2.7f),
+                ScenarioExtensions.Says("imp", "Dice dammit, they didn't talk about any treasures!", "letter_interlude_1", duration: 2.7f),
                 ShortSilence,
-                Says("imp", "Ugh! Lovebirds.", "letter_interlude_2", duration: 2.7f),
+                ScenarioExtensions.Says("imp", "Ugh! Lovebirds.", "letter_interlude_2", duration: 2.7f),
                 ShortSilence
             );
         }
@@ -117,7 +118,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
         private static void AddMillForestSecretRoom2Portrait(DialogRepository repo) {
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Portrait,
-                Says("imp", "...that 'obey or I will destroy you' stare...", "describe", duration: 1.8f),
+                ScenarioExtensions.Says("imp", "...that 'obey or I will destroy you' stare...", "describe", duration: 1.8f),
                 ShortSilence
             );
         }
@@ -129,15 +130,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
         private static void AddMillForestSecretRoom3Letter(DialogRepository repo) {
             repo.AddStageDialogScenario(
                 MillForestSecretRoom3Letter,
-                Says("imp", "It's another letter?", "letter_intro", duration: 1.3f),
+                ScenarioExtensions.Says("imp", "It's another letter?", "letter_intro", duration: 1.3f),
                 ShortSilence,
-                Says("imp", "It reads...", "letter_1", duration: 1.1f),
+                ScenarioExtensions.Says("imp", "It reads...", "letter_1", duration: 1.1f),
                 ShortSilence,
-                Says("imp", "Ummmm, I'm... I'm not reading that out loud.'", "letter_2", duration: 2.1f),
+                ScenarioExtensions.Says("imp", "Ummmm, I'm... I'm not reading that out loud.'", "letter_2", duration: 2.1f),
                 ShortSilence,
-                Says("imp", "...", "silence", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "...", "silence", duration: 1.2f),
                 ShortSilence,
-                Says("imp", "No, don't even ask, if you want to - check in your inventory.", "letter_interlude_1", duration: 2.7f),
+                ScenarioExtensions.Says("imp", "No, don't even ask, if you want to - check in your inventory.", "letter_interlude_1", duration: 2.7f),
                 ShortSilence
             );
         }
@@ -150,9 +151,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Registers the two portrait lines for room 3.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom3Portrait,
-                Says("imp", "Great, now I can't look at her without blushing.", "blush_1", duration: 1.8f),
+                ScenarioExtensions.Says("imp", "Great, now I can't look at her without blushing.", "blush_1", duration: 1.8f),
                 ShortSilence,
-                Says("imp", "...Shut up.", "blush_2", duration: 1.8f)
+                ScenarioExtensions.Says("imp", "...Shut up.", "blush_2", duration: 1.8f)
             );
         }
 
@@ -172,39 +173,39 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // activated. Finally the interactor is disabled for good, and the progress save comes
             // after all these state changes.
             repo.AddStageDialogScenario(MillForest3CubesGravityDicePuzzleIntro,
-                Says("imp", "Seems something's missing", "intro", duration: 2f),
+                ScenarioExtensions.Says("imp", "Seems something's missing", "intro", duration: 2f),
                 ShortSilence,
-                Then(plHasNoPart, () => new[] {
-                    SaysOneOf("player",
-                        ToPlayerLine("I'll see what I can do.", "intro_accept", () => new[] {ShortSilence, ForceEnd})
+                ScenarioExtensions.Then(plHasNoPart, () => new[] {
+                    ScenarioExtensions.SaysOneOf("player",
+                        ScenarioExtensions.ToPlayerLine("I'll see what I can do.", "intro_accept", () => new[] {ShortSilence, ForceEnd})
                     )
                 }),
-                Then(plHasPart, () => new[] {
-                    SaysOneOf("player",
-                        ToPlayerLine("I'll see what I can do.", "r_accept", () => new[] {ShortSilence, ForceEnd}),
-                        ToPlayerLine("Install the missing part", "r_install", () => new[] {
-                            LosesItem("player", StormForest3PuzzlePart),
+                ScenarioExtensions.Then(plHasPart, () => new[] {
+                    ScenarioExtensions.SaysOneOf("player",
+                        ScenarioExtensions.ToPlayerLine("I'll see what I can do.", "r_accept", () => new[] {ShortSilence, ForceEnd}),
+                        ScenarioExtensions.ToPlayerLine("Install the missing part", "r_install", () => new[] {
+                            ScenarioExtensions.LosesItem("player", StormForest3PuzzlePart),
                             ShortSilence,
-                            Activates("missingMirror"),
+                            ScenarioExtensions.Activates("missingMirror"),
                             UnskippableSilenceFor(0.1f),
-                            Appears("missingMirror"),
+                            ScenarioExtensions.Appears("missingMirror"),
                             UnskippableShortSilence,
                             UnskippableShortSilence,
-                            Executes("beamEmitter", emitter => {
+                            ScenarioExtensions.Executes("beamEmitter", emitter => {
                                 // GetComponent throws here if "beamEmitter" has no
                                 // DropletPuzzleBeamBulb. The lambda dereferences the result
                                 // without checking it.
                                 emitter.gameObject.GetComponent<DropletPuzzleBeamBulb>().TurnOn();
                             }),
                             UnskippableShortSilence,
-                            Executes("beamEmitter2", emitter => {
+                            ScenarioExtensions.Executes("beamEmitter2", emitter => {
                                 // This has the same requirement as the first emitter:
                                 // "beamEmitter2" must carry a DropletPuzzleBeamBulb.
                                 emitter.gameObject.GetComponent<DropletPuzzleBeamBulb>().TurnOn();
                             }),
-                            Executes("puzzle", droplet => droplet.gameObject.GetComponent<DropletPuzzleController>().Activate()),
+                            ScenarioExtensions.Executes("puzzle", droplet => droplet.gameObject.GetComponent<DropletPuzzleController>().Activate()),
                             ActivatesComponent<ToggleByAttack>("puzzle"),
-                            DeactivatesPermanently("uiInteractor"),
+                            ScenarioExtensions.DeactivatesPermanently("uiInteractor"),
                             ProgressSaves,
                             ForceEnd
                         })
@@ -221,15 +222,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Unlike the secret-room puzzles, this one only opens the chest. No item
             // transformation runs here.
             repo.AddStageDialogScenario(MillForest3CubesGravityDicePuzzleSolved,
-                Says("imp", "At least it could give us something useful.", "grump_1", duration: 2f),
+                ScenarioExtensions.Says("imp", "At least it could give us something useful.", "grump_1", duration: 2f),
                 ShortSilence,
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 SilenceFor(1f),
-                Opens("chest"),
+                ScenarioExtensions.Opens("chest"),
                 UnskippableSilenceFor(1f),
                 RestoreCamera,
                 ShortSilence,
-                Says("imp", "Well, to be fair, it did.", "grump_2", duration: 1.7f),
+                ScenarioExtensions.Says("imp", "Well, to be fair, it did.", "grump_2", duration: 1.7f),
                 ShortSilence
             );
         }
@@ -242,12 +243,12 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Opening only calls ConstrainedInventory.Open. Solving is handled by the separate
             // Solved scenario.
             repo.AddStageDialogScenario(MillForestSecretRoom3GravityDicePuzzleIntro,
-                SaysOneOfWithLoop("player", 1, () => new[] {
-                    ToPlayerLine("*open container*", "library_open", () => new[] {
-                        Executes("puzzleContainer", x => x.GetComponent<ConstrainedInventory>().Open()),
+                ScenarioExtensions.SaysOneOfWithLoop("player", 1, () => new[] {
+                    ScenarioExtensions.ToPlayerLine("*open container*", "library_open", () => new[] {
+                        ScenarioExtensions.Executes("puzzleContainer", x => x.GetComponent<ConstrainedInventory>().Open()),
                         ForceEnd
                     }),
-                    ToPlayerLine("*step away*", "puzzle_away", () => new[] {
+                    ScenarioExtensions.ToPlayerLine("*step away*", "puzzle_away", () => new[] {
                         ForceEnd
                     })
                 })
@@ -261,18 +262,18 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // ChangeRarity must run before DropItems so the dropped items carry the raised rarity.
             // The unskippable pauses keep the camera on the container while this happens.
             repo.AddStageDialogScenario(MillForestSecretRoom3GravityDicePuzzleSolved,
-                Says("imp", "Ughhhhh, how much more do we have to arrange those?", "grump_1", duration: 2f),
+                ScenarioExtensions.Says("imp", "Ughhhhh, how much more do we have to arrange those?", "grump_1", duration: 2f),
                 ShortSilence,
-                GetsCameraFocus("puzzleContainer"),
+                ScenarioExtensions.GetsCameraFocus("puzzleContainer"),
                 UnskippableShortSilence,
-                Executes("puzzleContainer", x => x.GetComponent<ChangeItemRarityBehaviour>().ChangeRarity()),
-                Executes("puzzleContainer", x => x.GetComponent<ConstrainedInventory>().DropItems()),
+                ScenarioExtensions.Executes("puzzleContainer", x => x.GetComponent<ChangeItemRarityBehaviour>().ChangeRarity()),
+                ScenarioExtensions.Executes("puzzleContainer", x => x.GetComponent<ConstrainedInventory>().DropItems()),
                 UnskippableSilence,
                 RestoreCamera,
                 ShortSilence,
-                Says("imp", "Oh. My. Dice. Did it just... Daaaaaamn.", "impressed_1", duration: 2.3f),
+                ScenarioExtensions.Says("imp", "Oh. My. Dice. Did it just... Daaaaaamn.", "impressed_1", duration: 2.3f),
                 ShortSilence,
-                Says("imp", "I'm <b>imp</b>ressed.", "impressed_2", duration: 1.9f),
+                ScenarioExtensions.Says("imp", "I'm <b>imp</b>ressed.", "impressed_2", duration: 1.9f),
                 ShortSilence
             );
         }
@@ -283,15 +284,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
         private static void AddMillForestSecretRoom3Note1(DialogRepository repo) {
             repo.AddStageDialogScenario(
                 MillForestSecretRoom3Note1,
-                Says("imp", "Charts and diagrams. This dude worked his ass down to the bone with all these studies!", "lore_intro", duration: 2.8f),
+                ScenarioExtensions.Says("imp", "Charts and diagrams. This dude worked his ass down to the bone with all these studies!", "lore_intro", duration: 2.8f),
                 ShortSilence,
-                Says("imp", "'...breakthrough!.. Superior Constant gives so much more!'", "lore_1", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "'...breakthrough!.. Superior Constant gives so much more!'", "lore_1", duration: 2.2f),
                 ShortSilence,
-                Says("imp", "'...turning a 19th face to 20th affects the deepest layers of simulated reality itself.'", "lore_2", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'...turning a 19th face to 20th affects the deepest layers of simulated reality itself.'", "lore_2", duration: 3.2f),
                 ShortSilence,
-                Says("imp", "'The power resulting in such a metamorphosis is beyond anyone's grasp.'", "lore_3", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'The power resulting in such a metamorphosis is beyond anyone's grasp.'", "lore_3", duration: 3.2f),
                 ShortSilence,
-                Says("imp", "Is he talking about?.. No, this can't be.", "lore_outro", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "Is he talking about?.. No, this can't be.", "lore_outro", duration: 2.2f),
                 ShortSilence
             );
         }

@@ -1,8 +1,8 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using System.Linq;
 using Assets.CodeBase.Gameplay.Dialogs;
 using Assets.CodeBase.Gameplay.Dialogs.StageDialogs;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
-using Assets.CodeBase.Gameplay.Tools.Adventure.Quests;
 using Assets.CodeBase.Logic.Input;
 using Assets.CodeBase.Logic.Progress;
 using Assets.CodeBase.Logic.Progress.Entries;
@@ -69,11 +69,11 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             repo.AddStageDialogScenario(MillLibraryGreetingRaven, new DialogLine[]
             {
-                GetsCameraFocus("cameraFocus"), // 0
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"), // 0
                 DialogRepository.Silence, // 1
-                Turns("masterRaven", DialogRepository.FromPlayer), // 2
-                Moves("masterRaven", new Vector3(14.85f, 0, 0), 3), // 3
-                DeactivatesPermanently("masterRaven"), // 4
+                ScenarioExtensions.Turns("masterRaven", DialogRepository.FromPlayer), // 2
+                ScenarioExtensions.Moves("masterRaven", new Vector3(14.85f, 0, 0), 3), // 3
+                ScenarioExtensions.DeactivatesPermanently("masterRaven"), // 4
             });
         }
         
@@ -87,13 +87,13 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             repo.AddStageDialogScenario(MillLibraryCoinRaven, new DialogLine[]
             {
-                EntersAnimationState("masterRaven", 1), // 0
+                ScenarioExtensions.EntersAnimationState("masterRaven", 1), // 0
                 DialogRepository.UnskippableShortSilence, // 1
-                GetsCameraFocus("cameraFocus"), // 2
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"), // 2
                 DialogRepository.Silence, // 3
-                ChangesOpacity("masterRaven", 0, 2, wait: true), //  NOTE: fade OUT! // 4
+                ScenarioExtensions.ChangesOpacity("masterRaven", 0, 2, wait: true), //  NOTE: fade OUT! // 4
                 DialogRepository.RestoreCamera, // 5
-                DeactivatesPermanently("masterRaven"), // 6
+                ScenarioExtensions.DeactivatesPermanently("masterRaven"), // 6
                 DialogRepository.ProgressSaves // 7
             });
         }
@@ -156,9 +156,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             {
                 imp(1.2f, "Got it!", From("done_1")),
                 DialogRepository.ShortSilence,
-                GetsCameraFocus("cameraFocus"),
+                ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 DialogRepository.UnskippableSilenceFor(1.5f),
-                Appears("mirrorDoor"),
+                ScenarioExtensions.Appears("mirrorDoor"),
                 DialogRepository.UnskippableSilenceFor(2),
                 DialogRepository.RestoreCamera,
                 DialogRepository.UnskippableSilenceFor(1),
@@ -187,7 +187,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 imp(2, "What is this crap? This doesn't belong to the library.", From("crap")),
                 DialogRepository.ShortSilence,
                 imp(2, "Let's keep it in case we need a good laugh. Or puke.", From("check_bag")),
-                Gives("libraryPage1", ItemPrototypeId.LibraryPage1),
+                ScenarioExtensions.Gives("libraryPage1", ItemPrototypeId.LibraryPage1),
                 DialogRepository.ForceEnd
             });
         }
@@ -212,7 +212,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 imp(2, "...and is punished by the most severe methods.", From("page1_5")),
                 DialogRepository.ShortSilence,
                 imp(2.7f, "It wouldn't hurt you to learn this, but you rarely even look at the Codex.", From("check_bag")),
-                Gives("libraryPage2", ItemPrototypeId.LibraryPage2),
+                ScenarioExtensions.Gives("libraryPage2", ItemPrototypeId.LibraryPage2),
                 DialogRepository.ForceEnd
             });
         }
@@ -232,7 +232,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 imp(2, "And he called it \"Brotherhood\". Oh, the irony!", From("page3_5")),
                 DialogRepository.ShortSilence,
                 imp(2, "This might come in handy.", From("check_bag")),
-                Gives("libraryPage3", ItemPrototypeId.LibraryPage3),
+                ScenarioExtensions.Gives("libraryPage3", ItemPrototypeId.LibraryPage3),
                 DialogRepository.ForceEnd
             });
         }
@@ -252,7 +252,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 imp(3, "Oh, yeah, remember? He put his own brother to participate in Mandrik's trials.", From("page4_5")),
                 DialogRepository.ShortSilence,
                 imp(3, "I guess we have to thank them for not burning it. I'll keep it", From("check_bag")),
-                Gives("libraryPage4", ItemPrototypeId.LibraryPage4),
+                ScenarioExtensions.Gives("libraryPage4", ItemPrototypeId.LibraryPage4),
                 DialogRepository.ForceEnd
             });
         }

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.Data.Knowledge;
 using CodeBase.Gameplay.Quests;
@@ -25,50 +26,50 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
           }),
         DialogRepository.UnscaledSilenceFor(10),
 
-        Says("imp", "Oi, ready to talk now?", "intro_1", 1.8f),
+        ScenarioExtensions.Says("imp", "Oi, ready to talk now?", "intro_1", 1.8f),
         DialogRepository.ShortSilence,
-        Says("masterOfTheMill", "I'm sorry, my students...", "intro_1", 2f),
-        DialogRepository.ShortSilence,
-
-        Says("masterOfTheMill", "I failed them. I failed your uncle. I failed you...", "intro_2", 2.6f),
-        DialogRepository.ShortSilence,
-        Says("imp", "Cut it out, old man. We have no time for you meltdown.", "intro_2", 2.8f),
+        ScenarioExtensions.Says("masterOfTheMill", "I'm sorry, my students...", "intro_1", 2f),
         DialogRepository.ShortSilence,
 
-        Says("masterOfTheMill", "You're a rude little scamper. No respect for the elders.", "snark_1", 2.1f),
+        ScenarioExtensions.Says("masterOfTheMill", "I failed them. I failed your uncle. I failed you...", "intro_2", 2.6f),
         DialogRepository.ShortSilence,
-        Says("imp", "Well, technically, <i>I'm</i> older than you.", "snark_1", 1.6f),
-        Says("masterOfTheMill", "I'll pretend I didn't hear that. Lad, your Uncle's and my plan didn't work. But it's late for me anyways.", "snark_2", 2.6f),
-        DialogRepository.ShortSilence,
-
-        Says("masterOfTheMill", "The most important right now is the Arcanum Aracanorum and First Hero's plans for it.", "expo_1", 2.1f),
-        DialogRepository.ShortSilence,
-        Says("masterOfTheMill", "He wants to override the whole world, and for that we need 19 parts of the Solution, scattered all over the world.", "expo_2", 2.9f),
+        ScenarioExtensions.Says("imp", "Cut it out, old man. We have no time for you meltdown.", "intro_2", 2.8f),
         DialogRepository.ShortSilence,
 
-        Says("imp", "Oh for Dice's sake, now we have to wander all around the plane to find those?!", "frustrated_1", 2.1f),
+        ScenarioExtensions.Says("masterOfTheMill", "You're a rude little scamper. No respect for the elders.", "snark_1", 2.1f),
         DialogRepository.ShortSilence,
-        Says("masterOfTheMill", "What? No-no-no, it's just for... educational purposes, we've gathered those already.", "expo_3", 2f),
+        ScenarioExtensions.Says("imp", "Well, technically, <i>I'm</i> older than you.", "snark_1", 1.6f),
+        ScenarioExtensions.Says("masterOfTheMill", "I'll pretend I didn't hear that. Lad, your Uncle's and my plan didn't work. But it's late for me anyways.", "snark_2", 2.6f),
         DialogRepository.ShortSilence,
 
-        Says("masterOfTheMill", "Actually, my Best Student did... and then he stole it.", "expo_4", 2.1f),
+        ScenarioExtensions.Says("masterOfTheMill", "The most important right now is the Arcanum Aracanorum and First Hero's plans for it.", "expo_1", 2.1f),
         DialogRepository.ShortSilence,
-        Says("masterOfTheMill", "He's headed for the last piece.", "expo_4.1", 1.7f),
+        ScenarioExtensions.Says("masterOfTheMill", "He wants to override the whole world, and for that we need 19 parts of the Solution, scattered all over the world.", "expo_2", 2.9f),
+        DialogRepository.ShortSilence,
+
+        ScenarioExtensions.Says("imp", "Oh for Dice's sake, now we have to wander all around the plane to find those?!", "frustrated_1", 2.1f),
+        DialogRepository.ShortSilence,
+        ScenarioExtensions.Says("masterOfTheMill", "What? No-no-no, it's just for... educational purposes, we've gathered those already.", "expo_3", 2f),
+        DialogRepository.ShortSilence,
+
+        ScenarioExtensions.Says("masterOfTheMill", "Actually, my Best Student did... and then he stole it.", "expo_4", 2.1f),
+        DialogRepository.ShortSilence,
+        ScenarioExtensions.Says("masterOfTheMill", "He's headed for the last piece.", "expo_4.1", 1.7f),
 
         DialogRepository.SetQuestStep(QuestId.UnclesTask, QuestStepId.ChaseTheSolution),
         DialogRepository.SetQuestComplete(QuestId.LiarTask),
         DialogRepository.SetQuestComplete(QuestId.LibrariansTask),
         DialogRepository.SetQuestComplete(QuestId.RavensTask),
 
-        Says("imp", "Urgh, wherever that might be, walking will take so longggg!", "frustrated_2", 2.1f),
+        ScenarioExtensions.Says("imp", "Urgh, wherever that might be, walking will take so longggg!", "frustrated_2", 2.1f),
         DialogRepository.ShortSilence,
-        Says("masterOfTheMill", "Not at all. This old man here still has some tricks left. Crows will take you there. Go save at least my old friend - your Uncle.", "expo_5", 2.6f),
-        Says("imp", "Not tricks again.", "frustrated_3", 1.1f),
+        ScenarioExtensions.Says("masterOfTheMill", "Not at all. This old man here still has some tricks left. Crows will take you there. Go save at least my old friend - your Uncle.", "expo_5", 2.6f),
+        ScenarioExtensions.Says("imp", "Not tricks again.", "frustrated_3", 1.1f),
         DialogRepository.ShortSilence,
-        Says("masterOfTheMill", "Crows will take you there. And you'll be able to save someone else.", "expo_6", 2.4f),
-        Says("masterOfTheMill", "Your Uncle.", "expo_7", 1f),
+        ScenarioExtensions.Says("masterOfTheMill", "Crows will take you there. And you'll be able to save someone else.", "expo_6", 2.4f),
+        ScenarioExtensions.Says("masterOfTheMill", "Your Uncle.", "expo_7", 1f),
         DialogRepository.ShortSilence,
-        Activates("portal"),
+        ScenarioExtensions.Activates("portal"),
 
         DialogRepository.ProgressSaves,
         DialogRepository.ForceEnd);
@@ -102,16 +103,16 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
         conditions.BossDefeated
           .Then(() => new[]
           {
-            DeactivatesPermanently("bossSpawn"),
+            ScenarioExtensions.DeactivatesPermanently("bossSpawn"),
             DialogRepository.ForceEnd
           }),
 
-        DeactivatesPermanently("masterOfTheMillStartDialogZone"),
+        ScenarioExtensions.DeactivatesPermanently("masterOfTheMillStartDialogZone"),
 
         conditions.BossNotDefeated
           .Then(() => new[]
           {
-            Activates("bossSpawn")
+            ScenarioExtensions.Activates("bossSpawn")
           })
       );
     }

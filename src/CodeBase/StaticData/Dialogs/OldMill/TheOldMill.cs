@@ -2,8 +2,6 @@ using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.Gameplay.BehaviourTree.Variables;
-using CodeBase.Gameplay.Dialogs.Extensions;
-using Gameplay.Inventory;
 using Gameplay.Dialogs.StageDialogs;
 using Assets.CodeBase.Gameplay.Quests;
 using CodeBase.Gameplay.Windows;

@@ -1,3 +1,4 @@
+using Assets.CodeBase.StaticData.Dialogs;
 using System;
 using Assets.CodeBase.Model;
 using Assets.CodeBase.View.Controllers.StageDialogs;
@@ -34,9 +35,9 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
       // beaten, the spawn is turned off for good instead of reactivated.
       repo.AddStageDialogScenario(FirstHeroBossFightOnRespawn,
         condition.FirstHeroIntroNotSeen.Then(() => new[] { ForceEnd }),
-        condition.BossDefeated.Then(() => new[] { DeactivatesPermanently("bossSpawn"), ForceEnd }),
-        DeactivatesPermanently("firstHeroStartDialogZone"),
-        condition.BossNotDefeated.Then(() => new[] { Activates("bossSpawn") }));
+        condition.BossDefeated.Then(() => new[] { ScenarioExtensions.DeactivatesPermanently("bossSpawn"), ForceEnd }),
+        ScenarioExtensions.DeactivatesPermanently("firstHeroStartDialogZone"),
+        condition.BossNotDefeated.Then(() => new[] { ScenarioExtensions.Activates("bossSpawn") }));
     }
 
     private static void AddFirstHeroBossOutro(Assets.CodeBase.StaticData.Repositories.DialogRepository repo)

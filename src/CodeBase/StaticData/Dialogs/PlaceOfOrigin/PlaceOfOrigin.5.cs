@@ -21,14 +21,14 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
           If.BothPuzzlesSolved,
           () => new[]
           {
-            Activates("sunSideLight"),
-            Activates("doorSunLit"),
-            Activates("moonSideLight"),
-            Activates("doorMoonLit"),
-            Activates("headAllLit"),
-            DeactivatesPermanently("headSunLit"),
-            DeactivatesPermanently("headMoonLit"),
-            Executes("fullActivateCinematic",
+            ScenarioExtensions.Activates("sunSideLight"),
+            ScenarioExtensions.Activates("doorSunLit"),
+            ScenarioExtensions.Activates("moonSideLight"),
+            ScenarioExtensions.Activates("doorMoonLit"),
+            ScenarioExtensions.Activates("headAllLit"),
+            ScenarioExtensions.DeactivatesPermanently("headSunLit"),
+            ScenarioExtensions.DeactivatesPermanently("headMoonLit"),
+            ScenarioExtensions.Executes("fullActivateCinematic",
               x =>
               {
                 // The full-room cinematic starts here. The door opens 3.0 s in, and the next Stop
@@ -37,9 +37,9 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play();
               }),
             UnscaledSilenceFor(3.0f),
-            Opens("door"),
+            ScenarioExtensions.Opens("door"),
             UnscaledSilenceFor(3.7f),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 // The camera gets 2.0 s after this before RestoreCamera hands control back. Change
@@ -48,31 +48,31 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
               }),
             UnscaledSilenceFor(2.0f),
             RestoreCamera,
-            Says("imp",
+            ScenarioExtensions.Says("imp",
               "Ready?",
               "ready",
               1.2f,
               true,
               SoundType.Default),
             ShortSilence,
-            Executes("apprentice",
+            ScenarioExtensions.Executes("apprentice",
               x =>
               {
                 // All four characters become interactive only after the companion's "Ready?" line
                 // and a short pause, so none can be clicked while the cinematic is running.
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
               }),
-            Executes("uncle",
+            ScenarioExtensions.Executes("uncle",
               x =>
               {
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
               }),
-            Executes("tormentress",
+            ScenarioExtensions.Executes("tormentress",
               x =>
               {
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
               }),
-            Executes("storgz",
+            ScenarioExtensions.Executes("storgz",
               x =>
               {
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
@@ -86,10 +86,10 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
           If.FirstPuzzleIsSun,
           () => new[]
           {
-            Activates("sunSideLight"),
-            Activates("headSunLit"),
-            Activates("doorSunLit"),
-            Executes("sunSideActivateCinematic",
+            ScenarioExtensions.Activates("sunSideLight"),
+            ScenarioExtensions.Activates("headSunLit"),
+            ScenarioExtensions.Activates("doorSunLit"),
+            ScenarioExtensions.Executes("sunSideActivateCinematic",
               x =>
               {
                 // The sun-side shot runs 6.2 s before the stop, then waits 2.0 s more. That is 8.2
@@ -97,7 +97,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play();
               }),
             UnscaledSilenceFor(6.2f),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 // The same 6.2 s + 2.0 s timing is used in every single-side branch, so the length
@@ -110,10 +110,10 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
           If.FirstPuzzleIsMoon,
           () => new[]
           {
-            Activates("moonSideLight"),
-            Activates("headMoonLit"),
-            Activates("doorMoonLit"),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Activates("moonSideLight"),
+            ScenarioExtensions.Activates("headMoonLit"),
+            ScenarioExtensions.Activates("doorMoonLit"),
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 // The moon-side branch mirrors the sun-side one: the side light, the head light
@@ -121,7 +121,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play();
               }),
             UnscaledSilenceFor(6.2f),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Stop();
@@ -129,14 +129,14 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             UnscaledSilenceFor(2.0f)
           }),
         RestoreCamera,
-        Says("imp",
+        ScenarioExtensions.Says("imp",
           "I mean... On the <i>bright</i> side at least they're not dead!..",
           "see_ruslts",
           1.9f,
           true,
           SoundType.Default),
         ShortSilence,
-        Says("imp",
+        ScenarioExtensions.Says("imp",
           "...I hate this no less than you do.",
           "hate_no_less",
           1.5f,
@@ -161,14 +161,14 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
           If.BothPuzzlesSolved,
           () => new[]
           {
-            Activates("sunSideLight"),
-            Activates("doorSunLit"),
-            Activates("moonSideLight"),
-            Activates("doorMoonLit"),
-            Activates("headAllLit"),
-            DeactivatesPermanently("headSunLit"),
-            DeactivatesPermanently("headMoonLit"),
-            Executes("fullActivateCinematic",
+            ScenarioExtensions.Activates("sunSideLight"),
+            ScenarioExtensions.Activates("doorSunLit"),
+            ScenarioExtensions.Activates("moonSideLight"),
+            ScenarioExtensions.Activates("doorMoonLit"),
+            ScenarioExtensions.Activates("headAllLit"),
+            ScenarioExtensions.DeactivatesPermanently("headSunLit"),
+            ScenarioExtensions.DeactivatesPermanently("headMoonLit"),
+            ScenarioExtensions.Executes("fullActivateCinematic",
               x =>
               {
                 // The lights that were already lit are activated again, so the final state is the
@@ -177,9 +177,9 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play();
               }),
             UnscaledSilenceFor(3.0f),
-            Opens("door"),
+            ScenarioExtensions.Opens("door"),
             UnscaledSilenceFor(3.7f),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 // The cinematic stops 6.7 s after Play (3.0 s, the door opening, then 3.7 s),
@@ -188,30 +188,30 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
               }),
             UnscaledSilenceFor(2.0f),
             RestoreCamera,
-            Says("imp",
+            ScenarioExtensions.Says("imp",
               "Ready?",
               "ready",
               1.2f,
               true,
               SoundType.Default),
             ShortSilence,
-            Executes("apprentice",
+            ScenarioExtensions.Executes("apprentice",
               x =>
               {
                 // The interactors are enabled before the progress flag is set and saved.
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
               }),
-            Executes("uncle",
+            ScenarioExtensions.Executes("uncle",
               x =>
               {
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
               }),
-            Executes("tormentress",
+            ScenarioExtensions.Executes("tormentress",
               x =>
               {
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
               }),
-            Executes("storgz",
+            ScenarioExtensions.Executes("storgz",
               x =>
               {
                 x.GetComponent<global::Assets.CodeBase.View.Controllers.StageDialogs.DialogInteractor>().enabled = true;
@@ -225,10 +225,10 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
           If.FirstPuzzleIsMoon,
           () => new[]
           {
-            Activates("sunSideLight"),
-            Activates("headSunLit"),
-            Activates("doorSunLit"),
-            Executes("sunSideActivateCinematic",
+            ScenarioExtensions.Activates("sunSideLight"),
+            ScenarioExtensions.Activates("headSunLit"),
+            ScenarioExtensions.Activates("doorSunLit"),
+            ScenarioExtensions.Executes("sunSideActivateCinematic",
               x =>
               {
                 // This runs when the first puzzle was the moon, so the second solve lights the sun
@@ -236,7 +236,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play();
               }),
             UnscaledSilenceFor(6.2f),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Stop();
@@ -247,10 +247,10 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
           If.FirstPuzzleIsSun,
           () => new[]
           {
-            Activates("moonSideLight"),
-            Activates("headMoonLit"),
-            Activates("doorMoonLit"),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Activates("moonSideLight"),
+            ScenarioExtensions.Activates("headMoonLit"),
+            ScenarioExtensions.Activates("doorMoonLit"),
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 // This runs when the first puzzle was the sun, so the second solve lights the moon
@@ -258,7 +258,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Play();
               }),
             UnscaledSilenceFor(6.2f),
-            Executes("moonSideActivateCinematic",
+            ScenarioExtensions.Executes("moonSideActivateCinematic",
               x =>
               {
                 x.GetComponent<global::Com.LuisPedroFonseca.ProCamera2D.ProCamera2DCinematics>().Stop();
@@ -266,14 +266,14 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             UnscaledSilenceFor(2.0f)
           }),
         RestoreCamera,
-        Says("imp",
+        ScenarioExtensions.Says("imp",
           "I mean... On the <i>bright</i> side at least they're not dead!..",
           "see_ruslts",
           1.9f,
           true,
           SoundType.Default),
         ShortSilence,
-        Says("imp",
+        ScenarioExtensions.Says("imp",
           "...I hate this no less than you do.",
           "hate_no_less",
           1.5f,

@@ -6,7 +6,6 @@ using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.Data.Knowledge.Dungeons.PlaceOfOrigin;
 using CodeBase.Gameplay.Quests;
-using CodeBase.StaticData.Dungeons.PlaceOfOrigin;
 using Gameplay.Dialogs.StageDialogs;
 
 namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin

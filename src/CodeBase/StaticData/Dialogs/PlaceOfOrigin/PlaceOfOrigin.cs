@@ -8,7 +8,6 @@ using CodeBase.Data.Knowledge.Dungeons;
 using CodeBase.Data.Knowledge.Dungeons.PlaceOfOrigin;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles;
 using CodeBase.Gameplay.Quests;
-using CodeBase.Mechanics.SceneObjects;
 using CodeBase.Model.Setup;
 using DarkTonic.MasterAudio;
 using Gameplay.Dialogs.StageDialogs;

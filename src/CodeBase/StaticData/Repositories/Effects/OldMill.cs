@@ -4,7 +4,6 @@ using Assets.CodeBase.StaticData.Repositories;
 using Gameplay.EffectProcessing;
 using Gameplay.EffectProcessing.Common;
 using Gameplay.EffectProcessing.Infrastructure.Systems;
-using Gameplay.EffectProcessing.Tags;
 using Mechanics;
 using StaticData.Repositories.Effects.EffectBuilding;
 

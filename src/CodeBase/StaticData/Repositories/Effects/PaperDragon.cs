@@ -8,7 +8,6 @@ using Gameplay.EffectProcessing;
 using Gameplay.EffectProcessing.Affection;
 using Gameplay.EffectProcessing.Common;
 using Gameplay.EffectProcessing.Infrastructure.Systems;
-using Gameplay.EffectProcessing.Tags;
 using Mechanics;
 using StaticData.Repositories.Effects.EffectBuilding;
 using UnityEngine;

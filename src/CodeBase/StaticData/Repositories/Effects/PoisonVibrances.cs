@@ -20,7 +20,6 @@ using StaticData.Repositories.Effects;
 using StaticData.Repositories.Effects.EffectBuilding;
 using UnityEngine;
 using EntityIds = Assets.CodeBase.StaticData.EntityIds;
-using VisualDebugging.Infrastructure;
 
 namespace CodeBase.StaticData.Repositories.Effects
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
+using Mechanics;
 using UnityEngine;
 using UnityEngine.UI;
 

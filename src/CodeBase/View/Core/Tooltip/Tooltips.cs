@@ -12,13 +12,11 @@ using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Controllers.Loot;
 using Assets.CodeBase.View.Controllers.MainCamera;
-using Assets.CodeBase.View.Controllers.Stats.TraitVisuals;
 using Assets.CodeBase.View.ItemContainers;
 using Assets.CodeBase.View.UI.QuickBar;
 using Infrastructure.InputService;
 using UnityEngine;
 using UnityEngine.UI;
-using View.Gameplay.Stats.TraitVisuals;
 using View.UI.QuickBar;
 using Zenject;
 

@@ -9,7 +9,6 @@ using Gameplay.EffectProcessing.Common;
 using Sirenix.OdinInspector;
 using UnityEngine;
 using Zenject;
-using Time = Assets.CodeBase.Common.Game.Time;
 
 namespace Gameplay.BehaviourModules.Objects.Bouncing
 {
@@ -52,7 +51,7 @@ namespace Gameplay.BehaviourModules.Objects.Bouncing
     private void FixedUpdate()
     {
       // Interval in game time; an Interval of 0 checks every physics step.
-      if (Time.Current - _lastEmitTime < Interval)
+      if (Assets.CodeBase.Common.Game.Time.Current - _lastEmitTime < Interval)
         return;
       
       Vector2 position = transform.position;
@@ -64,7 +63,7 @@ namespace Gameplay.BehaviourModules.Objects.Bouncing
         DoEffect(_resultHits[UnityEngine.Random.Range(0, hitsCount)]);
 
       _lastFramePosition = position;
-      _lastEmitTime = Time.Current;
+      _lastEmitTime = Assets.CodeBase.Common.Game.Time.Current;
     }
 
     private void DoEffect(Collider2D collider)

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using CodeBase.Settings;
 using StaticData.Dialogs.Backyard;
 using Entitas;
-using static Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.EntityIds;
 
 namespace Gameplay.BehaviourModules.Tutorial.Systems
 {

@@ -4,7 +4,7 @@ using CodeBase.Settings;
 using Entitas;
 using Gameplay.BehaviourModules.Tutorial.Behaviours;
 using Infrastructure.Injection;
-using static Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.EntityIds;
 
 namespace Gameplay.BehaviourModules.Tutorial.Systems
 {

@@ -3,7 +3,7 @@ using Assets.CodeBase.Gameplay.Mechanics;
 using CodeBase.Settings;
 using StaticData.Dialogs.Backyard;
 using Entitas;
-using static Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.EntityIds;
 
 namespace Gameplay.BehaviourModules.Tutorial.Systems
 {

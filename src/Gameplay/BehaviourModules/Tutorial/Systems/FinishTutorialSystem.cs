@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Assets.CodeBase.Gameplay;
 using CodeBase.Settings;
 using Entitas;
-using static Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.EntityIds;
 
 namespace Gameplay.BehaviourModules.Tutorial.Systems
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics.Events;
-using Assets.CodeBase.Gameplay.Mechanics.Settings;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Enemies;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.View.Extensions;
 using Entitas;
 using Gameplay.GamePhysics;
 using JetBrains.Annotations;

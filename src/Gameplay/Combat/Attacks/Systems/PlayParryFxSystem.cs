@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets.CodeBase.Infrastructure.InputService;
 using Assets.CodeBase.Infrastructure.Services;
 using Assets.CodeBase.Sound;
 using Assets.CodeBase.View.Components.Sounds;

@@ -1,7 +1,5 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Gameplay.EffectProcessing.Affection.Data;
-using Assets.CodeBase.Gameplay.EffectProcessing.Common;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Items.Offhands;
 using Assets.CodeBase.Infrastructure.Systems;

@@ -3,7 +3,6 @@ using CodeBase.Infrastructure.Systems;
 using Common.Extensions;
 using Entitas;
 using Gameplay.Components;
-using Gameplay.EffectProcessing.VFX.Data;
 
 namespace Gameplay.EffectProcessing.Affection.Systems
 {

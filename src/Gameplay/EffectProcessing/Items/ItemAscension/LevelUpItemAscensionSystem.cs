@@ -1,6 +1,5 @@
 using BalanceData.StatsBase;
 using CodeBase;
-using CodeBase.Gameplay.Managers.Common;
 using CodeBase.Gameplay.Mechanics.Items;
 using CodeBase.StaticData;
 using CodeBase.StaticData.Parsing.DataBundles;
@@ -22,7 +21,6 @@ using Gameplay.Managers.Loot.StatGenerator;
 using Gameplay.Mechanics.Items;
 using Gameplay.Systems.Saver;
 using Infrastructure.Injection;
-using Utils;
 using View.Controllers.ItemResolve;
 using Random = UnityEngine.Random;
 

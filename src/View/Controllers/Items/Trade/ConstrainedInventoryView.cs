@@ -14,6 +14,7 @@ using Zenject;
 using Assets.CodeBase.Common.Extensions;
 using static Assets.CodeBase.Gameplay.Dialogs.StageDialogs.Speech;
 using Assets.CodeBase.View.Core.Selection;
+using Selected = Assets.CodeBase.View.Core.Selection.Selected;
 using Assets.CodeBase.View.ItemContainers;
 
 namespace View.Controllers.Items.Trade

@@ -1,6 +1,5 @@
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using UnityEngine;
-using View.Core.Inventory;
 
 namespace View.Controllers.Items.Trade
 {

@@ -22,7 +22,6 @@ using Infrastructure.Progress;
 using Mechanics;
 using UniRx;
 using UnityEngine;
-using Utils;
 using View.Components;
 using Zenject;
 

@@ -7,7 +7,6 @@ using Assets.CodeBase.Common.Dependant;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics.Events;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;
-using Assets.CodeBase.StaticData.Data;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Components.DFX;
@@ -22,7 +21,6 @@ using Mechanics;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
-using Utils;
 using View.Components.VisualFx;
 using Toughness = Mechanics.Toughness;
 

@@ -197,8 +197,8 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items
       Graphics = new ItemGraphics();
     }
 
-    public void ShowInfo() => Tooltips.Show(this);
-    public void HideInfo() => Tooltips.Hide();
+    public void ShowInfo() => Assets.CodeBase.Common.Game.Tooltips.Show(this);
+    public void HideInfo() => Assets.CodeBase.Common.Game.Tooltips.Hide();
 
     public virtual Item PerformAction() => this;
     public virtual void RefreshLevel() {}

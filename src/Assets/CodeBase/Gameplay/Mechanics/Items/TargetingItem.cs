@@ -4,6 +4,7 @@ using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay.EntityCore.Entities;
 using Assets.CodeBase.Gameplay.Mechanics.Skills;
 using Assets.CodeBase.View.Core.Selection;
+using Selected = Assets.CodeBase.View.Core.Selection.Selected;
 using Gameplay.EffectProcessing.Common;
 using Mechanics;
 using Sound;

@@ -80,9 +80,9 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
 
                     "player".SaysOneOfWithLoop(1, () => new PlayerLine[]
                     {
-                        If.TraitorsReasonsHeard.Then(() => ToPlayerLine("Right. What kind of help do you need?", "right_what_help", WhatHelpDoYouNeed)),
+                        If.TraitorsReasonsHeard.Then(() => ScenarioExtensions.ToPlayerLine("Right. What kind of help do you need?", "right_what_help", WhatHelpDoYouNeed)),
 
-                        ToPlayerLine(
+                        ScenarioExtensions.ToPlayerLine(
                             "We? Is it WE already?",
                             "we_already",
                             () => new DialogLine[]
@@ -108,14 +108,14 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
                                 ShortSilence,
 
                                 "player".SaysOneOf(
-                                    ToPlayerLine("What kind of help do you need?", "what_help", WhatHelpDoYouNeed),
-                                    ToPlayerLine("I need to ask you another thing.", "ask_another", () => new DialogLine[]
+                                    ScenarioExtensions.ToPlayerLine("What kind of help do you need?", "what_help", WhatHelpDoYouNeed),
+                                    ScenarioExtensions.ToPlayerLine("I need to ask you another thing.", "ask_another", () => new DialogLine[]
                                         {
                                             MoveTo(1)
                                         })),
                             }),
 
-                        ToPlayerLine("This machine you are talking about. What is it for?", "what_is_machine_for", () => new DialogLine[]
+                        ScenarioExtensions.ToPlayerLine("This machine you are talking about. What is it for?", "what_is_machine_for", () => new DialogLine[]
                         {
                             "leadTraitor".Says("H-mm, how should I put this? For extracting and transferring well... growth.", "growth_extraxtor", 6f),
                             ShortSilence,
@@ -197,9 +197,9 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
 
                 "player".SaysOneOf(() => new PlayerLine[]
                 {
-                    ToPlayerLine("Um... Hello?", "yes", Acquaintance),
-                    ToPlayerLine("What makes you think I'm interested?", "no", Acquaintance),
-                    ToPlayerLine("Nice to meet you, Yarney. And you, Rackchet. And you both, Jaquill and Narz. You all are dead.", "fight", Acquaintance)
+                    ScenarioExtensions.ToPlayerLine("Um... Hello?", "yes", Acquaintance),
+                    ScenarioExtensions.ToPlayerLine("What makes you think I'm interested?", "no", Acquaintance),
+                    ScenarioExtensions.ToPlayerLine("Nice to meet you, Yarney. And you, Rackchet. And you both, Jaquill and Narz. You all are dead.", "fight", Acquaintance)
                 }));
         }
 
@@ -232,9 +232,9 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
                 ShortSilence,
 
                 "player".SaysOneOf(
-                    ToPlayerLine("Weird, but reasonable. Deal.", "2_yes", GoodForUs),
+                    ScenarioExtensions.ToPlayerLine("Weird, but reasonable. Deal.", "2_yes", GoodForUs),
                     
-                    ToPlayerLine("I'm tired of this. Let's make it fast. Take your weapons.", "urge_to_fight", BadForUs))
+                    ScenarioExtensions.ToPlayerLine("I'm tired of this. Let's make it fast. Take your weapons.", "urge_to_fight", BadForUs))
             };
         }
 

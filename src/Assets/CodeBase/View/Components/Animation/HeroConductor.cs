@@ -8,6 +8,7 @@ using Assets.CodeBase.View.Components.Animation.Doll;
 using Assets.CodeBase.View.Controllers;
 using UnityEngine;
 using View.Components.Animation.Doll;
+using Mechanics;
 
 namespace Assets.CodeBase.View.Components.Animation
 {

@@ -8,7 +8,6 @@ using CodeBase.Gameplay.Common;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.View.Controllers.Enemies.Abilities;
 using Gameplay.BehaviourModules.Common;
-using Gameplay.Common.MarkerTags;
 
 namespace Assets.CodeBase.View.Controllers.Enemies
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
 using CodeBase.Gameplay.BehaviourModules;
-using CodeBase.Gameplay.BehaviourModules.Affectable;
 using CodeBase.Settings;
 using Common.Extensions;
 using Mechanics;

@@ -147,7 +147,7 @@ namespace Assets.CodeBase.View.Controllers.Enemies {
       return controller;
     }
 
-    public MinionController PlaceOnSpot(MinionController gameMonster, Transform at, bool positionStays) {
+    public MinionController PlaceOnSpot(MinionController gameMonster, Transform at, bool positionStays = false) {
       gameMonster.transform.SetParent(at);
       if (!positionStays) {
         gameMonster.transform.localPosition = new Vector3(0, 0, 1);

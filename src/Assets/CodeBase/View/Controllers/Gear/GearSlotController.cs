@@ -2,7 +2,6 @@ using System;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Gameplay.Mechanics.Events;
-using Assets.CodeBase.Infrastructure.Extensions;
 using Assets.CodeBase.Sound;
 using Assets.CodeBase.View.Core.Selection;
 using Assets.CodeBase.View.ItemContainers;

@@ -3,7 +3,6 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.Entitas;
 using Gameplay.Components;
 using Infrastructure.Progress;
-using Infrastructure.StaticData;
 using Infrastructure.Synchronization.MP;
 using UnityEngine;
 using Zenject;

@@ -14,7 +14,6 @@ using View.Components.Sounds;
 using View.SceneText;
 using View.TechArt;
 using View.Controllers.Loot;
-using View.UiManagement.Tips.Contexts;
 using Zenject;
 
 namespace Assets.CodeBase.View.Controllers.Loot

@@ -1,7 +1,6 @@
 using System;
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Common.Infrastructure.Services;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.Gameplay.Mechanics.Skills;
 using Assets.CodeBase.View.Controllers;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets.CodeBase.Gameplay.Mechanics.Entities;
-using Assets.CodeBase.Infrastructure.StateMachine.States;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories.Extensions;
 using Gameplay.EffectProcessing.Common;

@@ -32,13 +32,13 @@ namespace CodeBase.Gameplay.Bosses.FishermenTown.Tormentress
             ShootBehaviour.Shoot();
         }
 
-        private void CheckShootingStarted(Mechanics.EnemyState obj)
+        private void CheckShootingStarted(global::Mechanics.EnemyState obj)
         {
             var conductor = Parent.Conductor;
             
             // The listener is removed at the first entry into the attack state, so the dialog
             // state is restored only once per Shoot.
-            if (conductor.IsInState(Mechanics.EnemyState.Attack))
+            if (conductor.IsInState(global::Mechanics.EnemyState.Attack))
             {
                 conductor.SetInDialog(true);
                 

@@ -184,8 +184,8 @@ namespace CodeBase.Gameplay.Bosses.TheOldMill.MasterOfTheMill
 
         private void PlaceOnSpot()
         {
-            // Always uses the second enemy spot, with the placement event skipped.
-            _enemyPack.PlaceOnSpot(Parent, _enemyPack.EnemySpots[1], skipEvent: true);
+            // Always uses the second enemy spot, keeping the position the boss stands at.
+            _enemyPack.PlaceOnSpot(Parent, _enemyPack.EnemySpots[1], positionStays: true);
         }
 
         public override void CleanUp()

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Combat.HeroAttacks.Services;
-using Assets.CodeBase.Gameplay.Combat.HeroAttacks.Stats.Requests;
 using Assets.Plugins.States;
 using CodeBase.Gameplay.Combat.HeroAttacks.Pools;
 using CodeBase.Gameplay.Combat.HeroAttacks.Services;

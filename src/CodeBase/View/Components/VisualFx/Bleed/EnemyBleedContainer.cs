@@ -1,6 +1,7 @@
 using UnityEngine;
 using CodeBase.Gameplay.BehaviourModules;
 using Assets.CodeBase.Common.Extensions;
+using View.Controllers;
 
 namespace CodeBase.View.Components.VisualFx.Bleed
 {

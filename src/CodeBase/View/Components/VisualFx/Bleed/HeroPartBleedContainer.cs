@@ -3,6 +3,7 @@ using Assets.CodeBase.View.Controllers;
 using CodeBase.View.Controllers.Hero;
 using UnityEngine;
 using Zenject;
+using View.Controllers;
 
 namespace CodeBase.View.Components.VisualFx.Bleed
 {

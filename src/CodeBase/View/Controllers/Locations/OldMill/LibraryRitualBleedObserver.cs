@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
-using Assets.CodeBase.Gameplay.Common.Extensions;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Entitas;

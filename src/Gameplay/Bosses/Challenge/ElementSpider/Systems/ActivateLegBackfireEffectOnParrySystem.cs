@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics;
-using Assets.CodeBase.Gameplay.Mechanics.Settings;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.Entitas;

@@ -1,4 +1,3 @@
-using View.Common;
 using Assets.CodeBase.View.Controllers.Enemies;
 
 namespace View.Controllers.Locations.Decorations.Challenge

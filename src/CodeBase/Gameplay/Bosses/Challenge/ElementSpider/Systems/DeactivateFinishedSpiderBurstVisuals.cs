@@ -12,6 +12,14 @@ namespace CodeBase.Gameplay.Bosses.Challenge.ElementSpider.Systems
       _game = game;
 
     /// <summary>
+    /// Fires when any burst flag leaves an entity, so the finished burst's materials fade out.
+    /// </summary>
+    protected override ICollector<GameEntity> GetTrigger(IContext<GameEntity> context) =>
+      context.CreateCollector(GameMatcher
+        .AnyOf(GameMatcher.UnderFireBurst, GameMatcher.UnderIceBurst, GameMatcher.UnderPoisonBurst)
+        .Removed());
+
+    /// <summary>
     /// Reacts only to entities flagged as the element spider boss.
     /// </summary>
     protected override bool Filter(GameEntity entity) =>

@@ -5,7 +5,6 @@ using Assets.CodeBase.Infrastructure;
 using CodeBase.View.Components.BossStuff;
 using Common;
 using UnityEngine;
-using Time = Assets.CodeBase.Common.Game.Time;
 
 namespace CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero.Companions
 {
@@ -58,7 +57,7 @@ namespace CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero.Companions
         public void Update()
         {
             if (!IsReady)
-                _cooldownLeft -= Time.DeltaTime;
+                _cooldownLeft -= Assets.CodeBase.Common.Game.Time.DeltaTime;
         }
 
         private void SetInitialCooldown() =>

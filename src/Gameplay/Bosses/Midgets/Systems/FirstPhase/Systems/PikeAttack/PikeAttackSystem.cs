@@ -1,5 +1,3 @@
-using CodeBase.Gameplay.DirectedAttacks.Producer.Info;
-using CodeBase.Gameplay.DirectedAttacks.View.Components;
 using CodeBase.Infrastructure.Systems;
 using Entitas;
 
