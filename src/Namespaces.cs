@@ -67,7 +67,6 @@ namespace Assets.CodeBase.Logic.Input { }
 namespace Assets.CodeBase.Logic.Progress { }
 namespace Assets.CodeBase.Logic.Progress.Entries { }
 namespace Assets.CodeBase.Logic.WorldServices { }
-namespace Assets.CodeBase.Meta.Level { }
 namespace Assets.CodeBase.Model.StageModel { }
 namespace Assets.CodeBase.Presenter { }
 namespace Assets.CodeBase.Sound.SfxDirector { }
@@ -264,4 +263,4 @@ namespace View.TechArt.PostProcessing.Ripple { }
 namespace View.TechArt.PostProcessing.SketchLines { }
 namespace View.TechArt.Underlandings { }
 namespace cag { }
-namespace int_GUID { }
+namespace int_GUID { }namespace Gameplay.EffectProcessing.NumericValues { }

@@ -383,6 +383,25 @@ namespace Entitas
         }
     }
 
+    public static class EntityExtension
+    {
+        // Adds (or, with replaceExisting, replaces) a copy of each component, or of those at indices, to target.
+        public static void CopyTo(this IEntity entity, IEntity target, bool replaceExisting = false, params int[] indices)
+        {
+            int[] componentIndices = indices.Length == 0 ? entity.GetComponentIndices() : indices;
+            foreach (int index in componentIndices)
+            {
+                IComponent component = entity.GetComponent(index);
+                IComponent copy = target.CreateComponent(index, component.GetType());
+                DesperateDevs.Utils.PublicMemberInfoExtension.CopyPublicMemberValues(component, copy);
+                if (replaceExisting)
+                    target.ReplaceComponent(index, copy);
+                else
+                    target.AddComponent(index, copy);
+            }
+        }
+    }
+
     public class EntityEqualityComparer<TEntity> : IEqualityComparer<TEntity> where TEntity : class, IEntity
     {
         public static readonly IEqualityComparer<TEntity> comparer = new EntityEqualityComparer<TEntity>();

@@ -78,6 +78,11 @@ namespace Galaxy.Api
         public abstract uint SharedFileRead(ulong sharedFileID, byte[] data, uint dataSize);
         public abstract void SharedFileClose(ulong sharedFileID);
         public abstract void FileWrite(string fileName, byte[] data, uint dataSize);
+        public abstract uint GetDownloadedSharedFileCount();
+        public abstract ulong GetDownloadedSharedFileByIndex(uint index);
+        public abstract GalaxyID GetSharedFileOwner(ulong sharedFileID);
+        public abstract string GetSharedFileName(ulong sharedFileID);
+        public abstract void DownloadSharedFile(ulong sharedFileID, ISharedFileDownloadListener listener);
     }
 
     public enum GogServicesConnectionState

@@ -28,6 +28,11 @@ public static class LeanTween
         return Add(new LTDescr(gameObject, time, ratio => callOnUpdate(Lerp(from, to, ratio))));
     }
 
+    public static LTDescr value(GameObject gameObject, Action<Vector2> callOnUpdate, Vector2 from, Vector2 to, float time)
+    {
+        return Add(new LTDescr(gameObject, time, ratio => callOnUpdate(Lerp(from, to, ratio))));
+    }
+
     public static LTDescr value(GameObject gameObject, Action<Vector3> callOnUpdate, Vector3 from, Vector3 to, float time)
     {
         return Add(new LTDescr(gameObject, time, ratio => callOnUpdate(Lerp(from, to, ratio))));

@@ -35,7 +35,7 @@ namespace Assets.Entitas
         .With(x => x.isElectric = isElectric)
         .With(x => x.isBlowUpIfLethal = canBlowUp);
     
-    public static GameEntity AsEffectFx(string fxPrefabPath, Vector2 worldPosition) =>
+    public static GameEntity AsEffectFx(this string fxPrefabPath, Vector2 worldPosition) =>
       Empty()
         .WithNewFxId()
         .AddFxPrefabPath(fxPrefabPath)
@@ -139,7 +139,7 @@ namespace Assets.Entitas
         .With(x => x.isFxChromaticAberration = true)
         .AddWorldPosition(at);
 
-    public static GameEntity AsAchievementUpdate(AchievementTypeId type, int value) =>
+    public static GameEntity AsAchievementUpdate(AchievementTypeId type, int value = 1) =>
       Empty()
         .AddAchievementType(type)
         .AddAchievementValueToAdd(value)

@@ -84,7 +84,7 @@ namespace Gameplay.BehaviourModules
 
             // Destroy is deferred, so the old children removed in ReplaceChildren are only gone a
             // frame later; hitbox and behaviour setup wait for that.
-            Common.Delay.OneFrame(() =>
+            global::Common.Delay.OneFrame(() =>
             {
                 Parent.Monster.Appearance = Parent.Graphics;
 
@@ -107,7 +107,7 @@ namespace Gameplay.BehaviourModules
 
                 // A second frame delay lets the new graphics settle before the bars are rebuilt;
                 // loot overrides go last so the morphed monster's own values do not replace them.
-                Common.Delay.OneFrame(() =>
+                global::Common.Delay.OneFrame(() =>
                 {
                     Parent.EnemyUI.ReInitializeBars();
                     Parent.EnemyUI.RefreshUIPositions();
@@ -154,7 +154,7 @@ namespace Gameplay.BehaviourModules
         {
             Promise finishPromise = new();
 
-            Common.Delay.OneFrame(() =>
+            global::Common.Delay.OneFrame(() =>
             {
                 if (!minionController)
                 {
@@ -171,7 +171,7 @@ namespace Gameplay.BehaviourModules
                     .Do(x => x.SetMonster(monsterTypeId))
                     .Do(x => x.RefreshMonsterAndController());
 
-                Common.Delay.OneFrame(() =>
+                global::Common.Delay.OneFrame(() =>
                 {
                     morph.SwapMonster().Then(() => Debug.Log($"Morphing {morph.Parent} is being finished")).Done(finishPromise.Resolve);
                 });

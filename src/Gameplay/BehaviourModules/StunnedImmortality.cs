@@ -26,7 +26,7 @@ namespace Gameplay.BehaviourModules
         {
             Parent.Monster.SetImmortal(true);
             _stunImprint =
-                        Effects.Simple.Stun()
+                        Assets.CodeBase.StaticData.Repositories.Effects.Simple.Stun()
                            .With(x => x.EffectValue = int.MaxValue);
         }
 

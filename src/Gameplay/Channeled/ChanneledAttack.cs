@@ -14,6 +14,7 @@ using UnityEngine;
 using UnityEngine.Serialization;
 using Zenject;
 using Object = UnityEngine.Object;
+using Effects = Assets.CodeBase.StaticData.Repositories.Effects;
 
 namespace Gameplay.Channeled
 {
@@ -309,7 +310,7 @@ namespace Gameplay.Channeled
       // With no Monster set, the environment is recorded as the source.
       CreateEffectEntity.AsInitiatorEffect(Repo.Effects.ImprintFor(Settings.EffectId), Monster ?? EnvironmentProducer.Instance, TargetAffectable)
         .ReplaceEffectValue(Settings.EffectValue)
-        .Do(x => x.ReplaceElement(Settings.EffectElement), Settings.EffectElement != Elements.NoElement);
+        .Do(x => x.ReplaceElement(Settings.EffectElement), Settings.EffectElement != global::Mechanics.Element.Unknown);
     }
 
     private void DoStaminaDamage()

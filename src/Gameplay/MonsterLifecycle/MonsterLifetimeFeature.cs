@@ -1,6 +1,7 @@
 using Assets.CodeBase.Gameplay.MonsterDeathState;
 using Gameplay.Mechanics.Monsters;
 using Gameplay.ViewInfrastructure.EnemyDeath;
+using Infrastructure.Injection.Systems;
 
 namespace Gameplay.MonsterLifecycle
 {

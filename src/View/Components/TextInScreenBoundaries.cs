@@ -49,7 +49,7 @@ namespace View.Components
 
         private float FitLeftBound(float leftX)
         {
-            var v = UICamera.ViewportToWorldPoint(Vector3.zero);
+            var v = Assets.CodeBase.Common.Game.Camera.UICamera.ViewportToWorldPoint(Vector3.zero);
             if (leftX >= v.x) return 0;
             return v.x - leftX;
         }
@@ -59,7 +59,7 @@ namespace View.Components
         /// </summary>
         private float FitRightBound(float rightX)
         {
-            var v = UICamera.ViewportToWorldPoint(Vector3.one);
+            var v = Assets.CodeBase.Common.Game.Camera.UICamera.ViewportToWorldPoint(Vector3.one);
             if (v.x >= rightX) return 0;
             return v.x - rightX;
         }

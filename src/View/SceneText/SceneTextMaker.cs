@@ -318,12 +318,12 @@ namespace View.SceneText
 
         /// <summary>
         /// For elemental damage the element colour wins over the crit colour and the hero colour.
-        /// Only None damage looks at critical and targetIsHero.
+        /// Only Unknown damage looks at critical and targetIsHero.
         /// </summary>
         private Color FetchColor(Mechanics.Element dmgElement, bool critical, bool targetIsHero) =>
             dmgElement switch
             {
-                None    => critical ? CritColor : targetIsHero ? Color.red : Color.white,
+                Unknown => critical ? CritColor : targetIsHero ? Color.red : Color.white,
                 Dark    => new Color32(153, 50, 204, 255),
                 Fire    => new Color32(153, 0, 0, 255),
                 Water   => new Color32(250, 155, 6, 255),
@@ -401,7 +401,7 @@ namespace View.SceneText
             RectTransformUtility.ScreenPointToLocalPointInRectangle(
                 container, 
                 screenPosition, 
-                Camera.main, 
+                UnityEngine.Camera.main, 
                 out var localPos);
             sceneText.RectTransform.anchoredPosition = localPos;
             return sceneText;
@@ -471,7 +471,7 @@ namespace View.SceneText
 
         public static SceneText WithMainCamera(this SceneText sceneText)
         {
-            sceneText.Canvas.worldCamera = Camera.main;
+            sceneText.Canvas.worldCamera = UnityEngine.Camera.main;
             return sceneText;
         }
 

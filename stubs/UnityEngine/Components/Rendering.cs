@@ -330,6 +330,7 @@ namespace UnityEngine
         public void SetTriangles(List<int> inTriangles, int submesh) => _triangles = inTriangles.ToArray();
 
         public void SetIndices(int[] indices, MeshTopology topology, int submesh) => _triangles = (int[])indices.Clone();
+        public void SetIndices(List<ushort> indices, MeshTopology topology, int submesh) => _triangles = indices.ConvertAll(i => (int)i).ToArray();
 
         public void SetUVs(int channel, List<Vector2> uvs)
         {

@@ -43,5 +43,6 @@ namespace Assets.CodeBase.StaticData.EntityIds
     ScreamingBarrel = 34,
     SolvedAlchemyPuzzle = 35,
     TaintedMachinePart = 36,
+    DefeatMiller = 37, DefeatFirstHero = 38,
   }
 }

@@ -1,4 +1,5 @@
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Gameplay.EffectProcessing;
 

@@ -98,7 +98,7 @@ namespace Gameplay.BehaviourModules.Common
 
     public static Vector2 RandomPositionWithinHeroBody()
     {
-      return Hero.WorldPosition;
+      return Assets.CodeBase.Common.Game.Hero.WorldPosition;
     }
 
     private void ActivateAttack()

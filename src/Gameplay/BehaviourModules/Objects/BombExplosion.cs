@@ -1,6 +1,7 @@
 using System;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Controllers;
 using Gameplay.EffectProcessing;

@@ -39,7 +39,7 @@ namespace Gameplay.BehaviourModules.Tutorial
         {
             ResetTutorial();
             
-            Common.Delay.For(1, StartTutorial);
+            global::Common.Delay.For(1, StartTutorial);
         }
 
         private void ResetTutorial()

@@ -46,12 +46,12 @@ namespace Gameplay.Combat.Systems
                     continue;
 
                 _textMaker.Damage(
-                    coordinate: damageEntity.WorldPosition.AddY(OffsetByOrigin(damageEntity)),
-                    value: damageEntity.DamageAfterReductions,
-                    element: damageEntity.Element,
-                    maxValue: target.MaxHp.Effective,
-                    isRiposte: damageEntity.Origin.IsRiposte(),
-                    isHero: isHero);
+                    worldPosition: damageEntity.WorldPosition.AddY(OffsetByOrigin(damageEntity)),
+                    damage: damageEntity.DamageAfterReductions,
+                    dmgElement: damageEntity.Element,
+                    maxTargetHp: target.MaxHp.Effective,
+                    critical: damageEntity.Origin.IsRiposte(),
+                    targetIsHero: isHero);
             }
         }
 

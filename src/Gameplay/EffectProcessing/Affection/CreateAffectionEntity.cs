@@ -34,7 +34,7 @@ namespace Gameplay.EffectProcessing.Affection
           when: effect.isAppliedEffect);
 
     public static AffectionEntity AsAffectionOf(ItemEntity item) =>
-      Empty().WithNewAffectionId(of: item.Id);
+      Empty().WithNewAffectionId(itemId: item.Id);
     
     /// <summary>
     /// Each call takes a fresh id from the affection identity counter, so two affections of one

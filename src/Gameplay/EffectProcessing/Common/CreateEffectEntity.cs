@@ -120,7 +120,7 @@ namespace Gameplay.EffectProcessing.Common
         attack.isBlowUpIfLethal);
 
     public static EffectEntity AsInitiatorEffect(
-      EffectImprint imprint,
+      this EffectImprint imprint,
       IAffectable producer,
       IAffectable target) =>
       AsEffect(
@@ -191,7 +191,7 @@ namespace Gameplay.EffectProcessing.Common
       EffectParams effectParams,
       IAffectable producer,
       IAffectable target,
-      bool asInitiator) =>
+      bool asInitiator = true) =>
       AsEffect(Repo.Effects.ImprintFor(effectParams.EffectTypeId), producer, target, asInitiator)
       .With(e => e.ReplaceAoe(effectParams.Aoe), when: effectParams.Aoe > 0)
       .With(e => e.ReplaceEffectValue(effectParams.Value), when: effectParams.Value != 0)
@@ -244,7 +244,7 @@ namespace Gameplay.EffectProcessing.Common
       this EffectDescription description,
       IAffectable producer,
       Vector2 worldPosition,
-      bool asInitiator,
+      bool asInitiator = true,
       float aoe = 0f) =>
       AsEffect(description, producer, EmptyTarget.Instance, asInitiator)
       .With(x => x.ReplaceAoe(aoe), when: aoe > 0)
@@ -278,10 +278,10 @@ namespace Gameplay.EffectProcessing.Common
     /// defaults.
     /// </summary>
     public static EffectEntity AsEffect(
-      EffectImprint imprint,
+      this EffectImprint imprint,
       IAffectable producer,
       IAffectable target,
-      bool asInitiator) =>
+      bool asInitiator = true) =>
       Empty()
         .WithNewEffectId()
         .AddPrerequisitesSatisfied(imprint.PrerequisitesSatisfied)

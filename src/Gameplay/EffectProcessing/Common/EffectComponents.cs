@@ -7,6 +7,7 @@ using Assets.CodeBase.StaticData.EntityIds;
 using Assets.Entitas;
 using CodeBase.Gameplay.EffectProcessing;
 using Entitas;
+using Common.EntityIndices;
 using Entitas.CodeGeneration.Attributes;
 using Gameplay.EffectProcessing.Affection;
 using Infrastructure;

@@ -28,7 +28,7 @@ namespace Gameplay.Mechanics.Items
             // while on cooldown.
             if (Player.Get.Inventory.Gold < GoldCost)
             {
-                SoundUI.Play(GeneralSoundClip.NotEnoughGold);
+                Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.NotEnoughGold);
                 SceneTextMaker.PlayerMessage("SceneMessag/NotEnoughGold".LocalizeOrWarnAndUseTerm(), Color.red, 3);
                 // A failed use returns the item itself, so the stack is not consumed.
                 return this;
@@ -36,11 +36,11 @@ namespace Gameplay.Mechanics.Items
 
             if (Cooldowns.GetCooldownState(PrototypeId) > 0)
             {
-                SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
+                Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
                 return this;
             }
 
-            SoundUI.Play(GeneralSoundClip.UsedQuickBarItem);
+            Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.UsedQuickBarItem);
             // Gold is taken only after both checks pass, which means a rejected use never charges.
             Player.Get.Inventory.RemoveGold(GoldCost);
 

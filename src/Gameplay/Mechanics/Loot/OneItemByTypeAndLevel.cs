@@ -38,7 +38,7 @@ namespace Gameplay.Mechanics.Loot
 
             // Guards against PickRandom on an empty filtered list.
             if (item != null)
-                lootList.Add(new ItemLootable(item.PrototypeId));
+                lootList.Add(new ItemLootable((Assets.CodeBase.StaticData.EntityIds.ItemPrototypeId)item.PrototypeId));
         }
     }
 }

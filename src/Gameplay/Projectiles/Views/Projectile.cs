@@ -28,6 +28,7 @@ using UnityEngine.Serialization;
 using Zenject;
 using Common;
 using Mechanics;
+using Effects = Assets.CodeBase.StaticData.Repositories.Effects;
 using static Assets.Entitas.CreateEntity;
 
 namespace Gameplay.Projectiles.Views
@@ -145,7 +146,7 @@ namespace Gameplay.Projectiles.Views
 
             // Uses Time.deltaTime inside FixedUpdate, which Unity reports as the fixed step there.
             // Example: speed 10 at a 0.02 s step moves 0.2 units per step.
-            transform.position = Vector2.MoveTowards(transform.position, _linearTarget, _linearSpeed * Time.deltaTime);
+            transform.position = Vector2.MoveTowards(transform.position, _linearTarget, _linearSpeed * UnityEngine.Time.deltaTime);
             // AngularVelocity is degrees per fixed step, not per second.
             transform.Rotate(0f, 0f, AngularVelocity);
         }
@@ -297,7 +298,7 @@ namespace Gameplay.Projectiles.Views
 
         private bool RepelledWithShield(Collider2D other)
         {
-            return _ignoreBlock == false && other.IsOfLayer("PlayerShield") && OnRepelledWithShieldAction != Reached.None && HeroDefense.IsRepelling;
+            return _ignoreBlock == false && other.IsOfLayer("PlayerShield") && OnRepelledWithShieldAction != Reached.None && Assets.CodeBase.Common.Game.Hero.HeroDefense.IsRepelling;
         }
 
         private bool HitShield(Collider2D other)
@@ -577,10 +578,10 @@ namespace Gameplay.Projectiles.Views
         private void StickToParentTransform(Transform parent)
         {
             // The second argument keeps the world position only in AtWorldPosition mode;
-            // AtParentPosition snaps to the parent origin below.
+            // AtLocalZero snaps to the parent origin below.
             transform.SetParent(parent, Sticks == Projectiles.Views.Sticks.AtWorldPosition);
 
-            if (Sticks == Projectiles.Views.Sticks.AtParentPosition)
+            if (Sticks == Projectiles.Views.Sticks.AtLocalZero)
             {
                 transform.localPosition = Vector3.zero;
             }

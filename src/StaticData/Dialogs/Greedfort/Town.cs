@@ -9,6 +9,7 @@ using Assets.Entitas;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.Tutorial;
 using CodeBase.Gameplay.Quests;
+using Data.Knowledge.Dungeons.Circus;
 
 namespace StaticData.Dialogs.Greedfort
 {
@@ -46,9 +47,9 @@ namespace StaticData.Dialogs.Greedfort
 		private static void AddTownWindow1(DialogRepository repo)
 		{
 			// These town scenes switch to their later lines once the circus stage reaches
-			// CompereConfessionSeen. The >= comparison relies on CircusStage values being ordered
+			// CompereConfessionSeen. The >= comparison relies on CircusDialogStage values being ordered
 			// by progress. ForceEnd stops the default lines that follow from playing afterwards.
-			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusStage.CompereConfessionSeen);
+			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusDialogStage.CompereConfessionSeen);
 
 			repo.AddStageDialogScenario(DialogScenarioId.TownWindow1,
 				compareConfessed.Then(() => new DialogLine[]
@@ -62,7 +63,7 @@ namespace StaticData.Dialogs.Greedfort
 
 		private static void AddTownDoor1(DialogRepository repo)
 		{
-			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusStage.CompereConfessionSeen);
+			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusDialogStage.CompereConfessionSeen);
 
 			repo.AddStageDialogScenario(DialogScenarioId.TownDoor1,
 				compareConfessed.Then(() => new DialogLine[]
@@ -85,7 +86,7 @@ namespace StaticData.Dialogs.Greedfort
 			// wins. The Morzok branch also requires TraderMetAlready, so a player who beat the
 			// boss without meeting the trader still gets the first-meeting scene. With neither
 			// true, the plain repeat greeting that follows the branches plays.
-			var compareTraderNotMet = Condition(() => !Player.Knowledge.Dialogs.Circus.TraderMetAlready),
+			System.Func<bool> compareTraderNotMet = Condition(() => !Player.Knowledge.Dialogs.Circus.TraderMetAlready),
 				compareMorzokDefeated = Condition(() =>
 					Player.Knowledge.Dialogs.MidgetCaves.BossDefeated &&
 					Player.Knowledge.Dialogs.Circus.TraderMetAlready);
@@ -143,7 +144,7 @@ namespace StaticData.Dialogs.Greedfort
 							RestoreCamera,
 							ScenarioExtensions.Says("imp", "I think they've talked about other place, not Greedfort.", "1_other_town", 1.6f),
 							ShortSilence,
-							ScenarioExtensions.Says("imp", "I'm curious though...", "1_alas", 1.2f, interruptible:false),
+							ScenarioExtensions.Says("imp", "I'm curious though...", "1_alas", 1.2f),
 							ScenarioExtensions.GetsCameraFocus("oldSailor"),
 							ShortSilence,
 							ShortSilence,
@@ -378,7 +379,7 @@ namespace StaticData.Dialogs.Greedfort
 
 		private static void AddDrunkard2(DialogRepository repo)
 		{
-			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusStage.CompereConfessionSeen);
+			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusDialogStage.CompereConfessionSeen);
 
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDrunkard2,
@@ -443,7 +444,7 @@ namespace StaticData.Dialogs.Greedfort
 
 		private static void AddDrunkard1(DialogRepository repo)
 		{
-			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusStage.CompereConfessionSeen);
+			var compareConfessed = Condition(() => Player.Knowledge.Dialogs.Circus.Stage >= CircusDialogStage.CompereConfessionSeen);
 			
 			repo.AddStageDialogScenario(
 				DialogScenarioId.TownDrunkard1,
@@ -468,7 +469,7 @@ namespace StaticData.Dialogs.Greedfort
 			// Once it falls, every later step runs each time the scene plays. The quest step is
 			// only set when neither the acrobats-saved nor the wagon-plan scene has been seen, so
 			// a player who already moved past it is not pulled back.
-			var compareMorzokNotDefeated = Condition(() => !Player.Knowledge.Dialogs.MidgetCaves.BossDefeated),
+			System.Func<bool> compareMorzokNotDefeated = Condition(() => !Player.Knowledge.Dialogs.MidgetCaves.BossDefeated),
 				compareHaventSeenAcrobatsOrMagicianPlan = Condition(() =>
 					!Player.Knowledge.Dialogs.Circus.AcrobatsSavedSeen &&
 					!Player.Knowledge.Dialogs.Circus.WagonPlanSeen);
@@ -499,7 +500,7 @@ namespace StaticData.Dialogs.Greedfort
 			// switches are skipped. If the paper dragon still stands, nothing changes yet. The
 			// deactivations and "raidDoor" activation only run when the dragon is down and that
 			// witchhunter is not.
-			var compareDragonNotDefeated = Condition(() => !Player.Knowledge.Dialogs.UndefeatableChallenge.PaperDragonDefeated),
+			System.Func<bool> compareDragonNotDefeated = Condition(() => !Player.Knowledge.Dialogs.UndefeatableChallenge.PaperDragonDefeated),
 				compareWitchhunterDefeated = Condition(() => Player.Knowledge.Dialogs.Raid.FirstWitchhunterStorgzDefeated);
 
 			repo.AddStageDialogScenario(

@@ -269,9 +269,12 @@ namespace StaticData.Dialogs.MidgetCaves
 				ScenarioExtensions.Then(playerHasMachinePart, MergatorHasGunpowder),
 				ScenarioExtensions.Then(playerHasBloodExtract, MergatorHasBlood),
 				ScenarioExtensions.Then(playerHasRagePowder, MergatorHasPowder),
-				ScenarioExtensions.ToPlayerLine("*Turn valve*", "1_valve", ValveTurned),
+				ScenarioExtensions.ToPlayerLine("*Turn valve*", "1_valve", new mv().TechnocauldronHappy),
 				ScenarioExtensions.ToPlayerLine("Maybe later... yuck!", "1_exit", ValveLeft),
 			};
 		}
+
+		// The content of this line is missing from the source; it is a blank placeholder.
+		private IEnumerable<DialogLine> ValveLeft() => new DialogLine[0];
 	}
 }

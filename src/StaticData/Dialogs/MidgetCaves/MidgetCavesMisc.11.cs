@@ -12,8 +12,7 @@ namespace StaticData.Dialogs.MidgetCaves {
 
       /// <summary>
       /// Plays the bubbling lines, then checks the cauldron. The mix counts only when part, blood
-      /// and rage powder are all inside; otherwise it falls back to NoTopMeeple, kept in ewf after
-      /// the first use.
+      /// and rage powder are all inside (CauldronNormal); otherwise it falls back to NoTopMeeple.
       /// </summary>
       internal IEnumerable<DialogLine> TechnocauldronHappy() {
         return new DialogLine[] {
@@ -24,7 +23,7 @@ namespace StaticData.Dialogs.MidgetCaves {
           "cauldron".Says("shhhh...poof...", "1_v_bulb_3", 2f, true),
           DialogRepository.ShortSilence,
           DialogRepository.ShortSilence,
-          If.PartInCauldron.And(If.BloodInCauldron).And(If.RagePowderInCauldron).Then(ms.eib.esv).Else(ewf ?? (ewf = NoTopMeeple)),
+          If.PartInCauldron.And(If.BloodInCauldron).And(If.RagePowderInCauldron).Then(new MidgetCavesMisc().CauldronNormal).Else(NoTopMeeple),
         };
       }
 
@@ -38,7 +37,7 @@ namespace StaticData.Dialogs.MidgetCaves {
             "cauldron".Says("FFOOSHH...BLUB!!!", "2_bulb", 1.5f, false),
             "cauldron".Gives(ItemPrototypeId.TheMachinePart),
             "imp".Says("I think we've missed an ingredient.", "missed_result", 1.7f, true),
-            DialogRepository.Knowledge(x => x.Choices.MidgetCaves.Remove(Knowledge.Choice.MachinePartInTechnocauldron))
+            DialogRepository.Knowledge(x => x.Choices.MidgetCaves.Remove(global::CodeBase.Data.Knowledge.Choice.MachinePartInTechnocauldron))
           }).Else(()=> new DialogLine[] {
             "cauldron".Says("Bloub...?", "2_blub_nope", 2f, true),
             "imp".Says("Looks like we are missing something.", "missing_part", 1.8f, true),

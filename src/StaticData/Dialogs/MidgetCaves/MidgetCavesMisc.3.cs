@@ -67,67 +67,67 @@ namespace StaticData.Dialogs.MidgetCaves
                         () => new DialogLine[]
                         {
                             ShortSilence,
-                            Says("prisoner", "They're after me, man!", "1_y_w_after_me", 3f, true, SoundType.Default),
+                            ScenarioExtensions.Says("prisoner", "They're after me, man!", "1_y_w_after_me", 3f, true, SoundType.Default),
                             ShortSilence,
-                            Says("prisoner", "They are doing something to people there!", "1_y_w_evil", 3f, true, SoundType.Default),
+                            ScenarioExtensions.Says("prisoner", "They are doing something to people there!", "1_y_w_evil", 3f, true, SoundType.Default),
                             ShortSilence,
                             ImpOu(false),
-                            SaysOneOfWithLoop("player", 2,
+                            ScenarioExtensions.SaysOneOfWithLoop("player", 2,
                             () => new PlayerLine[]
                             {
-                                ToPlayerLine("They... what exactly they are doing to people?",
+                                ScenarioExtensions.ToPlayerLine("They... what exactly they are doing to people?",
                                     "2_a",
                                     () => new DialogLine[]
                                     {
-                                        Says("prisoner", "I don't know, man...", "2_a_idk", 3f, true, SoundType.Default),
+                                        ScenarioExtensions.Says("prisoner", "I don't know, man...", "2_a_idk", 3f, true, SoundType.Default),
                                         ShortSilence,
-                                        Says("prisoner", "No one has ever returned after they took 'em.", "2_a_nooone_returned", 3f, true, SoundType.Default),
+                                        ScenarioExtensions.Says("prisoner", "No one has ever returned after they took 'em.", "2_a_nooone_returned", 3f, true, SoundType.Default),
                                         ShortSilence,
-                                        Says("prisoner", "I've snuck out and guards didn't notice me somehow.", "2_a_snuck_out", 5f, true, SoundType.Default),
+                                        ScenarioExtensions.Says("prisoner", "I've snuck out and guards didn't notice me somehow.", "2_a_snuck_out", 5f, true, SoundType.Default),
                                         ShortSilence,
-                                        Says("prisoner", "Have you seen any of these fugly halfings nearby?", "2_a_fugly_nearby", 4f, true, SoundType.Default),
+                                        ScenarioExtensions.Says("prisoner", "Have you seen any of these fugly halfings nearby?", "2_a_fugly_nearby", 4f, true, SoundType.Default),
                                         ShortSilence,
-                                        SaysOneOf("player",
-                                        ToPlayerLine("This room is near the entrance. You've made it, pal.",
+                                        ScenarioExtensions.SaysOneOf("player",
+                                        ScenarioExtensions.ToPlayerLine("This room is near the entrance. You've made it, pal.",
                                             "2_a_a",
                                             () => new DialogLine[]
                                             {
                                                 ShortSilence,
                                                 ImpAgrees(false),
-                                                Says("imp", "The way's clear, no more halfings.", "2_a_a_clear", 1.8f, true, SoundType.Default),
+                                                ScenarioExtensions.Says("imp", "The way's clear, no more halfings.", "2_a_a_clear", 1.8f, true, SoundType.Default),
                                                 ShortSilence,
                                                 Knowledge(wrapper => { wrapper.Choices.MidgetCaves.Add(Choice.RanawayPrisonerSpared); }),
                                                 Knowledge(wrapper => { wrapper.Knowledge.DialogKnowledge.MidgetCaves.MidgetPrisonerStatus = global::Data.Knowledge.Dungeons.MidgetPrisonerState.Freed; }),
-                                                Shouts("prisoner", "AHAHA! AREN'T I THE LUCKY ONE?!", "2_a_a_lucky", 2f, true, SoundType.Default),
+                                                ScenarioExtensions.Shouts("prisoner", "AHAHA! AREN'T I THE LUCKY ONE?!", "2_a_a_lucky", 2f, true, SoundType.Default),
                                                 ShortSilence,
-                                                Says("prisoner", "Thanks, man! Here is some stuff I've stumbled upon on my way out.", "2_a_a_ty", 4f, true, SoundType.Default),
-                                                Drops("prisoner", ItemPrototypeId.HealingPotionSmall, ItemPrototypeId.ConductiveRing),
+                                                ScenarioExtensions.Says("prisoner", "Thanks, man! Here is some stuff I've stumbled upon on my way out.", "2_a_a_ty", 4f, true, SoundType.Default),
+                                                ScenarioExtensions.Drops("prisoner", ItemPrototypeId.HealingPotionSmall, ItemPrototypeId.ConductiveRing),
                                                 ShortSilence,
                                                 ImpHandshakes(false),
                                                 Execute((controller)=>{ Assets.Entitas.CreateEntity.AsAchievementUpdate(AchievementTypeId.Pacifist, 1).AddAchievementParameterToAdd("MidgetPrisoner");}),
                                                 Blackout,
-                                                Disappears("prisoner", false)
+                                                ScenarioExtensions.Disappears("prisoner", false)
                                             }),
-                                        ToPlayerLine("Maybe you're right, but there's one more thing.",
+                                        ScenarioExtensions.ToPlayerLine("Maybe you're right, but there's one more thing.",
                                             "2_a_b",
                                             () => new DialogLine[]
                                             {
                                                 MoveTo(2)
                                             }))
                                     }),
-                                ToPlayerLine("Who's after you?",
+                                ScenarioExtensions.ToPlayerLine("Who's after you?",
                                     "2_b",
                                     () => new DialogLine[]
                                     {
                                         ShortSilence,
-                                        Shouts("prisoner", "HALFINGS!", "2_b_midgets", 2f, true, SoundType.Default),
+                                        ScenarioExtensions.Shouts("prisoner", "HALFINGS!", "2_b_midgets", 2f, true, SoundType.Default),
                                         ImpSquints(true),
                                         ShortSilence,
-                                        Says("prisoner", "Meat for brains fugly halfings with all those tubes and needles, ugh!", "2_b_fugly", 4f, true, SoundType.Default),
+                                        ScenarioExtensions.Says("prisoner", "Meat for brains fugly halfings with all those tubes and needles, ugh!", "2_b_fugly", 4f, true, SoundType.Default),
                                         ShortSilence,
-                                        Says("prisoner", "I've escaped the guards somehow...", "2_b_escaped", 3f, true, SoundType.Default),
+                                        ScenarioExtensions.Says("prisoner", "I've escaped the guards somehow...", "2_b_escaped", 3f, true, SoundType.Default),
                                         ShortSilence,
-                                        Says("prisoner", "But I'm sure they are chasing me!", "2_b_chasing", 2f, true, SoundType.Default),
+                                        ScenarioExtensions.Says("prisoner", "But I'm sure they are chasing me!", "2_b_chasing", 2f, true, SoundType.Default),
                                         ShortSilence,
                                         MoveTo(2)
                                     })
@@ -137,7 +137,7 @@ namespace StaticData.Dialogs.MidgetCaves
                         "1_y_go_b",
                         () => new DialogLine[]
                         {
-                            Says("prisoner", "Right...", "1_y_go_b_right", 1f, true, SoundType.Default),
+                            ScenarioExtensions.Says("prisoner", "Right...", "1_y_go_b_right", 1f, true, SoundType.Default),
                             MoveTo(1)
                         }))
                     }),

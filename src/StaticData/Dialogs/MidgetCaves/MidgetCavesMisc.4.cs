@@ -70,8 +70,6 @@ namespace StaticData.Dialogs.MidgetCaves
         /// </summary>
         private static void AddKitchenPoisoning(DialogRepository repo)
         {
-            // Two flags here are never read, BerserksOvercharged and PlayerDoesNotHaveRagePowder;
-            // only CouldronsFoundFirstTime and PlayerHasRagePowder are used in the scenario below.
             var If = new
             {
                 PlayerHasRagePowder = Condition(() => Player.Inventory.Contains(ItemPrototypeId.StinkyPowder)),
@@ -139,7 +137,7 @@ namespace StaticData.Dialogs.MidgetCaves
                     "imp".Says("What if... we increase their daily dose a little, eh?", "i_increase_dose", 4f),
                     ShortSilence
                 }),
-                "player".SaysOneOfWithLoop(1, KitchenPoisoningPlayerLines)
+                "player".SaysOneOfWithLoop(1, () => new MidgetCavesMisc().SabotageOrDoneOrSearch(If.PlayerHasRagePowder, If.BerserksOvercharged, If.PlayerDoesNotHaveRagePowder))
             );
         }
         
@@ -215,7 +213,7 @@ namespace StaticData.Dialogs.MidgetCaves
 
         private static void AddTechnocauldron(DialogRepository repo)
         {
-            // Of these flags only CouldronFoundFirstTime is used by the scenario below.
+            // MachineWasPlaced, TaintedBloodWasPlaced and RagePowderWasPlaced are not used by the scenario below.
             var If = new
             {
                 PlayerHasMachinePart = Condition(() => PlayerHas(ItemPrototypeId.TheMachinePart)),
@@ -243,7 +241,7 @@ namespace StaticData.Dialogs.MidgetCaves
                     "imp".Says("But if we are doing it, make sure you've got all the ingredients.", "intro_checklist", 3.5f),
                     Knowledge(x => x.Choices.MidgetCaves.AddUnique(Choice.CauldronFound))
                 }),
-                "player".SaysOneOfWithLoop(1, TechnocauldronPlayerLines)
+                "player".SaysOneOfWithLoop(1, () => new MidgetCavesMisc().CauldronOrValveOrExit(If.PlayerHasMachinePart, If.PlayerHasTaintedExtract, If.PlayerHasRagePowder))
             );
         }
     }

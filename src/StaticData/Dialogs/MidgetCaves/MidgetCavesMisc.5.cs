@@ -40,7 +40,7 @@ namespace StaticData.Dialogs.MidgetCaves
                 "assistant".Says("Y-yes, boss...", "yessir_1", 1.5f, false),
                 "assistant".TurnsTo("subject"),
                 DialogRepository.ShortSilence,
-                "assistant".Animates(),
+                "assistant".Animates(1),
                 DialogRepository.ShortSilence,
                 "subject".Says("Ugh...", "groan", 1.5f),
                 "subject".EntersAnimationState(1),
@@ -50,7 +50,7 @@ namespace StaticData.Dialogs.MidgetCaves
                 DialogRepository.ShortSilence,
                 "drMidget".Shouts("QUICK! ADMINISTER THE STABILIZER!", "administer_drugs", 1.5f),
                 DialogRepository.ShortSilence,
-                "assistant".Animates(),
+                "assistant".Animates(1),
                 DialogRepository.Silence,
                 "subject".ExitsAnimationState(-1),
                 DialogRepository.ShortSilence,
@@ -201,12 +201,12 @@ namespace StaticData.Dialogs.MidgetCaves
                 DialogRepository.ShortSilence,
 
 
-                "partCurier1".Animates(),
+                "partCurier1".Animates(1),
                 "partCurier1".MorphsIn(MonsterTypeId.HairyMidgetEyePatch),
                 "partCurier1".Shouts("BULLSHIT!", "bullshit", 1.7f, false),
                 DialogRepository.SilenceFor(0.2f),
 
-                "partCurier2".Animates(),
+                "partCurier2".Animates(1),
                 "partCurier2".MorphsIn(MonsterTypeId.HairyMidgetEyePatch),
                 "partCurier2".Shouts("PISS OFF!", "f_off", 2f),
                 DialogRepository.ShortSilence,

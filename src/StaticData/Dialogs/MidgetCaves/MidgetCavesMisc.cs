@@ -95,13 +95,13 @@ namespace StaticData.Dialogs.MidgetCaves
             repo.AddStageDialogScenario(DialogScenarioId.MidgetShadow,
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 SilenceFor(0.25f),
-                ScenarioExtensions.AnimatesSprites("midgetShadow", 0, forward: true),
+                ScenarioExtensions.AnimatesSprites("midgetShadow", 0),
                 ShortSilence,
                 ShortSilence,
                 RestoreCamera,
                 ShortSilence,
-                ImpOu(front: false),
-                ScenarioExtensions.Says("imp", "Woah! Did you see that?!", "did_you_see", speechDuration: 1.5f),
+                ImpOu(),
+                ScenarioExtensions.Says("imp", "Woah! Did you see that?!", "did_you_see", seconds: 1.5f),
                 ShortSilence,
                 ScenarioExtensions.DeactivatesPermanently("dialogZone"));
 
@@ -114,33 +114,33 @@ namespace StaticData.Dialogs.MidgetCaves
                 HeroMovesForwardFor(0.05f),
                 UnskippableSilence,
                 Silence,
-                ScenarioExtensions.Says("compere", "Yes, this is definitely it...", "definitely_the_place", speechDuration: 1.8f),
+                ScenarioExtensions.Says("compere", "Yes, this is definitely it...", "definitely_the_place", seconds: 1.8f),
                 ShortSilence,
                 ScenarioExtensions.Turns("compere", FromPlayer),
-                ScenarioExtensions.Says("compere", "No skeletons before though.", "no_skeles", speechDuration: 2.2f),
+                ScenarioExtensions.Says("compere", "No skeletons before though.", "no_skeles", seconds: 2.2f),
                 ShortSilence,
                 ScenarioExtensions.Turns("compere", ToPlayer),
                 ImpSquints(),
-                ScenarioExtensions.Says("imp", "Love what they've done with the place, heh.", "love_aesthetics", speechDuration: 1.9f),
+                ScenarioExtensions.Says("imp", "Love what they've done with the place, heh.", "love_aesthetics", seconds: 1.9f),
                 ShortSilence,
                 ImpHandshakes(),
-                ScenarioExtensions.Says("imp", "We'll take it from here.", "ty", speechDuration: 1.4f),
+                ScenarioExtensions.Says("imp", "We'll take it from here.", "ty", seconds: 1.4f),
                 ShortSilence,
-                ScenarioExtensions.Says("compere", "One more thing...", "1_more_thing", speechDuration: 1.1f),
+                ScenarioExtensions.Says("compere", "One more thing...", "1_more_thing", seconds: 1.1f),
                 ShortSilence,
                 ScenarioExtensions.Says("compere", "...", "silence", 1.2f, false),
                 ScenarioExtensions.ReceivesAndEquips("player", ItemPrototypeId.DisapearanceCape),
                 ShortSilence,
-                ScenarioExtensions.Says("compere", "My boss asked to give you this.", "take_this", speechDuration: 1.2f),
+                ScenarioExtensions.Says("compere", "My boss asked to give you this.", "take_this", seconds: 1.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("compere", "Couldn't afford a license for this second one anyway...", "license_joke_1", speechDuration: 1.8f),
+                ScenarioExtensions.Says("compere", "Couldn't afford a license for this second one anyway...", "license_joke_1", seconds: 1.8f),
                 ShortSilence,
-                ScenarioExtensions.Says("compere", "Uh, I mean, we couldn't afford to leave a Hero without a reward!", "license_joke_2", speechDuration: 1.9f),
+                ScenarioExtensions.Says("compere", "Uh, I mean, we couldn't afford to leave a Hero without a reward!", "license_joke_2", seconds: 1.9f),
                 ShortSilence,
-                ScenarioExtensions.Says("compere", "...I think I'll go now.", "byeee", speechDuration: 1.1f),
+                ScenarioExtensions.Says("compere", "...I think I'll go now.", "byeee", seconds: 1.1f),
                 ShortSilence,
                 SetQuestStep(QuestId.UnclesTask, QuestStepId.FindAcrobats),
-                ScenarioExtensions.Says("imp", "Thanks?", "lol", speechDuration: 0.9f),
+                ScenarioExtensions.Says("imp", "Thanks?", "lol", seconds: 0.9f),
                 Blackout,
                 ScenarioExtensions.DeactivatesPermanently("compere"),
                 ShortSilence,
@@ -150,13 +150,13 @@ namespace StaticData.Dialogs.MidgetCaves
 
         private static void AddGraffitiThisShort(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.GraffitiThisShort,
-                ScenarioExtensions.Says("imp", "Huh, I'd say I fit the requirements.", "requirements", speechDuration: 2.1f),
+                ScenarioExtensions.Says("imp", "Huh, I'd say I fit the requirements.", "requirements", seconds: 2.1f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "You? Not so much.", "you_no_fit", speechDuration: 1.2f));
+                ScenarioExtensions.Says("imp", "You? Not so much.", "you_no_fit", seconds: 1.2f));
 
         private static void AddSkeletonVibeCheck(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.SkeletonVibeCheck,
-                ScenarioExtensions.Says("imp", "I guess this guy didn't pass the vibe check either.", "vibe_check", speechDuration: 2.1f),
+                ScenarioExtensions.Says("imp", "I guess this guy didn't pass the vibe check either.", "vibe_check", seconds: 2.1f),
                 ShortSilence);
 
         /// <summary>
@@ -173,23 +173,23 @@ namespace StaticData.Dialogs.MidgetCaves
             // Ends at once once the intro has been seen, so revisiting the sword skips the speech.
             repo.AddStageDialogScenario(DialogScenarioId.CavesSwordIntro,
                 ScenarioExtensions.Then(cond.SwordSeen, () => new DialogLine[] { ForceEnd }),
-                ScenarioExtensions.Says("imp", "Holy Dice! Now we’re talkin’!", "intro_1", speechDuration: 1.8f),
+                ScenarioExtensions.Says("imp", "Holy Dice! Now we’re talkin’!", "intro_1", seconds: 1.8f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Here I can channel your greed into the experience.", "wound_reality", speechDuration: 2.3f),
+                ScenarioExtensions.Says("imp", "Here I can channel your greed into the experience.", "wound_reality", seconds: 2.3f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "And send you places we’ve already been. Wanna check?", "nah", speechDuration: 2.3f),
+                ScenarioExtensions.Says("imp", "And send you places we’ve already been. Wanna check?", "nah", seconds: 2.3f),
                 ShortSilence,
                 Knowledge(x => x.Dialogs.MidgetCaves.SwordSeen = true));
         }
 
         private static void AddHowBigAreThisCaves(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.HowBigAreThisCaves,
-                ScenarioExtensions.Says("imp", "How big are these damn caves?", "how_big", speechDuration: 1.9f),
+                ScenarioExtensions.Says("imp", "How big are these damn caves?", "how_big", seconds: 1.9f),
                 Wiki(WikiId.ItemResolve));
 
         private static void AddCavesLookyLooky(DialogRepository repo) =>
             repo.AddStageDialogScenario(DialogScenarioId.CavesLookyLooky,
-                ScenarioExtensions.Says("imp", "Looky-looky, what do we have here?", "looky-looky", speechDuration: 1.9f));
+                ScenarioExtensions.Says("imp", "Looky-looky, what do we have here?", "looky-looky", seconds: 1.9f));
 
         /// <summary>
         /// The berserk kills the guard in a cutscene and then turns on the player. It becomes
@@ -202,15 +202,15 @@ namespace StaticData.Dialogs.MidgetCaves
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 ShortSilence,
                 ScenarioExtensions.Shouts("berserk", "HHRRAAARH!!!", "roar", 2f, false, Speech.SoundType.Anger),
-                ScenarioExtensions.Animates("berserk", 1, forward: true),
+                ScenarioExtensions.Animates("berserk", 1),
                 ScenarioExtensions.Shouts("guard", "WHAT THE FUCK?!!", "wtf", 1.5f, false),
-                ScenarioExtensions.Animates("berserk", 4, forward: true),
-                ScenarioExtensions.Dies("guard", instantly: false),
+                ScenarioExtensions.Animates("berserk", 4),
+                ScenarioExtensions.Dies("guard"),
                 ShortSilence,
                 RestoreCamera,
                 ShortSilence,
                 ImpAgrees(),
-                ScenarioExtensions.Says("imp", "Say, another tiny complication, right?!", "tiny_comlication", speechDuration: 3f),
+                ScenarioExtensions.Says("imp", "Say, another tiny complication, right?!", "tiny_comlication", seconds: 3f),
                 ShortSilence,
                 ScenarioExtensions.Turns("berserk", ToPlayer),
                 ShortSilence,

@@ -58,7 +58,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       // rely on that parameter's default value.
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTrader2Floor,
-        ScenarioExtensions.Says("trader", "Anything to yer liking?", "hey", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "Anything to yer liking?", "hey", 0.5f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("Show me what you have.", "lets_trade", () =>
           {
@@ -66,8 +66,8 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             // branch is requested rather than shared between plays.
             return new DialogLine[]
             {
-              ScenarioExtensions.Says("trader", "See for yerself...", "trader_response_y", 1f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "See for yerself...", "trader_response_y", 1f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
@@ -75,7 +75,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
           {
             return new DialogLine[]
             {
-              ScenarioExtensions.Says("trader", "As ye wish.", "trader_response_bye", 0.9f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "As ye wish.", "trader_response_bye", 0.9f, sound: Custom3)
             };
           })
         )
@@ -92,14 +92,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeTrader2Floor,
         ScenarioExtensions.Says("imp", "Wh..? How the literal fuck you've got <i>here</i>?", "1_how", 1.8f),
         ShortSilence,
-        ScenarioExtensions.Says("trader", "Just followed the scent of gold, and it let me right to ye!", "1_gold_scent", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "Just followed the scent of gold, and it let me right to ye!", "1_gold_scent", 0.5f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("Don't know, don't care, show me the goods.", "lets_trade", () =>
           {
             return new DialogLine[]
             {
-              ScenarioExtensions.Says("trader", "Sure.", "2_trader_response_y", 0.5f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "Sure.", "2_trader_response_y", 0.5f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
@@ -110,7 +110,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Says("trader", "Sure, busy man.", "3_trader_response_bye", 1.1f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "Sure, busy man.", "3_trader_response_bye", 1.1f, sound: Custom3)
             };
           })
         )
@@ -127,41 +127,41 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChest2Floor,
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "Hey, tin-head! Want to improve your things?", "1_hey", 2.1f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
-        HeroMovesTo(floorIndex: 1, true),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "Hey, tin-head! Want to improve your things?", "1_hey", 2.1f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ShortSilence,
         ScenarioExtensions.Says("imp", "You're here too! Did you travel together with that trader or what?",  "1_trap", 2.2f),
         ShortSilence,
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "No, but I can hear the gold crying to be spent!", "1_dunno", 2.1f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "No, but I can hear the gold crying to be spent!", "1_dunno", 2.1f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Um... Okay, what's the cost?", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Um... Okay, what's the cost?", "lets_upgrade", ignoreUsed: true, () =>
           {
             // This is the accepting branch. The camera is restored before StartGoldUpgrade, and
             // the unskippable pause between them cannot be skipped past, so the upgrade always
             // starts after that gap.
             return new DialogLine[]
             {
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Depends, shiny-head. Look.", "2_response_y1_look", 1.5f, playAnimation: Custom2),
-              Animates("laughingChest", 1, loop: false),
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Depends, shiny-head. Look.", "2_response_y1_look", 1.5f, sound: Custom2),
+              ScenarioExtensions.Animates("laughingChest", 1),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("No way in hell I'd trust a chest like you.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("No way in hell I'd trust a chest like you.", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             // The decline branches in the chest scenarios contain no RestoreCamera step.
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Oh, c'mon, don't be such a wuss!", "5_response_bye", 1.5f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Oh, c'mon, don't be such a wuss!", "5_response_bye", 1.5f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )
@@ -176,32 +176,32 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest2Floor,
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "How 'bout some Casting, eh?", "1_hey", 1.5f, playAnimation: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "How 'bout some Casting, eh?", "1_hey", 1.5f, sound: Custom1),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
-        HeroMovesTo(floorIndex: 1, true),
+        ScenarioExtensions.Animates("laughingChest", 1),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Sure!", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Sure!", "lets_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Coin well spent!", "2_response_y", 1f, playAnimation: Custom2),
-              Animates("laughingChest", 1, loop: false),
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Coin well spent!", "2_response_y", 1f, sound: Custom2),
+              ScenarioExtensions.Animates("laughingChest", 1),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nope!", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nope!", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Scrooge.", "3_response_bye", 0.5f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Scrooge.", "3_response_bye", 0.5f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )
@@ -215,22 +215,22 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTrader3Floor,
-        ScenarioExtensions.Says("trader", "Fancy anything?", "hey", 1.1f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "Fancy anything?", "hey", 1.1f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "See for yerself...", "response_y", 1f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "See for yerself...", "response_y", 1f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "See ye.", "response_bye", 0.5f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "See ye.", "response_bye", 0.5f, sound: Custom3)
             };
           })
         )
@@ -247,23 +247,23 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeTrader3Floor,
         ScenarioExtensions.Says("imp", "I swear to Dice if you got a teleport hidden somehwere, I want it!",  "1_teleport", 2f),
         ShortSilence,
-        ScenarioExtensions.Says("trader", "No idea what ye'r babbling aboot.",  "1_wares", 1.9f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "No idea what ye'r babbling aboot.",  "1_wares", 1.9f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true,  () =>
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", ignoreUsed: true,  () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "See for yerself...", "2_response_y", 1f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "See for yerself...", "2_response_y", 1f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("I'm not up for trading now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("I'm not up for trading now.", "lets_not_trade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Says("trader", "See ye soon.", "3_response_bye", 1.1f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "See ye soon.", "3_response_bye", 1.1f, sound: Custom3)
             };
           })
         )
@@ -278,37 +278,37 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChest3Floor,
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "How about more Casting in Gold, hmmm?", "1_hey", 1.9f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "How about more Casting in Gold, hmmm?", "1_hey", 1.9f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        HeroMovesTo(floorIndex: 1, true),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ShortSilence,
         ScenarioExtensions.Says("imp", "Hey, why are you helping us?",  "1_why", 1.9f),
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11),
         ScenarioExtensions.Says("laughingChest", "A poor chest just trying to make some coin, can you blame it?", "2_making_coin", 2.5f),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 1),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Alright.", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Alright.", "lets_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Cha-ching!", "3_response_y", 1f, playAnimation: Custom2),
-              Animates("laughingChest", 1, loop: false),
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Cha-ching!", "3_response_y", 1f, sound: Custom2),
+              ScenarioExtensions.Animates("laughingChest", 1),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Not interested.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Not interested.", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Cheapskate.", "4_response_bye", 0.9f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Cheapskate.", "4_response_bye", 0.9f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )
@@ -322,13 +322,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest3Floor,
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "Cast in Gold?", "1_hey", 0.5f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "Cast in Gold?", "1_hey", 0.5f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        HeroMovesTo(floorIndex: 1, true),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Yup.", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Yup.", "lets_upgrade", ignoreUsed: true, () =>
           {
             // The accepting branch has no chest reply and no pause. The camera is restored and the
             // upgrade starts straight away.
@@ -338,14 +338,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Cheapskate.", "2_response_bye", 1.5f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Cheapskate.", "2_response_bye", 1.5f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )
@@ -360,23 +360,23 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTrader4Floor,
-        ScenarioExtensions.Says("trader", "Fancy anything?", "1_hey", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "Fancy anything?", "1_hey", 0.5f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "See for yerself...", "2_response_y", 1f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "See for yerself...", "2_response_y", 1f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Says("trader", "See ye.", "3_response_bye", 0.5f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "See ye.", "3_response_bye", 0.5f, sound: Custom3)
             };
           })
         )
@@ -393,14 +393,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeTrader4Floor,
         ScenarioExtensions.Says("imp", "No. Nope, I don't even want to know.", "1_dont_want", 1.8f),
         ShortSilence,
-        ScenarioExtensions.Says("trader", "And I was just aboot to tell ye. Wanna see me goods?", "1_tell", 1.9f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "And I was just aboot to tell ye. Wanna see me goods?", "1_tell", 1.9f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("Yeah.", "lets_trade",  () =>
           {
             return new DialogLine[]
             {
-              ScenarioExtensions.Says("trader", "'Ere.", "2_response_y", 0.5f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "'Ere.", "2_response_y", 0.5f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
@@ -409,7 +409,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Says("trader", "Good luck!", "3_response_bye", 0.9f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "Good luck!", "3_response_bye", 0.9f, sound: Custom3)
             };
           })
         )
@@ -425,12 +425,12 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest4Floor,
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "Back for more?", "1_hey", 0.9f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
-        HeroMovesTo(floorIndex: 1, true),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "Back for more?", "1_hey", 0.9f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Yes. Just do your thing.", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Yes. Just do your thing.", "lets_upgrade", ignoreUsed: true, () =>
           {
             // This is the only accepting branch that uses UnskippableSilence instead of
             // UnskippableShortSilence.
@@ -441,14 +441,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Scrooge.", "2_response_bye", 0.5f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Scrooge.", "2_response_bye", 0.5f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )
@@ -465,13 +465,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeGoldChest4Floor,
         ScenarioExtensions.Says("imp", "They both keep somehow getting to such place. Soon I'll develop a complex.",   "1_complex", 2.1f),
         ShortSilence,
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "Whining does not suite you. Shiny-head, more Cast in Gold?", "1_hey", 1.9f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "Whining does not suite you. Shiny-head, more Cast in Gold?", "1_hey", 1.9f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        HeroMovesTo(floorIndex: 1, true),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Sure.", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Sure.", "lets_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
@@ -480,14 +480,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "You know where to find me, ehehe.", "2_response_bye", 1.5f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "You know where to find me, ehehe.", "2_response_bye", 1.5f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )
@@ -501,14 +501,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeTraderBackStage,
-        ScenarioExtensions.Says("trader", "Fancy anything?", "1_hey", 0.5f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "Fancy anything?", "1_hey", 0.5f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("What do you have?", "lets_trade", () =>
           {
             return new DialogLine[]
             {
-              ScenarioExtensions.Says("trader", "Take yer look...", "2_response_y", 1f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "Take yer look...", "2_response_y", 1f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
@@ -517,7 +517,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Says("trader", "See ye.", "3_response_bye", 0.5f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "See ye.", "3_response_bye", 0.5f, sound: Custom3)
             };
           })
         )
@@ -534,23 +534,23 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeTraderBackStage,
         ScenarioExtensions.Says("imp", "No, seriously, HOW? We've just went through so many monsters and Dice damned trials!",  "1_wtf", 2.9f),
         ShortSilence,
-        ScenarioExtensions.Says("trader", "I've just been waiting for ye. Knew ye'd had some new gear to sell and buy.",  "1_hey", 2.5f, playAnimation: Custom1),
+        ScenarioExtensions.Says("trader", "I've just been waiting for ye. Knew ye'd had some new gear to sell and buy.",  "1_hey", 2.5f, sound: Custom1),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("What's in stock?", "lets_trade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              Says("trader", "See for yerself...", "2_response_y", 1f, playAnimation: Custom2),
-              HeroMovesTo(floorIndex: 1, true),
+              ScenarioExtensions.Says("trader", "See for yerself...", "2_response_y", 1f, sound: Custom2),
+              HeroMovesTo(unitBasedPosition: 1, true),
               StartTrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_trade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Says("trader", "See ye.", "3_response_bye", 0.5f, playAnimation: Custom3)
+              ScenarioExtensions.Says("trader", "See ye.", "3_response_bye", 0.5f, sound: Custom3)
             };
           })
         )
@@ -564,34 +564,34 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChestBackStage,
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "A lil' Golden Cast?", "1_hey", 0.9f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "A lil' Golden Cast?", "1_hey", 0.9f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        HeroMovesTo(floorIndex: 1, true),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Sure.", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Sure.", "lets_upgrade", ignoreUsed: true, () =>
           {
             // The chest's reply is wrapped in the usual animation pair and finishes before the
             // camera is restored and the upgrade starts.
             return new DialogLine[]
             {
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "At your service, hehe...", "2_response_y", 1.4f, playAnimation: Custom2),
-              Animates("laughingChest", 1, loop: false),
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "At your service, hehe...", "2_response_y", 1.4f, sound: Custom2),
+              ScenarioExtensions.Animates("laughingChest", 1),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Stingy head.", "3_response_bye", 0.9f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Stingy head.", "3_response_bye", 0.9f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )
@@ -608,13 +608,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeGoldChestBackStage,
         ScenarioExtensions.Says("imp", "What do you need gold for anyways?",   "1_why_need", 1.7f),
         ShortSilence,
-        ScenarioExtensions.Animates("laughingChest", 11, loop: false),
-        ScenarioExtensions.Says("laughingChest", "None of your business! Get a Cast and skedaddle!", "1_none_business", 1.8f, playAnimation: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1, loop: false),
+        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Says("laughingChest", "None of your business! Get a Cast and skedaddle!", "1_none_business", 1.8f, sound: Custom1),
+        ScenarioExtensions.Animates("laughingChest", 1),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        HeroMovesTo(floorIndex: 1, true),
+        HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
-          ScenarioExtensions.ToPlayerLine("Sheesh, sure.", "lets_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Sheesh, sure.", "lets_upgrade", ignoreUsed: true, () =>
           {
             // As on the fourth floor, accepting in the first-time scenario skips any reply from
             // the chest and goes straight to the upgrade after the pause.
@@ -625,14 +625,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
               StartGoldUpgrade
             };
           }),
-          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", allowToChoose: true, () =>
+          ScenarioExtensions.ToPlayerLine("Nah, not now.", "lets_not_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
               ShortSilence,
-              Animates("laughingChest", 11, loop: false),
-              Says("laughingChest", "Greedy tin-head.", "2_response_bye", 1.1f, playAnimation: Custom3),
-              Animates("laughingChest", 1, loop: false)
+              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Says("laughingChest", "Greedy tin-head.", "2_response_bye", 1.1f, sound: Custom3),
+              ScenarioExtensions.Animates("laughingChest", 1)
             };
           })
         )

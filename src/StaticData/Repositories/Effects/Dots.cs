@@ -6,6 +6,7 @@ using Assets.CodeBase.StaticData;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Gameplay.EffectProcessing;
+using Affection = Gameplay.EffectProcessing.Affection;
 using Gameplay.EffectProcessing.Common;
 using Gameplay.EffectProcessing.Infrastructure.Systems;
 using Mechanics;

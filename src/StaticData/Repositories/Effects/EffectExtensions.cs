@@ -23,7 +23,7 @@ namespace StaticData.Repositories.Effects
             EffectKind.PoisonDot
         };
         
-        public static void PlayRippleFx(EffectEntity initiator)
+        public static void PlayRippleFx(this EffectEntity initiator)
         {
             // Uses the initiator's own world position when it has one, otherwise the target's
             // nailed fx anchor, so the target must have an appearance in that case.

@@ -225,13 +225,13 @@ namespace StaticData.Repositories.Effects
                 CountSpiderStatusStacks(self, EffectId.ChangeAbsorption) > 0;
 
             // The producer damages itself with the explosion value, using the imprint element or
-            // None when it has none.
+            // Unknown when it has none.
             CreateAffectionEntity
               .AsAffectionOf(self)
               .AddProducer(self.Producer)
               .AddTarget(self.Producer)
               .AddDamageDealt(self.EffectValue)
-              .ReplaceElement(self.hasElement ? self.Element : Element.None)
+              .ReplaceElement(self.hasElement ? self.Element : Element.Unknown)
               .isEffectDamage = true;
 
             return self.EffectId.AsProcessed().AsList();
@@ -431,7 +431,7 @@ namespace StaticData.Repositories.Effects
             .ApplyStatus(EffectDescription.FromId(EffectId.IncreaseSwiftnessPercentage),
               self.Producer,
               self.Producer,
-              effectInitiator: self.EffectId)
+              applierEffectId: self.EffectId)
             .With(x=> x.isPermanent = true)
             .ReplaceEffectValue(SwiftnessChangeByDifficulty());
         }
@@ -465,7 +465,7 @@ namespace StaticData.Repositories.Effects
           .ApplyStatus(EffectDescription.FromId(EffectId.IncreaseMinDamage),
             self.Producer,
             self.Producer,
-            effectInitiator: self.EffectId)
+            applierEffectId: self.EffectId)
           .With(x => x.isPermanent = true)
           .With(x => x.isIconHidden = true)
           .ReplaceEffectValue(0.2f);
@@ -474,7 +474,7 @@ namespace StaticData.Repositories.Effects
           .ApplyStatus(EffectDescription.FromId(EffectId.IncreaseMaxDamage),
             self.Producer,
             self.Producer,
-            effectInitiator: self.EffectId)
+            applierEffectId: self.EffectId)
           .With(x => x.isPermanent = true)
           .ReplaceEffectValue(0.2f);
 
@@ -482,7 +482,7 @@ namespace StaticData.Repositories.Effects
           .ApplyStatus(EffectDescription.FromId(EffectId.ChangeAbsorption),
             self.Producer,
             self.Producer,
-            effectInitiator: self.EffectId)
+            applierEffectId: self.EffectId)
           .With(x => x.isPermanent = true)
           .ReplaceEffectValue(-0.25f);
       }
@@ -507,7 +507,7 @@ namespace StaticData.Repositories.Effects
           EffectDescription.FromId(EffectId.ChangeElementalResist),
           self.Producer,
           self.Target,
-          effectInitiator: self.EffectId)
+          applierEffectId: self.EffectId)
         .ReplaceEffectValue(resistbreak)
         .With(x => x.isPermanent = true);
 
@@ -516,7 +516,7 @@ namespace StaticData.Repositories.Effects
           EffectDescription.FromId(EffectId.AddLifeStealPerc),
           self.Producer,
           self.Producer,
-          effectInitiator: self.EffectId)
+          applierEffectId: self.EffectId)
         .With(x => x.isPermanent = true)
         .ReplaceEffectValue(lifeSteal);
       
@@ -590,7 +590,7 @@ namespace StaticData.Repositories.Effects
 
       // When no matching status exists, the null-conditional call makes this a no-op.
       EffectEntity status =
-          self.Target.Status(statusId: statusId, producer: SpiderEntity().Affectable);
+          self.Target.Status(typeId: statusId, appliedBy: SpiderEntity().Affectable);
 
       status?
           .Do(x => x.isUnapplied = true);

@@ -1,7 +1,6 @@
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
-using Assets.CodeBase.Meta.Level;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.StaticData.Repositories.Effects;

@@ -58,7 +58,7 @@ namespace StaticData.Repositories.Effects
                         .AddDamageDealt(damage).ReplaceElement(Element.Radiance).isEffectDamage = true;
 
                     CreateEntity.AsEffectFx("Visuals/Fx/Radiance/radiance_strike", initiator.WorldPosition);
-                    Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+                    Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
 
                     EffectEntity effectStatus =
                         self.Producer.Status(EffectTypeId.AddRadianceDmgIncrease);
@@ -126,7 +126,7 @@ namespace StaticData.Repositories.Effects
                         return self.EffectId.AsProcessed().AsList();
                     }
 
-                    Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+                    Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
 
                     EffectEntity effectStatus =
                         initiator.Target.Status(EffectTypeId.ChangeResistBlood);
@@ -201,7 +201,7 @@ namespace StaticData.Repositories.Effects
                         return self.EffectId.AsProcessed().AsList();
                     }
 
-                    Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+                    Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
 
                     EffectEntity effectStatus =
                         initiator.Target.Status(EffectTypeId.ChangeResistFire);
@@ -270,7 +270,7 @@ namespace StaticData.Repositories.Effects
                         return self.EffectId.AsProcessed().AsList();
                     }
 
-                    Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+                    Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
 
                     EffectEntity effectStatus =
                         initiator.Target.Status(EffectTypeId.ChangeResistIce);
@@ -339,7 +339,7 @@ namespace StaticData.Repositories.Effects
                         return self.EffectId.AsProcessed().AsList();
                     }
 
-                    Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+                    Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
 
                     EffectEntity effectStatus =
                         initiator.Target.Status(EffectTypeId.ChangeResistPoison);
@@ -444,7 +444,7 @@ namespace StaticData.Repositories.Effects
                             // it. The amount left after refill depends on how far below zero
                             // stamina fell.
                             self.Target.ModifyStamina(self.Target.MainStats[StatsMain.MaxStamina].Base);
-                            Sound.PlayParry();
+                            Assets.CodeBase.Common.Game.Sound.PlayParry();
                         }
                     }
 

@@ -73,7 +73,7 @@ namespace View.Controllers.StageDialogs
             if (state == DialogActorState.Dead)
                 actorInfo.Actor.SetDead();
             else
-                actorInfo.Actor.SetVisibility(state == DialogActorState.Visible);
+                actorInfo.Actor.SetVisibility(state == DialogActorState.Visible, false);
         }
 
         public void UpdateProgress(ProgressData progress)

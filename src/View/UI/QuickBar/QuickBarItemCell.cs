@@ -15,6 +15,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using View.Controllers.Items;
 using Zenject;
+using Selected = Assets.CodeBase.View.Core.Selection.Selected;
 
 namespace View.UI.QuickBar
 {
@@ -169,7 +170,7 @@ namespace View.UI.QuickBar
 
                     // Only when the inventory is not in its standard state is it switched to match
                     // the new picked-up item.
-                    if (_inventory.State != Inventory.Standard)
+                    if (_inventory.State != Inventory.StateType.Hidden)
                         _inventory.MatchInventoryStateToSelected();
                     
                     Item = old;
@@ -186,7 +187,7 @@ namespace View.UI.QuickBar
                     // nothing is held.
                     case PointerEventData.InputButton.Left:
                         Selected.Item = Item;
-                        if (_inventory.State != Inventory.Standard)
+                        if (_inventory.State != Inventory.StateType.Hidden)
                             _inventory.MatchInventoryStateToSelected();
                         Item = null;
                         _inventory.PlayItemTakePutSound(Selected.Item);

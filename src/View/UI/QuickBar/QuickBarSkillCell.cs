@@ -20,6 +20,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Zenject;
+using Selected = Assets.CodeBase.View.Core.Selection.Selected;
 
 namespace View.UI.QuickBar
 {
@@ -364,12 +365,12 @@ namespace View.UI.QuickBar
             // plays.
             if (Cooldowns.GetCooldownState(Spell) <= 0)
             {
-                SoundUI.Play(GeneralSoundClip.UsedRing);
+                Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.UsedRing);
                 _spell.PerformAction();
             }
             else
             {
-                SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
+                Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
             }
         }
         
@@ -385,13 +386,13 @@ namespace View.UI.QuickBar
                 // Every vibrance spell on the bar, this one included, is deactivated first, so at
                 // most one stays active.
                 _quickBar.SkillCells.Where(x => x.HasVibranceSpell).ForEach(x => x.DeactivateVibranceSpell());
-                SoundUI.Play(GeneralSoundClip.UsedRing);
+                Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.UsedRing);
                 VibranceSpell.Activate(onlyVibranceEffect);
                 _quickBar.ActiveVibranceSpell = VibranceSpell;
             }
             else
             {
-                SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
+                Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
             }
         }
 

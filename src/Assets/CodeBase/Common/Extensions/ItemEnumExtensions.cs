@@ -49,8 +49,8 @@ namespace Assets.CodeBase.Common.Extensions
         /// </summary>
         public static bool IsElementalDamageInc(this StatsMain stat)
         {
-            return stat == StatsMain.ColdAndPhysInc
-                   || stat == StatsMain.FireAndPhysInc
+            return stat == StatsMain.IceDmgInc
+                   || stat == StatsMain.FireDmgInc
                    || stat == StatsMain.RadianceDmgInc;
         }
 

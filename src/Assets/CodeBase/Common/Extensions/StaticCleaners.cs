@@ -53,7 +53,7 @@ namespace Assets.CodeBase.Common.Extensions
         /// Random.Range with floats includes 1, so a chance of 1 always succeeds; a chance of 0
         /// succeeds only on an exact 0 roll.
         /// </summary>
-        public static bool Roll(float chance) =>
+        public static bool Roll(this float chance) =>
             Random.Range(0f, 1f) <= chance;
 
         public static GameContext GameContext() => Contexts.sharedInstance.game;

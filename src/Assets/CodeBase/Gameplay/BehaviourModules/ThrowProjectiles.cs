@@ -188,7 +188,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules
       // units further the same way, so it keeps going until it hits something.
       Vector3 startPos = projectile.transform.position.AddX(DirectionByPlayerPos());
       projectile.LaunchLinearly(startPos, 
-        targetPos: startPos
+        to: startPos
           .AddX(DirectionByPlayerPos() * 1000), LinearSpeed, 
         LinearAngularVelocity, AffectOnReach);
     }
@@ -212,7 +212,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules
       // Each override applies only when its field is set past the default (positive, or an element
       // other than Physical); otherwise the values come from the effect imprint. ReachEffectPeriod
       // and ReachEffectDuration are not applied here.
-      CreateEffectEntity.AsEffect(Repo.Effects.ImprintFor(OnReachEffect), Parent.Monster, null, dependedFromWorldPoint: true, reachedWorldPos)
+      CreateEffectEntity.AsEffect(Repo.Effects.ImprintFor(OnReachEffect), Parent.Monster, null, asInitiator: true, reachedWorldPos)
         .Do(x => x.ReplaceAoe(ReachEffectAoe),
           ReachEffectAoe > 0)
         

@@ -30,6 +30,7 @@ using View.Controllers.Locations;
 using View.SceneText;
 using Zenject;
 using Object = UnityEngine.Object;
+using Effects = Assets.CodeBase.StaticData.Repositories.Effects;
 
 namespace Assets.CodeBase.Gameplay.Managers {
   /// <summary>
@@ -268,8 +269,8 @@ namespace Assets.CodeBase.Gameplay.Managers {
     [ConsoleFunction]
     public void addWikiAll() {
       foreach (WikiId wikiId in (WikiId[]) Enum.GetValues(typeof(WikiId))) {
-        // None is skipped because it is not an entry.
-        if (wikiId == WikiId.None) {
+        // Unknown is skipped because it is not an entry.
+        if (wikiId == WikiId.Unknown) {
           continue;
         }
         _wikiService.AddEntry(wikiId);

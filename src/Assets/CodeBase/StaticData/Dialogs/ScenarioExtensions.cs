@@ -161,6 +161,17 @@ namespace Assets.CodeBase.StaticData.Dialogs
         #region Dialog line extensions
 
         /// <summary>
+        /// The hero tumbles. What it does is missing from the source; it is a blank placeholder line.
+        /// </summary>
+        public static DialogLine Tumbles(this Assets.CodeBase.Gameplay.Player player)
+        {
+            return new DialogLine
+            {
+                InsertLines = () => null
+            };
+        }
+
+        /// <summary>
         /// Indicates that a speaking dude should turn to a different actor.
         /// </summary>
         public static DialogLine Turns(this string actor, bool toPlayer)
@@ -788,6 +799,11 @@ namespace Assets.CodeBase.StaticData.Dialogs
 
         #region Localization helpers
         
+        /// <summary>
+        /// Marks a text as localized. The helper is missing from the source; the text is returned as it is.
+        /// </summary>
+        public static string Local(this string text) => text;
+
         /// <summary>
         /// "Localizes" the text using a localization term.
         /// If there is no term for the text, instead we warn and return the text itself.

@@ -237,10 +237,10 @@ namespace Assets.CodeBase.StaticData.Repositories
       new DialogLine { HeroMoves = new HeroMoves(MoveDirection.Back, seconds) };
 
     public static DialogLine AddDazeToAdditionalCamera(float seconds) =>
-      new DialogLine { Daze = Daze.DazeOn(seconds, additionalCamera: true) };
+      new DialogLine { Daze = Daze.DazeOn(seconds, toAdditionalCamera: true) };
     
     public static DialogLine RemoveDazeFromAdditionalCamera() =>
-      new DialogLine { Daze = Daze.DazeOff(additionalCamera: true) };
+      new DialogLine { Daze = Daze.DazeOff(fromAdditionalCamera: true) };
 
     /// <summary>
     /// Only the position is stored, so waitToEnd has no effect on the line built here.
@@ -263,7 +263,7 @@ namespace Assets.CodeBase.StaticData.Repositories
       new DialogLine
       {
         ActorName = actorName,
-        Speech = new Speech(text, term)
+        Speech = new Speech(text, term, 1.5f, Color.white, true, Speech.SoundType.Default)
       };
 
     public static DialogLine SetQuestStep(QuestId questId, QuestStepId questStepId)
@@ -389,12 +389,21 @@ namespace Assets.CodeBase.StaticData.Repositories
     public static Func<bool> Condition(Func<bool> condition) => 
       PreCondition.Check(condition);
 
+    public static bool If(params Func<bool>[] conditions) =>
+      conditions.All(condition => condition());
+
     /// <summary>
     /// The getter delegate is stored here and run later to supply the lines, so it can reflect
     /// state at play time.
     /// </summary>
     public static DialogLine Insert(Func<IEnumerable<DialogLine>> getLines) => new DialogLine
       { InsertLines = getLines };
+
+    // The content of the pieces below is missing from the source; they are blank placeholders.
+    public static DialogLine LocEmpty => Insert(() => null);
+    public static DialogLine SetsChesterState(LuckyDropChestGroupId group) => Insert(() => null);
+    public static IEnumerable<DialogLine> PODialog_FirstPuzzlePreMismatch() => new DialogLine[0];
+    public static IEnumerable<DialogLine> PODialog_SecondPuzzlePreMismatch() => new DialogLine[0];
 
     public void AddStageDialogScenario(DialogScenarioId id, params DialogLine[] lines)
     {

@@ -3,7 +3,7 @@ using Assets.CodeBase.View.Controllers;
 using UnityEngine;
 using UnityEngine.UI;
 using Zenject;
-using Resolution = CodeBase.Settings.Resolution;
+using Resolution = Settings.Resolution;
 
 namespace Assets.CodeBase.View.UI
 {

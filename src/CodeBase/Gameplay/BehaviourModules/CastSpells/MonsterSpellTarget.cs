@@ -1,11 +1,13 @@
 namespace CodeBase.Gameplay.BehaviourModules.CastSpells
 {
     /// <summary>
-    /// Values 1 and 2 are not used; keep 3 and 4 as they are.
+    /// EnemyPack and AttackArea (1 and 2) produce no effects; keep 3 and 4 as they are.
     /// </summary>
     public enum MonsterSpellTarget
     {
         DefinedByPicker = 0,
+        EnemyPack = 1,
+        AttackArea = 2,
         SpawnPoints = 3,
         HeroPosition = 4
     }

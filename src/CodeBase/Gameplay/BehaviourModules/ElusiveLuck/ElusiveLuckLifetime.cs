@@ -33,7 +33,7 @@ namespace CodeBase.Gameplay.BehaviourModules.ElusiveLuck
             Monster.Immortalize();
             // Immune to explosions and given full resistance to blood, radiance, fire, ice and
             // poison.
-            Monster.State.SetEffectImmune(EffectKind.Explosion);
+            Monster.State.ImmunityToEffects.Add(EffectTypeId.Explosion);
             
             Monster
                 .With(x => x.MainStats[StatsMain.ResistBlood].Base = 1f)
@@ -62,7 +62,7 @@ namespace CodeBase.Gameplay.BehaviourModules.ElusiveLuck
             {
                 // Running out the timer counts toward the achievement before the monster is
                 // removed.
-                AchievementTypeId.ElusiveLuck.AsAchievementUpdate(1);
+                CreateEntity.AsAchievementUpdate(AchievementTypeId.ElusiveLuck, 1);
                 Parent.KillMonster();
             }
         }

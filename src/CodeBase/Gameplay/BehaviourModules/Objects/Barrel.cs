@@ -164,8 +164,8 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects
 			// right.
 			EnemyPackController.GoldLootContainerPool.Get().Drop(base.transform.position.NearestFloorPosition().AddX(Random.Range(-2f, 2f)), 
 				(int)Config.PayOffGold.Value(), 
-				spawnWithEntity: true, 
-				isEnemyDrop: false);
+				autoLayer: true, 
+				beforeHero: false);
 			if (!AnyScreamIsPlaying())
 			{
 				ScreamSource.PlayOneShot(EntreatyClips.PickRandom());
@@ -191,7 +191,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects
 		{
 			foreach (EffectDescription effect in Config.PositiveSpells.PickRandomWithWeights(s => s.Weight).Effects)
 			{
-				effect.AsEffect(Monster, _hero.Affectable, dependedFromWorldPoint: true);
+				effect.AsEffect(Monster, _hero.Affectable, asInitiator: true);
 			}
 		}
 
@@ -199,7 +199,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects
 		{
 			foreach (EffectDescription effect in Config.NegativeSpells.PickRandomWithWeights(s => s.Weight).Effects)
 			{
-				effect.AsEffect(Monster, _hero.WorldPosition, dependedFromWorldPoint: true);
+				effect.AsEffect(Monster, _hero.WorldPosition, asInitiator: true);
 			}
 			if (!AnyScreamIsPlaying())
 			{

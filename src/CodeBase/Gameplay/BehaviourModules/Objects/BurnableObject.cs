@@ -63,7 +63,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects
             // Once the custom burn fx is showing, fire damage adds no more amplify status.
             if (_burning) return;
             if (!Monster.IsDead && dmg.Element == Element.Fire && !Monster.HasStatusOfKind(FireDot))
-                StatusBuilder.ApplyStatus(EffectDescription.FromId(BurnAmplify), dmg.LastSource?.Affectable ?? EnvironmentProducer.Instance, Monster, int.MinValue);
+                StatusBuilder.ApplyStatus(EffectDescription.FromId(Assets.CodeBase.StaticData.EntityIds.EffectTypeId.BurnAmplify), dmg.LastSource?.Affectable ?? EnvironmentProducer.Instance, Monster, int.MinValue);
         }
 
         protected override void OnDestroying()

@@ -2,6 +2,7 @@ using Assets.CodeBase.Common.Extensions;
 using CodeBase.Common.Extensions;
 using CodeBase.Data;
 using Data.Services;
+using Gameplay.EffectProcessing.Items;
 using Gameplay.EffectProcessing.Items.ItemAscension;
 using Infrastructure.Injection;
 using Mechanics;

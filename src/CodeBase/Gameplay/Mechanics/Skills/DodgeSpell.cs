@@ -55,7 +55,7 @@ namespace CodeBase.Gameplay.Mechanics.Skills
         private void PlayFx()
         {
             InstantiatedFx();
-            Sound.PlayOnce("Common/SoundFx/spells/disappear");
+            Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/disappear");
         }
 
         private void MakeCasterInvincible()

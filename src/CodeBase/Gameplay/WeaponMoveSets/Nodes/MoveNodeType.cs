@@ -1,7 +1,7 @@
 namespace CodeBase.Gameplay.WeaponMoveSets.Nodes
 {
     /// <summary>
-    /// Explicit values from 0 to 7, stored by number.
+    /// Explicit values from 0 to 8, stored by number.
     /// </summary>
     public enum MoveNodeType
     {
@@ -12,6 +12,7 @@ namespace CodeBase.Gameplay.WeaponMoveSets.Nodes
         ChargeTimeCondition = 4,
         RequiredPauseCondition = 5,
         Riposte = 6,
-        SpecialMove = 7
+        SpecialMove = 7,
+        Empty = 8
     }
 }

@@ -35,15 +35,15 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                         Knowledge(x => x.Dialogs.FishermenTown.MadProphetSeen = true),
                         "madProphet".Says("...Welcomed be Her soothing embrace! Deep dark down She rests in slumber!", "intro_1", 2.8f),
                         ShortSilence,
-                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f, isContinuation: false),
+                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f),
                         "imp".Says("I mean, this place does look apocalyptic.", "intro_1", 2.2f),
                         ShortSilence,
-                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f, isContinuation: false),
+                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f),
                         "imp".Says("No wonder there's THE END IS NIGH dude.", "intro_2", 2.2f),
                         ShortSilence,
                         "player".SaysOneOf(
                             "Lore.".ToPlayerLine("lore", () => new DialogLine[]{
-                                "madProphet".Says("Where to find Verzilla's Heart", key: "lore_1", time: 2.6f), 
+                                "madProphet".Says("Where to find Verzilla's Heart", term: "lore_1", seconds: 2.6f), 
                                 ShortSilence, 
                                 DialogRepository.ForceEnd    
                             }),
@@ -58,15 +58,15 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     () => new[] { 
                         "madProphet".Says("...Welcomed be Her soothing embrace! Deep dark down She rests in slumber!", "intro_1", 2.8f),
                         ShortSilence,
-                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f, isContinuation: false),
+                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f),
                         "imp".Says("I mean, this place does look apocalyptic.", "intro_1", 2.2f),
                         ShortSilence,
-                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f, isContinuation: false),
+                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f),
                         "imp".Says("No wonder there's THE END IS NIGH dude.", "intro_2", 2.2f),
                         ShortSilence,
                         "player".SaysOneOf(
                             "Lore.".ToPlayerLine("lore", () => new DialogLine[]{
-                                "madProphet".Says("Where to find Verzilla's Heart", key: "lore_1", time: 2.6f), 
+                                "madProphet".Says("Where to find Verzilla's Heart", term: "lore_1", seconds: 2.6f), 
                                 ShortSilence, 
                                 DialogRepository.ForceEnd    
                             }),
@@ -97,7 +97,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ScenarioExtensions.GetsCameraFocus("tormentress"),
                 UnskippableShortSilence,
                 UnskippableShortSilence,
-                "imp".Says("Kinky. Not judging tho.", "intro_1", 2.1f, isContinuation: false),
+                "imp".Says("Kinky. Not judging tho.", "intro_1", 2.1f),
 
                 "tormentress".Says("<shakeall a=0.15>WHERE IS HE?</shakeall>", "lore_1", 1.8f),
                 ShortSilence,
@@ -109,7 +109,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 "villager".Says("I don't know anything! Ple...", "plead_1", 1.1f),
 
                 ScenarioExtensions.ExitsAnimationState("tormentress", 1),
-                "tormentress".Says("<shakeall a=0.15>USELESS TRASH.</shakeall>", "lore_3", 1.6f, isContinuation: false),
+                "tormentress".Says("<shakeall a=0.15>USELESS TRASH.</shakeall>", "lore_3", 1.6f),
 
                 ScenarioExtensions.EntersAnimationState("tormentress", 3),
                 "tormentress".Says("<shakeall a=0.15>HE SHALL PAY FOR WHAT HE HAD DONE.</shakeall>", "lore_4", 2.3f),
@@ -168,7 +168,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
             // Tormentress, only the brother's, both, neither), so exactly one of them is true at
             // any moment.
             var (declined, notFirstTime, finished, firstTime, introNotSeen, introSeen, gaveHeart, gaveHero2Heart, gaveBothHearts, gaveNothing) = (
-                Condition(() => Player.Knowledge.Choices.FishermanTown.Contains(Data.Knowledge.Choice.ChesterDeclined)),
+                Condition(() => Player.Knowledge.Choices.FishermanTown.Contains(global::CodeBase.Data.Knowledge.Choice.ChesterDeclined)),
                 Condition(() => !Player.Knowledge.Dialogs.FishermenTown.ChesterFirstTime),
                 Condition(() => Player.Knowledge.Dialogs.FishermenTown.ChesterFinished),
                 Condition(() => Player.Knowledge.Dialogs.FishermenTown.ChesterFirstTime),
@@ -206,31 +206,31 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ),
 
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"),
-                DialogRepository.HeroMovesTo(1, checkTargetDirection: true),
+                DialogRepository.HeroMovesTo(1),
 
                 introNotSeen.Then(() => new[] {
                         ScenarioExtensions.Animates("laughingChest", 1),
                         UnskippableSilenceFor(1.8f),
                         "laughingChest".Says("Hey, slimy pal, come here. Yes, right here. \nLook at me. Come up close. Closer, dickhead, closer.", "intro_1", 2.2f, true, SoundType.Loud),
                         ShortSilence,
-                        introSeen.If(
-                                gaveHeart, () => Player.GiveItem(ItemPrototypeId.TormentressHeart))
-                            .If(
-                                gaveHero2Heart, () => Player.GiveItem(ItemPrototypeId.FirstHeroBrotherHeart))
-                            .If(
-                                gaveBothHearts, () => new[] {
-                                    Player.GiveItem(ItemPrototypeId.FirstHeroBrotherHeart),
+                        gaveHeart.Then(
+                                () => "player".LosesItem(ItemPrototypeId.TormentressHeart))
+                            .Else(() => gaveHero2Heart.Then(
+                                () => "player".LosesItem(ItemPrototypeId.FirstHeroBrotherHeart))
+                            .Else(() => gaveBothHearts.Then(
+                                () => new[] {
+                                    "player".LosesItem(ItemPrototypeId.FirstHeroBrotherHeart),
                                     UnskippableSilenceFor(0.4f),
-                                    Player.GiveItem(ItemPrototypeId.TormentressHeart),
+                                    "player".LosesItem(ItemPrototypeId.TormentressHeart),
                                     UnskippableShortSilence
                                 })
-                            .If(
-                                gaveNothing, () => new DialogLine[] {})
+                            .Else(() => gaveNothing.Then(
+                                () => new DialogLine[] {})
                             .Else(() => new[] {
                                 ScenarioExtensions.Animates("laughingChest", 12),
                                 "laughingChest".Says("You'd kicked the can for me, huh?\nHaha, joking, of course. Forget it.", "intro_6", 2.8f, true, SoundType.Loud),
                                 DialogRepository.ForceEnd
-                            }),
+                            })))),
 
                         Player.Tumbles(),
                         ShortSilence,
@@ -239,8 +239,8 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                         "laughingChest".Says("How they ever call you a hero?", "intro_5", 1.8f),
                         ShortSilence,
 
-                        introSeen.If(gaveBothHearts, () => new DialogLine[]{        
-                            Animates("laughingChest", 16),
+                        gaveBothHearts.Then(() => new DialogLine[]{        
+                            ScenarioExtensions.Animates("laughingChest", 16),
                             ShortSilence,
                             "laughingChest".Says("But you tossed these hearts to me yourself...\nDumb fools deserve all this fuss.", "intro_8", 2.9f),
                             ShortSilence,

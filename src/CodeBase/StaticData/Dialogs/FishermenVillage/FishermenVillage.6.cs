@@ -33,9 +33,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 PlayerHasTormentressHeart = DialogRepository.Condition(() =>
                     DialogRepository.PlayerHas(ItemPrototypeId.TormentressHeart)),
                 TormentressesHeartGivenToChester = DialogRepository.Condition(() =>
-                    DialogRepository.PlayerChoices.Contain(Data.Knowledge.Choice.ChesterGivenTormentressHeart)),
+                    DialogRepository.PlayerChoices.Contain(global::CodeBase.Data.Knowledge.Choice.ChesterGivenTormentressHeart)),
                 TormentressSaved = DialogRepository.Condition(() =>
-                    DialogRepository.PlayerChoices.Contain(Data.Knowledge.Choice.TormentressSaved)),
+                    DialogRepository.PlayerChoices.Contain(global::CodeBase.Data.Knowledge.Choice.TormentressSaved)),
                 OutroStartedButNotFinished = DialogRepository.Condition(() =>
                     DialogRepository.Player.Knowledge.Dialogs.FishermenTown.TormentressOutroStarted),
                 OutroNeverSeen = DialogRepository.Condition(() =>
@@ -62,7 +62,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 {
                     ScenarioExtensions.Activates("TormentressRevived"),
                     ScenarioExtensions.ChangesOpacity("TormentressRevived", 0, .01f, false),
-                    ScenarioExtensions.EntersAnimationState("TormentressRevived", CharacterStateId.TormentressOutro),
+                    ScenarioExtensions.EntersAnimationState("TormentressRevived", (int)CharacterStateId.TormentressOutro),
                     ScenarioExtensions.ChangesOpacity("TormentressRevived", 1, 8.5f, false),
                     DialogRepository.UnscaledSilenceFor(9),
                     
@@ -73,7 +73,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 {
                     ScenarioExtensions.Activates("TormentressRevived"),
                     ScenarioExtensions.ChangesOpacity("TormentressRevived", 1, .01f, false),
-                    ScenarioExtensions.EntersAnimationState("TormentressRevived", CharacterStateId.TormentressOutro),
+                    ScenarioExtensions.EntersAnimationState("TormentressRevived", (int)CharacterStateId.TormentressOutro),
                 }),
                 DialogRepository.Knowledge(x =>
                     x.Knowledge.DialogKnowledge.FishermenTown.TormentressOutroStarted = true),
@@ -145,7 +145,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 
                 DialogRepository.HeroMovesBackFor(0.01f),
                 
-                ScenarioExtensions.Says("uncle", "<shakeall>What? BWAHA-HA-HA!</shakeall>", "3_haha", 1.5f, speechShake: false),
+                ScenarioExtensions.Says("uncle", "<shakeall>What? BWAHA-HA-HA!</shakeall>", "3_haha", 1.5f),
                 ScenarioExtensions.Says("imp", "Oi! That's NOT funny! Besides, if I remember correctly...", "8_not_funny", 2.5f),
                 DialogRepository.ShortSilence,
                 ScenarioExtensions.Says("uncle", "<shakeall a=0.05>Imp...</shakeall>", "4_dont_dare", 0.9f),
@@ -181,7 +181,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                             ScenarioExtensions.Says("apprentice", "She could've been saved...",
                                 "12_could_save", 1.5f),
                             DialogRepository.Knowledge(x =>
-                                x.Choices.FishermanTown.AddUnique(Data.Knowledge.Choice.TormentressWasntSaved)),
+                                x.Choices.FishermanTown.AddUnique(global::CodeBase.Data.Knowledge.Choice.TormentressWasntSaved)),
                             ScenarioExtensions.ChangesOpacity("TormentressRevived", 0, 1, true),
                             DialogRepository.ShortSilence,
                             ScenarioExtensions.DeactivatesPermanently("TormentressRevived")
@@ -199,7 +199,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                             DialogRepository.ShortSilence,
                             ScenarioExtensions.Says("apprentice", "I'm so sorry, my love...", "14_so_sorry", 1.2f),
                             DialogRepository.Knowledge(x =>
-                                x.Choices.FishermanTown.AddUnique(Data.Knowledge.Choice.TormentressWasntSaved)),
+                                x.Choices.FishermanTown.AddUnique(global::CodeBase.Data.Knowledge.Choice.TormentressWasntSaved)),
                             ScenarioExtensions.ChangesOpacity("TormentressRevived", 0, 1, true),
                             DialogRepository.ShortSilence,
                             ScenarioExtensions.DeactivatesPermanently("TormentressRevived")
@@ -226,7 +226,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 
                             ScenarioExtensions.DeactivatesPermanently("tormentressHeart"),
                             DialogRepository.Blackout,
-                            ScenarioExtensions.ExitsAnimationState("TormentressRevived", CharacterStateId.TormentressOutro),
+                            ScenarioExtensions.ExitsAnimationState("TormentressRevived", (int)CharacterStateId.TormentressOutro),
                             DialogRepository.ShortSilence,
                             ScenarioExtensions.TurnsTo("TormentressRevived", "apprentice"),
                             DialogRepository.ShortSilence,
@@ -247,14 +247,14 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                                 "3_revived", 2.5f),
                             
                             DialogRepository.Knowledge(x =>
-                                x.Choices.FishermanTown.AddUnique(Data.Knowledge.Choice.TormentressSaved)),
+                                x.Choices.FishermanTown.AddUnique(global::CodeBase.Data.Knowledge.Choice.TormentressSaved)),
                             DialogRepository.Execute(_ => CreateEntity.AsAchievementUpdate(AchievementTypeId.LoveFixed)),
                         }),
                     ScenarioExtensions.ToPlayerLine("I'm sorry, I don't have a heart. (lie)", "4_lie_about_heart",
                         () => new DialogLine[]
                         {
                             DialogRepository.Knowledge(x =>
-                                x.Choices.FishermanTown.AddUnique(Data.Knowledge.Choice.TormentressWasntSaved)),
+                                x.Choices.FishermanTown.AddUnique(global::CodeBase.Data.Knowledge.Choice.TormentressWasntSaved)),
                             DialogRepository.ShortSilence,
                             ScenarioExtensions.Says("apprentice", "...There's no forgiveness for me, my love. I'm so sorry.",
                                 "19_no_forgiveness", 1.9f),
@@ -311,9 +311,9 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     "3_die", 1.4f),
                 DialogRepository.ShortSilence,
                 ScenarioExtensions.Says("FirstHero", "\"Death\"?.. Amusing.",
-                    "11_amusing", 1.5f, speechShake: false),
+                    "11_amusing", 1.5f),
                 DialogRepository.ShortSilence,
-                ScenarioExtensions.Animates("witchHunter", CharacterAnimationId.Die, false),
+                ScenarioExtensions.Animates("witchHunter", (int)CharacterAnimationId.Die, false),
                 DialogRepository.UnscaledSilenceFor(1.2f),
                 DialogRepository.BlackoutFor(3),
                 DialogRepository.UnscaledSilenceFor(1.2f),

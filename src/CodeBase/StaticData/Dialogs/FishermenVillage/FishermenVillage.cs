@@ -82,7 +82,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ScenarioExtensions.EntersAnimationState("scaredFisher", 1),
                 ScenarioExtensions.Says("scaredFisher", "AH!!!", "intro_1", 1.4f, false),
                 ScenarioExtensions.AnimatesSprites("bucket", 0, true),
-                ActivatesComponent<global::View.Components.SelfDeactivate>("bucket"),
+                ScenarioExtensions.ActivatesComponent<global::View.Components.SelfDeactivate>("bucket"),
                 DialogRepository.ShortSilence,
                 ScenarioExtensions.Says("scaredFisher", "You... don't look like THEM.", "intro_2", 1.9f),
                 DialogRepository.ShortSilence,

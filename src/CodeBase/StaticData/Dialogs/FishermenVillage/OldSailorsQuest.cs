@@ -329,7 +329,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 										ScenarioExtensions.Drops("thief", ItemPrototypeId.Emerald),
 										
 										ScenarioExtensions.Activates("corpseThief"),
-										ScenarioExtensions.Says("imp", "What the hell, man?!", "02_kill_wtf", 2.1f, skippable: false),
+										ScenarioExtensions.Says("imp", "What the hell, man?!", "02_kill_wtf", 2.1f),
 										ProgressSaves,
 										ForceEnd
 									}),
@@ -374,7 +374,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 							ScenarioExtensions.DeactivatesPermanently("thiefNearWithOldSailor"),
 							ScenarioExtensions.Drops("thief", ItemPrototypeId.Emerald),
 							ScenarioExtensions.Activates("corpseThief"),
-							ScenarioExtensions.Says("imp", "What the hell, man?!", "01_kill_wtf_1", 2.1f, skippable: false),
+							ScenarioExtensions.Says("imp", "What the hell, man?!", "01_kill_wtf_1", 2.1f),
 							ProgressSaves,
 							ForceEnd
 						}),
@@ -475,18 +475,18 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 								ScenarioExtensions.ToPlayerLine("Death well deserved - he tried to loot village's treasury.", "k_1_truth_leave", () => new DialogLine[]
 								{
 									ShortSilence,
-									Says("oldSailor", "My poor foolish brother...", "k_1_truth_leave_1", 1.9f),
+									ScenarioExtensions.Says("oldSailor", "My poor foolish brother...", "k_1_truth_leave_1", 1.9f),
 									ShortSilence,
-									Says("oldSailor", "Get out of my sight.", "k_1_truth_leave_2", 1.5f)
+									ScenarioExtensions.Says("oldSailor", "Get out of my sight.", "k_1_truth_leave_2", 1.5f)
 								}),
 								ScenarioExtensions.ToPlayerLine("And you are next. (Kill him)", "k_2_kill", () => new DialogLine[]
 								{
 									ShortSilence,
 									Blackout,
-									Drops("oldSailor", ItemPrototypeId.TurtleHead),
-									DeactivatesPermanently("oldSailorWithReward"),
-									Activates("corpseOldSailor"),
-									Says("imp", "What the hell got into you?!", "k_2_panic_1", 1.7f),
+									ScenarioExtensions.Drops("oldSailor", ItemPrototypeId.TurtleHead),
+									ScenarioExtensions.DeactivatesPermanently("oldSailorWithReward"),
+									ScenarioExtensions.Activates("corpseOldSailor"),
+									ScenarioExtensions.Says("imp", "What the hell got into you?!", "k_2_panic_1", 1.7f),
 									SetQuestComplete(QuestId.OldSailorsTask),
 									ProgressSaves,
 									ShortSilence,

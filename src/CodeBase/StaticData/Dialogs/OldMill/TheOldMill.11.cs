@@ -66,32 +66,32 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                             "accept_2", () => new DialogLine[]
                                             {
                                                 ShortSilence,
-                                                Says("untransformedSeeking", "Can't bear it anymore!", "a_2_quest_1",
+                                                ScenarioExtensions.Says("untransformedSeeking", "Can't bear it anymore!", "a_2_quest_1",
                                                     1.9f, true, Speech.SoundType.Default),
                                                 ShortSilence,
-                                                Says("untransformedSeeking", "Take it, twist it, do it!",
+                                                ScenarioExtensions.Says("untransformedSeeking", "Take it, twist it, do it!",
                                                     "a_2_quest_2", 1.9f, true, Speech.SoundType.Default),
                                                 ImpOu(false),
                                                 ShortSilence,
-                                                Says("imp",
+                                                ScenarioExtensions.Says("imp",
                                                     "Woah, easy there, cowboy, we're not even past the first base!",
                                                     "a_2_summary_1", 2.9f, true, Speech.SoundType.Default),
-                                                Gives("untransformedSeeking",
+                                                ScenarioExtensions.Gives("untransformedSeeking",
                                                     new[] { ItemPrototypeId.StormForest2PuzzlePart }),
                                                 Knowledge(x => x.Dialogs.OldMill.StormForest2PuzzlePartReceived = true),
                                                 ShortSilence,
-                                                Says("imp",
+                                                ScenarioExtensions.Says("imp",
                                                     "Hey, bud, remember we past a broken one not that long ago?",
                                                     "a_2_summary_2", 1.4f, true, Speech.SoundType.Default),
                                                 ShortSilence,
-                                                Says("imp",
+                                                ScenarioExtensions.Says("imp",
                                                     "I think it must've been one of the two machines this poor sod was talking about.",
                                                     "a_2_summary_3", 2.5f, true, Speech.SoundType.Default)
                                             }),
 
                                         ScenarioExtensions.ToPlayerLine("You're on your own here.", "reject_2", () => new DialogLine[]
                                         {
-                                            Says("untransformedSeeking", "No, need to fix it! Fix-fix-fix!",
+                                            ScenarioExtensions.Says("untransformedSeeking", "No, need to fix it! Fix-fix-fix!",
                                                 "r_2_denied_2", 2f, true, Speech.SoundType.Default),
                                             ShortSilence,
                                             ShortSilence

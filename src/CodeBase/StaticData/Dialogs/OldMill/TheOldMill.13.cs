@@ -33,9 +33,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         // and then the player gets no choice.
         return new[]
         {
-          "untransformedLiar".Says("To hell with Headmaster!", "intro_expo_1", speechDuration: 1.3f),
+          "untransformedLiar".Says("To hell with Headmaster!", "intro_expo_1", seconds: 1.3f),
           DialogRepository.ShortSilence,
-          "untransformedLiar".Says("If he's so mighty, he could go and fix it himself!", "intro_expo_2", speechDuration: 1.6f),
+          "untransformedLiar".Says("If he's so mighty, he could go and fix it himself!", "intro_expo_2", seconds: 1.6f),
           DialogRepository.ShortSilence,
           DialogRepository.Knowledge((KnowledgeWrapper x) => x.Dialogs.OldMill.UntransformedLiarIntroSeen = true),
           playerHasNoPart.Then(() => new DialogLine[]
@@ -43,22 +43,22 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             "player".SaysOneOf(
               "You have problem with repairs as well?".ToPlayerLine("intro_accept_1", () => new DialogLine[]
               {
-                "untransformedLiar".Says("<i>As well</i>?!", "intro_a_1_expo_1", speechDuration: 1f),
+                "untransformedLiar".Says("<i>As well</i>?!", "intro_a_1_expo_1", seconds: 1f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Nothing is working, when that damn Raven sits on all the parts!", "intro_a_1_expo_2", speechDuration: 2.1f),
+                "untransformedLiar".Says("Nothing is working, when that damn Raven sits on all the parts!", "intro_a_1_expo_2", seconds: 2.1f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("If you want to get back at that feather bastard...", "intro_a_1_expo_3", speechDuration: 2.2f),
+                "untransformedLiar".Says("If you want to get back at that feather bastard...", "intro_a_1_expo_3", seconds: 2.2f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("I might know how to get to his golden boy's juicy secret.", "intro_a_2_expo_4", speechDuration: 2.8f),
+                "untransformedLiar".Says("I might know how to get to his golden boy's juicy secret.", "intro_a_2_expo_4", seconds: 2.8f),
                 DialogRepository.ShortSilence,
                 "player".SaysOneOf(
                   "I'm listening.".ToPlayerLine("intro_accept_2", () => new DialogLine[]
                   {
-                    "untransformedLiar".Says("You, buckethead, find me the missing part of this array.", "intro_a_2_expo_1", speechDuration: 3.2f),
+                    "untransformedLiar".Says("You, buckethead, find me the missing part of this array.", "intro_a_2_expo_1", seconds: 3.2f),
                     DialogRepository.ShortSilence,
-                    "untransformedLiar".Says("And I'll tell you what you want to know.", "intro_a_2_expo_2", speechDuration: 1.8f),
+                    "untransformedLiar".Says("And I'll tell you what you want to know.", "intro_a_2_expo_2", seconds: 1.8f),
                     DialogRepository.ShortSilence,
-                    "imp".Says("Deal. But if you try anything funny, my buddy ain't gonna be happy about it.", "intro_a_2_warning", speechDuration: 3.3f),
+                    "imp".Says("Deal. But if you try anything funny, my buddy ain't gonna be happy about it.", "intro_a_2_warning", seconds: 3.3f),
                     DialogRepository.ShortSilence,
                     DialogRepository.Knowledge(x => x.Dialogs.OldMill.UntransformedLiarQuestAgreed = true),
                     DialogRepository.SetQuestStep(QuestId.LiarTask, QuestStepId.BringDetailToTheLiar)
@@ -66,7 +66,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 "Nope, not interested. Good luck with whatever it is you do.".ToPlayerLine("intro_reject_2", () => new DialogLine[]
                 {
                   DialogRepository.ShortSilence,
-                  "untransformedLiar".Says("Then go choke on a bag of feathers!", "intro_r_2_answer", speechDuration: 2.2f),
+                  "untransformedLiar".Says("Then go choke on a bag of feathers!", "intro_r_2_answer", seconds: 2.2f),
                   DialogRepository.ShortSilence,
                   DialogRepository.ForceEnd
                 })
@@ -76,18 +76,18 @@ namespace CodeBase.StaticData.Dialogs.OldMill
               {
                 DialogRepository.Knowledge(x => x.Dialogs.OldMill.UntransformedLiarQuestAgreed = true),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Sheesh, fine, buckethead!", "intro_s_1_expo_1", speechDuration: 1.2f),
+                "untransformedLiar".Says("Sheesh, fine, buckethead!", "intro_s_1_expo_1", seconds: 1.2f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Find the missing part of this array - get reward.", "intro_s_1_expo_2", speechDuration: 2.6f),
+                "untransformedLiar".Says("Find the missing part of this array - get reward.", "intro_s_1_expo_2", seconds: 2.6f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Now go fuck off.", "intro_s_1_expo_3", speechDuration: 1.1f),
+                "untransformedLiar".Says("Now go fuck off.", "intro_s_1_expo_3", seconds: 1.1f),
                 DialogRepository.SetQuestStep(QuestId.LiarTask, QuestStepId.BringDetailToTheLiar),
                 DialogRepository.ShortSilence
               }),
               "I'm not getting involved into this.".ToPlayerLine("intro_reject_1", () => new DialogLine[]
               {
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Then leave me the fuck alone!", "intro_r_1_answer", speechDuration: 2.2f),
+                "untransformedLiar".Says("Then leave me the fuck alone!", "intro_r_1_answer", seconds: 2.2f),
                 DialogRepository.ShortSilence,
                 DialogRepository.ForceEnd
               })
@@ -98,22 +98,22 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             "player".SaysOneOf(
               "You have problem with repairs as well?".ToPlayerLine("intro_accept_3", () => new DialogLine[]
               {
-                "untransformedLiar".Says("<i>As well</i>?!", "intro_a_3_expo_1", speechDuration: 1f),
+                "untransformedLiar".Says("<i>As well</i>?!", "intro_a_3_expo_1", seconds: 1f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Nothing is working, when that damn Raven keeps all the parts!", "intro_a_3_expo_2", speechDuration: 2.1f),
+                "untransformedLiar".Says("Nothing is working, when that damn Raven keeps all the parts!", "intro_a_3_expo_2", seconds: 2.1f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("If you want to get back at that feather bastard...", "intro_a_3_expo_3", speechDuration: 2.2f),
+                "untransformedLiar".Says("If you want to get back at that feather bastard...", "intro_a_3_expo_3", seconds: 2.2f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("I might know how to get to his golden boy's juicy secret.", "intro_a_3_expo_4", speechDuration: 2.8f),
+                "untransformedLiar".Says("I might know how to get to his golden boy's juicy secret.", "intro_a_3_expo_4", seconds: 2.8f),
                 DialogRepository.ShortSilence,
                 "player".SaysOneOf(
                   "I'm listening.".ToPlayerLine("intro_accept_4", () => new DialogLine[]
                   {
-                    "untransformedLiar".Says("You, buckethead, find me the missing part of this array.", "intro_a_4_expo_1", speechDuration: 3.2f),
+                    "untransformedLiar".Says("You, buckethead, find me the missing part of this array.", "intro_a_4_expo_1", seconds: 3.2f),
                     DialogRepository.ShortSilence,
-                    "untransformedLiar".Says("And I'll tell you what you want to know.", "intro_a_4_expo_2", speechDuration: 1.8f),
+                    "untransformedLiar".Says("And I'll tell you what you want to know.", "intro_a_4_expo_2", seconds: 1.8f),
                     DialogRepository.ShortSilence,
-                    "imp".Says("Deal. But if you try anything funny, my buddy ain't gonna be happy about it.", "intro_a_4_warning", speechDuration: 3.3f),
+                    "imp".Says("Deal. But if you try anything funny, my buddy ain't gonna be happy about it.", "intro_a_4_warning", seconds: 3.3f),
                     DialogRepository.ShortSilence,
                     DialogRepository.Knowledge(x => x.Dialogs.OldMill.UntransformedLiarQuestAgreed = true),
                     DialogRepository.SetQuestStep(QuestId.LiarTask, QuestStepId.BringDetailToTheLiar)
@@ -121,7 +121,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 "Nope, not interested. Good luck with whatever it is you do.".ToPlayerLine("intro_reject_4", () => new DialogLine[]
                 {
                   DialogRepository.ShortSilence,
-                  "untransformedLiar".Says("Then go choke on a bag of feathers!", "intro_r_4_answer", speechDuration: 2.2f),
+                  "untransformedLiar".Says("Then go choke on a bag of feathers!", "intro_r_4_answer", seconds: 2.2f),
                   DialogRepository.ShortSilence,
                   DialogRepository.ForceEnd
                 }),
@@ -132,7 +132,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                   DialogRepository.Execute(_ => CreateEntity.AsAchievementUpdate(AchievementTypeId.BringPartToBetrayer, 1)),
                   "player".LosesItem(ItemPrototypeId.StormForest3PuzzlePart),
                   DialogRepository.ShortSilence,
-                  "untransformedLiar".Says("What?! <i>You</i> took that?! Give it back!", "intro_g_1_response", speechDuration: 4f),
+                  "untransformedLiar".Says("What?! <i>You</i> took that?! Give it back!", "intro_g_1_response", seconds: 4f),
                   DialogRepository.ShortSilence,
                   "door".GetsCameraFocus(),
                   "door".Opens(),
@@ -148,18 +148,18 @@ namespace CodeBase.StaticData.Dialogs.OldMill
               {
                 DialogRepository.Knowledge(x => x.Dialogs.OldMill.UntransformedLiarQuestAgreed = true),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Sheesh, fine, buckethead!", "intro_s_3_expo_1", speechDuration: 1.2f),
+                "untransformedLiar".Says("Sheesh, fine, buckethead!", "intro_s_3_expo_1", seconds: 1.2f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Find the missing part of this array - get reward.", "intro_s_3_expo_2", speechDuration: 2.6f),
+                "untransformedLiar".Says("Find the missing part of this array - get reward.", "intro_s_3_expo_2", seconds: 2.6f),
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Now go fuck off.", "intro_s_3_expo_3", speechDuration: 1.1f),
+                "untransformedLiar".Says("Now go fuck off.", "intro_s_3_expo_3", seconds: 1.1f),
                 DialogRepository.SetQuestStep(QuestId.LiarTask, QuestStepId.BringDetailToTheLiar),
                 DialogRepository.ShortSilence
               }),
               "I'm not getting involved into this.".ToPlayerLine("intro_reject_3", () => new DialogLine[]
               {
                 DialogRepository.ShortSilence,
-                "untransformedLiar".Says("Well, then leave me the fuck alone!", "intro_r_3_answer", speechDuration: 2.2f),
+                "untransformedLiar".Says("Well, then leave me the fuck alone!", "intro_r_3_answer", seconds: 2.2f),
                 DialogRepository.ShortSilence,
                 DialogRepository.ForceEnd
               })
@@ -196,7 +196,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 DialogRepository.UnskippableShortSilence,
                 "deviceMirror".Activates(),
                 DialogRepository.UnskippableSilenceFor(0.1f),
-                "deviceMirror".Appears(animationOnly: true),
+                "deviceMirror".Appears(),
                 DialogRepository.UnskippableSilence,
                 DialogRepository.Knowledge(x => x.Dialogs.OldMill.LibraryPuzzlePartFitted = true),
                 DialogRepository.ProgressSaves,

@@ -15,12 +15,12 @@ namespace CodeBase.StaticData.Dialogs.OldMill
   {
     /// <summary>
     /// Offered only where callers gate it with And(ravenAndUntransformedIntroSeen, dontTellRitual);
-    /// the reply is spliced in from RitualArmor via Insert, which defers building it until the line
-    /// is chosen, so its own "if not told" check governs what follows.
+    /// the reply is spliced in from RitualExplanationLines via Insert, which defers building it until
+    /// the line is chosen.
     /// </summary>
     private static PlayerLine RitualQuestion() =>
       ScenarioExtensions.ToPlayerLine("Hey you two. Do you know anything about transfiguration ritual?", "1_ritual",
-        () => new[]{Insert(() => RitualArmor.ConversationAskToPlayerIfNotTellRitual)});
+        () => new[]{Insert(RitualExplanationLines)});
 
     /// <summary>
     /// Shared exit for every page stage: a short pause, then the camera is restored before
@@ -37,7 +37,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       new[]
       {
         ScenarioExtensions.Then(firstTimeSeen, () => LibrariansFirstMeeting(ravenAndUntransformedIntroSeen, dontTellRitual)).
-          Else(LibrariansAlreadyMet),
+          Else(Librarians_Sword_Or_Shield),
         ScenarioExtensions.Then(playerHasLibraryPage1, () => new[]
         {
           ScenarioExtensions.SaysOneOf("player",
@@ -108,7 +108,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       Func<bool> playerHasLibraryPage2, Func<bool> ravenAndUntransformedIntroSeen, Func<bool> dontTellRitual) =>
       new[]
       {
-        ScenarioExtensions.Then(firstTimeAfterPassPage1, LibrariansFirstTimeAfterPage1).Else(LibrariansAgainAfterPage1),
+        ScenarioExtensions.Then(firstTimeAfterPassPage1, SwordFirstTimeLines).Else(SwordRepeatLines),
         ScenarioExtensions.Then(playerHasLibraryPage2, () => new[]
         {
           ScenarioExtensions.SaysOneOf("player",
@@ -134,7 +134,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       Func<bool> playerHasLibraryPage3, Func<bool> ravenAndUntransformedIntroSeen, Func<bool> dontTellRitual) =>
       new[]
       {
-        ScenarioExtensions.Then(firstTimeAfterPassPage2, LibrariansFirstTimeAfterPage2).Else(LibrariansAgainAfterPage2),
+        ScenarioExtensions.Then(firstTimeAfterPassPage2, FleshAndBloodFirstTimeLines).Else(FleshAndBloodRepeatLines),
         ScenarioExtensions.Then(playerHasLibraryPage3, () => new[]
         {
           ScenarioExtensions.SaysOneOf("player",

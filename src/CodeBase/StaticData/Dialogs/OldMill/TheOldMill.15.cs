@@ -93,7 +93,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             => ScenarioExtensions.And(ravenAndUntransformedIntroSeen, dontTellRitual)
                 .Then(() => ScenarioExtensions.ToPlayerLine("Hey you two. Do you know anything about transfiguration ritual?", "1_ritual", () => new[]
                 {
-                    Insert(RitualLines)
+                    Insert(RitualExplanationLines)
                 }));
 
         /// <summary>
@@ -163,9 +163,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         private PlayerLine[] InstructionAnswers(Func<bool> ritualStarted)
             => new[]
             {
-                ScenarioExtensions.ToPlayerLine("Repeat.", "repeat", RepeatedInstruction),
-                ritualStarted.Then(() => RitualStartedAnswer()),
-                ScenarioExtensions.ToPlayerLine("I've got it.", "understood", UnderstoodInstruction)
+                ScenarioExtensions.ToPlayerLine("Repeat.", "repeat", RepeatRitualHintLines),
+                ritualStarted.Then(() => TryAgainLine()),
+                ScenarioExtensions.ToPlayerLine("I've got it.", "understood", EndLines)
             };
     }
 }

@@ -86,7 +86,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         DialogRepository.SilenceFor(1.5f),
         ("alyonushka").Animates(2),
         DialogRepository.UnscaledSilenceFor(1f),
-        ("alyonushka").Executes(x => x.GetComponent<View.Components.SelfDeactivate>().enabled = true));
+        ("alyonushka").Executes(x => x.GetComponent<global::View.Components.SelfDeactivate>().enabled = true));
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         DialogRepository.SilenceFor(1.5f),
         ("ivanushka").Animates(2),
         DialogRepository.UnscaledSilenceFor(2f),
-        ("ivanushka").Executes(x => x.GetComponent<View.Components.SelfDeactivate>().enabled = true));
+        ("ivanushka").Executes(x => x.GetComponent<global::View.Components.SelfDeactivate>().enabled = true));
     }
 
     /// <summary>

@@ -24,7 +24,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // emptied inventory.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2GravityPuzzleSolved,
-                ScenarioExtensions.Says("imp", "So... what does it do, exactly?", "grump_1", duration: 2f),
+                ScenarioExtensions.Says("imp", "So... what does it do, exactly?", "grump_1", seconds: 2f),
                 ShortSilence,
                 ScenarioExtensions.GetsCameraFocus("chest"),
                 UnskippableSilenceFor(1f),
@@ -37,7 +37,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
                 UnskippableSilence,
                 RestoreCamera,
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Did it just... shrink it?", "puzzled_1", duration: 1.9f),
+                ScenarioExtensions.Says("imp", "Did it just... shrink it?", "puzzled_1", seconds: 1.9f),
                 ShortSilence
             );
         }
@@ -49,19 +49,19 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Registers the scenario under MillForestSecretRoom2Note1.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Note1,
-                ScenarioExtensions.Says("imp", "Charts, schematics, formulas...", "lore_intro", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "Charts, schematics, formulas...", "lore_intro", seconds: 1.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'...Despite any amounts of experiments, the result is always same...'", "lore_1", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "'...Despite any amounts of experiments, the result is always same...'", "lore_1", seconds: 2.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "These are the same logs?.. But it seems there's more now.", "lore_interlude", duration: 2.6f),
+                ScenarioExtensions.Says("imp", "These are the same logs?.. But it seems there's more now.", "lore_interlude", seconds: 2.6f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'...Curvature response of stress-energy tensor... not equivalent to accelerating gradient of the field...'", "lore_2", duration: 3.8f),
+                ScenarioExtensions.Says("imp", "'...Curvature response of stress-energy tensor... not equivalent to accelerating gradient of the field...'", "lore_2", seconds: 3.8f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'...None of other values doesn't seem to provide such a tendency. Leaving valid only The Constant.'", "lore_3", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'...None of other values doesn't seem to provide such a tendency. Leaving valid only The Constant.'", "lore_3", seconds: 3.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "...", "silence", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "...", "silence", seconds: 1.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "The heck they are talking about?..", "lore_outro", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "The heck they are talking about?..", "lore_outro", seconds: 2.2f),
                 ShortSilence
             );
         }
@@ -74,18 +74,18 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // each line.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Note2,
-                ScenarioExtensions.Says("imp", "Papers, more of diary entries...", "lore_intro", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "Papers, more of diary entries...", "lore_intro", seconds: 1.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Bla-bla-bla... '...proved to be useful...'", "lore_1", duration: 2.1f),
+                ScenarioExtensions.Says("imp", "Bla-bla-bla... '...proved to be useful...'", "lore_1", seconds: 2.1f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'...Brotherhood definitely could utilize the immense possibilities it opens...'", "lore_2", duration: 2.9f),
+                ScenarioExtensions.Says("imp", "'...Brotherhood definitely could utilize the immense possibilities it opens...'", "lore_2", seconds: 2.9f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'...although shifting research focus to something else. But what?..'", "lore_3", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'...although shifting research focus to something else. But what?..'", "lore_3", seconds: 3.2f),
                 ShortSilence,
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "The Brotherhood is literally everywhere!", "lore_outro_1", duration: 1.7f),
+                ScenarioExtensions.Says("imp", "The Brotherhood is literally everywhere!", "lore_outro_1", seconds: 1.7f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "I can't even begin to describe how violently primal that makes me!", "lore_outro_2", duration: 2.6f),
+                ScenarioExtensions.Says("imp", "I can't even begin to describe how violently primal that makes me!", "lore_outro_2", seconds: 2.6f),
                 ShortSilence
             );
         }
@@ -97,17 +97,17 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Registers the room 2 letter monologue.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Letter,
-                ScenarioExtensions.Says("imp", "A quite worn letter. And... stains?", "letter_intro", duration: 1.3f),
+                ScenarioExtensions.Says("imp", "A quite worn letter. And... stains?", "letter_intro", seconds: 1.3f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "It reads: \"Fishermen Town. 8 days...\"", "letter_1", duration: 2.1f),
+                ScenarioExtensions.Says("imp", "It reads: \"Fishermen Town. 8 days...\"", "letter_1", seconds: 2.1f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "\"Keep your word and show me what u've got. Better be more than just fancy words or I'll end ya.\"", "letter_2", duration: 3.5f),
+                ScenarioExtensions.Says("imp", "\"Keep your word and show me what u've got. Better be more than just fancy words or I'll end ya.\"", "letter_2", seconds: 3.5f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "...", "silence", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "...", "silence", seconds: 1.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Dice dammit, they didn't talk about any treasures!", "letter_interlude_1", duration: 2.7f),
+                ScenarioExtensions.Says("imp", "Dice dammit, they didn't talk about any treasures!", "letter_interlude_1", seconds: 2.7f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Ugh! Lovebirds.", "letter_interlude_2", duration: 2.7f),
+                ScenarioExtensions.Says("imp", "Ugh! Lovebirds.", "letter_interlude_2", seconds: 2.7f),
                 ShortSilence
             );
         }
@@ -118,7 +118,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
         private static void AddMillForestSecretRoom2Portrait(DialogRepository repo) {
             repo.AddStageDialogScenario(
                 MillForestSecretRoom2Portrait,
-                ScenarioExtensions.Says("imp", "...that 'obey or I will destroy you' stare...", "describe", duration: 1.8f),
+                ScenarioExtensions.Says("imp", "...that 'obey or I will destroy you' stare...", "describe", seconds: 1.8f),
                 ShortSilence
             );
         }
@@ -130,15 +130,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
         private static void AddMillForestSecretRoom3Letter(DialogRepository repo) {
             repo.AddStageDialogScenario(
                 MillForestSecretRoom3Letter,
-                ScenarioExtensions.Says("imp", "It's another letter?", "letter_intro", duration: 1.3f),
+                ScenarioExtensions.Says("imp", "It's another letter?", "letter_intro", seconds: 1.3f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "It reads...", "letter_1", duration: 1.1f),
+                ScenarioExtensions.Says("imp", "It reads...", "letter_1", seconds: 1.1f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Ummmm, I'm... I'm not reading that out loud.'", "letter_2", duration: 2.1f),
+                ScenarioExtensions.Says("imp", "Ummmm, I'm... I'm not reading that out loud.'", "letter_2", seconds: 2.1f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "...", "silence", duration: 1.2f),
+                ScenarioExtensions.Says("imp", "...", "silence", seconds: 1.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "No, don't even ask, if you want to - check in your inventory.", "letter_interlude_1", duration: 2.7f),
+                ScenarioExtensions.Says("imp", "No, don't even ask, if you want to - check in your inventory.", "letter_interlude_1", seconds: 2.7f),
                 ShortSilence
             );
         }
@@ -151,9 +151,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Registers the two portrait lines for room 3.
             repo.AddStageDialogScenario(
                 MillForestSecretRoom3Portrait,
-                ScenarioExtensions.Says("imp", "Great, now I can't look at her without blushing.", "blush_1", duration: 1.8f),
+                ScenarioExtensions.Says("imp", "Great, now I can't look at her without blushing.", "blush_1", seconds: 1.8f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "...Shut up.", "blush_2", duration: 1.8f)
+                ScenarioExtensions.Says("imp", "...Shut up.", "blush_2", seconds: 1.8f)
             );
         }
 
@@ -173,7 +173,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // activated. Finally the interactor is disabled for good, and the progress save comes
             // after all these state changes.
             repo.AddStageDialogScenario(MillForest3CubesGravityDicePuzzleIntro,
-                ScenarioExtensions.Says("imp", "Seems something's missing", "intro", duration: 2f),
+                ScenarioExtensions.Says("imp", "Seems something's missing", "intro", seconds: 2f),
                 ShortSilence,
                 ScenarioExtensions.Then(plHasNoPart, () => new[] {
                     ScenarioExtensions.SaysOneOf("player",
@@ -204,7 +204,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
                                 emitter.gameObject.GetComponent<DropletPuzzleBeamBulb>().TurnOn();
                             }),
                             ScenarioExtensions.Executes("puzzle", droplet => droplet.gameObject.GetComponent<DropletPuzzleController>().Activate()),
-                            ActivatesComponent<ToggleByAttack>("puzzle"),
+                            ScenarioExtensions.ActivatesComponent<ToggleByAttack>("puzzle"),
                             ScenarioExtensions.DeactivatesPermanently("uiInteractor"),
                             ProgressSaves,
                             ForceEnd
@@ -222,7 +222,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // Unlike the secret-room puzzles, this one only opens the chest. No item
             // transformation runs here.
             repo.AddStageDialogScenario(MillForest3CubesGravityDicePuzzleSolved,
-                ScenarioExtensions.Says("imp", "At least it could give us something useful.", "grump_1", duration: 2f),
+                ScenarioExtensions.Says("imp", "At least it could give us something useful.", "grump_1", seconds: 2f),
                 ShortSilence,
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"),
                 SilenceFor(1f),
@@ -230,7 +230,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
                 UnskippableSilenceFor(1f),
                 RestoreCamera,
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Well, to be fair, it did.", "grump_2", duration: 1.7f),
+                ScenarioExtensions.Says("imp", "Well, to be fair, it did.", "grump_2", seconds: 1.7f),
                 ShortSilence
             );
         }
@@ -262,7 +262,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
             // ChangeRarity must run before DropItems so the dropped items carry the raised rarity.
             // The unskippable pauses keep the camera on the container while this happens.
             repo.AddStageDialogScenario(MillForestSecretRoom3GravityDicePuzzleSolved,
-                ScenarioExtensions.Says("imp", "Ughhhhh, how much more do we have to arrange those?", "grump_1", duration: 2f),
+                ScenarioExtensions.Says("imp", "Ughhhhh, how much more do we have to arrange those?", "grump_1", seconds: 2f),
                 ShortSilence,
                 ScenarioExtensions.GetsCameraFocus("puzzleContainer"),
                 UnskippableShortSilence,
@@ -271,9 +271,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
                 UnskippableSilence,
                 RestoreCamera,
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Oh. My. Dice. Did it just... Daaaaaamn.", "impressed_1", duration: 2.3f),
+                ScenarioExtensions.Says("imp", "Oh. My. Dice. Did it just... Daaaaaamn.", "impressed_1", seconds: 2.3f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "I'm <b>imp</b>ressed.", "impressed_2", duration: 1.9f),
+                ScenarioExtensions.Says("imp", "I'm <b>imp</b>ressed.", "impressed_2", seconds: 1.9f),
                 ShortSilence
             );
         }
@@ -284,15 +284,15 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
         private static void AddMillForestSecretRoom3Note1(DialogRepository repo) {
             repo.AddStageDialogScenario(
                 MillForestSecretRoom3Note1,
-                ScenarioExtensions.Says("imp", "Charts and diagrams. This dude worked his ass down to the bone with all these studies!", "lore_intro", duration: 2.8f),
+                ScenarioExtensions.Says("imp", "Charts and diagrams. This dude worked his ass down to the bone with all these studies!", "lore_intro", seconds: 2.8f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'...breakthrough!.. Superior Constant gives so much more!'", "lore_1", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "'...breakthrough!.. Superior Constant gives so much more!'", "lore_1", seconds: 2.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'...turning a 19th face to 20th affects the deepest layers of simulated reality itself.'", "lore_2", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'...turning a 19th face to 20th affects the deepest layers of simulated reality itself.'", "lore_2", seconds: 3.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "'The power resulting in such a metamorphosis is beyond anyone's grasp.'", "lore_3", duration: 3.2f),
+                ScenarioExtensions.Says("imp", "'The power resulting in such a metamorphosis is beyond anyone's grasp.'", "lore_3", seconds: 3.2f),
                 ShortSilence,
-                ScenarioExtensions.Says("imp", "Is he talking about?.. No, this can't be.", "lore_outro", duration: 2.2f),
+                ScenarioExtensions.Says("imp", "Is he talking about?.. No, this can't be.", "lore_outro", seconds: 2.2f),
                 ShortSilence
             );
         }

@@ -72,7 +72,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"), // 0
                 DialogRepository.Silence, // 1
                 ScenarioExtensions.Turns("masterRaven", DialogRepository.FromPlayer), // 2
-                ScenarioExtensions.Moves("masterRaven", new Vector3(14.85f, 0, 0), 3), // 3
+                ScenarioExtensions.Moves("masterRaven", new Vector3(14.85f, 0, 0), 3, 0), // 3
                 ScenarioExtensions.DeactivatesPermanently("masterRaven"), // 4
             });
         }
@@ -91,7 +91,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 DialogRepository.UnskippableShortSilence, // 1
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"), // 2
                 DialogRepository.Silence, // 3
-                ScenarioExtensions.ChangesOpacity("masterRaven", 0, 2, wait: true), //  NOTE: fade OUT! // 4
+                ScenarioExtensions.ChangesOpacity("masterRaven", 0, 2, waitToEnd: true), //  NOTE: fade OUT! // 4
                 DialogRepository.RestoreCamera, // 5
                 ScenarioExtensions.DeactivatesPermanently("masterRaven"), // 6
                 DialogRepository.ProgressSaves // 7
@@ -120,7 +120,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             repo.AddStageDialogScenario(MillLibraryPuzzle, new DialogLine[]
             {
-                Dialogs.ScenarioExtensions.SaysOneOfWithLoop("player", 1, () =>
+                ScenarioExtensions.SaysOneOfWithLoop("player", 1, () =>
                 {
                     // The mirror lines are offered only while both conditions hold: the player
                     // carries LibraryPuzzleMirror and LibraryPuzzlePartFitted is still false. Once
@@ -134,12 +134,12 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                 DialogRepository.Player.Knowledge.Dialogs.OldMill.LibraryPuzzlePartFitted == false))
                         ? new[]
                         {
-                            player("I might try to fit this mirror into the doors.", PlayerLine.State.Question1, From("solving_1")),
-                            player("Yeah... maybe the doors can only be opened with the right mirror(s)", PlayerLine.State.Question2, From("solving_2")),
+                            ScenarioExtensions.ToPlayerLine("I might try to fit this mirror into the doors.", From("solving_1"), () => new DialogLine[0]),
+                            ScenarioExtensions.ToPlayerLine("Yeah... maybe the doors can only be opened with the right mirror(s)", From("solving_2"), () => new DialogLine[0]),
                         }
                         : new[]
                         {
-                            player("These doors are proper dimensional gates. Could a mirror open them?", PlayerLine.State.Question3, From("solving_3")),
+                            ScenarioExtensions.ToPlayerLine("These doors are proper dimensional gates. Could a mirror open them?", From("solving_3"), () => new DialogLine[0]),
                         };
                 }),
             });
@@ -308,5 +308,10 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 DialogRepository.ForceEnd
             });
         }
+
+        private static DialogLine imp(float seconds, string line, string term) =>
+            ScenarioExtensions.Says(DialogRepository.imp, line, term, seconds);
+
+        private static string From(string term) => term;
     }
 }

@@ -117,15 +117,14 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                     }),
                     If.PassLibraryPage3.Then(() =>
                     {
-                        // With three pages, a third librarian joins and speaks with an Angry
-                        // speech bubble. The other lines use the default bubble.
+                        // With three pages, a third librarian joins.
                         return new DialogLine[]{
                             "librarian1".Says("Wait! This one is yours, right?", "08_this_mine_3", 2.6f),
                             DialogRepository.ShortSilence,
                             "librarian2".Says("Um... You are the good one?", "09_you_the_good_3", 1.9f),
                             DialogRepository.ShortSilence,
                             "librarian3".Says("Almost there as we can see. Farewell.", "10_farewell_4",
-                                2.3f, SpeechBubbleType.Angry),
+                                2.3f),
                             DialogRepository.ShortSilence,
                             "librarian2".Says("Br-r-r! Be careful out there.", "11_be_careful_3", 1.6f),
                             DialogRepository.ShortSilence,
@@ -173,7 +172,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             repo.AddStageDialogScenario(
                 DialogScenarioId.MillLibraryRavenAndUntransformed,
                 new DialogLine[]{
-                    DialogRepository.HeroMovesTo(1, animate: true),
+                    DialogRepository.HeroMovesTo(1),
                     "cameraFocus".GetsCameraFocus(),
                     If.RitualCompleted.Then(() =>
                     {
@@ -209,7 +208,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                 "untransformed".Says("Nothing can help me! I'm stuck like this for eternity!", "intro_1",
                                     2f),
                                 DialogRepository.ShortSilence,
-                                "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 1.5f, addToLog: false),
+                                "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 1.5f),
                                 "raven".Says("No-no-no, it's gonna be okay! We'll figure out how to fix you...", "intro_2",
                                     2.8f),
                                 DialogRepository.ShortSilence,
@@ -234,7 +233,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                             "untransformed".Says("And I'm stuck mid-transformed!", "a_1_plot_2", 1.5f),
                                             DialogRepository.ShortSilence,
                                             "raven".Says("Could've been worse, we might've ended up turned to leeches!", "a_1_plot_3", 2.1f),
-                                            "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 2.5f, addToLog: false),
+                                            "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 2.5f),
                                             "raven".Says("We have everything that's needed to make a ritual!.. I think.", "a_1_plot_4", 2.9f),
                                             "raven".Turns(DialogRepository.FromPlayer),
                                             DialogRepository.ShortSilence,

@@ -186,7 +186,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         {
             repo.AddStageDialogScenario(DialogScenarioId.MillLaughingChestGame,
                 "laughingChest".Animates(1),
-                "laughingChest".GetsCameraFocus("focusPoint"),
+                "focusPoint".GetsCameraFocus(),
                 DialogRepository.HeroMovesTo(1),
                 DialogRepository.ShortSilence,
                 "laughingChest".Animates(13),

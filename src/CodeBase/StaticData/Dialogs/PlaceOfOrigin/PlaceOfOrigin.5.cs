@@ -14,7 +14,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
     /// branches below only run while the other puzzle is still open. The both-solved branch carries
     /// its own knowledge flag, save and ForceEnd rather than sharing the closing lines.
     /// </summary>
-    public IEnumerable<DialogLine> FirstPuzzleSolved() =>
+    public static IEnumerable<DialogLine> FirstPuzzleSolved() =>
       new[]
       {
         ScenarioExtensions.Then(
@@ -154,7 +154,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
     /// the second must be the sun, so the sun side lights up here, and the other way round. It sets
     /// SecondPuzzleSolvedSeen instead of FirstPuzzleSolvedSeen.
     /// </summary>
-    public IEnumerable<DialogLine> SecondPuzzleSolved() =>
+    public static IEnumerable<DialogLine> SecondPuzzleSolved() =>
       new[]
       {
         ScenarioExtensions.Then(

@@ -94,7 +94,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             });
             // The blackout runs before the companion is deactivated, so the removal and the puzzle
             // rebuild happen off screen.
-            yield return DialogRepository.BlackoutFor();
+            yield return DialogRepository.Blackout;
             // The removal is permanent. The matching ApprenticeDown flag written below is what
             // persists it across the save.
             yield return ScenarioExtensions.DeactivatesPermanently("apprentice");
@@ -138,7 +138,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             yield return ScenarioExtensions.Says("storgz", "You, kid... Do the right thing.", "s_take_me_1", 1.8f);
             yield return DialogRepository.ShortSilence;
             // The blackout hides the deactivation and the puzzle setup that follow.
-            yield return DialogRepository.BlackoutFor();
+            yield return DialogRepository.Blackout;
             yield return ScenarioExtensions.DeactivatesPermanently("storgz");
             yield return ScenarioExtensions.Then(If.FirstPuzzleIsSun, () => new[]
             {
@@ -187,7 +187,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             yield return DialogRepository.ShortSilence;
             // As in the other branches, the blackout comes before the removal and the puzzle
             // rebuild.
-            yield return DialogRepository.BlackoutFor();
+            yield return DialogRepository.Blackout;
             yield return ScenarioExtensions.DeactivatesPermanently("tormentress");
             yield return ScenarioExtensions.Then(If.FirstPuzzleIsSun, () => new[]
             {
@@ -219,7 +219,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             // The false argument matches the non-breaking overlap on the next line, so the
             // reaction and the interrupted line play without a pause between them.
             yield return DialogRepository.ImpOu(false);
-            yield return ScenarioExtensions.Says("imp", "Wha...", "u_take_me_1", 0.9f, shouldBreak: false);
+            yield return ScenarioExtensions.Says("imp", "Wha...", "u_take_me_1", 0.9f);
             yield return ScenarioExtensions.Says("uncle", "Thank you for letting your old man be a Hero once again.", "u_take_me_1", 3.2f);
             yield return DialogRepository.ShortSilence;
             yield return ScenarioExtensions.Says("uncle", "And... I'm proud of you, my boy.", "u_take_me_2", 1.9f);
@@ -227,7 +227,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             // instead of waiting for it.
             yield return DialogRepository.ImpDisagrees(false);
             yield return DialogRepository.ShortSilence;
-            yield return DialogRepository.BlackoutFor();
+            yield return DialogRepository.Blackout;
             // The blackout on the line above hides this permanent removal.
             yield return ScenarioExtensions.DeactivatesPermanently("uncle");
             yield return ScenarioExtensions.Then(If.FirstPuzzleIsSun, () => new[]

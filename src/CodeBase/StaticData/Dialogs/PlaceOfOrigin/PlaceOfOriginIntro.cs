@@ -63,7 +63,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             // step and the IntroSeen flag are set only after the last line, and ProgressSaves
             // comes last so the save includes both; a player who quits mid-scene has neither
             // recorded.
-            repo.AddStageDialogScenario(EntityIds.DialogScenarioId.POIntro,
+            repo.AddStageDialogScenario(Assets.CodeBase.StaticData.EntityIds.DialogScenarioId.POIntro,
                 ScenarioExtensions.Then(If.TormentressNotSaved, () => new DialogLine[]
                 {
                     ScenarioExtensions.DeactivatesPermanently("tormentress")
@@ -249,7 +249,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             // dialog plays only until that flag is set; the flag is not set in this method. The
             // second puzzle's resolution is listed before the first's, so if both are pending the
             // second one plays first.
-            repo.AddStageDialogScenario(EntityIds.DialogScenarioId.POSacrificeDialogs,
+            repo.AddStageDialogScenario(Assets.CodeBase.StaticData.EntityIds.DialogScenarioId.POSacrificeDialogs,
                 ScenarioExtensions.Then(If.TormentressNotSaved, () => new DialogLine[]
                 {
                     ScenarioExtensions.DeactivatesPermanently("tormentress")
@@ -259,9 +259,9 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                 ScenarioExtensions.Then(If.SecondPuzzleSeenStage,
                     DialogRepository.PODialog_SecondPuzzlePreMismatch),
                 ScenarioExtensions.Then(If.SecondPuzzleSolvedAndNotObserved,
-                    DialogRepository.PODialog_SecondPuzzleResolved),
+                    SecondPuzzleSolved),
                 ScenarioExtensions.Then(If.FirstPuzzleSolvedAndNotObserved,
-                    DialogRepository.PODialog_FirstPuzzleResolved));
+                    FirstPuzzleSolved));
         }
 
         /// <summary>
@@ -284,7 +284,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
 
             // The hero always moves first; then exactly one branch runs, and each branch ends with
             // ForceEnd so nothing after it in this scenario plays.
-            repo.AddStageDialogScenario(EntityIds.DialogScenarioId.POSunRoomSacrificeStart,
+            repo.AddStageDialogScenario(Assets.CodeBase.StaticData.EntityIds.DialogScenarioId.POSunRoomSacrificeStart,
                 DialogRepository.ShortSilence,
                 DialogRepository.HeroMovesTo(1),
 

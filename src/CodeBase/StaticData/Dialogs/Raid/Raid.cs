@@ -191,7 +191,7 @@ namespace CodeBase.StaticData.Dialogs.Raid {
         DialogRepository.SetQuestStep(QuestId.UnclesTask, QuestStepId.EscapeStorgz),
         DialogRepository.ShortSilence,
         ScenarioExtensions.Says("imp", "RAVENS!", "ravens", 1.1f, true),
-        ScenarioExtensions.Animates("witchhunter", WitchHunterAnimationId.Cast, false),
+        ScenarioExtensions.Animates("witchhunter", (int)WitchHunterAnimationId.Cast, false),
         DialogRepository.UnscaledSilenceFor(1.2f),
         DialogRepository.ProgressOverridesAtOldMillStart,
         DialogRepository.ProgressSavesWithoutPosition,

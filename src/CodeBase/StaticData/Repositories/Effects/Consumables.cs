@@ -54,7 +54,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                     .AsEffect(EffectDescription.FromId(EffectTypeId.PercentageHeal), 
                         producer: self.Producer,
                         self.Target,
-                        isInitiator: true)
+                        asInitiator: true)
                     .ReplaceEffectValue(1)
                     .Do(x => x.RemoveAffectionFxPrefabPath(), x => x.hasAffectionFxPrefabPath)
                     .Do(x => x.RemoveSoundFxPath(), x => x.hasSoundFxPath);

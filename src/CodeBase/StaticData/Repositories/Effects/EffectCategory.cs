@@ -8,5 +8,7 @@ namespace CodeBase.StaticData.Repositories.Effects
         Unknown,
         Positive,
         Negative,
+        Orange,
+        Purple,
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.Entitas;
 using CodeBase.Gameplay.EffectProcessing.Common;
@@ -156,7 +157,7 @@ namespace CodeBase.StaticData.Repositories.Effects
           }
           else
           {
-            Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+            Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
             // The buff is looked up by type and by this imprint's prototype, so buffs from other
             // sources are not refreshed here.
             EffectEntity buff = self.Producer.Status(

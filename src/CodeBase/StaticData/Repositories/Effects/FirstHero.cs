@@ -3,6 +3,7 @@ using System.Linq;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.Controllers.Enemies;
 using CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero;

@@ -3,6 +3,7 @@ using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.EntityIds.Consts;
 using StaticData.Repositories.Effects;
+using EffectBuilding = StaticData.Repositories.Effects.EffectBuilding;
 using Gameplay.EffectProcessing;
 using Element = Mechanics.Element;
 

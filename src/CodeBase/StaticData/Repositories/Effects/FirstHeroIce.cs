@@ -50,7 +50,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                     // Spawns at the floor below the hero, not at the effect's position, so the
                     // hazard falls where the hero currently stands.
                     var effect = Injected.Instantiate(ResourceManager.Get<GameObject>("Gameplay/Enemies/PlaceOfOrigin/FirstHero/spells/WeaponFall/WeaponFall"),
-                        Hero.Bottom.NearestFloorPosition());
+                        Assets.CodeBase.Common.Game.Hero.Bottom.NearestFloorPosition(), Quaternion.identity);
 
                     // The producer may have no attached entity. The null-conditional then leaves
                     // Parent unset rather than throwing.
@@ -97,7 +97,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                 Affect = (self, _, _, _) =>
                 {
                     var effect = Injected.Instantiate(ResourceManager.Get<GameObject>("Gameplay/Enemies/PlaceOfOrigin/FirstHero/spells/SpearFall/SpearFall"),
-                        self.WorldPosition.NearestFloorPosition());
+                        self.WorldPosition.NearestFloorPosition(), Quaternion.identity);
 
                     var producerEntity = self.Producer.AttachedEntity();
 
@@ -169,7 +169,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                     // The steam is placed at the hero's world position without snapping to the
                     // floor.
                     var effect = Injected.Instantiate(ResourceManager.Get<GameObject>("Gameplay/Enemies/PlaceOfOrigin/FirstHero/spells/fire/FH_FrozenSteam"),
-                        Hero.WorldPosition);
+                        Assets.CodeBase.Common.Game.Hero.WorldPosition, Quaternion.identity);
 
                     var producerEntity = self.Producer.AttachedEntity();
 

@@ -41,7 +41,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                 {
                     // The fountain is raised 0.25 above the floor under the hero.
                     var effect = Injected.Instantiate(ResourceManager.Get<GameObject>("Visuals/Fx/PoisonFountain/PoisonFountain_TwoHit"),
-                        Hero.Bottom.NearestFloorPosition().AddY(0.25f));
+                        Assets.CodeBase.Common.Game.Hero.Bottom.NearestFloorPosition().AddY(0.25f), Quaternion.identity);
 
                     var producerEntity = self.Producer.AttachedEntity();
 
@@ -97,7 +97,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                     var producerEntity = self.Producer.AttachedEntity();
 
                     var effect = Injected.Instantiate(ResourceManager.Get<GameObject>("Visuals/Fx/PoisonDrop/PoisonDrop_Wave"),
-                        Hero.Bottom.NearestFloorPosition());
+                        Assets.CodeBase.Common.Game.Hero.Bottom.NearestFloorPosition(), Quaternion.identity);
 
                     effect.AddComponent<BossDependantGameObject>()
                         .With(x => x.Parent = producerEntity?.GameMonster as MinionController);

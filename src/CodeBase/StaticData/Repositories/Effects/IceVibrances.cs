@@ -1,4 +1,5 @@
 using Assets.CodeBase.Common.Extensions;
+using Mechanics;
 using static Assets.CodeBase.Common.Game;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.StaticData.EntityIds;
@@ -148,7 +149,7 @@ namespace CodeBase.StaticData.Repositories.Effects
               })
               .AsEffect(self.Producer, self.Target, true);
 
-            Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+            Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
 
             // The buff is looked up on the producer using this effect's prototype, so an existing
             // buff is refreshed instead of a second one being stacked.

@@ -444,11 +444,11 @@ namespace CodeBase.StaticData.Repositories.Effects
               // replaced with three times the player's calculated damage, so the registered
               // default of 30 only applies when the blast is created some other way.
               CreateEffectEntity.AsEffect(
-                effectDescription: EffectDescription.FromId(EffectTypeId.PoisonBlastNonVibrance),
+                description: EffectDescription.FromId(EffectTypeId.PoisonBlastNonVibrance),
                 producer: self.Producer,
-                selfWorldPosition: initiator.WorldPosition,
-                isFxAllowed: true,
-                effectOriginRadius: 0).ReplaceEffectValue(3 * Player.Get.CalculateDamage());
+                worldPosition: initiator.WorldPosition,
+                asInitiator: true,
+                aoe: 0).ReplaceEffectValue(3 * Player.Get.CalculateDamage());
             }
 
             return self.EffectId.AsProcessed().AsList();

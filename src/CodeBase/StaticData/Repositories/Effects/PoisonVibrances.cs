@@ -145,7 +145,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                             .ReplaceAffectionFxPrefabPath("Visuals/Fx/SpellFxs/FX_stamina_restore")
                             .ReplaceEffectValue(staminaAmount);
                         
-                        Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
+                        Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_radiance");
                         
                         // Looks up an existing damage buff from this prototype on the caster so a
                         // repeat cast refreshes it instead of stacking a second one.
@@ -206,7 +206,7 @@ namespace CodeBase.StaticData.Repositories.Effects
                     }
                     else
                     {
-                        Sound.PlayOnce("Common/SoundFx/spells/radiance_heavy");
+                        Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/radiance_heavy");
                         
                         // An existing radiance resistance status on the target is refreshed
                         // instead of a new one being stacked.

@@ -34,7 +34,7 @@ namespace CodeBase.View.Controllers.ConstrainedContainer
             
             if (IsPlayerTooFar())
             {
-                SoundUI.Play(GeneralSoundClip.TooFar);
+                Sounds.SoundUI.Play(GeneralSoundClip.TooFar);
                 SceneTextMaker.ObjectMessage("SceneMessag/TooFar".LocalizeOrWarnAndUseTerm(), UnityEngine.Color.red, transform.position);
                 return;
             }

@@ -22,15 +22,18 @@ using Assets.CodeBase.View.PlayerInput.Commands;
 using Assets.CodeBase.View.UI;
 using Assets.CodeBase.View.UI.QuickBar;
 using Assets.CodeBase.View.Visual;
+using Assets.Entitas;
 using CodeBase.Gameplay.Combat.HeroAttacks.Services;
 using CodeBase.View.Abstract;
 using CodeBase.View.Controllers.NailedActorPoints;
 using Entitas;
 using Gameplay.EffectProcessing.Common;
 using Gameplay.EffectProcessing.Items;
+using Gameplay.Components;
 using Gameplay.GamePhysics;
 using Infrastructure.InputService;
 using Infrastructure.Progress;
+using Mechanics;
 using StaticData.Data;
 using UnityEngine;
 using View.Components.Animation;
@@ -43,7 +46,7 @@ using View.Controllers.Imp.FSM.States.Transparent.MemoryVision;
 using View.SceneText;
 using Zenject;
 using Cursor = Assets.CodeBase.View.UI.Cursor;
-using GearType = Assets.CodeBase.View.Controllers.Gear.GearType;
+using GearType = Assets.CodeBase.Data.Gear.GearSlotTypeId;
 
 namespace CodeBase.View.Controllers.Hero
 {

@@ -27,7 +27,7 @@ namespace CodeBase.View.Controllers.Hero
 
     private void DamageTaken(TakenDamage dmg)
     {
-      if (dmg.ActualDamage > float.Epsilon && dmg.Origin != DamageOrigin.Effect)
+      if (dmg.ActualDamage > float.Epsilon && dmg.Origin != Mechanics.DamageOrigin.Effect)
         RequestPlaySound();
     }
 

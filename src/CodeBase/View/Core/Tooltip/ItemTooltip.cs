@@ -330,7 +330,7 @@ namespace CodeBase.View.Core.Tooltip
       Mechanics.ItemRarity itemRarity = _model.Rarity;
       // Only these rarities have their own label; any other value shows the Common label.
       if (itemRarity is Mechanics.ItemRarity.Common or Mechanics.ItemRarity.Basic
-        or Mechanics.ItemRarity.Legendary or Mechanics.ItemRarity.Magic
+        or Mechanics.ItemRarity.Legendary or Mechanics.ItemRarity.Magical
         or Mechanics.ItemRarity.Set or Mechanics.ItemRarity.Rare)
       {
         RarityText.text = TooltipExtensions.TextLocalize($"ItemRarity/{itemRarity}");

@@ -281,7 +281,7 @@ namespace CodeBase.View.Core.Tooltip
     {
       // A ring is compared only when some ring is equipped and the hovered ring is not itself one
       // of them.
-      if (item.ItemType == ItemType.Ring)
+      if (item.ItemType == Mechanics.ItemType.Ring)
       {
         if (_gear.Rings.Any(x => x != null))
           return _gear.Rings.IndexOf(item) == -1;

@@ -130,7 +130,7 @@ namespace Gameplay.BehaviourModules.Objects.Switches
       
       if (IsPlayerTooFar())
       {
-        SoundUI.Play(Sound.GeneralSoundClip.TooFar);
+        Assets.CodeBase.Common.Game.Sound.SoundUI.Play(Sound.GeneralSoundClip.TooFar);
         SceneTextMaker.ObjectMessage("SceneMessag/TooFar".LocalizeOrWarnAndUseTerm(),
                                      Color.red,
                                      transform.position);

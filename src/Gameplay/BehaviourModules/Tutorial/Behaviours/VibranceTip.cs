@@ -176,7 +176,7 @@ namespace Gameplay.BehaviourModules.Tutorial.Behaviours
     private void HideBleedTip()
     {
       if (BleedTip.gameObject.activeInHierarchy == true) 
-        BleedTip.Hide(FadeOutTime);
+        BleedTip.Hide(FadeOutTime, null);
     }
 
     private void HideVibranceTip()

@@ -1,5 +1,6 @@
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using Entitas;
 
 namespace Gameplay.BehaviourModules.Tutorial.VibranceTutorial

@@ -1,5 +1,6 @@
 using System;
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Entitas;
 

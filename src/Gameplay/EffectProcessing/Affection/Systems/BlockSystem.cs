@@ -74,10 +74,11 @@ namespace Gameplay.EffectProcessing.Affection.Systems
         // Blocked amount shown with one decimal, e.g. 2.456 becomes "-2.5"; the font is smaller
         // when IsChina is true.
         _textMaker.Value.CombatMessage(
-          worldPosition: damagePosition,
-          text: $"-{affection.Blocked:0.0}",
+          position: damagePosition,
+          message: $"-{affection.Blocked:0.0}",
           color: Color.grey,
-          fontSize: SceneTextMaker.IsChina() ? 24 : 32);
+          fontSize: SceneTextMaker.IsChina() ? 24 : 32,
+          isWorldPos: true);
 
         // Shield feedback and on-block effects run only for physical damage to the hero while the
         // cursor shield is held; other blocks show the text alone.

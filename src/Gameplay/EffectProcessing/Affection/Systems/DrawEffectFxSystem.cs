@@ -3,6 +3,7 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.View.Abstract;
 using CodeBase.View.Controllers;
+using NailedActorPoints = CodeBase.View.Controllers.NailedActorPoints;
 using CodeBase.View.Controllers.Hero;
 using Common.Extensions;
 using Entitas;

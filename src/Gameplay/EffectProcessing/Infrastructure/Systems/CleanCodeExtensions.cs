@@ -23,7 +23,7 @@ namespace Gameplay.EffectProcessing.Infrastructure.Systems
         {
             foreach (GameEntity target in targetsInAoe)
             {
-                EffectEntity duplicated = DuplicateExcept<EffectEntity>(
+                EffectEntity duplicated = CreateEntity.DuplicateExcept<EffectEntity>(
                         effect,
                         new[] { 50, 76, 34 }) // we rewrite id
                     .WithNewEffectId()

@@ -109,7 +109,7 @@ namespace Gameplay.EffectProcessing.Items.ItemAscension
         private void BreakArmorAndRing(Item item)
         {
             // The item is removed from the inventory by prototype id before being invalidated.
-            _inventory.Value.TakeItem(item.PrototypeId);
+            _inventory.Value.TakeItem((Assets.CodeBase.StaticData.EntityIds.ItemPrototypeId)item.PrototypeId);
             item.MarkInvalid();
         }
     }

@@ -15,10 +15,11 @@ using UnityEngine;
 using static Assets.CodeBase.Common.Extensions.StaticCleaners;
 using EffectKind = Assets.CodeBase.StaticData.EntityIds.EffectKind;
 using EffectTypeId = Assets.CodeBase.StaticData.EntityIds.EffectTypeId;
+using StatusEffects = Gameplay.EffectProcessing.StatusEffects;
 
 namespace StaticData.Repositories.Effects.EffectBuilding
 {
-    public class StatusBuilder
+    public static class StatusBuilder
     {
         /// <summary>
         /// Shared prerequisite: the effect acts only when it is itself the initiator of the current
@@ -41,7 +42,7 @@ namespace StaticData.Repositories.Effects.EffectBuilding
             ApplyStatus(EffectDescription.FromId(statusId), applierEffect.Producer, on, applierEffect.EffectId);
 
         public static EffectEntity ApplyStatus(
-            EffectDescription description,
+            this EffectDescription description,
             IAffectable producer,
             IAffectable target,
             int applierEffectId = int.MinValue)
@@ -208,6 +209,9 @@ namespace StaticData.Repositories.Effects.EffectBuilding
 
         public static IEnumerable<GameEntity> Affectables() => Contexts.sharedInstance.game.GetGroup(GameMatcher.Affectable).GetEntities();
 
+        public static EffectImprint StatusAmplifyOnHit(EffectKind kind, EffectTypeId statusId, Element element) =>
+            StatusAmplifyOnHit(kind, statusId, 5f, 1f, element);
+
         public static EffectImprint StatusAmplifyOnHit(
             EffectKind kind,
             EffectTypeId statusId,
@@ -250,8 +254,8 @@ namespace StaticData.Repositories.Effects.EffectBuilding
         public static EffectImprint StatusAmplify(
             EffectKind kind,
             EffectTypeId statusId,
-            float duration,
-            float period,
+            float duration = 5f,
+            float period = 1f,
             float valueAmplification = 1,
             float durationAmplification = 1.5f,
             float durationCap = 8f
@@ -290,8 +294,8 @@ namespace StaticData.Repositories.Effects.EffectBuilding
         public static EffectImprint StatusAmplifyPlayerOnly(
             EffectKind kind,
             EffectTypeId statusId,
-            float duration,
-            float period,
+            float duration = 5f,
+            float period = 1f,
             float valueAmplification = 1,
             float durationAmplification = 1.5f,
             float durationCap = 8f
@@ -383,7 +387,7 @@ namespace StaticData.Repositories.Effects.EffectBuilding
         /// When excludePermanent is true by default, a permanent status is not found. A new one is
         /// then applied next to it instead of the permanent one being refreshed.
         /// </summary>
-        public static EffectEntity ReapplyStatus(EffectDescription appliedStatus, IAffectable producer, IAffectable target, int applierEffectId = int.MinValue, bool excludePermanent = true)
+        public static EffectEntity ReapplyStatus(this EffectDescription appliedStatus, IAffectable producer, IAffectable target, int applierEffectId = int.MinValue, bool excludePermanent = true)
         {
             // Reapply status, or restore its timer to its starting duration.
             EffectEntity appliedStatusEffect = target.Status(appliedStatus.Effect.EffectTypeId, excludePermanent);

@@ -106,7 +106,7 @@ namespace View.Controllers.Items.Trade
             ItemLootContainerController lootItem = EnemyPackController.ItemLootContainerPool.Get();
             lootItem.transform.SetUnityZAndScale();
             lootItem.transform.Scale(2);
-            lootItem.PositionOnGround(new Vector2(transform.position.x + 0.75f, transform.position.y + 0.4f), checkLeft: false);
+            lootItem.PositionOnGround(new Vector2(transform.position.x + 0.75f, transform.position.y + 0.4f));
             lootItem.Set(loot);
             lootItem.ImageFx.Play();
             _items.Clear();

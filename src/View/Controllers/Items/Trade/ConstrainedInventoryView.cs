@@ -129,7 +129,7 @@ namespace View.Controllers.Items.Trade
             // A rejected item stays where it is and only a denied sound plays.
             if (!result.Changed)
             {
-                SpeechPlayer.Play(SoundType.Denied);
+                DialogImp.SpeechPlayer.Play(SoundType.Denied);
                 return;
             }
 
@@ -139,7 +139,7 @@ namespace View.Controllers.Items.Trade
                 _inventory.AddItemNoEquip(result.ToReturn);
             }
 
-            _inventory.Generic.RemoveItem(item, reset: false);
+            _inventory.Generic.RemoveItem(item, withGameObject: false);
             Selected.Item = null;
             ItemGameCache.Destroy(item);
             List<Item> items = result.NewItems.ToList();

@@ -289,7 +289,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules.Objects
                     if (self.Target.Substance.Is(Substance.Organic))
                     {
                         CreateEffectEntity.AsEffect(
-                                Effects.Simple.Heal(),
+                                Assets.CodeBase.StaticData.Repositories.Effects.Simple.Heal(),
                                 self.Producer,
                                 self.Target,
                                 true)

@@ -35,7 +35,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules.Objects
         public Substance Substance = Substance.Wood;
         public bool HideDamageValues;
         public bool LeaveLayer = false;
-        public Toughness Toughness = Toughness.Normal;
+        public Toughness Toughness = Toughness.Light;
         public float DamageModifier;
         public VisualFx HitFx;
         [FormerlySerializedAs("SkipImmunity")] public bool NoElementalImmunity;

@@ -21,7 +21,7 @@ namespace Assets.CodeBase.Gameplay.Dialogs.StageDialogs
         public object Param;
 
         public Speech(string designText, string localizationTerm, float showDuration, Color color, bool waitToEnd,
-            SoundType sound, object param)
+            SoundType sound, object param = null)
         {
             DesignText = designText;
             ShowDuration = showDuration;
@@ -59,7 +59,8 @@ namespace Assets.CodeBase.Gameplay.Dialogs.StageDialogs
             Custom2,
             Custom3,
             Custom4,
-            Denied
+            Denied,
+            Loud
         }
     }
 }

@@ -26,24 +26,24 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items
     /// </summary>
     public override Item PerformAction()
     {
-      if (Cooldowns.GetCooldownState(PrototypeId) > 0)
+      if (Assets.CodeBase.Common.Game.Cooldowns.GetCooldownState(PrototypeId) > 0)
       {
-        SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
+        Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
         return this;
       }
       
-      SoundUI.Play(GeneralSoundClip.UsedQuickBarItem);
+      Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.UsedQuickBarItem);
       if (Effects.IsNullOrEmpty() == false)
       {
         foreach (var effectDescription in Effects)
         {
-          CreateEffectEntity.AsEffect(effectDescription, Player.Get, Player.Get, refreshPassiveSkills: true);
+          CreateEffectEntity.AsEffect(effectDescription, Player.Get, Player.Get, asInitiator: true);
         }
       }
         
       // The cooldown starts before one potion is consumed. The base call returns null once the
       // stack reaches zero.
-      Cooldowns.SetOnCooldown(this, Player.Get);
+      Assets.CodeBase.Common.Game.Cooldowns.SetOnCooldown(this, Player.Get);
       return base.PerformAction();
     }
   }

@@ -21,13 +21,13 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items
     /// </summary>
     public override Item PerformAction()
     {
-      if (Cooldowns.GetCooldownState(PrototypeId) > 0)
+      if (Assets.CodeBase.Common.Game.Cooldowns.GetCooldownState(PrototypeId) > 0)
       {
-        SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
+        Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.QuickBarItemCantBeUsed);
         return this;
       }
       
-      SoundUI.Play(GeneralSoundClip.UsedQuickBarItem);
+      Assets.CodeBase.Common.Game.Sound.SoundUI.Play(GeneralSoundClip.UsedQuickBarItem);
       Selected.TargetingItem = this;
       
       return this;
@@ -41,7 +41,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items
     {
       foreach (var effectDescription in Effects)
       {
-        CreateEffectEntity.AsEffect(effectDescription, Player.Get, target, refreshPassiveSkills: true);
+        CreateEffectEntity.AsEffect(effectDescription, Player.Get, target, asInitiator: true);
       }
       
       return base.PerformAction();
@@ -52,7 +52,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items
     /// </summary>
     public virtual void UseOne()
     {
-      Cooldowns.SetOnCooldown(this, Player.Get);
+      Assets.CodeBase.Common.Game.Cooldowns.SetOnCooldown(this, Player.Get);
       base.PerformAction();
     }
 

@@ -76,7 +76,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items
     public float WeaponSpeed => Stats[StatsMain.AttackSpeed];
     public override ItemType ItemType => ItemType.Weapon;
 
-    public override Item PerformAction() => Gear.TryEquip(this);
+    public override Item PerformAction() => Assets.CodeBase.Common.Game.Gear.TryEquip(this);
 
     /// <summary>
     /// The weapon-specific lines are added after the base tooltip. Ascension must be non-null here.

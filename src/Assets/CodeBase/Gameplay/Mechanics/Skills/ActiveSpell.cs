@@ -49,7 +49,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Skills
       {
         // Cooldown starts before the effect is created, so the spell is on cooldown even if later
         // steps throw.
-        Cooldowns.SetOnCooldown(this, Caster);
+        Assets.CodeBase.Common.Game.Cooldowns.SetOnCooldown(this, Caster);
 
         SpellEntity.ResolveItemAscension();
 

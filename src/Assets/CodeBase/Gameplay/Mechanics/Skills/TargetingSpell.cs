@@ -39,7 +39,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Skills
 
       SpellEntity.ResolveItemAscension();
       
-      Cooldowns.SetOnCooldown(this, Caster);
+      Assets.CodeBase.Common.Game.Cooldowns.SetOnCooldown(this, Caster);
     }
   }
 }

@@ -172,7 +172,7 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
 
                 ShortSilence,
                 
-                HeroMovesBackFor(duration: 1.5f),
+                HeroMovesBackFor(seconds: 1.5f),
 
                 "leadTraitor".Turns(ToPlayer),
                 ShortSilence,

@@ -366,7 +366,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                         {
                             CreateEntity.AsCameraShake();
                             CreateEffectEntity
-                                .AsEffect(repo.ImprintFor(EffectTypeId.BlowingUpDamage), producer, doSetTarget: true, targetWorldPosition, magnitude: bloodMax, aoeMagnitude: aoe)
+                                .AsEffect(repo.ImprintFor(EffectTypeId.BlowingUpDamage), producer, asInitiator: true, targetWorldPosition, effectValue: bloodMax, aoe: aoe)
                                 .ReplaceElement(Element.Blood);
                         }
                     });
@@ -411,7 +411,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                                 // scaled again inside BloodExplosion1 by ScaledBySpellPower. If
                                 // its target also has a dot, it consumes and adds that too.
                                 CreateEffectEntity
-                                    .AsEffect(repo.ImprintFor(EffectTypeId.BloodExplosion1), producer, doSetTarget: true, selfWorldPosition, magnitude: bloodMax/2, aoeMagnitude: 200f);
+                                    .AsEffect(repo.ImprintFor(EffectTypeId.BloodExplosion1), producer, asInitiator: true, selfWorldPosition, effectValue: bloodMax/2, aoe: 200f);
                             });
 
                         dotStatus.isUnapplied = true;
@@ -425,7 +425,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                         {
                             CreateEntity.AsCameraShake();
                             CreateEffectEntity
-                                .AsEffect(repo.ImprintFor(EffectTypeId.BlowingUpDamage), producer, doSetTarget: true, targetWorldPosition, magnitude: bloodMax, aoeMagnitude: aoe)
+                                .AsEffect(repo.ImprintFor(EffectTypeId.BlowingUpDamage), producer, asInitiator: true, targetWorldPosition, effectValue: bloodMax, aoe: aoe)
                                 .ReplaceElement(Element.Blood); 
                         }
                     });
@@ -461,7 +461,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                             () =>
                             {
                                 CreateEffectEntity
-                                    .AsEffect(repo.ImprintFor(EffectTypeId.BloodExplosion1), producer, doSetTarget: true, selfWorldPosition, magnitude: bloodMax/2, aoeMagnitude: 200f);
+                                    .AsEffect(repo.ImprintFor(EffectTypeId.BloodExplosion1), producer, asInitiator: true, selfWorldPosition, effectValue: bloodMax/2, aoe: 200f);
                             });
 
                         dotStatus.isUnapplied = true;
@@ -475,7 +475,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                         {
                             CreateEntity.AsCameraShake();
                             CreateEffectEntity
-                                .AsEffect(repo.ImprintFor(EffectTypeId.BlowingUpDamage), producer, doSetTarget: true, targetWorldPosition, magnitude: bloodMax, aoeMagnitude: aoe)
+                                .AsEffect(repo.ImprintFor(EffectTypeId.BlowingUpDamage), producer, asInitiator: true, targetWorldPosition, effectValue: bloodMax, aoe: aoe)
                                 .ReplaceElement(Element.Blood);
                         }
                     });
@@ -668,7 +668,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                     // LifeDrain applies no scaling of its own, so effectValue is passed in already
                     // scaled. The drain's position is moved to this effect's position.
                     CreateEffectEntity
-                        .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, doSetTarget: true)
+                        .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, asInitiator: true)
                         .ReplaceWorldPosition(self.WorldPosition)
                         .ReplaceEffectValue(effectValue);
 
@@ -698,7 +698,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                     }
 
                     CreateEffectEntity
-                        .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, doSetTarget: true)
+                        .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, asInitiator: true)
                         .ReplaceWorldPosition(self.WorldPosition)
                         .ReplaceEffectValue(effectValue);
 
@@ -728,7 +728,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                     }
 
                     CreateEffectEntity
-                        .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, doSetTarget: true)
+                        .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, asInitiator: true)
                         .ReplaceWorldPosition(self.WorldPosition)
                         .ReplaceEffectValue(effectValue);
 
@@ -748,7 +748,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                 Affect = (self, affections, initiator, initiatorAffections) =>
                 {
                     CreateEffectEntity
-                     .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, doSetTarget: true).Do(x =>
+                     .AsEffect(EffectDescription.FromId(EffectTypeId.LifeDrain), self.Producer, self.Target, asInitiator: true).Do(x =>
                      {
                          // The drain fx is removed so that each tick doesn't spawn it; this
                          // imprint has its own leech fx.
@@ -791,7 +791,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                 PrerequisitesSatisfied = (self, affections, initiator, initiatorAffections) => self.isInitiator,
                 Affect = (self, affections, initiator, initiatorAffections) =>
                 {
-                    CreateEffectEntity.AsEffect(EffectDescription.FromId(EffectTypeId.LeechesStatus), self.Producer, self.Target, doSetTarget: true).ReplaceDuration(self.Duration).ReplaceEffectValue(self.EffectValue);
+                    CreateEffectEntity.AsEffect(EffectDescription.FromId(EffectTypeId.LeechesStatus), self.Producer, self.Target, asInitiator: true).ReplaceDuration(self.Duration).ReplaceEffectValue(self.EffectValue);
                     return self.EffectId.AsProcessed().AsList();
                 }
             });
@@ -807,7 +807,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                 PrerequisitesSatisfied = (self, affections, initiator, initiatorAffections) => self.isInitiator,
                 Affect = (self, affections, initiator, initiatorAffections) =>
                 {
-                    CreateEffectEntity.AsEffect(EffectDescription.FromId(EffectTypeId.LeechesStatus), self.Producer, self.Target, doSetTarget: true).ReplaceDuration(self.Duration).ReplaceEffectValue(self.EffectValue);
+                    CreateEffectEntity.AsEffect(EffectDescription.FromId(EffectTypeId.LeechesStatus), self.Producer, self.Target, asInitiator: true).ReplaceDuration(self.Duration).ReplaceEffectValue(self.EffectValue);
                     return self.EffectId.AsProcessed().AsList();
                 }
             });
@@ -823,7 +823,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                 PrerequisitesSatisfied = (self, affections, initiator, initiatorAffections) => self.isInitiator,
                 Affect = (self, affections, initiator, initiatorAffections) =>
                 {
-                    CreateEffectEntity.AsEffect(EffectDescription.FromId(EffectTypeId.LeechesStatus), self.Producer, self.Target, doSetTarget: true).ReplaceDuration(self.Duration).ReplaceEffectValue(self.EffectValue);
+                    CreateEffectEntity.AsEffect(EffectDescription.FromId(EffectTypeId.LeechesStatus), self.Producer, self.Target, asInitiator: true).ReplaceDuration(self.Duration).ReplaceEffectValue(self.EffectValue);
                     return self.EffectId.AsProcessed().AsList();
                 }
             });

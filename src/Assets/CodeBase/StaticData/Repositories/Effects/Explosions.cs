@@ -19,10 +19,10 @@ using System.Linq;
 using static Assets.CodeBase.Common.Extensions.ItemEnumExtensions;
 using Assets.CodeBase.Common.Extensions;
 using UnityEngine;
-using Infrastructure = Gameplay.EffectProcessing.Infrastructure;
 
 namespace Assets.CodeBase.StaticData.Repositories.Effects
 {
+  using Infrastructure = global::Gameplay.EffectProcessing.Infrastructure;
   /// <summary>
   /// Static table of area explosions and clouds, registered as effect imprints into the repository.
   /// </summary>
@@ -39,7 +39,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       repo.AddImprint(ToxicBlowOnRiposte, new EffectImprint(AoeAfterRiposte)
       {
         Category = EffectCategory.Negative,
-        Element = Poison,
+        Element = Mechanics.Element.Poison,
 
         PrerequisitesSatisfied = (
           EffectEntity self,
@@ -78,7 +78,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       repo.AddImprint(ToxicBlow, new EffectImprint(AoeAfterRiposte)
       {
         Category = EffectCategory.Negative,
-        Element = Blood,
+        Element = Mechanics.Element.Blood,
         Aoe = 300f,
         FxPrefabPath = "Visuals/FX/poison_cloud/poisoncloud",
 
@@ -113,7 +113,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       repo.AddImprint(RippersFeast, new EffectImprint(BloodVibrance)
       {
         Category = EffectCategory.Negative,
-        Element = Meta,
+        Element = Mechanics.Element.Meta,
 
         PrerequisitesSatisfied = (
           EffectEntity self,

@@ -15,10 +15,10 @@ using static Assets.CodeBase.Common.Extensions.EnumerableExtensions;
 using static Mechanics.EffectTargeting;
 using Gameplay.EffectProcessing.Affection;
 using System.Linq;
-using Infrastructure = Gameplay.EffectProcessing.Infrastructure;
 
 namespace Assets.CodeBase.StaticData.Repositories.Effects
 {
+  using Infrastructure = global::Gameplay.EffectProcessing.Infrastructure;
   /// <summary>
   /// Static table of special combat skills, registered as effect imprints into the repository.
   /// </summary>
@@ -33,7 +33,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       {
         Targeting = SetsExternally,
         Category = EffectCategory.Positive,
-        Element = Meta,
+        Element = Mechanics.Element.Meta,
         PrerequisitesSatisfied = (
           EffectEntity self,
           Infrastructure.Systems.Affections affections,
@@ -80,7 +80,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
               .ReplaceTimeLeft(duration)
               .ReplaceDuration(duration);
 
-            Sound.PlayOnce($"Common/SoundFx/spells/spell_radiance");
+            Assets.CodeBase.Common.Game.Sound.PlayOnce($"Common/SoundFx/spells/spell_radiance");
 
             initiator.PlayRippleFx();
           }
@@ -121,7 +121,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
         {
           // WeaponIsEquipped is read when the hit lands, so swapping gear changes the result at
           // once.
-          if (!WeaponIsEquipped)
+          if (!Assets.CodeBase.Common.Game.Gear.WeaponIsEquipped)
           {
             // Only the player's own damage on this target is scaled; 10 damage becomes 15 with the
             // default 1.5.
@@ -151,7 +151,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       repo.AddImprint(IgnoreAndReflectPhysDamage, new EffectImprint(ApplyEffect)
       {
         Category = EffectCategory.Positive,
-        Element = Meta,
+        Element = Mechanics.Element.Meta,
         PrerequisitesSatisfied = (
           EffectEntity self,
           Infrastructure.Systems.Affections affections,
@@ -181,7 +181,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       repo.AddImprint(ArmorAndIgnoreLowPhysDamage, new EffectImprint(ApplyEffect)
       {
         Category = EffectCategory.Positive,
-        Element = Meta,
+        Element = Mechanics.Element.Meta,
         PrerequisitesSatisfied = (
           EffectEntity self,
           Infrastructure.Systems.Affections affections,
@@ -214,7 +214,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       {
         Targeting = SetsExternally,
         Category = EffectCategory.Positive,
-        Element = Meta,
+        Element = Mechanics.Element.Meta,
         PrerequisitesSatisfied = (
           EffectEntity self,
           Infrastructure.Systems.Affections affections,
@@ -256,7 +256,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       {
         Category = EffectCategory.Positive,
         Targeting = SetsExternally,
-        Element = Meta,
+        Element = Mechanics.Element.Meta,
         PrerequisitesSatisfied = (
           EffectEntity self,
           Infrastructure.Systems.Affections affections,

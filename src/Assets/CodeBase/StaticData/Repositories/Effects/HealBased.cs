@@ -2,6 +2,7 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.StaticData.EntityIds;
 using CodeBase.StaticData.Repositories.Effects;
 using Gameplay.EffectProcessing;
+using Affection = Gameplay.EffectProcessing.Affection;
 using Gameplay.EffectProcessing.Infrastructure.Systems;
 using Gameplay.EffectProcessing.OnBlockingBarriers;
 using Gameplay.EffectProcessing.Selfies;

@@ -5,6 +5,7 @@ using Assets.Entitas;
 using CodeBase.Common;
 using CodeBase.StaticData.Repositories.Effects;
 using Gameplay.EffectProcessing;
+using Affection = Gameplay.EffectProcessing.Affection;
 using Gameplay.EffectProcessing.Common;
 using Gameplay.EffectProcessing.Infrastructure.Systems;
 using Mechanics;
@@ -107,7 +108,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
           CreateEntity.AsCameraShake();
           initiator.PlayRippleFx();
           
-          Sound.PlayOnce("Common/SoundFx/spells/spell_devour");
+          Assets.CodeBase.Common.Game.Sound.PlayOnce("Common/SoundFx/spells/spell_devour");
           return self.EffectId.AsProcessed().AsList();
         }
       });

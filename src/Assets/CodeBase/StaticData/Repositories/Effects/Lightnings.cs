@@ -61,9 +61,9 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
               radianceDotEffectImprint.isUnapplied = true;
             }
 
-            // The effect entity is reused as its own damage affection. Element is replaced rather
-            // than added because the entity may already carry one.
-            self.AsAffectionOf(self)
+            // The damage affection is made from the effect entity. Element is replaced rather
+            // than added because the affection already carries the effect's.
+            self.AsAffectionOf()
               .AddProducer(self.Producer)
               .AddTarget(self.Target)
               .AddFxPrefabPath("Visuals/Fx/Lightning/Lightning_Energy/FX_Lightning_Energy")
@@ -110,7 +110,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
               radianceDotEffectImprint.isUnapplied = true;
             }
 
-            self.AsAffectionOf(self)
+            self.AsAffectionOf()
               .AddProducer(self.Producer)
               .AddTarget(self.Target)
               .AddFxPrefabPath("Visuals/Fx/Lightning/Lightning_Energy/FX_Lightning_Energy")
@@ -166,7 +166,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
               radianceDotEffectImprint.isUnapplied = true;
             }
 
-            self.AsAffectionOf(self)
+            self.AsAffectionOf()
               .AddProducer(self.Producer)
               .AddTarget(self.Target)
               .AddFxPrefabPath("Visuals/Fx/Lightning/Lightning_Energy/FX_Lightning_Energy")
@@ -219,7 +219,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
               radianceDotEffectImprint.isUnapplied = true;
             }
 
-            self.AsAffectionOf(self)
+            self.AsAffectionOf()
               .AddProducer(self.Producer)
               .AddTarget(self.Target)
               .AddFxPrefabPath("Visuals/Fx/Lightning/Lightning_Energy/FX_Lightning_Energy")
@@ -249,7 +249,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
           {
             // This variant never reads or consumes a radiance dot. That makes it safe to use as a
             // delayed follow-up without stripping the status.
-            self.AsAffectionOf(self)
+            self.AsAffectionOf()
               .AddProducer(self.Producer)
               .AddTarget(self.Target)
               .AddFxPrefabPath("Visuals/Fx/Lightning/Lightning_Energy/FX_Lightning_Energy")
@@ -307,7 +307,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                 radianceDotEffectImprint.isUnapplied = true;
               }
 
-              self.AsAffectionOf(self)
+              self.AsAffectionOf()
                 .AddProducer(self.Producer)
                 .AddTarget(self.Target)
                 .AddFxPrefabPath("Visuals/Fx/Lightning/Lightning_Energy/FX_Lightning_Energy")
@@ -354,7 +354,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
               }
 
 
-              self.AsAffectionOf(self)
+              self.AsAffectionOf()
                 .AddProducer(self.Producer)
                 .AddTarget(self.Target)
                 .AddWorldPosition(self.Target.Appearance.Bottom.NearestFloorPosition())
@@ -435,7 +435,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                 ? 50f.ScaledBySpellPower(self)
                 : self.EffectValue.ScaledBySpellPower(self);
 
-              self.AsAffectionOf(self)
+              self.AsAffectionOf()
                 .AddProducer(self.Producer)
                 .AddTarget(self.Target)
                 .AddDamageDealt(damage)

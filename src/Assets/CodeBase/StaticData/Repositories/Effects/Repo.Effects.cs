@@ -12,6 +12,7 @@ using Common.EntityIndices;
 using Common.Extensions;
 using Mechanics;
 using StaticData.Repositories.Effects;
+using EffectBuilding = StaticData.Repositories.Effects.EffectBuilding;
 using UnityEngine;
 
 namespace Assets.CodeBase.StaticData.Repositories.Effects
@@ -304,7 +305,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                         .AddProducer(self.Producer)
                         .AddTarget(self.Target)
                         .AddDamageDealt(self.EffectValue)
-                        .ReplaceElement((self.hasElement ? self.Element : Element.Pure))
+                        .ReplaceElement((self.hasElement ? self.Element : Element.Unknown))
                         .With(x => x.isPure = true)
                         .With(x=> x.isValueHidden = self.isValueHidden)
                         .isEffectDamage = true;

@@ -8,6 +8,7 @@ using Gameplay.EffectProcessing.Affection;
 using Gameplay.EffectProcessing.Common;
 using Mechanics;
 using StaticData.Repositories.Effects;
+using EffectBuilding = StaticData.Repositories.Effects.EffectBuilding;
 using static Assets.CodeBase.Common.Extensions.StaticCleaners;
 
 namespace Assets.CodeBase.StaticData.Repositories.Effects

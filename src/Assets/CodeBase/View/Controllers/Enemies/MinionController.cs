@@ -37,6 +37,7 @@ using Gameplay.Mechanics.Loot.Lootables;
 using InControl;
 using Infrastructure.InputService;
 using JetBrains.Annotations;
+using Mechanics;
 using UnityEngine;
 using View.Controllers.Enemies.Sound;
 using Zenject;

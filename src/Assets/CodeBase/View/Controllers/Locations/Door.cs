@@ -198,7 +198,7 @@ namespace Assets.CodeBase.View.Controllers.Locations
     }
     private void ResetCameraWindowOnExit()
     {
-      if (Exit.ForceCameraDirection != MoveDirection.Unknown)
+      if (Exit.ForceCameraDirection != MoveDirection.None)
       {
         GameCamera.ResetCameraWindow(Exit.ForceCameraDirection);
       }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Data;
+using Assets.CodeBase.Gameplay.Mechanics.Monsters.Loot;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Assets.CodeBase.View.Controllers.Locations;
 using Data.Services;

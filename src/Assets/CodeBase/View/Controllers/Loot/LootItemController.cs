@@ -74,7 +74,7 @@ namespace Assets.CodeBase.View.Controllers.Loot
 		{
 			// Gold rows have no Item and show no tooltip.
 			if (Item != null)
-				Tooltips.Show(Item, rt: btnItem.GetComponent<RectTransform>());
+				Tooltips.Show(Item, rectTransform: btnItem.GetComponent<RectTransform>());
 		}
 
 		private void OnPointerExit(PointerEventData eventData)

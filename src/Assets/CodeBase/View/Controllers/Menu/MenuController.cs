@@ -65,11 +65,11 @@ namespace Assets.CodeBase.View.Controllers.Menu
         {
             switch (menuItemId)
             {
-                case MenuItemId.Game:
+                case MenuItemId.BattleView:
                     _stateMachine.EnterIfNotAlready<PlayingState>();
                     break;
-                case MenuItemId.Equip:
-                // Pressing Equip again while in GearState returns to PlayingState, so the button
+                case MenuItemId.Gear:
+                // Pressing Gear again while in GearState returns to PlayingState, so the button
                 // works as a toggle.
                 if (_stateMachine.InState<GearState>()) 
                     _stateMachine.Enter<PlayingState>();
@@ -79,7 +79,7 @@ namespace Assets.CodeBase.View.Controllers.Menu
                 
                     break;
                 case MenuItemId.Map:
-                // Works as a toggle, the same way as Equip.
+                // Works as a toggle, the same way as Gear.
                 if (_stateMachine.InState<MapState>()) 
                     _stateMachine.Enter<PlayingState>();
                 

@@ -8,6 +8,7 @@ namespace Assets.CodeBase.View.Controllers.Menu
 		BattleView,
 		Map,
 		Gear,
-		City
+		City,
+		Settings
 	}
 }

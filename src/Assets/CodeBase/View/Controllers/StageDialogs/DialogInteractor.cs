@@ -67,7 +67,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
         {
             // A click is ignored while a dialogue, fight, death or screen fade is under way, so
             // only one dialogue can start and none interrupts those states.
-            if (HasActiveDialog || Battle.HasBegan || Player.IsDead || _blackout.BlackoutActive)
+            if (HasActiveDialog || Assets.CodeBase.Common.Game.Battle.HasBegan || Player.IsDead || _blackout.BlackoutActive)
                 return;
             
             SkipClickFrameAndPlay();

@@ -569,7 +569,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
 
         private void Blackout(DialogLine line)
         {
-            _fxService.ShowBlackout(() => ReportFinishedOnNextFrame(line), length: line.Blackout.Duration);
+            _fxService.ShowBlackout(() => ReportFinishedOnNextFrame(line), null, line.Blackout.Duration);
         }
 
         private void UpdateKnowledge(DialogLine line)
@@ -677,7 +677,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
 
                 _sceneTextMaker.PlayerMessage(
                     string.Format("SceneMessag/Received".LocalizeOrWarnAndUseTerm(), item.NameLocalized), Color.green,
-                    icon: item.Graphics.InventoryImage, clearTime: -1, skippable: true, hideByTimer: false);
+                    sprite: item.Graphics.InventoryImage);
                 _sounds.SoundUI.Play(GeneralSoundClip.AcquiredItem);
             }
 
@@ -707,7 +707,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
                 
                 _sceneTextMaker.PlayerMessage(
                     string.Format("SceneMessag/Received".LocalizeOrWarnAndUseTerm(), item.NameLocalized), Color.green,
-                    icon: item.Graphics.InventoryImage, clearTime: -1, skippable: true, hideByTimer: false);
+                    sprite: item.Graphics.InventoryImage);
             }
 
             OnLineFinished(line);
@@ -755,8 +755,8 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
                 PlayerLineOption option = new PlayerLineOption
                 (
                     text: playerLine.GetText(ScenarioId, false),
-                    isUsed: !playerLine.IgnoreUsed && _playerLinesHistory.Contains(ScenarioId, playerLine.DesignText),
-                    action: () =>
+                    used: !playerLine.IgnoreUsed && _playerLinesHistory.Contains(ScenarioId, playerLine.DesignText),
+                    onChosen: () =>
                     {
                         // Picking an option replaces the upcoming lines with that option's branch
                         // and records the choice before advancing.
@@ -807,7 +807,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
 
         private void RestoreCameraOnPlayer(DialogLine line)
         {
-            _camera.ResetTargets(andTrauma: true);
+            _camera.ResetTargets(smoothly: true);
             ReportFinishedOnNextFrame(line);
         }
 
@@ -897,7 +897,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
             Player.State.SetInvulnerableByDialog(false);
             Player.State.SetEffectImmuneByDialog(false);
 
-            _camera.ResetTargets(andTrauma: true);
+            _camera.ResetTargets(smoothly: true);
             // Pops the same theme that Play pushed, keeping the music stack balanced.
             if (DialogTheme)
             {

@@ -25,7 +25,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles
         { 
             Debug.Log("Activate");
             TorchCursorToggle.Activate();
-            Common.Delay.For(TorchCursorToggle.FadeInTime, ActivateShapes);
+            global::Common.Delay.For(TorchCursorToggle.FadeInTime, ActivateShapes);
         }
 
         private void ActivateShapes()
@@ -38,7 +38,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles
             Shapes.SetActive(false);
             TorchCursorToggle.Deactivate();
             // Waits one second before disabling itself; re-enabling calls Activate again.
-            Common.Delay.WithCoroutineFor(1, () => gameObject.SetActive(false));
+            global::Common.Delay.WithCoroutineFor(1, () => gameObject.SetActive(false));
         }
 
         public bool IsActivated() => 

@@ -16,7 +16,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.WallTentacle
         public void PlayEffect()
         {
             // The monster is recorded as the effect's producer.
-            CreateEffectEntity.AsEffect(EffectDescription, producer: Monster, position: EffectPosition.position);
+            CreateEffectEntity.AsEffect(EffectDescription, producer: Monster, worldPosition: EffectPosition.position);
         }
 
         public void DestroyGameObject()

@@ -115,7 +115,7 @@ namespace CodeBase.Gameplay.Bosses.Common.Systems
       Transform atTransform = at.transform;
 
       _enemyPack.Value
-        .SetupRegisteredAndActivate(PrepareMonster((int) monsterTypeId), atTransform, turned)
+        .SetupRegisteredAndActivate(PrepareMonster((int) monsterTypeId), atTransform, turned, adjustOrder: false)
         .AdjustOrder(OrderAdjustmentMonster, at.SortingLayer)
         .With(x => { x.MinionEntity.isSummon = true; })
         .With(x => { x.MinionEntity.isBossDependant = true; })

@@ -133,7 +133,7 @@ namespace CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero
                 });
 
             _autoParryEntity = CreateEffectEntity
-                .AsEffect(EffectDescription.FromId(EffectTypeId.AutoParry), Parent.Monster, Parent.Monster, persistent: false)
+                .AsEffect(EffectDescription.FromId(EffectTypeId.AutoParry), Parent.Monster, Parent.Monster, asInitiator: false)
                 .AddArtifactLink(artifactId);
         }
 

@@ -192,7 +192,7 @@ namespace CodeBase.Gameplay.Bosses.TheOldMill.MasterOfTheMill
         {
             base.CleanUp();
             // The fire-strokes status may not be on the player, so the lookup must not throw.
-            Player.Status(EffectTypeId.FireStrokesOnAttack, throwIfMissing: false)
+            Player.Status(EffectTypeId.FireStrokesOnAttack)
                 ?.With(x => x.isUnapplied = true);
             Parent.OnEnteredBattle -= EnterBattleAsBoss;
             

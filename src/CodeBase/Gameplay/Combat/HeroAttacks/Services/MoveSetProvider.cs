@@ -125,7 +125,7 @@ namespace CodeBase.Gameplay.Combat.HeroAttacks.Services
       // The first strike node marked as entry becomes the combo start; if none exists, entries and
       // the charging and riposte nodes stay null.
       _fastSequenceEntry = _activeSequences.nodes.FirstOrDefault(
-        x => x is MoveNode {NodeType: MoveType.Strike , IsEntry: true}) as MoveNode;
+        x => x is MoveNode {NodeType: MoveNodeType.FastMove , IsEntry: true}) as MoveNode;
       
       _chargingNode = _activeSequences.nodes.FirstOrDefault(x => x is ChargingNode {IsEntry: true}) as ChargingNode;
       _riposteNode = _activeSequences.nodes.FirstOrDefault(x => x is RiposteNode {IsEntry: true}) as RiposteNode;

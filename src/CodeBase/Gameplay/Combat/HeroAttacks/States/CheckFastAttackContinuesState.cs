@@ -7,7 +7,7 @@ using Assets.Plugins.States;
 namespace CodeBase.Gameplay.Combat.HeroAttacks.States
 {
     public class CheckFastAttackContinuesState :
-        IHeroAttackState,  IExitable
+        IHeroAttackState,  IState
     {
         private readonly IMoveSetProvider _moveSetProvider;
         private readonly HeroAttackStateMachine _stateMachine;
@@ -29,7 +29,7 @@ namespace CodeBase.Gameplay.Combat.HeroAttacks.States
 
             // The state goes idle only when the player is not attacking and a non-final node has
             // an empty next node; in every other case it waits for the next node.
-            if (_player.Attacking == false && lastNode.IsFinal == false && lastNode.Next.NodeType == WeaponMoveSets.MoveSetNodeType.Empty)
+            if (_player.Attacking == false && lastNode.IsFinal == false && lastNode.Next.NodeType == WeaponMoveSets.Nodes.MoveNodeType.Empty)
             {
                 _stateMachine.Enter<IdleState>();
                 return;

@@ -5,7 +5,7 @@ using Assets.Plugins.States;
 namespace CodeBase.Gameplay.Combat.HeroAttacks.States
 {
     public class IdleState:
-        IHeroAttackState, IExitable
+        IHeroAttackState, IState
     {
         private readonly IMoveSetProvider _moveSetProvider;
         private readonly IAttackInput _attackInput;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Combat.HeroAttacks.Services;
 using Assets.Plugins.States;

@@ -15,7 +15,7 @@ namespace CodeBase.Gameplay.Combat.HeroAttacks.States
   /// Chooses the next node after a move: a riposte if a staggered enemy is targeted, idle after a
   /// final node, or the state for the next node type.
   /// </summary>
-  public class WaitingNextNodeState : IHeroAttackState
+  public class WaitingNextNodeState : IHeroAttackState, IState
   {
     private readonly IMoveSetProvider _moveSetProvider;
     private readonly IAttackInput _attackInput;

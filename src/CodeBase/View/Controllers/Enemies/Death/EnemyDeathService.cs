@@ -4,6 +4,7 @@ using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Infrastructure;
 using Assets.CodeBase.Sound;
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Assets.CodeBase.View.Controllers.Enemies.Abstract;
 using CodeBase.View.Components.VisualFx;

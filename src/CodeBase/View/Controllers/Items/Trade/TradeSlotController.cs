@@ -76,7 +76,7 @@ namespace CodeBase.View.Controllers.Items.Trade
         playerSlot.Refreshed += SlotItemChanged;
         _gearSlotControllers.Add((from: traderSlot, backup: playerSlot));
 
-        traderSlot.Init(GearData.SlotsByType[traderSlot.SlotTypeId]);
+        traderSlot.Init(GearData.SlotsByType[traderSlot.SlotTypeId], _gear);
         traderSlot.Refresh();
       }
     }

@@ -58,7 +58,7 @@ namespace Gameplay.BehaviourModules.Objects.Traps.SnotTrap
         public void Activate()
         {
             _activated = true;
-            gameObject.ActivateGameObject();
+            this.ActivateGameObject();
             Parent.HitDetector.ActivateGameObject();
             CursorTrapBound.ActivateGameObject();
             // The rope length is the radius divided by the stretch ratio; a radius of 1.1 with a

@@ -49,13 +49,13 @@ namespace Gameplay.Bosses.Challenge.ElementSpider.Systems
         case ElementalLeg.Ice:
           // The spider is both source and target: the parry turns the leg's element back on the
           // boss.
-          CreateEffectEntity.AsEffect(_effectRepository.ImprintFor(EffectTypeId.SpiderIceBuildup), spider, spider, isInstant: true, spider.Appearance.NailedFxParent().position);
+          CreateEffectEntity.AsEffect(_effectRepository.ImprintFor(EffectTypeId.SpiderIceBuildup), spider, spider, asInitiator: true, spider.Appearance.NailedFxParent().position);
           break;
         case ElementalLeg.Fire:
-          CreateEffectEntity.AsEffect(_effectRepository.ImprintFor(EffectTypeId.SpiderFireBuildup), spider, spider, isInstant: true, spider.Appearance.NailedFxParent().position);
+          CreateEffectEntity.AsEffect(_effectRepository.ImprintFor(EffectTypeId.SpiderFireBuildup), spider, spider, asInitiator: true, spider.Appearance.NailedFxParent().position);
           break;
         case ElementalLeg.Poison:
-          CreateEffectEntity.AsEffect(_effectRepository.ImprintFor(EffectTypeId.SpiderPoisonBuildup), spider, spider, isInstant: true, spider.Appearance.NailedFxParent().position);
+          CreateEffectEntity.AsEffect(_effectRepository.ImprintFor(EffectTypeId.SpiderPoisonBuildup), spider, spider, asInitiator: true, spider.Appearance.NailedFxParent().position);
           break;
       }
     }

@@ -42,7 +42,7 @@ namespace Gameplay.Bosses.Challenge.PaperDragon.Behaviours
             DestroyRopeLink();
             // After 0.3 s the partner's rope goes too; PairTo must have been called before this
             // fires.
-            Common.Delay.For(0.3f, _paired.OnPairedRopeDestroyed);
+            global::Common.Delay.For(0.3f, _paired.OnPairedRopeDestroyed);
         }
 
         private void OnPairedRopeDestroyed()

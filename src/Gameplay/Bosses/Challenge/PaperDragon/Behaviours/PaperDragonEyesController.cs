@@ -62,7 +62,7 @@ namespace Gameplay.Bosses.Challenge.PaperDragon.Behaviours
             }
 
             // Each open schedules the next full close, keeping the loop going.
-            _delayed = Common.Delay.For(CloseDelay.Value(), CloseAllEyes);
+            _delayed = global::Common.Delay.For(CloseDelay.Value(), CloseAllEyes);
         }
 
         private void CloseAllEyes()
@@ -72,7 +72,7 @@ namespace Gameplay.Bosses.Challenge.PaperDragon.Behaviours
                 eye.Close();
             }
 
-            _delayed = Common.Delay.For(OpenDelay.Value(), OpenEyes);
+            _delayed = global::Common.Delay.For(OpenDelay.Value(), OpenEyes);
         }
 
         private int GetCountByHpBoss(float monsterCurrentHp)
@@ -107,7 +107,7 @@ namespace Gameplay.Bosses.Challenge.PaperDragon.Behaviours
             // Cancels the pending cycle step so it does not run alongside the reopen below.
             _delayed.SafeDestroy();
             // A melee hit on an open eye closes it and reopens one random eye after OpenDelay.
-            _delayed = Common.Delay.For(OpenDelay.Value(), () => { OpenEyes(1); });
+            _delayed = global::Common.Delay.For(OpenDelay.Value(), () => { OpenEyes(1); });
         }
 
         public override void CleanUp()

@@ -62,7 +62,7 @@ namespace Gameplay.Bosses.Magician.Systems.SecondPhase {
 
       boss.hitDetector.Collider.enabled = false;
       boss.Appearance.TryLockColor(Colors.Transparent);
-      boss.Appearance.SrEnemy.enabled = false;
+      ((EnemyGraphics)boss.Appearance).SrEnemy.enabled = false;
 
       // Every status on the boss is marked unapplied so that effects end while it is hidden.
       foreach (var affectable in boss.Affectable.AllStatuses()) {

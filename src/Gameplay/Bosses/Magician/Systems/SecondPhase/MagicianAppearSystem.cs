@@ -56,7 +56,7 @@ namespace Gameplay.Bosses.Magician.Systems.SecondPhase {
     }
 
     private void Appear(GameEntity boss) {
-      boss.Appearance.SrEnemy.enabled = true;
+      ((EnemyGraphics)boss.Appearance).SrEnemy.enabled = true;
 
       // A request that arrives while the boss is visible only turns the sprite back on; the
       // animation and collider stay as they are.

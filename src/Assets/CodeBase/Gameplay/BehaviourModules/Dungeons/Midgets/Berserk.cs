@@ -81,9 +81,9 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules.Dungeons.Midgets
         /// </summary>
         private void ActivateRageGainEffects()
         {
-            _rageOnBlocked = CreateEffectEntity.AsEffect(RageOnBlockedImprint(), Monster, Monster);
-            _rageOnRiposte = CreateEffectEntity.AsEffect(RageOnRiposteImprint(), Monster, Monster);
-            _rageDropOnParry = CreateEffectEntity.AsEffect(RageDropOnParryImprint(), Monster, Monster);
+            _rageOnBlocked = CreateEffectEntity.AsReactiveEffect(RageOnBlockedImprint(), Monster, Monster);
+            _rageOnRiposte = CreateEffectEntity.AsReactiveEffect(RageOnRiposteImprint(), Monster, Monster);
+            _rageDropOnParry = CreateEffectEntity.AsReactiveEffect(RageDropOnParryImprint(), Monster, Monster);
         }
 
         private void DeactivateRageGainEffects()

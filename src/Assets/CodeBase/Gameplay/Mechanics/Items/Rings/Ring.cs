@@ -35,7 +35,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items.Rings
     {
       get
       {
-        if (ActiveSpellId == SkillTypeId.None)
+        if (ActiveSpellId == SkillTypeId.Unknown)
           return null;
           
         _activeSpell = _activeSpell ?? Repo.Spells[ActiveSpellId] as ActiveSpell;
@@ -52,7 +52,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items.Rings
     {
       get
       {
-        if (PassiveSpellId == SkillTypeId.None)
+        if (PassiveSpellId == SkillTypeId.Unknown)
           return null;
           
         _passiveSpell = _passiveSpell ?? Repo.Spells[PassiveSpellId] as PassiveSpell;
@@ -69,7 +69,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items.Rings
     {
       get
       {
-        if (VibranceSpellId == SkillTypeId.None)
+        if (VibranceSpellId == SkillTypeId.Unknown)
           return null;
           
         _vibranceSpell = _vibranceSpell ?? Repo.Spells[VibranceSpellId] as VibranceSpell;
@@ -96,7 +96,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items.Rings
       };
     }
     
-    public override Item PerformAction() => Gear.TryEquip(this);
+    public override Item PerformAction() => Assets.CodeBase.Common.Game.Gear.TryEquip(this);
 
     /// <summary>
     /// Binds each assigned spell to the caster and points its entity back to this ring. It then
@@ -104,19 +104,19 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items.Rings
     /// </summary>
     public void Initialize(IAffectable caster)
     {
-      if (ActiveSpellId != SkillTypeId.None)
+      if (ActiveSpellId != SkillTypeId.Unknown)
       {
         ActiveSpell.Initialize(caster);
         ActiveSpell.SpellEntity.ReplaceAscendingItem(this);
       }
 
-      if (PassiveSpellId != SkillTypeId.None)
+      if (PassiveSpellId != SkillTypeId.Unknown)
       {
         PassiveSpell.Initialize(caster);
         PassiveSpell.SpellEntity.ReplaceAscendingItem(this);
       }
 
-      if (VibranceSpellId != SkillTypeId.None)
+      if (VibranceSpellId != SkillTypeId.Unknown)
       {
         VibranceSpell.Initialize(caster);
         VibranceSpell.SpellEntity.ReplaceAscendingItem(this);

@@ -5,6 +5,6 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle
     /// </summary>
     public enum PuzzleColor
     {
-        None, Green, Blue, Yellow, Red, Purple, Orange
+        None, Green, Blue, Yellow, Red, Purple, Orange, AllColors
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.StaticData;
+using EntityIds = Assets.CodeBase.StaticData.EntityIds;
 using CodeBase.Gameplay.EffectProcessing.Common;
 using Entitas;
 using Gameplay.EffectProcessing.Affection;

@@ -134,9 +134,9 @@ namespace Gameplay.Bosses.Midgets.Systems.FirstPhase.Systems
     private void SetupSummonAbility(IAffectable bossAffectable) =>
       CreateBossEntity
         .AsBossAbility(bossAffectable)
-        .AddSummonTypeIds(
+        .AddSummonTypeIds(new[] {
           MonsterTypeId.HairyMidgetMutantSacrifice,
-          MonsterTypeId.BaldMidgetMutantSacrifice)
+          MonsterTypeId.BaldMidgetMutantSacrifice })
         .With(x => x.isMinionSummonAbility = true);
 
     /// <summary>

@@ -1,0 +1,10 @@
+namespace Assets.CodeBase.StaticData.EntityIds
+{
+  /// <summary>
+  /// Lucky drop chest groups.
+  /// </summary>
+  public enum LuckyDropChestGroupId
+  {
+    Chester3
+  }
+}
