@@ -13,6 +13,10 @@ namespace Mechanics
         Cosmos = 5,
         Fire = 6,
         Ice = 7,
-        Poison = 8
+        Poison = 8,
+        Dark = 9,
+        Water = 10,
+        Thunder = 11,
+        Nature = 12
     }
 }

@@ -11,6 +11,8 @@ namespace Mechanics
         Rare = 3,
         Set = 4,
         Unique = 5,
-        Legendary = 6 
+        Legendary = 6,
+        Basic = 7,
+        MERCHANT_PASSIVE = 8
     }
 }

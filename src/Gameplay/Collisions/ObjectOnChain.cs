@@ -134,7 +134,7 @@ namespace Gameplay.Collisions
         // The fx is unparented so it keeps playing after this object is destroyed.
         OnTriggerFx.transform.SetParent(null);
         OnTriggerFx.transform.localRotation = Quaternion.identity;
-        OnTriggerFx.PlayWithChildren(transform.position);
+        OnTriggerFx.PlayWithChildren(transform.position, true);
       }
       StartDestroying();
     }
@@ -190,7 +190,7 @@ namespace Gameplay.Collisions
       CreateEffectEntity.AsEffect(
         Repo.Effects.ImprintFor(AdditionalEffectId), 
         EnvironmentProducer.Instance, 
-        isEntityRemovable: true, 
+        asInitiator: true, 
         transform.position, 
         AdditionalEffectValue + affectable.Parent.Affectable.Status(EnchantStatus).EffectValue * EnchantStatusValueFactor,
         aoe: AOE);

@@ -176,6 +176,7 @@ namespace UnityEngine
         // Only set during a GUI pass, which never runs here.
         public static Event current { get; private set; }
 
+        public EventType type { get; private set; }
         public bool isKey { get; private set; }
         public bool isMouse { get; private set; }
         public KeyCode keyCode { get; set; }
@@ -185,5 +186,13 @@ namespace UnityEngine
         public void Use()
         {
         }
+    }
+
+    public enum EventType
+    {
+        MouseDown,
+        KeyDown,
+        DragPerform,
+        ExecuteCommand
     }
 }

@@ -33,7 +33,7 @@ namespace Gameplay.EffectProcessing.Affection
         .With(a => a.isAppliedEffect = true,
           when: effect.isAppliedEffect);
 
-    public static AffectionEntity AsAffectionOf(ItemEntity item) =>
+    public static AffectionEntity AsAffectionOf(this ItemEntity item) =>
       Empty().WithNewAffectionId(itemId: item.Id);
     
     /// <summary>

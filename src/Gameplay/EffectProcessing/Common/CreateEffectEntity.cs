@@ -178,7 +178,7 @@ namespace Gameplay.EffectProcessing.Common
     /// Attack and shield effects are created as initiators.
     /// </summary>
     public static EffectEntity AsEffect(
-      EffectDescription description,
+      this EffectDescription description,
       IAffectable source,
       IAffectable target) =>
       AsEffect(description, source, target, asInitiator: true);

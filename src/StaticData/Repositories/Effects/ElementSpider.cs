@@ -40,10 +40,10 @@ namespace StaticData.Repositories.Effects
             EffectId.SpiderFireBuildupStatus,
             EffectParams.FromIdAsList(EffectId.SpiderFireBurst),
             buildupMax: 100,
-            buildupDecayDelay: -1,
-            buildupPerSecond: 15,
-            initialBuildup: 15,
-            effectValue: 1)
+            period: -1,
+            buildupIncrease: 15,
+            initialBuildupOverride: 15,
+            buildupTick: 1)
         .With(x =>
         {
           x.Category = EffectCategory.Negative;
@@ -59,10 +59,10 @@ namespace StaticData.Repositories.Effects
             EffectId.SpiderIceBuildupStatus,
             EffectParams.FromIdAsList(EffectId.SpiderIceBurst),
             buildupMax: 100,
-            buildupDecayDelay: -1,
-            buildupPerSecond: 15,
-            initialBuildup: 15,
-            effectValue: 1)
+            period: -1,
+            buildupIncrease: 15,
+            initialBuildupOverride: 15,
+            buildupTick: 1)
         .With(x =>
         {
           x.Category = EffectCategory.Negative;
@@ -78,10 +78,10 @@ namespace StaticData.Repositories.Effects
             EffectId.SpiderPoisonBuildupStatus,
             EffectParams.FromIdAsList(EffectId.SpiderPoisonBurst),
             buildupMax: 100,
-            buildupDecayDelay: -1,
-            buildupPerSecond: 15,
-            initialBuildup: 15,
-            effectValue: 1)
+            period: -1,
+            buildupIncrease: 15,
+            initialBuildupOverride: 15,
+            buildupTick: 1)
         .With(x =>
         {
           x.Category = EffectCategory.Negative;
@@ -380,11 +380,11 @@ namespace StaticData.Repositories.Effects
             // This is reapplied as permanent, with its time overwritten by EffectValue. A new
             // freeze therefore replaces the remaining time instead of stacking.
             StatusBuilder.ReapplyStatus(
-                    effectDescription: EffectDescription.FromId(EffectId.SpiderSelfFreeze),
+                    appliedStatus: EffectDescription.FromId(EffectId.SpiderSelfFreeze),
                     producer: self.Producer,
                     target: self.Target,
-                    effectInitiator: self.EffectId,
-                    isPermanent: true)
+                    applierEffectId: self.EffectId,
+                    excludePermanent: false)
                 .ReplaceTimeLeft(self.EffectValue)
                 .ReplaceDuration(self.EffectValue);
 

@@ -95,6 +95,9 @@ namespace Assets.CodeBase.Common.Extensions
         public static IEnumerable<T> NoNulls<T>(this IEnumerable<T> source) where T : UnityEngine.Object =>
             source.Where(x => x != null);
 
+        public static bool AnyWith<T>(this IEnumerable<T> source, Func<T, bool> predicate) =>
+            source.Any(predicate);
+
         public static bool ContainsAll<T>(this IEnumerable<T> source, IEnumerable<T> items) =>
             items.All(source.Contains);
 

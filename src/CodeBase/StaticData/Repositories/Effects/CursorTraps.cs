@@ -31,11 +31,11 @@ namespace CodeBase.StaticData.Repositories.Effects
             repo.AddImprint(EffectTypeId.TrapStatusBuildupGainer, StatusBuilder.StatusBuildupGainer(
                 EffectTypeId.TrapStatusBuildup,
                 EffectParams.FromIdAsList(EffectTypeId.CursorTrapEffect),
-                buildValue: 100,
-                valueScale: .3f,
-                timeoutTimer: -1,
-                triggerDuration: 1,
-                gainingCycleDuration: 2)
+                buildupMax: 100,
+                period: .3f,
+                initialBuildupOverride: -1,
+                buildupIncrease: 1,
+                buildupTick: 2)
                 .With(x => x.Category = EffectCategory.Negative)
                 .With(x => x.Element = Element.Meta)
                 .With(x => x.EffectValue = 2));

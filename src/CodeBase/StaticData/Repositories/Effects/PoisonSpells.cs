@@ -293,14 +293,14 @@ namespace CodeBase.StaticData.Repositories.Effects
             return self.EffectId.AsProcessed().AsList();
           }
         });
-        // Each hit reapplies a status that changes poison resistance by -0.25 and adds no threat.
+        // Each hit reapplies a 5 second status that changes poison resistance by -0.25.
         repo.AddImprint(EffectTypeId.PoisonBreakOnHit, StatusBuilder.StatusReapplyOnHit(
-          statusKind: EffectKind.PoisonBreak,
-          statusTypeId: EffectTypeId.ChangeResistPoison,
+          kind: EffectKind.PoisonBreak,
+          statusId: EffectTypeId.ChangeResistPoison,
           element: Element.Poison,
-          value: 5,
-          resitanceChangeValue: -0.25f,
-          threatModifier: 0));
+          duration: 5,
+          effectValue: -0.25f,
+          period: 0));
         
         repo.AddImprint(EffectTypeId.PoisonSabre, new(EffectKind.PoisonDamage)
         {

@@ -646,13 +646,13 @@ namespace CodeBase.StaticData.Repositories.Effects
             repo.AddImprint(EffectTypeId.RadianceEnchantLong,
              StatusBuilder.StatusAmplifyOnHit(
                  kind: EffectKind.RadianceAmplify,
-                 subEffect: EffectTypeId.RadianceDot,
+                 statusId: EffectTypeId.RadianceDot,
                  duration: 15f,
-                 damage: 1,
+                 period: 1,
                  element: Element.Radiance,
                  valueAmplification: 1,
-                 valueAmplificationInc: 1.5f,
-                 incTime: 8));
+                 durationAmplification: 1.5f,
+                 durationCap: 8));
         }
     }
 }

@@ -46,14 +46,14 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
       });
 
 
-      // Reapplies the heal block status from the BlockHeal source at value 10 with a full renew,
-      // never dropping below zero.
+      // Reapplies the BlockHeal status for 10 seconds at value 1, a full block; a reapply renews
+      // its full duration.
       repo.AddImprint(EffectTypeId.BlockHealReapply, StatusBuilder.StatusReapply(
-        selfKind:                 EffectKind.BlockHeal,
-        reapplySourceKind:        EffectTypeId.BlockHeal,
-        reapplySourceEffectValue: 10,
-        percentRenew:             1,
-        minValue:                 0
+        kind:                     EffectKind.BlockHeal,
+        statusId:                 EffectTypeId.BlockHeal,
+        duration:                 10,
+        effectValue:              1,
+        period:                   0
       ).With(x => x.Category = EffectCategory.Negative)
        .With(x => x.Element   = Element.Meta));
     }

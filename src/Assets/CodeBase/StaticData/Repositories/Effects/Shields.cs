@@ -173,7 +173,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                                     EffectDescription.FromId(EffectTypeId.PoisonAmplify),
                                     self.Target,
                                     damage.Producer,
-                                    isMandatory: true);
+                                    asInitiator: true);
                             }
 
                             // Marking every matched damage as processed, absorbed or not, stops
@@ -201,7 +201,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
 
                         // Disabled statuses are ignored here. A disabled copy therefore does not
                         // count, and a fresh status is applied instead.
-                        var status = target.Status(EffectTypeId.PoisonShieldStatus, includeDisabled: false);
+                        var status = target.Status(EffectTypeId.PoisonShieldStatus);
                         if (status == null)
                         {
                             // First application: a new shield status gets both its time left and
@@ -278,7 +278,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                                     EffectDescription.FromId(EffectTypeId.PoisonAmplify),
                                     self.Target,
                                     damage.Producer,
-                                    isMandatory: true);
+                                    asInitiator: true);
                             }
 
                             processed.Add(self.EffectId.AsProcessed(damage.effectLink.Id));
@@ -305,7 +305,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                         // ReapplyStatus is followed by overwriting value, duration and time left.
                         // This way the status always carries this effect's numbers, whether it was
                         // just created or refreshed.
-                        EffectBuilding.StatusBuilder.ReapplyStatus(EffectDescription.FromId(EffectTypeId.RavenShieldStatus), self.Producer, self.Target, self.EffectId, isMandatory: true)
+                        EffectBuilding.StatusBuilder.ReapplyStatus(EffectDescription.FromId(EffectTypeId.RavenShieldStatus), self.Producer, self.Target, self.EffectId)
                                         .ReplaceEffectValue(self.EffectValue)
                                         .ReplaceDuration(self.Duration)
                                         .ReplaceTimeLeft(self.Duration);
@@ -355,7 +355,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                         // seconds from the latest cast, not from the first.
                         EffectBuilding.StatusBuilder.ReapplyStatus(
                                 EffectDescription.FromId(EffectTypeId.SpellImmunityShieldStatus),
-                                self.Producer, self.Target, self.EffectId, isMandatory: true)
+                                self.Producer, self.Target, self.EffectId)
                             .ReplaceEffectValue(self.EffectValue)
                             .ReplaceDuration(self.Duration)
                             .ReplaceTimeLeft(self.Duration);

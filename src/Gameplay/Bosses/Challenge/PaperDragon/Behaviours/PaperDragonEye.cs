@@ -74,7 +74,7 @@ namespace Gameplay.Bosses.Challenge.PaperDragon.Behaviours
             // The eye's killer deals the dragon this fixed amount of blood damage.
             CreateEntity.AsDamage(DragonDamageOnKill, transform.position,
                 Element.Blood, DamageOrigin.Effect,
-                killedArgs.LastDamageSource.Affectable, MainMonster.Affectable);
+                killedArgs.LastDamageSource.Affectable, MainMonster.Affectable, isPure: false);
 
             Injected.Instantiate(KillFxPrefab, transform.position, Quaternion.identity);
 
