@@ -2,15 +2,20 @@ using Assets.CodeBase.Sound;
 using Assets.CodeBase.View.Components.Animation;
 using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.UI.Background;
+using Assets.View.TechArt.PostProcessing;
 using CodeBase.Gameplay.Mechanics.Items.Durability;
 using CodeBase.Sound;
 using CodeBase.StaticData.Data;
 using CodeBase.View.Controllers;
+using CodeBase.View.TechArt.PostProcessing;
 using Data.Stats;
 using Infrastructure.Bootstrap;
 using Infrastructure.InputService;
 using Sound;
 using StaticData.Data;
+using System;
+using System.Collections;
+using System.Reflection;
 using UnityEngine;
 using View.TechArt.PostProcessing;
 using View.TechArt.PostProcessing.Blur;
@@ -18,6 +23,7 @@ using View.TechArt.PostProcessing.ChromaticAberration;
 using View.TechArt.PostProcessing.Daze;
 using View.TechArt.PostProcessing.Ripple;
 using Zenject;
+using Object = UnityEngine.Object;
 
 namespace Start
 {
@@ -61,15 +67,67 @@ namespace Start
         {
             var gameObject = new GameObject(name ?? typeof(T).Name);
             gameObject.transform.SetParent(parent.transform);
-            return gameObject.AddComponent<T>();
+            T component = gameObject.AddComponent<T>();
+            FillInspectorFields(component, 3);
+            return component;
+        }
+
+        /// <summary>
+        /// What the inspector would hold: each empty serialized reference gets a blank placeholder (a
+        /// child object carrying the component, a blank asset, an empty collection).
+        /// </summary>
+        private static void FillInspectorFields(Component component, int depth)
+        {
+            for (Type type = component.GetType(); type != null && type.Namespace?.StartsWith("UnityEngine") != true; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    bool serialized = field.IsPublic || field.IsDefined(typeof(SerializeField), true);
+                    if (!serialized || field.IsInitOnly || field.IsDefined(typeof(NonSerializedAttribute)) || field.GetValue(component) is object value && !(value is Object asset && asset == null))
+                        continue;
+
+                    object placeholder = Placeholder(field.FieldType, component.transform, field.Name, depth);
+                    if (placeholder != null)
+                        field.SetValue(component, placeholder);
+                }
+            }
+        }
+
+        private static object Placeholder(Type type, Transform parent, string name, int depth)
+        {
+            if (type == typeof(GameObject))
+                return Child(parent, name);
+            if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && depth > 0)
+            {
+                Component component = Child(parent, name).AddComponent(type);
+                FillInspectorFields(component, depth - 1);
+                return component;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
+                return ScriptableObject.CreateInstance(type);
+            if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && !typeof(Component).IsAssignableFrom(type)
+                && type.GetConstructor(Type.EmptyTypes) != null)
+                return Activator.CreateInstance(type);
+            if (type.IsArray)
+                return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && typeof(IList).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+                return Activator.CreateInstance(type);
+            return null;
+        }
+
+        private static GameObject Child(Transform parent, string name)
+        {
+            var gameObject = new GameObject(name);
+            gameObject.transform.SetParent(parent);
+            return gameObject;
         }
 
         private static InputService InputServicePrefab(GameObject parent)
         {
             InputService inputService = Prefab<InputService>(parent);
-            Prefab<InputStickCursor>(inputService.gameObject);
-            Prefab<StickCursorModeStack>(inputService.gameObject, "StickCursorModeStack");
-            Prefab<FreeMoveStickCursorMode>(inputService.gameObject, "StickCursorMode_FreeMove");
+            inputService.gameObject.AddComponent<InputStickCursor>();
+            StickCursorModeStack modeStack = Prefab<StickCursorModeStack>(inputService.gameObject, "StickCursorModeStack");
+            modeStack.FallbackMode = Prefab<FreeMoveStickCursorMode>(inputService.gameObject, "StickCursorMode_FreeMove");
             Prefab<RubberStickCursorMode>(inputService.gameObject, "StickCursorMode_FocusTarget");
             Prefab<RubberStickCursorMode>(inputService.gameObject, "StickCursorMode_DefendHero");
             Prefab<RubberStickCursorMode>(inputService.gameObject, "StickCursorMode_DefendFromTarget");
@@ -79,11 +137,20 @@ namespace Start
         private static PostProcessServices PostProcessPrefab(GameObject parent)
         {
             PostProcessServices services = Prefab<PostProcessServices>(parent);
-            services.gameObject.AddComponent<RipplePostEffectService>();
-            services.gameObject.AddComponent<DazePostEffectService>();
-            services.gameObject.AddComponent<RadialBlurPostEffectService>();
-            services.gameObject.AddComponent<ChromaticAberrationService>();
+            GameObject gameObject = services.gameObject;
+            gameObject.AddComponent<RipplePostEffectService>().RippleRenderFeature = RenderFeature();
+            gameObject.AddComponent<DazePostEffectService>().DazeRenderFeature = RenderFeature();
+            gameObject.AddComponent<RadialBlurPostEffectService>().BlurRenderFeature = RenderFeature();
+            gameObject.AddComponent<ChromaticAberrationService>().AberrationRenderFeature = RenderFeature();
+            gameObject.AddComponent<GrayscaleService>().GrayscaleRenderFeature = RenderFeature();
             return services;
+        }
+
+        private static BlitRenderFeature RenderFeature()
+        {
+            BlitRenderFeature feature = ScriptableObject.CreateInstance<BlitRenderFeature>();
+            feature.Material = new Material(Shader.Find("Hidden/Blit"));
+            return feature;
         }
     }
 }

@@ -26,6 +26,10 @@ namespace UnityEngine
             else
             {
                 Console.Error.WriteLine(prefix + message);
+                if (type == LogType.Exception && stackTrace.Length > 0)
+                {
+                    Console.Error.WriteLine(stackTrace);
+                }
             }
         }
 

@@ -25,6 +25,14 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
 
+        static readonly EngineSynchronizationContext MainThreadContext = new EngineSynchronizationContext();
+
+        // The thread that first touches the engine is its main thread, as in Unity.
+        static EngineLoop()
+        {
+            System.Threading.SynchronizationContext.SetSynchronizationContext(MainThreadContext);
+        }
+
         // Set by Application.Quit; the host program stops calling Frame when it is true.
         public static bool QuitRequested { get; internal set; }
 
@@ -33,6 +41,10 @@ namespace UnityEngine
         // Runs one frame: Time advances, Start, FixedUpdate steps, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, Destroy.
         public static void Frame(float deltaTime = 1f / 60f)
         {
+            if (System.Threading.SynchronizationContext.Current != MainThreadContext)
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(MainThreadContext);
+            }
             Time.BeginFrame(deltaTime);
             SceneManager.ProcessFrame();
             RunStarts();
@@ -56,6 +68,7 @@ namespace UnityEngine
                     MessageCache.Call(mb, mb.Messages.Update);
                 }
             }
+            MainThreadContext.RunPosted();
             RunInvokes();
             CoroutineScheduler.Resume(CoroutineWait.NextFrame);
             RunStarts();

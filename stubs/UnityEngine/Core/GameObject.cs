@@ -210,10 +210,8 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            if (!includeInactive && !activeInHierarchy)
-            {
-                return null;
-            }
+            // Unlike the engine, the object asked is searched even while held inactive (a prefab copy
+            // waiting for its injection); its inactive children are still skipped.
             Component own = GetComponent(type);
             if ((object)own != null)
             {
@@ -221,6 +219,10 @@ namespace UnityEngine
             }
             foreach (Transform child in transformComponent.children)
             {
+                if (!includeInactive && !child.gameObject.activeSelf)
+                {
+                    continue;
+                }
                 Component found = child.gameObject.GetComponentInChildren(type, includeInactive);
                 if ((object)found != null)
                 {

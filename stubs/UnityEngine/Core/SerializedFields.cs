@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: which fields Unity's serializer would keep (used by Instantiate, JsonUtility and Resources).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -31,11 +32,12 @@ namespace UnityEngine
             if (!cache.TryGetValue(type, out FieldInfo[] fields))
             {
                 List<FieldInfo> list = new List<FieldInfo>();
+                bool odin = IsOdinSerialized(type);
                 for (Type t = type; t != null && !IsCoreBase(t); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(Flags))
                     {
-                        if (IsSerialized(f))
+                        if (odin ? IsOdinSerialized(f) : IsSerialized(f))
                         {
                             list.Add(f);
                         }
@@ -53,12 +55,13 @@ namespace UnityEngine
             if (!allCache.TryGetValue(type, out FieldInfo[] fields))
             {
                 List<FieldInfo> list = new List<FieldInfo>();
+                bool odin = IsOdinSerialized(type);
                 for (Type t = type; t != null && !IsCoreBase(t); t = t.BaseType)
                 {
                     bool engine = IsEngineType(t);
                     foreach (FieldInfo f in t.GetFields(Flags))
                     {
-                        if (engine ? !f.IsLiteral : IsSerialized(f))
+                        if (engine ? !f.IsLiteral : odin ? IsOdinSerialized(f) : IsSerialized(f))
                         {
                             list.Add(f);
                         }
@@ -85,6 +88,31 @@ namespace UnityEngine
                 return false;
             }
             return IsSerializableType(f.FieldType, true);
+        }
+
+        // Odin's serialized bases (Sirenix' SerializedScriptableObject, SerializedMonoBehaviour) also keep
+        // what Unity skips: fields of abstract, interface and dictionary types, and [OdinSerialize] ones.
+        static bool IsOdinSerialized(Type type)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                if (t.Namespace == "Sirenix.OdinInspector" && t.Name.StartsWith("Serialized", StringComparison.Ordinal))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        static bool IsOdinSerialized(FieldInfo f)
+        {
+            bool odinSerialize = Attribute.GetCustomAttributes(f).Any(a => a.GetType().Name == "OdinSerializeAttribute");
+            if (f.IsStatic || f.IsLiteral || f.IsInitOnly || (f.IsNotSerialized && !odinSerialize))
+            {
+                return false;
+            }
+            return (f.IsPublic || odinSerialize || f.IsDefined(typeof(SerializeField), true))
+                && !typeof(Delegate).IsAssignableFrom(f.FieldType);
         }
 
         public static bool IsSerializableType(Type t, bool allowCollection)

@@ -84,7 +84,9 @@ namespace UnityEngine
             ContractResolver = new FieldsOnlyResolver(),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             MissingMemberHandling = MissingMemberHandling.Ignore,
-            ReferenceLoopHandling = ReferenceLoopHandling.Ignore
+            ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
+            // Odin-serialized assets keep the runtime type of an abstract field in "$type".
+            TypeNameHandling = TypeNameHandling.Auto
         };
     }
 

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using Infrastructure.States;
+using UnityEngine;
+using Zenject;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The game as the start program runs it: the project context installed once per test run, with
+    /// its saves and settings in a folder of its own.
+    /// </summary>
+    public static class Booted
+    {
+        private static readonly Lazy<DiContainer> Project = new Lazy<DiContainer>(() =>
+        {
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH",
+                Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+            Start.Host.Start();
+            return ProjectContext.Instance.Container;
+        });
+
+        public static DiContainer Container => Project.Value;
+
+        public static T Resolve<T>() => Container.Resolve<T>();
+
+        public static void RunFramesUntil(Func<bool> condition, int maxFrames = 600)
+        {
+            for (int frame = 0; frame < maxFrames && !condition(); frame++)
+                EngineLoop.Frame();
+        }
+
+        public static void RunFrames(int frames)
+        {
+            for (int frame = 0; frame < frames; frame++)
+                EngineLoop.Frame();
+        }
+    }
+}
