@@ -20,12 +20,20 @@ namespace Game.Tests
             return ProjectContext.Instance.Container;
         });
 
-        public static DiContainer Container => Project.Value;
+        public static DiContainer Container
+        {
+            get
+            {
+                EngineLoop.UseThisThread();
+                return Project.Value;
+            }
+        }
 
         public static T Resolve<T>() => Container.Resolve<T>();
 
         public static void RunFramesUntil(Func<bool> condition, int maxFrames = 600)
         {
+            EngineLoop.UseThisThread();
             for (int frame = 0; frame < maxFrames && !condition(); frame++)
                 EngineLoop.Frame();
         }

@@ -30,7 +30,17 @@ namespace UnityEngine
         // The thread that first touches the engine is its main thread, as in Unity.
         static EngineLoop()
         {
-            System.Threading.SynchronizationContext.SetSynchronizationContext(MainThreadContext);
+            UseThisThread();
+        }
+
+        // Stand-in only: makes the calling thread the engine's main thread (a host that drives the
+        // engine from several threads calls it before each use), so awaits come back to the frame loop.
+        public static void UseThisThread()
+        {
+            if (System.Threading.SynchronizationContext.Current != MainThreadContext)
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(MainThreadContext);
+            }
         }
 
         // Set by Application.Quit; the host program stops calling Frame when it is true.
@@ -41,10 +51,7 @@ namespace UnityEngine
         // Runs one frame: Time advances, Start, FixedUpdate steps, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, Destroy.
         public static void Frame(float deltaTime = 1f / 60f)
         {
-            if (System.Threading.SynchronizationContext.Current != MainThreadContext)
-            {
-                System.Threading.SynchronizationContext.SetSynchronizationContext(MainThreadContext);
-            }
+            UseThisThread();
             Time.BeginFrame(deltaTime);
             SceneManager.ProcessFrame();
             RunStarts();
