@@ -152,7 +152,6 @@ namespace CodeBase.View.Components.StatusAp { }
 namespace CodeBase.View.Controllers.StageDialogs { }
 namespace CodeBase.View.Items { }
 namespace CodeBase.View.UI.Tooltip { }
-namespace Common.Physics { }
 namespace Common.UI { }
 namespace Data.Dungeon { }
 namespace Data.Enums { }
@@ -259,7 +258,6 @@ namespace View.Controllers.Rules.Input { }
 namespace View.GameplayObjects.Mono { }
 namespace View.Hotbar { }
 namespace View.MapTreasure { }
-namespace View.TechArt.PostProcessing.Ripple { }
 namespace View.TechArt.PostProcessing.SketchLines { }
 namespace View.TechArt.Underlandings { }
 namespace cag { }

@@ -1,7 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
-using Infrastructure.States;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Zenject;
 
 namespace Game.Tests
@@ -16,9 +17,15 @@ namespace Game.Tests
         {
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH",
                 Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+            SceneManager.sceneLoaded += (scene, mode) => LoadedScenes.Add(scene.name);
             Start.Host.Start();
             return ProjectContext.Instance.Container;
         });
+
+        /// <summary>
+        /// The scenes loaded since the start, in order.
+        /// </summary>
+        public static readonly List<string> LoadedScenes = new List<string>();
 
         public static DiContainer Container
         {
@@ -33,13 +40,14 @@ namespace Game.Tests
 
         public static void RunFramesUntil(Func<bool> condition, int maxFrames = 600)
         {
-            EngineLoop.UseThisThread();
+            _ = Container;
             for (int frame = 0; frame < maxFrames && !condition(); frame++)
                 EngineLoop.Frame();
         }
 
         public static void RunFrames(int frames)
         {
+            _ = Container;
             for (int frame = 0; frame < frames; frame++)
                 EngineLoop.Frame();
         }

@@ -1,6 +1,5 @@
-using Infrastructure.States;
-using Infrastructure.States.GameStates;
-using UnityEngine.SceneManagement;
+using Assets.CodeBase.Sound;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -10,12 +9,19 @@ namespace Game.Tests
         [Fact]
         public void BootstrapInstallerEntersTheSplashscreen()
         {
-            GameStateMachine stateMachine = Booted.Resolve<GameStateMachine>();
+            Booted.RunFramesUntil(() => Booted.LoadedScenes.Contains("Splashscreen"));
 
-            Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Splashscreen");
+            Assert.Equal(new[] { "Main", "Splashscreen" }, Booted.LoadedScenes.Take(2));
+        }
 
-            Assert.Equal(typeof(SplashscreenState), stateMachine.ActiveStateType);
-            Assert.Equal("Splashscreen", SceneManager.GetActiveScene().name);
+        [Fact]
+        public void BootstrapInstallerBindsItsServicesOnce()
+        {
+            var sound = Booted.Resolve<ISoundService>();
+
+            Assert.IsType<SoundDirector>(sound);
+            Assert.Equal("Services", ((SoundDirector)sound).transform.parent.name);
+            Assert.Same(sound, Booted.Resolve<ISoundService>());
         }
     }
 }
