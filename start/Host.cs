@@ -138,6 +138,7 @@ namespace Start
         {
             PostProcessServices services = Prefab<PostProcessServices>(parent);
             GameObject gameObject = services.gameObject;
+            gameObject.AddComponent<Animator>();
             gameObject.AddComponent<RipplePostEffectService>().RippleRenderFeature = RenderFeature();
             gameObject.AddComponent<DazePostEffectService>().DazeRenderFeature = RenderFeature();
             gameObject.AddComponent<RadialBlurPostEffectService>().BlurRenderFeature = RenderFeature();

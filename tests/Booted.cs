@@ -15,12 +15,14 @@ namespace Game.Tests
     {
         private static readonly Lazy<DiContainer> Project = new Lazy<DiContainer>(() =>
         {
-            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH",
-                Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
             SceneManager.sceneLoaded += (scene, mode) => LoadedScenes.Add(scene.name);
             Start.Host.Start();
             return ProjectContext.Instance.Container;
         });
+
+        static Booted() =>
+            Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH",
+                Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
 
         /// <summary>
         /// The scenes loaded since the start, in order.

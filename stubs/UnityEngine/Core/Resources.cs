@@ -133,7 +133,7 @@ namespace UnityEngine
             if (typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 ScriptableObject so = ScriptableObject.CreateUnawakened(type);
-                JsonConvert.PopulateObject(text, so, UnityJson.Settings);
+                JsonConvert.PopulateObject(text, so, SerializedFields.IsOdinSerialized(type) ? UnityJson.OdinSettings : UnityJson.Settings);
                 so.name = Path.GetFileName(key);
                 so.SendCreated();
                 asset = so;

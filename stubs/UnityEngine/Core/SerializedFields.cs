@@ -10,6 +10,7 @@ namespace UnityEngine
     {
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
         static readonly Dictionary<Type, FieldInfo[]> cache = new Dictionary<Type, FieldInfo[]>();
+        static readonly Dictionary<Type, FieldInfo[]> odinGraphCache = new Dictionary<Type, FieldInfo[]>();
         static readonly Dictionary<Type, FieldInfo[]> allCache = new Dictionary<Type, FieldInfo[]>();
 
         // Types written by the stand-ins themselves: all their fields are state worth copying.
@@ -27,12 +28,13 @@ namespace UnityEngine
         }
 
         // Fields Unity would serialize: public or [SerializeField], not static/readonly/[NonSerialized], of a serializable type.
-        public static FieldInfo[] Of(Type type)
+        public static FieldInfo[] Of(Type type, bool odinGraph = false)
         {
+            Dictionary<Type, FieldInfo[]> cache = odinGraph ? odinGraphCache : SerializedFields.cache;
             if (!cache.TryGetValue(type, out FieldInfo[] fields))
             {
                 List<FieldInfo> list = new List<FieldInfo>();
-                bool odin = IsOdinSerialized(type);
+                bool odin = IsOdinSerialized(type) || odinGraph && !typeof(Object).IsAssignableFrom(type);
                 for (Type t = type; t != null && !IsCoreBase(t); t = t.BaseType)
                 {
                     foreach (FieldInfo f in t.GetFields(Flags))
@@ -92,7 +94,7 @@ namespace UnityEngine
 
         // Odin's serialized bases (Sirenix' SerializedScriptableObject, SerializedMonoBehaviour) also keep
         // what Unity skips: fields of abstract, interface and dictionary types, and [OdinSerialize] ones.
-        static bool IsOdinSerialized(Type type)
+        internal static bool IsOdinSerialized(Type type)
         {
             for (Type t = type; t != null; t = t.BaseType)
             {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
@@ -11,6 +12,11 @@ namespace UnityEngine
     {
         sealed class FieldsOnlyResolver : DefaultContractResolver
         {
+            // Under an Odin-serialized asset the plain objects it holds are read by Odin's rules too.
+            readonly bool odinGraph;
+
+            public FieldsOnlyResolver(bool odinGraph = false) => this.odinGraph = odinGraph;
+
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
             {
                 List<MemberInfo> members = new List<MemberInfo>();
@@ -22,7 +28,7 @@ namespace UnityEngine
                     }
                     return members;
                 }
-                members.AddRange(SerializedFields.Of(objectType));
+                members.AddRange(SerializedFields.Of(objectType, odinGraph));
                 return members;
             }
 
@@ -69,6 +75,17 @@ namespace UnityEngine
                 {
                     return Resources.Load((string)reader.Value, objectType);
                 }
+                // A sub-asset written inside its asset (a graph's nodes); "$type" names it where the field's type is abstract.
+                if (reader.TokenType == JsonToken.StartObject && typeof(ScriptableObject).IsAssignableFrom(objectType))
+                {
+                    JObject json = JObject.Load(reader);
+                    JToken typeName = json["$type"];
+                    json.Remove("$type");
+                    ScriptableObject so = ScriptableObject.CreateUnawakened(typeName == null ? objectType : Type.GetType((string)typeName, true));
+                    serializer.Populate(json.CreateReader(), so);
+                    so.SendCreated();
+                    return so;
+                }
                 reader.Skip();
                 return null;
             }
@@ -79,9 +96,12 @@ namespace UnityEngine
             }
         }
 
-        public static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
+        public static readonly JsonSerializerSettings Settings = Create(false);
+        public static readonly JsonSerializerSettings OdinSettings = Create(true);
+
+        static JsonSerializerSettings Create(bool odinGraph) => new JsonSerializerSettings
         {
-            ContractResolver = new FieldsOnlyResolver(),
+            ContractResolver = new FieldsOnlyResolver(odinGraph),
             ObjectCreationHandling = ObjectCreationHandling.Replace,
             MissingMemberHandling = MissingMemberHandling.Ignore,
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,

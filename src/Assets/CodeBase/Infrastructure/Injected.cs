@@ -14,6 +14,11 @@ namespace Assets.CodeBase.Infrastructure
         private static DiContainer _container;
 
         /// <summary>
+        /// The container set by UseContainer (the location's while one is loaded), or null.
+        /// </summary>
+        public static DiContainer Container => _container;
+
+        /// <summary>
         /// Replaces any container set before; the last caller wins for every later instantiation.
         /// </summary>
         public static void UseContainer(DiContainer container)

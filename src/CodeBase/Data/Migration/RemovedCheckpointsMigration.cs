@@ -84,7 +84,7 @@ namespace CodeBase.Data.Migration
         progressData.World.PositionOnLevel.Position = new Vector3Data(341.5f, -14.6f, 0f);
       }
 
-      if (progressData.World.LastRespawnPointId == "FishermenVillage_0f257b5d-a3bd-4974-b5fd-2773aeeaae371")
+      if (progressData.World.LastRespawnPointId == "FishermenVillage_0f257b5d-a3bd-4974-b5fd-2773aeeaae37")
       {
         progressData.World.LastRespawnPointId = "FishermenVillage_dc629d05-ba0a-4698-aeeb-d0f4a0f9dd37";
         progressData.World.PositionOnLevel.Position = new Vector3Data(397.7f, 37f, 0f);

@@ -6,30 +6,32 @@ namespace Infrastructure.Injection.Systems
 {
   /// <summary>
   /// Builds Entitas systems through the Zenject container so their constructor dependencies get
-  /// injected.
+  /// injected: the location's container while one is loaded, so systems see the scene's bindings.
   /// </summary>
   public class SystemFactory : ISystemFactory
   {
-    private readonly DiContainer _container;
+    private readonly DiContainer _projectContainer;
+
+    private DiContainer Container => Assets.CodeBase.Infrastructure.Injected.Container ?? _projectContainer;
 
     public SystemFactory(DiContainer container)
     {
-      _container = container;
+      _projectContainer = container;
     }
 
     public T Create<T>() where T : ISystem =>
-      _container.Instantiate<T>();
+      Container.Instantiate<T>();
 
     /// <summary>
     /// Returns null when the type is not assignable to T, because of the as cast.
     /// </summary>
     public T Create<T>(Type type) where T : class, ISystem =>
-      _container.Instantiate(type) as T;
+      Container.Instantiate(type) as T;
 
     public T Create<T>(Type type, params object[] args) where T : class, ISystem =>
-      _container.Instantiate(type, args) as T;
+      Container.Instantiate(type, args) as T;
 
     public T Create<T>(params object[] args) where T : ISystem =>
-      _container.Instantiate<T>(args);
+      Container.Instantiate<T>(args);
   }
 }

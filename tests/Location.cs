@@ -1,0 +1,173 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Assets.CodeBase.Data;
+using Assets.CodeBase.Gameplay;
+using Assets.CodeBase.Gameplay.Mechanics.Monsters;
+using Assets.CodeBase.View.Components;
+using Assets.CodeBase.View.Controllers;
+using Assets.CodeBase.View.Controllers.Enemies;
+using Assets.CodeBase.View.Controllers.Locations;
+using Assets.CodeBase.View.Controllers.StageDialogs;
+using Assets.CodeBase.View.Fx;
+using Assets.CodeBase.View.UI;
+using CodeBase.Gameplay.BehaviourModules.ParryIndication;
+using CodeBase.Gameplay.WeaponMoveSets;
+using CodeBase.Gameplay.WeaponMoveSets.Animation;
+using CodeBase.Gameplay.WeaponMoveSets.Nodes;
+using CodeBase.View.Controllers.Hero;
+using CodeBase.View.Fx.Overlay;
+using Data.Services;
+using Data.Stats;
+using Gameplay.BehaviourModules.Tutorial;
+using Infrastructure.Location;
+using Infrastructure.States.GameStates;
+using CodeBase.StaticData.Data;
+using StaticData.Data;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using View.Controllers.HoldingSkills;
+using View.Controllers.Items;
+using View.Controllers.Loot;
+using View.Controllers.StageDialogs.SpeechAudio;
+using View.Components.VisualFx;
+using View.UI.Cursor.Processors;
+using Assets.CodeBase.View.ItemContainers;
+using View.TechArt.LowStatFx;
+using Zenject;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A location as its scene would hold it, built once per test run in a scene of its own:
+    /// LocationInstaller run through a SceneContext, its prefab fields and every empty inspector
+    /// field filled with blank placeholders (as the start does), a new game's progress and player,
+    /// and LocationLoopState entered on the first RunFrames, which runs its LocationFeature each frame.
+    /// </summary>
+    public static class Location
+    {
+        private static readonly MethodInfo FillInspectorFields =
+            typeof(Start.Host).GetMethod("FillInspectorFields", BindingFlags.NonPublic | BindingFlags.Static);
+
+        private static readonly Lazy<SceneContext> Built = new Lazy<SceneContext>(Build);
+
+        private static readonly Lazy<LocationLoopState> Loop = new Lazy<LocationLoopState>(() =>
+        {
+            _ = Built.Value;
+            LocationLoopState loop = Booted.Resolve<LocationLoopState>();
+            loop.Enter();
+            return loop;
+        });
+
+        private static GameObject _prefabs;
+
+        public static DiContainer Container => Built.Value.Container;
+
+        public static T Resolve<T>() => Container.Resolve<T>();
+
+        public static HeroController Hero => Resolve<HeroController>();
+
+        public static Player Player => Player.Get;
+
+        /// <summary>A monster of the given HP set up by the enemy pack, registered and active.</summary>
+        public static MinionController Monster(float maxHp = 100f)
+        {
+            EnemyPackController pack = Resolve<EnemyPackController>();
+            return pack.SetupRegisteredAndActivate(new Monster("Monster", maxHp), pack.transform, false, false);
+        }
+
+        /// <summary>Engine frames, each followed by LocationLoopState's update (its LocationFeature).</summary>
+        public static void RunFrames(int frames)
+        {
+            LocationLoopState loop = Loop.Value;
+            for (int frame = 0; frame < frames; frame++)
+            {
+                EngineLoop.Frame();
+                loop.Update();
+            }
+        }
+
+        public static void RunFramesUntil(Func<bool> condition, int maxFrames = 600)
+        {
+            for (int frame = 0; frame < maxFrames && !condition(); frame++)
+                RunFrames(1);
+        }
+
+        private static SceneContext Build()
+        {
+            // The project's own scene loads end at the splashscreen; this scene is loaded beside it.
+            Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Splashscreen");
+            Scene previous = SceneManager.GetActiveScene();
+            SceneManager.LoadScene("Location", LoadSceneMode.Additive);
+            Booted.RunFrames(1);
+            SceneManager.SetActiveScene(SceneManager.GetSceneByName("Location"));
+
+            var progress = new ProgressData("Location", Booted.Resolve<HeroStaminaConfig>());
+            progress.Init(Booted.Resolve<PrimaryStatsConfig>());
+            progress.Cache();
+            Booted.Resolve<IProgressService>().Progress = progress;
+            Player.Init(progress);
+
+            _prefabs = new GameObject("LocationPrefabs");
+            _prefabs.SetActive(false);
+            UnityEngine.Object.DontDestroyOnLoad(_prefabs);
+
+            Fill(new GameObject("Location").AddComponent<LocationContainer>());
+            var context = new GameObject("SceneContext").AddComponent<SceneContext>();
+            LocationInstaller installer = context.gameObject.AddComponent<LocationInstaller>();
+            var rootUITypes = (Type[])typeof(LocationInstaller).GetProperty("RootUITypes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(installer);
+            installer.FxPrefab = Prefab("Fx", typeof(GameFx));
+            installer.UIRootPrefab = Prefab("UIRoot", rootUITypes);
+            installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().TimingHintFx = Prefab<PlaceholderVisualFx>();
+            typeof(ContainerGameObject).GetField("_cellPref", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(installer.UIRootPrefab.GetComponent<GenericInventory>(), Prefab("Cell", typeof(GridCellGameObject)));
+            installer.MenuRootPrefab = Prefab("MenuRoot", typeof(MenuRoot));
+            installer.HeroPrefab = Prefab("Hero", typeof(HeroController), typeof(ImpDialogController));
+            installer.BattlePrefab = Prefab<Battle>();
+            installer.EnemyPackPrefab = Prefab<EnemyPackController>();
+            installer.CursorShieldPrefab = Prefab<CursorShield>();
+            installer.BloodPrefab = Prefab<Blood>();
+            installer.ResidueSpawnerPrefab = Prefab<ResidueSpawner>();
+            installer.LowStatPlayerFx = Prefab<LowStatPlayerFx>(typeof(Follow));
+            installer.ParryIndicatorPrefab = Prefab<ParryIndicatorsSelector>();
+            installer.SideBloodSplattersPrefab = Prefab<SideBloodSplatters>();
+            typeof(LocationInstaller).GetField("_foregroundOutline", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(installer, Prefab<ForegroundOutline>());
+            Fill(installer);
+            // A scene's speech clip container holds at least its default set.
+            new GameObject("Default").AddComponent<SpeechAudioClipSet>().transform.SetParent(installer.ClipSets.transform);
+            // The move set's prefabs are the inspector's: placeholders.
+            foreach (MoveNode node in Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig").MoveSequence.nodes.OfType<MoveNode>())
+                node.Prefab = Prefab("Move", typeof(MoveConductor));
+            context.Installers.Add(installer);
+            context.Run();
+
+            SceneManager.SetActiveScene(previous);
+            Booted.RunFrames(1);
+            return context;
+        }
+
+        private static T Prefab<T>(params Type[] more) where T : Component =>
+            Prefab(typeof(T).Name, more.Prepend(typeof(T)).ToArray()).GetComponent<T>();
+
+        private static GameObject Prefab(string name, params Type[] types)
+        {
+            var gameObject = new GameObject(name);
+            gameObject.transform.SetParent(_prefabs.transform);
+            foreach (Type type in types)
+                Fill(gameObject.GetComponent(type) ?? gameObject.AddComponent(type));
+            // Where its parts refer to the prefab's own components, they hold those, not placeholders.
+            foreach (Component part in gameObject.GetComponentsInChildren<Component>(true))
+                foreach (FieldInfo field in part ? part.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) : new FieldInfo[0])
+                    if (field.GetValue(part) is Component value && value && value.gameObject != gameObject && Array.IndexOf(types, value.GetType()) >= 0)
+                    {
+                        field.SetValue(part, gameObject.GetComponent(value.GetType()));
+                        UnityEngine.Object.DestroyImmediate(value.gameObject);
+                    }
+            // Doors belong to the scene, not to a prefab.
+            foreach (Door door in gameObject.GetComponentsInChildren<Door>(true))
+                UnityEngine.Object.DestroyImmediate(door.gameObject);
+            return gameObject;
+        }
+
+        private static void Fill(Component component) => FillInspectorFields.Invoke(null, new object[] { component, 3 });
+    }
+}
