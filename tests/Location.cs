@@ -1,7 +1,14 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using Assets.CodeBase.Common;
+using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Data;
+using Assets.CodeBase.Data.Gear;
+using Assets.CodeBase.View.Controllers.Gear;
+using Assets.CodeBase.View.UI.QuickBar;
+using CodeBase.View.Controllers.Enemies.Death;
+using View.UI.QuickBar;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;
 using Assets.CodeBase.View.Components;
@@ -11,6 +18,7 @@ using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.Controllers.StageDialogs;
 using Assets.CodeBase.View.Fx;
 using Assets.CodeBase.View.UI;
+using Assets.CodeBase.View.UI.UIControls;
 using CodeBase.Gameplay.BehaviourModules.ParryIndication;
 using CodeBase.Gameplay.WeaponMoveSets;
 using CodeBase.Gameplay.WeaponMoveSets.Animation;
@@ -29,6 +37,8 @@ using UnityEngine.SceneManagement;
 using View.Controllers.HoldingSkills;
 using View.Controllers.Items;
 using View.Controllers.Loot;
+using View.SceneText;
+using TMPro;
 using View.Controllers.StageDialogs.SpeechAudio;
 using View.Components.VisualFx;
 using View.UI.Cursor.Processors;
@@ -69,11 +79,15 @@ namespace Game.Tests
 
         public static Player Player => Player.Get;
 
-        /// <summary>A monster of the given HP set up by the enemy pack, registered and active.</summary>
+        /// <summary>A monster of the given HP set up by the enemy pack, registered and active, under the pointer over the battle.</summary>
         public static MinionController Monster(float maxHp = 100f)
         {
             EnemyPackController pack = Resolve<EnemyPackController>();
-            return pack.SetupRegisteredAndActivate(new Monster("Monster", maxHp), pack.transform, false, false);
+            MinionController monster = pack.SetupRegisteredAndActivate(new Monster("Monster", maxHp), pack.transform, false, false);
+            Resolve<Battle>().OnPointerEnter(null);
+            RunFrames(1);
+            monster.transform.position = (Vector2)Assets.CodeBase.View.UI.Cursor.CursorWorldPosition;
+            return monster;
         }
 
         /// <summary>Engine frames, each followed by LocationLoopState's update (its LocationFeature).</summary>
@@ -119,11 +133,31 @@ namespace Game.Tests
             installer.FxPrefab = Prefab("Fx", typeof(GameFx));
             installer.UIRootPrefab = Prefab("UIRoot", rootUITypes);
             installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().TimingHintFx = Prefab<PlaceholderVisualFx>();
-            typeof(ContainerGameObject).GetField("_cellPref", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(installer.UIRootPrefab.GetComponent<GenericInventory>(), Prefab("Cell", typeof(GridCellGameObject)));
+            installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().ActiveFx.OnSprites = new[] { new Sprite() };
+            foreach (SceneText sceneText in installer.UIRootPrefab.GetComponentsInChildren<SceneText>(true))
+            {
+                sceneText.Player.gameObject.AddComponent<TextMeshProUGUI>();
+                sceneText.gameObject.AddComponent<Canvas>();
+            }
+            GridCellGameObject cell = Prefab<GridCellGameObject>();
+            cell.Transform = (RectTransform)cell.gameObject.AddComponent(typeof(RectTransform));
+            typeof(ContainerGameObject).GetField("_cellPref", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(installer.UIRootPrefab.GetComponent<GenericInventory>(), cell.gameObject);
+            GearSlotTypeId[] rings = { GearSlotTypeId.Ring1, GearSlotTypeId.Ring2, GearSlotTypeId.Ring3, GearSlotTypeId.Ring4 };
+            installer.UIRootPrefab.GetComponent<GearController>().SlotControllers = rings.Select(ring => Prefab<GearSlotController>().With(x => x.SlotTypeId = ring)).ToArray();
+            installer.UIRootPrefab.GetComponent<QuickBarController>().SkillCells = rings.Select(ring => Prefab<QuickBarSkillCell>()).ToArray();
+            var blowUp = Resources.Load<BlowUpConfig>("Visuals/Fx/CharacterBlow/blowUpConfig");
+            blowUp.DefaultBlowUp = blowUp.GreenBlowUp = blowUp.BrownBlowUp = blowUp.DefaultBlowUpFire = blowUp.GreenBlowUpFire = blowUp.BrownBlowUpFire = Prefab("BlowUp", typeof(BlowUpDeath));
             installer.MenuRootPrefab = Prefab("MenuRoot", typeof(MenuRoot));
             installer.HeroPrefab = Prefab("Hero", typeof(HeroController), typeof(ImpDialogController));
             installer.BattlePrefab = Prefab<Battle>();
             installer.EnemyPackPrefab = Prefab<EnemyPackController>();
+            // The minion prefab's parts belong to its own controller; its hitbox is a square on the enemy layer.
+            EnemyHitDetector hitDetector = (installer.EnemyPackPrefab.EnemyPref = Prefab<MinionController>()).HitDetector;
+            hitDetector.gameObject.layer = LayerMask.NameToLayer("Enemy");
+            hitDetector.HitBoxCollider.points = new[] { new Vector2(-1, -1), new Vector2(1, -1), new Vector2(1, 1), new Vector2(-1, 1) };
+            // The enemy bars' prefabs, which Resources holds in the build.
+            var resources = (System.Collections.Generic.Dictionary<string, UnityEngine.Object>)typeof(ResourceManager).GetField("ResourceCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            resources["GUI/Prefabs/UI/RageBar"] = resources["GUI/Prefabs/UI/StaminaBar"] = Prefab<StatBar>();
             installer.CursorShieldPrefab = Prefab<CursorShield>();
             installer.BloodPrefab = Prefab<Blood>();
             installer.ResidueSpawnerPrefab = Prefab<ResidueSpawner>();
@@ -134,9 +168,12 @@ namespace Game.Tests
             Fill(installer);
             // A scene's speech clip container holds at least its default set.
             new GameObject("Default").AddComponent<SpeechAudioClipSet>().transform.SetParent(installer.ClipSets.transform);
-            // The move set's prefabs are the inspector's: placeholders.
-            foreach (MoveNode node in Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig").MoveSequence.nodes.OfType<MoveNode>())
+            // The move set's prefabs are the inspector's: placeholders; its charge leads to the charged move.
+            var moves = Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig").MoveSequence.nodes;
+            foreach (MoveNode node in moves.OfType<MoveNode>())
                 node.Prefab = Prefab("Move", typeof(MoveConductor));
+            moves.OfType<ChargingNode>().Single().Prefab = Prefab("Charge", typeof(MoveConductor));
+            moves.OfType<ChargingNode>().Single().GetPort("_nextNode").Connect(moves.OfType<ChargedMoveNode>().Single().GetPort("_previousNode"));
             context.Installers.Add(installer);
             context.Run();
 
