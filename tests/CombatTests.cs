@@ -1,7 +1,10 @@
 using System.Collections.Generic;
+using Assets.CodeBase.View.Controllers.MainCamera;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Assets.CodeBase.View.PlayerInput.Commands;
 using CodeBase.Gameplay.Combat.HeroAttacks.Services;
+using Infrastructure.InputService;
+using Gameplay.BehaviourModules.Common;
 using Gameplay.Combat.Attacks;
 using Mechanics;
 using Xunit;
@@ -45,6 +48,73 @@ namespace Game.Tests
             });
 
             Assert.Equal(DamageOrigin.StrongStrike, Assert.Single(blows).Origin);
+        }
+
+        /// <summary>The blows the hero takes once a new monster's attack plays its clip's events (as the engine would), the hero defending first.</summary>
+        private static (List<TakenDamage> Blows, float HpLost, float AttackerStamina, float StaminaLost) HeroBlowsFromAMonster(System.Action defend = null)
+        {
+            var blows = new List<TakenDamage>();
+            MinionController monster = Location.Monster();
+            Assets.CodeBase.Gameplay.Mechanics.Monsters.Monster attacker = monster.Monster;
+            attacker.MinDamage.Base = attacker.MaxDamage.Base = 10;
+            attacker.MaxStamina.Base = attacker.Stamina = 100;
+            monster.OverridenOrder = 1; // in front, as its pack sorts it
+            // Its prefab's parts for an attack: the behaviour and the hit impact (hurting, where the cursor aims) with its collider and fx.
+            var impact = new UnityEngine.GameObject("HitImpact") { layer = UnityEngine.LayerMask.NameToLayer("HurtBox") };
+            impact.transform.SetParent(monster.transform, false);
+            impact.transform.position = Location.Resolve<CameraController>().Camera.GameCamera.ScreenToWorldPoint(Location.Resolve<InputService>().MousePosition);
+            HitImpact hitImpact = Location.Container.InstantiateComponent<HitImpact>(impact);
+            hitImpact.Collider = impact.AddComponent<UnityEngine.CircleCollider2D>();
+            hitImpact.FxPref = new UnityEngine.GameObject("HitFx");
+            AttackBehaviour attack = Location.Container.InstantiateComponent<AttackBehaviour>(monster.gameObject);
+            Location.RunFrames(1);
+            Location.Player.RestoreFullHp();
+            Location.Player.ModifyStamina(Location.Player.MaxStamina.Effective);
+            Location.Player.DamageTaken += blows.Add;
+            defend?.Invoke();
+            float stamina = Location.Player.Stamina;
+            attack.StartAttack(1);
+            monster.Conductor.OnAttackActiveFrameStartCallback();
+            monster.Conductor.OnParryFrames();
+            Location.RunFramesUntil(() => blows.Count > 0, 30);
+            Location.Player.DamageTaken -= blows.Add;
+            float hpLost = Location.Player.MaxHp.Effective - Location.Player.CurrentHp, staminaLost = stamina - Location.Player.Stamina;
+            new HideShieldCommand().Execute(Location.Hero);
+            Location.Resolve<EnemyPackController>().KillActivePack();
+            Location.RunFrames(5);
+            Location.Player.RestoreFullHp();
+            return (blows, hpLost, attacker.Stamina, staminaLost);
+        }
+
+        [Fact]
+        public void AMonstersBlowLowersTheHerosHp()
+        {
+            var (blows, hpLost, _, _) = HeroBlowsFromAMonster();
+
+            Assert.Equal(10, Assert.Single(blows).ActualDamage);
+            Assert.Equal(10, hpLost);
+        }
+
+        [Fact]
+        public void ShieldInTheParryWindowParriesTheBlow()
+        {
+            var (blows, _, attackerStamina, _) = HeroBlowsFromAMonster(() => new BringShieldCommand().Execute(Location.Hero));
+
+            Assert.Empty(blows);
+            Assert.Equal(90, attackerStamina);
+        }
+
+        [Fact]
+        public void HeldShieldBlocksHalfTheBlowForStamina()
+        {
+            var (blows, _, _, staminaLost) = HeroBlowsFromAMonster(() =>
+            {
+                new BringShieldCommand().Execute(Location.Hero);
+                Location.RunFrames(20); // past the parry window
+            });
+
+            Assert.Equal(5, Assert.Single(blows).ActualDamage);
+            Assert.True(staminaLost >= 5, staminaLost.ToString());
         }
     }
 }

@@ -2,10 +2,15 @@ using System.Collections.Generic;
 using System.Reflection;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.BehaviourModules;
+using Assets.CodeBase.Gameplay.BehaviourModules.Objects;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;
+using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories.Extensions;
+using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Enemies;
+using Assets.CodeBase.View.Controllers.Locations;
+using Assets.CodeBase.View.Controllers.MainCamera;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Logic;
@@ -17,8 +22,10 @@ using Gameplay.Bosses.AbilityScenarios.Conditions.Abstract;
 using Gameplay.Bosses.AbilityScenarios.Sequences;
 using Gameplay.Bosses.AbilityScenarios.Sequences.Nodes;
 using Gameplay.Bosses.Midgets;
+using Gameplay.Combat.Attacks;
 using Gameplay.NPC;
 using Infrastructure.Identifiers;
+using Mechanics;
 using UnityEngine;
 using View.Controllers;
 using Xunit;
@@ -33,11 +40,20 @@ namespace Game.Tests
         /// <summary>Components added to an inactive object, their empty inspector fields filled as the start does.</summary>
         private static GameObject Placed(string name, params System.Type[] types)
         {
+            _ = Location.Container; // built first, so the object is not placed in a scene the start unloads
             var gameObject = new GameObject(name);
             gameObject.SetActive(false);
             foreach (System.Type type in types)
                 FillInspectorFields.Invoke(null, new object[] { gameObject.GetComponent(type) ?? gameObject.AddComponent(type), 2 });
             return gameObject;
+        }
+
+        /// <summary>The hero put back where it stood, the camera with it, so the cursor's world stays the other tests'.</summary>
+        private static void HeroBackTo(Vector2 start)
+        {
+            Location.Hero.WorldPositionXY = start;
+            Location.Resolve<CameraController>().WarpToHero();
+            Location.RunFrames(1);
         }
 
         /// <summary>The pack killed and its deaths and battle end played out, so no later test meets them.</summary>
@@ -185,6 +201,142 @@ namespace Game.Tests
             Object.Destroy(puzzle);
             Object.Destroy(cube);
             Object.Destroy(droplet.gameObject);
+        }
+
+        [Fact]
+        public void CampfireHealsAMonsterNearbyAndHitsFireItUpOrPutItOut()
+        {
+            MinionController monster = Location.Monster();
+            monster.Monster.ModifyCurrentHp(-50);
+            GameObject fire = Placed("Campfire", typeof(MinionController), typeof(Campfire));
+            fire.transform.position = monster.transform.position;
+            Location.Container.Inject(fire.GetComponent<Campfire>());
+            fire.SetActive(true);
+            Campfire campfire = fire.GetComponent<Campfire>();
+
+            Location.RunFramesUntil(() => monster.Monster.CurrentHp > 50, 200);
+            Assert.True(monster.Monster.CurrentHp > 50);
+
+            var states = new List<Campfire.FireState>();
+            campfire.StateChanged += () => states.Add(campfire.ActiveState);
+            Random.InitState(4); // the first hit fires it up
+            for (int hit = 0; hit < 200 && campfire.ActiveState != Campfire.FireState.Extinguished; hit++)
+                campfire.Monster.ApplyDamage(new PerformedDamage(1f, Vector2.zero, false, Element.Physical, DamageOrigin.FastStrike, Location.Player, 0f, false));
+            Assert.Contains(Campfire.FireState.Enkindled, states);
+            Assert.Equal(Campfire.FireState.Extinguished, campfire.ActiveState);
+            Object.Destroy(fire);
+            KillPack(Location.Resolve<EnemyPackController>());
+        }
+
+        /// <summary>A door of the location, its id new, injected as the scene's objects are.</summary>
+        private static Door PlacedDoor(string name)
+        {
+            GameObject door = Placed(name, typeof(UniqueId), typeof(Door));
+            door.GetComponent<UniqueId>().GenerateNewId();
+            door.GetComponent<Door>().UniqueId = door.GetComponent<UniqueId>();
+            foreach (MonoBehaviour behaviour in door.GetComponents<MonoBehaviour>())
+                Location.Container.Inject(behaviour);
+            door.SetActive(true);
+            return door.GetComponent<Door>();
+        }
+
+        [Fact]
+        public void DestroyedObjectRevealsItsHiddenDoor()
+        {
+            Door door = PlacedDoor("HiddenDoor");
+            door.SetHidden(true);
+            GameObject wall = Placed("Wall", typeof(MinionController), typeof(DestructableObject), typeof(RevealDoorOnDestroy));
+            wall.GetComponent<DestructableObject>().Parent = wall.GetComponent<MinionController>();
+            wall.GetComponent<RevealDoorOnDestroy>().HiddenDoor = door;
+            wall.GetComponent<RevealDoorOnDestroy>().DestructibleObject = wall.GetComponent<DestructableObject>();
+            wall.SetActive(true);
+            Location.RunFrames(1);
+
+            wall.GetComponent<DestructableObject>().Kill();
+
+            Assert.False(door.Hidden);
+            Location.RunFrames(2);
+            Object.Destroy(door.gameObject);
+        }
+
+        [Fact]
+        public void DoorCarriesTheHeroToItsExitFromTheSchema()
+        {
+            Door door = PlacedDoor("Door");
+            Door exit = PlacedDoor("Exit");
+            exit.PlayerPivotTransform = exit.transform;
+            exit.transform.position = new Vector3(40f, 3f);
+            Location.Resolve<LocationContainer>().DoorsSchema.DoorExitByGuid[door.UniqueId.Id] = exit.UniqueId.Id;
+            Vector2 start = Location.Hero.WorldPositionXY;
+            door.transform.position = start;
+            Location.RunFrames(1);
+
+            door.OnPointerClick(null);
+            Location.RunFramesUntil(() => Location.Hero.WorldPositionXY == new Vector2(40f, 3f), 300);
+
+            Assert.Equal(new Vector2(40f, 3f), Location.Hero.WorldPositionXY);
+            Location.RunFrames(60);
+            HeroBackTo(start);
+            Object.Destroy(door.gameObject);
+            Object.Destroy(exit.gameObject);
+        }
+
+        [Fact]
+        public void HeroRespawnsAtTheLastSavePointAndACheckpointKeepsItsPackCleared()
+        {
+            var heroTrigger = new GameObject("HeroTrigger") { layer = LayerMask.NameToLayer("PlayerTrigger") }.AddComponent<BoxCollider2D>();
+            GameObject places = Placed("Places", typeof(UniqueId), typeof(SavePoint), typeof(Checkpoint), typeof(PackSpawn));
+            places.GetComponent<UniqueId>().GenerateNewId();
+            places.GetComponent<Checkpoint>().ClearedOnActivate = new SpawnPoint[] { places.GetComponent<PackSpawn>() };
+            places.transform.position = new Vector3(-30f, 2f);
+            foreach (MonoBehaviour behaviour in places.GetComponents<MonoBehaviour>())
+                Location.Container.Inject(behaviour);
+            places.SetActive(true);
+            Location.RunFrames(1);
+            places.GetComponent<PackSpawn>().TriggerZone.enabled = false;
+
+            places.SendMessage("OnTriggerEnter2D", heroTrigger);
+            Vector2 start = Location.Hero.WorldPositionXY;
+            Contexts.sharedInstance.game.CreateEntity().isPlayerRespawnRequest = true;
+            Location.RunFrames(2);
+
+            Assert.Equal(new Vector2(-30f, 2f), Location.Hero.WorldPositionXY);
+            Assert.False(places.GetComponent<PackSpawn>().TriggerZone.enabled);
+            Location.RunFrames(90);
+            HeroBackTo(start);
+            Object.Destroy(places);
+            Object.Destroy(heroTrigger.gameObject);
+        }
+
+        [Fact]
+        public void PackSpawnsWhenTheHeroEntersItsZoneAndIsSavedDefeated()
+        {
+            var heroTrigger = new GameObject("HeroTrigger") { layer = LayerMask.NameToLayer("PlayerTrigger") }.AddComponent<BoxCollider2D>();
+            GameObject spawn = Placed("PackSpawn", typeof(UniqueId), typeof(PackSpawn));
+            spawn.GetComponent<UniqueId>().GenerateNewId();
+            spawn.GetComponent<PackSpawn>().Monsters = new[] { MonsterTypeId.HairyMidget };
+            spawn.GetComponent<PackSpawn>().Unique = true;
+            foreach (MonoBehaviour behaviour in spawn.GetComponentsInChildren<MonoBehaviour>(true))
+                Location.Container.Inject(behaviour);
+            spawn.SetActive(true);
+            Location.RunFrames(1);
+            EnemyPackController pack = Location.PackWithSpot();
+            Vector2 start = Location.Hero.WorldPositionXY;
+
+            spawn.SendMessage("OnTriggerEnter2D", heroTrigger);
+            Location.RunFramesUntil(() => Location.Resolve<Battle>().HasBegan, 300);
+            Monster midget = Assert.Single(pack.ActivePack).Monster;
+            Assert.Equal(MonsterTypeId.HairyMidget, midget.TypeId);
+            midget.GoldReward = 0; // the location's loot containers are placeholders
+            midget.LootData = null;
+            KillPack(pack);
+            IProgressService progress = Location.Resolve<IProgressService>();
+            progress.CollectProgress();
+
+            Assert.True(progress.Progress.DungeonData.GetDungeonState(spawn.scene.name).IsCleared(spawn.GetComponent<UniqueId>().Id));
+            HeroBackTo(start);
+            Object.Destroy(spawn);
+            Object.Destroy(heroTrigger.gameObject);
         }
     }
 }

@@ -1,6 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using Assets.CodeBase.Gameplay.Managers;
+using Assets.CodeBase.Sound;
+using Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.Repositories;
+using CodeBase.Gameplay.Achievements.Systems;
+using CodeBase.View.Controllers.Profiles;
 using Assets.CodeBase.Data;
 using Assets.CodeBase.View.Controllers;
 using CodeBase.Data;
@@ -15,6 +22,8 @@ using I2.Loc;
 using RSG;
 using StaticData.Data;
 using TMPro;
+using UnityEngine.Video;
+using View.Cinematics;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -158,6 +167,112 @@ namespace Game.Tests
             Booted.Resolve<IProgressMigrationService>().Migrate(progress);
 
             Assert.Equal(respawnPoint, progress.World.LastRespawnPointId);
+        }
+
+        [Fact]
+        public void DeletingTheSelectedProfileRemovesItsSavesAndSelectsAnother()
+        {
+            string deleted = NewProfile(), kept = NewProfile();
+            ICurrentProfileService current = Booted.Resolve<ICurrentProfileService>();
+            string previous = current.Value;
+            foreach (string profile in new[] { deleted, kept })
+                Wait(Booted.Resolve<IReadWriteProgressService>().Write(Read(profile)));
+            var menu = new GameObject("SelectProfileMenu").AddComponent<SelectProfileMenu>();
+            menu.gameObject.SetActive(false);
+            menu.MainButtons = new GameObject("MainButtons");
+            menu.BackButton = new GameObject("Back").AddComponent<Button>();
+            menu.DeleteButton = new GameObject("Delete").AddComponent<Button>();
+            menu.CreateProfileButton = new GameObject("Create").AddComponent<Button>();
+            menu.CancelButton = new GameObject("Cancel").AddComponent<Button>();
+            menu.ContinueButton = new GameObject("Continue").AddComponent<Button>();
+            menu.Layout = new GameObject("Layout");
+            menu.ActivateInDeletionState = new System.Collections.Generic.List<GameObject>();
+            menu.DeactivateInDeletionState = new System.Collections.Generic.List<GameObject>();
+            var template = new GameObject("Profile");
+            template.SetActive(false);
+            menu.ItemTemplate = template.AddComponent<ProfileItemView>();
+            menu.ItemTemplate.ProfileName = template.AddComponent<TextMeshProUGUI>();
+            menu.ItemTemplate.TotalPlayed = new GameObject("TotalPlayed").AddComponent<TextMeshProUGUI>();
+            menu.ItemTemplate.Snapshot = template.AddComponent<Image>();
+            menu.ItemTemplate.Button = template.AddComponent<Button>();
+            menu.ItemTemplate.Animator = template.AddComponent<Animator>();
+            Booted.Container.Inject(menu);
+
+            menu.Activate(deleted, null);
+            RunFramesUntil(() => menu.Layout.GetComponentsInChildren<ProfileItemView>().Any(p => p.Profile == kept));
+            menu.DeleteButton.onClick.Invoke();
+            menu.DeleteButton.onClick.Invoke();
+
+            Assert.False(Directory.Exists(Path.Combine(ReadWriteProgressService.SavesFolder, deleted)));
+            Assert.True(Booted.Resolve<IReadWriteProgressService>().HasProgress(kept));
+            Assert.NotNull(current.Value);
+            Assert.NotEqual(deleted, current.Value);
+            current.Value = previous;
+            Object.Destroy(menu.gameObject);
+        }
+
+        [Fact]
+        public void FulfilledAchievementReachesTheProviderAndTheStoresReportNoClient()
+        {
+            GameEntity achievement = Contexts.sharedInstance.game.CreateEntity();
+            achievement.AddAchievementType(AchievementTypeId.GoldOrSoul_Gold);
+            achievement.isAchievementFulfilled = true;
+            var errors = new StringWriter();
+            TextWriter stderr = Console.Error;
+            Console.SetError(errors);
+            try
+            {
+                new ShowFulfilledAchievementSystem(Contexts.sharedInstance.game, Repo.Achievements, null,
+                    Booted.Resolve<ISoundService>(), Booted.Resolve<AchievementsProvider>()).Execute();
+            }
+            finally
+            {
+                Console.SetError(stderr);
+                achievement.Destroy();
+            }
+
+            Assert.Contains("[Steamworks.NET] SteamProvider no initialized.", errors.ToString());
+            Assert.Contains("[GOGGalaxy] GogGalaxyProvider no initialized.", errors.ToString());
+        }
+
+        [Fact]
+        public void ConsoleFunctionsRunOnTheLocation()
+        {
+            var console = new GameObject("Console").AddComponent<InGameConsoleManager>();
+            Location.Container.Inject(console);
+            int gold = Location.Player.Inventory.Gold;
+            bool invulnerable = Location.Player.State.IsInvulnerable;
+
+            console.addGold(5);
+            console.godToggle();
+
+            Assert.Equal(gold + 5, Location.Player.Inventory.Gold);
+            Assert.NotEqual(invulnerable, Location.Player.State.IsInvulnerable);
+            console.godToggle();
+            Location.Player.Inventory.Gold = gold;
+            Object.Destroy(console.gameObject);
+        }
+
+        [Fact]
+        public void SplashscreenPlaysItsClipsOneAfterAnother()
+        {
+            var root = new GameObject("Splashscreen");
+            root.SetActive(false);
+            var splash = root.AddComponent<SplashscreenPlayer>();
+            splash.VideoPlayer = root.AddComponent<VideoPlayer>();
+            VideoClip first = new VideoClip { length = 0.1 }, last = new VideoClip { length = 1000 };
+            splash.VideoClips = new System.Collections.Generic.List<VideoClip> { first, last };
+            Booted.Container.Inject(splash);
+
+            root.SetActive(true);
+            Booted.RunFramesUntil(() => splash.VideoPlayer.clip == last && splash.VideoPlayer.isPlaying, 100);
+
+            Assert.Equal(last, splash.VideoPlayer.clip);
+            Assert.True(splash.VideoPlayer.isPlaying);
+            Object.Destroy(root);
+            Booted.Resolve<global::Sound.MusicService>().Unmute();
+            Booted.Resolve<global::Sound.AmbientService>().Unmute();
+            Cursor.visible = true;
         }
     }
 }

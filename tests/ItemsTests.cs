@@ -1,9 +1,14 @@
+using System.Linq;
+using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Data;
 using Assets.CodeBase.Data.Inventory;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
+using CodeBase.Gameplay.Mechanics.GoldenPouring;
+using CodeBase.Gameplay.Quests;
 using CodeBase.Gameplay.Wiki;
+using CodeBase.Data;
 using Data.Services;
 using Gameplay.BehaviourModules.Objects;
 using Gameplay.GridItemContainers;
@@ -82,6 +87,38 @@ namespace Game.Tests
             Assert.Equal(5, first.Quantity);
             Assert.Same(second, residue);
             Assert.Equal(2, second.Quantity);
+        }
+
+        [Fact]
+        public void QuestAdvancesCompletesOrIsDeclined()
+        {
+            QuestData quests = NewGame("items-quests").QuestData;
+            var service = Booted.Resolve<IQuestService>();
+
+            service.SetActiveQuestStep(QuestId.UnclesTask, QuestStepId.GoToGreedfortCircus);
+            service.SetActiveQuestStep(QuestId.UnclesTask, QuestStepId.DealWithBeasts);
+            service.SetActiveQuestStep(QuestId.OldSailorsTask, QuestStepId.FindOldSailorsBrother);
+            Assert.Equal(QuestStepId.DealWithBeasts, quests.ActiveQuests.Find(q => q.Id == QuestId.UnclesTask).ActiveStep.Id);
+            service.SetQuestComplete(QuestId.UnclesTask);
+            service.SetQuestDecline(QuestId.OldSailorsTask);
+
+            Assert.Empty(quests.ActiveQuests);
+            QuestStepByStep done = Assert.Single(quests.CompletedQuests);
+            Assert.Equal(new[] { QuestStepId.GoToGreedfortCircus, QuestStepId.DealWithBeasts }, done.CompletedStep.Select(s => s.Id));
+        }
+
+        [Fact]
+        public void GoldPouringMakesAnItemGoldenForGold()
+        {
+            var pouring = Location.Resolve<ItemPouringGoldService>();
+            Assets.CodeBase.Gameplay.Player player = Location.Player;
+            Booted.Resolve<IProgressService>().Progress = player.GameData;
+            player.Inventory.Gold = 5000;
+            Item cuff = Repo.Items.Get(ItemPrototypeId.UnclesCuff).With(x => x.Price = 10);
+
+            pouring.MakeGolden(cuff);
+            Assert.True(cuff.Ascension.Golden);
+            Assert.Equal(5000 - 70, player.Inventory.Gold);
         }
     }
 }

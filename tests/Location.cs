@@ -127,10 +127,13 @@ namespace Game.Tests
             UnityEngine.Object.DontDestroyOnLoad(_prefabs);
 
             Fill(new GameObject("Location").AddComponent<LocationContainer>());
+            // The scene's camera shakes through its ProCamera2D shake extension.
+            new GameObject("CameraShake").AddComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DShake>();
             var context = new GameObject("SceneContext").AddComponent<SceneContext>();
             LocationInstaller installer = context.gameObject.AddComponent<LocationInstaller>();
             var rootUITypes = (Type[])typeof(LocationInstaller).GetProperty("RootUITypes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(installer);
             installer.FxPrefab = Prefab("Fx", typeof(GameFx));
+            installer.FxPrefab.GetComponent<GameFx>().HitFxPref = Prefab("HitFx", typeof(SpriteFX));
             installer.UIRootPrefab = Prefab("UIRoot", rootUITypes);
             installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().TimingHintFx = Prefab<PlaceholderVisualFx>();
             installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().ActiveFx.OnSprites = new[] { new Sprite() };
@@ -144,11 +147,19 @@ namespace Game.Tests
             typeof(ContainerGameObject).GetField("_cellPref", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(installer.UIRootPrefab.GetComponent<GenericInventory>(), cell.gameObject);
             GearSlotTypeId[] rings = { GearSlotTypeId.Ring1, GearSlotTypeId.Ring2, GearSlotTypeId.Ring3, GearSlotTypeId.Ring4 };
             installer.UIRootPrefab.GetComponent<GearController>().SlotControllers = rings.Select(ring => Prefab<GearSlotController>().With(x => x.SlotTypeId = ring)).ToArray();
+            // The gear's empty shield (an asset in the scene): an offhand whose holding skill blocks half a blow.
+            installer.UIRootPrefab.GetComponent<GearController>().EmptyShieldPrototype.Item =
+                new Assets.CodeBase.Gameplay.Mechanics.Items.Offhands.Offhand { ShieldRadiusPx = 100, HoldingSkill = new Assets.CodeBase.Gameplay.Mechanics.Skills.HoldingSkill { EffectValue = 0.5f, StaminaDrain = 1 } };
             installer.UIRootPrefab.GetComponent<QuickBarController>().SkillCells = rings.Select(ring => Prefab<QuickBarSkillCell>()).ToArray();
             var blowUp = Resources.Load<BlowUpConfig>("Visuals/Fx/CharacterBlow/blowUpConfig");
             blowUp.DefaultBlowUp = blowUp.GreenBlowUp = blowUp.BrownBlowUp = blowUp.DefaultBlowUpFire = blowUp.GreenBlowUpFire = blowUp.BrownBlowUpFire = Prefab("BlowUp", typeof(BlowUpDeath));
             installer.MenuRootPrefab = Prefab("MenuRoot", typeof(MenuRoot));
             installer.HeroPrefab = Prefab("Hero", typeof(HeroController), typeof(ImpDialogController));
+            // The hero's hitbox is a square on the player layer, about its body, which stands below the battle.
+            installer.HeroPrefab.transform.position = new Vector3(0, -5);
+            HeroHitDetector heroHitDetector = installer.HeroPrefab.GetComponent<HeroController>().HitDetector;
+            heroHitDetector.HitBoxCollider.gameObject.layer = LayerMask.NameToLayer("Player");
+            heroHitDetector.HitBoxCollider.points = new[] { new Vector2(-1, -1), new Vector2(1, -1), new Vector2(1, 1), new Vector2(-1, 1) };
             installer.BattlePrefab = Prefab<Battle>();
             installer.EnemyPackPrefab = Prefab<EnemyPackController>();
             // The minion prefab's parts belong to its own controller; its hitbox is a square on the enemy layer.
@@ -159,6 +170,7 @@ namespace Game.Tests
             var resources = (System.Collections.Generic.Dictionary<string, UnityEngine.Object>)typeof(ResourceManager).GetField("ResourceCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             resources["GUI/Prefabs/UI/RageBar"] = resources["GUI/Prefabs/UI/StaminaBar"] = Prefab<StatBar>();
             installer.CursorShieldPrefab = Prefab<CursorShield>();
+            installer.CursorShieldPrefab.ViewPref = Prefab<CursorShieldView>(typeof(Animator));
             installer.BloodPrefab = Prefab<Blood>();
             installer.ResidueSpawnerPrefab = Prefab<ResidueSpawner>();
             installer.LowStatPlayerFx = Prefab<LowStatPlayerFx>(typeof(Follow));
@@ -179,6 +191,8 @@ namespace Game.Tests
 
             SceneManager.SetActiveScene(previous);
             Booted.RunFrames(1);
+            // As LocationEnterState refreshes the gear: the holding skill of the offhand.
+            context.Container.Resolve<GearController>().RefreshHoldingSkill();
             return context;
         }
 
@@ -206,5 +220,19 @@ namespace Game.Tests
         }
 
         private static void Fill(Component component) => FillInspectorFields.Invoke(null, new object[] { component, 3 });
+
+
+        /// <summary>The enemy pack with a spot (at the pack) as its prefab holds in the build, where packs set up from data stand.</summary>
+        public static EnemyPackController PackWithSpot()
+        {
+            EnemyPackController pack = Resolve<EnemyPackController>();
+            if (pack.EnemySpots.Length == 0)
+            {
+                pack.EnemySpots = new[] { new GameObject("EnemySpot").transform };
+                pack.EnemySpots[0].SetParent(pack.transform, false);
+                typeof(EnemyPackController).GetField("_defaultSpotLocalPositions", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pack, new[] { Vector3.zero });
+            }
+            return pack;
+        }
     }
 }
