@@ -18,16 +18,22 @@ namespace Gameplay.EffectProcessing
         private static EmptyTarget _instance;
         public static EmptyTarget Instance => _instance ?? (_instance = new EmptyTarget());
 
-        public Guid Id { get; } = Guid.Empty;
+        public Guid Id { get; }
         public int Level { get; }
-        public string Name => "Empty target";
+        public string Name { get; }
         public State State { get; } = new State();
         public IAppearance Appearance { get; } = new EmptyAppearance();
         public Dictionary<StatsMain, StatValue> MainStats { get; }
         public event Action<TakenDamage> DamageTaken;
 
-        private EmptyTarget()
+        private EmptyTarget() : this(Guid.Empty, "Empty target")
         {
+        }
+
+        protected EmptyTarget(Guid id, string name)
+        {
+            Id = id;
+            Name = name;
             MainStats = Enum.GetValues(typeof(StatsMain)).Cast<StatsMain>().ToDictionary(x => x, x => new StatValue());
         }
 
