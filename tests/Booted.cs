@@ -20,9 +20,13 @@ namespace Game.Tests
             return ProjectContext.Instance.Container;
         });
 
-        static Booted() =>
+        static Booted()
+        {
             Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH",
                 Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N")));
+            // The same rolls on every run, so a run that passes once passes again.
+            UnityEngine.Random.InitState(1);
+        }
 
         /// <summary>
         /// The scenes loaded since the start, in order.

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using Assets.CodeBase.Gameplay.Mechanics.Items;
+using Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Controllers.MainCamera;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Assets.CodeBase.View.PlayerInput.Commands;
@@ -14,12 +17,13 @@ namespace Game.Tests
     public class CombatTests
     {
         /// <summary>The blows a new monster takes (its HP lowered by each) once the hero acts, the pack killed after.</summary>
-        private static List<TakenDamage> BlowsTaken(System.Action act, int frames = 120)
+        private static List<TakenDamage> BlowsTaken(System.Action<MinionController> act, int frames = 120)
         {
             var blows = new List<TakenDamage>();
-            Location.Monster().Monster.DamageTaken += blows.Add;
+            MinionController monster = Location.Monster();
+            monster.Monster.DamageTaken += blows.Add;
 
-            act();
+            act(monster);
             Location.RunFramesUntil(() => blows.Count > 0, frames);
             Location.Hero.StopAttacking();
             Location.Resolve<IHeroAttackService>().StopAllAttacks();
@@ -31,7 +35,7 @@ namespace Game.Tests
         [Fact]
         public void FastAttackLowersTheMonstersHp()
         {
-            List<TakenDamage> blows = BlowsTaken(() => new FastAttackCommand().Execute(Location.Hero));
+            List<TakenDamage> blows = BlowsTaken(_ => new FastAttackCommand().Execute(Location.Hero));
 
             Assert.Equal(DamageOrigin.FastStrike, Assert.Single(blows).Origin);
             Assert.True(blows[0].ActualDamage > 0);
@@ -40,14 +44,32 @@ namespace Game.Tests
         [Fact]
         public void ChargedAttackDealsAStrongHit()
         {
-            List<TakenDamage> blows = BlowsTaken(() =>
-            {
-                new ChargeAttackCommand().Execute(Location.Hero);
-                Location.RunFrames(40);
-                new ReleaseChargeAttackCommand().Execute(Location.Hero);
-            });
+            List<TakenDamage> blows = BlowsTaken(_ => ChargeAndRelease());
 
             Assert.Equal(DamageOrigin.StrongStrike, Assert.Single(blows).Origin);
+        }
+
+        private static void ChargeAndRelease()
+        {
+            new ChargeAttackCommand().Execute(Location.Hero);
+            Location.RunFrames(40);
+            new ReleaseChargeAttackCommand().Execute(Location.Hero);
+        }
+
+        [Fact]
+        public void ChargedAttackOnAStaggeredMonsterRipostes()
+        {
+            List<TakenDamage> blows = BlowsTaken(monster =>
+            {
+                monster.Stagger();
+                monster.Conductor.SetState(UnityEngine.Animator.StringToHash("Base Layer.Parried")); // as its animator enters the state
+                ChargeAndRelease();
+                Location.RunFrames(30);
+                monster.Conductor.OnRiposteFxFrame(); // its riposted clip's damage frame, then the clip ends
+                monster.Conductor.ReportStateExit(UnityEngine.Animator.StringToHash("Base Layer.Riposted"));
+            });
+
+            Assert.Equal(DamageOrigin.Riposte, Assert.Single(blows).Origin);
         }
 
         /// <summary>The blows the hero takes once a new monster's attack plays its clip's events (as the engine would), the hero defending first.</summary>
@@ -115,6 +137,78 @@ namespace Game.Tests
 
             Assert.Equal(5, Assert.Single(blows).ActualDamage);
             Assert.True(staminaLost >= 5, staminaLost.ToString());
+        }
+
+        [Fact]
+        public void DodgeMakesTheHeroInvulnerableForItsTime()
+        {
+            GearController gear = Location.Resolve<GearController>();
+            gear.TryEquip(new Cape { DodgeSkillId = SkillTypeId.Disappear });
+            gear.DodgeSpell.FxPrefab = new UnityEngine.GameObject("DodgeFx"); // its prefab's placeholder
+            Location.Player.ModifyStamina(Location.Player.MaxStamina.Effective);
+
+            new DodgeCommand().Execute(Location.Hero);
+            Location.RunFrames(12); // past its wind-up (0.1 s)
+            bool invulnerable = Location.Player.State.IsInvulnerable;
+            Location.RunFrames(24); // past its time (0.35 s)
+            var gearData = ((Assets.CodeBase.Data.ProgressData)typeof(Assets.CodeBase.View.Controllers.ControllerBase).GetProperty("GameData", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(gear)).GearData;
+            gear.RemoveItem(gearData.SlotsByType[Assets.CodeBase.Data.Gear.GearSlotTypeId.Cape]);
+
+            Assert.True(invulnerable);
+            Assert.False(Location.Player.State.IsInvulnerable);
+        }
+
+        /// <summary>An input action pressed for one frame, as its device would.</summary>
+        private static void Press(System.Func<InputActionsSet, InControl.PlayerAction> action)
+        {
+            var actions = (InputActionsSet)typeof(InputService).GetField("_inputActionsSet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Location.Resolve<InputService>());
+            action(actions).WasPressed = true;
+            Location.RunFrames(1);
+            action(actions).WasPressed = false;
+        }
+
+        [Fact]
+        public void TargetLockSwitchesAndDefendsFromTheLockedMonster()
+        {
+            MinionController first = Location.Monster(), second = Location.Monster();
+            second.transform.position += UnityEngine.Vector3.right * 3;
+            first.EnteredBattle(); // as their pack enters the battle
+            second.EnteredBattle();
+            Location.RunFrames(1);
+
+            Press(x => x.LockTarget);
+            bool firstLocked = first.MinionEntity.isLockedOnTarget;
+            Press(x => x.SwitchTargetRight);
+            Press(x => x.Shield);
+            bool defending = second.MinionEntity.isDefendingFromTarget;
+            Press(x => x.LockTarget);
+            new HideShieldCommand().Execute(Location.Hero);
+            Location.Resolve<EnemyPackController>().KillActivePack();
+            Location.RunFrames(5);
+
+            Assert.True(firstLocked);
+            Assert.True(defending);
+        }
+
+        [Fact]
+        public void AHeroSpellHealsAndItsCooldownRuns()
+        {
+            var scheme = new Assets.CodeBase.Gameplay.Mechanics.Skills.SpellLevelScheme { EffectTypeId = EffectTypeId.Heal, Cooldown = 0.5f };
+            var spell = new Assets.CodeBase.Gameplay.Mechanics.Skills.ActiveSpell { PrototypeId = 999, LevelScheme = new List<Assets.CodeBase.Gameplay.Mechanics.Skills.SpellLevelScheme> { scheme } };
+            Location.RunFrames(1);
+            spell.Initialize(Location.Player);
+            Location.Player.RestoreFullHp();
+            Location.Player.ModifyCurrentHp(-10);
+
+            spell.PerformAction();
+            Location.RunFrames(5);
+            float healed = Location.Player.CurrentHp - (Location.Player.MaxHp.Effective - 10), cooldown = Assets.CodeBase.Common.Game.Cooldowns.GetCooldownState(spell);
+            Location.RunFrames(30);
+            Location.Player.RestoreFullHp();
+
+            Assert.True(healed > 0, healed.ToString());
+            Assert.True(cooldown > 0);
+            Assert.Equal(0, Assets.CodeBase.Common.Game.Cooldowns.GetCooldownState(spell));
         }
     }
 }

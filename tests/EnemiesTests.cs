@@ -11,6 +11,8 @@ using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.Controllers.MainCamera;
+using Assets.CodeBase.View.Core.Parallax;
+using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Logic;
@@ -21,13 +23,17 @@ using Gameplay.Bosses.AbilityScenarios.Conditions;
 using Gameplay.Bosses.AbilityScenarios.Conditions.Abstract;
 using Gameplay.Bosses.AbilityScenarios.Sequences;
 using Gameplay.Bosses.AbilityScenarios.Sequences.Nodes;
+using Gameplay.BehaviourModules.Objects.Switches;
+using Gameplay.BehaviourModules.Tutorial.Behaviours;
 using Gameplay.Bosses.Midgets;
+using Gameplay.Bosses.PlaceOfOrigin;
 using Gameplay.Combat.Attacks;
 using Gameplay.NPC;
 using Infrastructure.Identifiers;
 using Mechanics;
 using UnityEngine;
 using View.Controllers;
+using View.Controllers.Locations;
 using Xunit;
 
 namespace Game.Tests
@@ -337,6 +343,233 @@ namespace Game.Tests
             HeroBackTo(start);
             Object.Destroy(spawn);
             Object.Destroy(heroTrigger.gameObject);
+        }
+
+        /// <summary>A room of the location whose background's bounds stand at the given point, injected and initialized as the scene's rooms are.</summary>
+        private static Room PlacedRoom(string name, Vector3 at)
+        {
+            GameObject gameObject = Placed(name, typeof(UniqueId), typeof(Room));
+            gameObject.GetComponent<UniqueId>().GenerateNewId();
+            Room room = gameObject.GetComponent<Room>();
+            room.Background.BoundsDummy.transform.position = at;
+            foreach (MonoBehaviour behaviour in gameObject.GetComponentsInChildren<MonoBehaviour>(true))
+                Location.Container.Inject(behaviour);
+            gameObject.SetActive(true);
+            room.Initialize();
+            return room;
+        }
+
+        [Fact]
+        public void RoomInViewBecomesActiveAndSeenHidesTheOthersAndIsSavedSeen()
+        {
+            LocationContainer location = Location.Resolve<LocationContainer>();
+            ParallaxGrip grip = Location.Resolve<ParallaxGrip>();
+            Room seen = PlacedRoom("Room", Camera.main.transform.position + Vector3.forward * 10f);
+            Room other = PlacedRoom("OtherRoom", new Vector3(1000f, 0f));
+            location.Rooms = new[] { seen, other };
+            grip.Initialize(); // the grip reads the scene's rooms as it does on install
+
+            grip.transform.position += Vector3.right; // the camera moves
+            Location.RunFrames(2);
+
+            Assert.True(seen.Active && seen.Seen && seen.Background.gameObject.activeSelf);
+            Assert.False(other.Active || other.Seen || other.Background.gameObject.activeSelf);
+            IProgressService progress = Location.Resolve<IProgressService>();
+            progress.CollectProgress();
+            Assert.True(progress.Progress.DungeonData.GetDungeonState(seen.gameObject.scene.name).RoomSeen[seen.GetComponent<UniqueId>().Id]);
+            location.Rooms = new Room[0];
+            grip.Initialize();
+            foreach (Room room in new[] { seen, other })
+            {
+                progress.Unregister(room);
+                room.gameObject.SetActive(false);
+            }
+        }
+
+        [Fact]
+        public void SwitchClickedAndSwitchedDownUnlocksTheDoorItIsWiredTo()
+        {
+            Door door = PlacedDoor("LockedDoor");
+            door.Locked = true;
+            GameObject lever = Placed("Switch", typeof(UniqueId), typeof(Switch), typeof(UnlockBySwitch));
+            lever.GetComponent<UniqueId>().GenerateNewId();
+            lever.transform.position = Location.Hero.WorldPosition;
+            Switch @switch = lever.GetComponent<Switch>();
+            lever.GetComponent<UnlockBySwitch>().Lock = door;
+            lever.GetComponent<UnlockBySwitch>().OpenedWhen = SwitchState.Down;
+            @switch.Switched = new SwitchedEvent(); // the serializer's, wired in the inspector
+            @switch.Switched.AddListener(lever.GetComponent<UnlockBySwitch>().Unlock);
+            foreach (MonoBehaviour behaviour in lever.GetComponentsInChildren<MonoBehaviour>(true))
+                Location.Container.Inject(behaviour);
+            lever.SetActive(true);
+            Location.RunFrames(1);
+
+            @switch.Interactor.OnPointerClick(null);
+            Assert.True(@switch.Animator.GetBool("switchedDown"));
+            @switch.SetState(Animator.StringToHash("Base Layer.switchDown")); // the animator enters the state
+
+            Assert.Equal(SwitchState.Down, @switch.State);
+            Assert.False(door.Locked);
+            Location.RunFrames(2);
+            Object.Destroy(lever);
+            Object.Destroy(door.gameObject);
+        }
+
+        [Fact]
+        public void BeamReachingItsConsumerSolvesTheGroupAndTheSolvedStateIsSaved()
+        {
+            GameObject puzzle = Placed("BeamPuzzle", typeof(UniqueId), typeof(PuzzleGroupBeamSolveChecker), typeof(SavePuzzleSolvedState));
+            puzzle.GetComponent<UniqueId>().GenerateNewId();
+            var consumer = new GameObject("Consumer") { layer = LayerMask.NameToLayer("Objects") }.AddComponent<DropletPuzzlePuzzleBeamConsumer>();
+            consumer.gameObject.AddComponent<BoxCollider2D>();
+            consumer.transform.SetParent(puzzle.transform);
+            consumer.transform.position = new Vector3(205f, 50f);
+            consumer.Color = PuzzleColor.Blue;
+            consumer.OnBeamActivated = new UnityEngine.Events.UnityEvent(); // the serializer's
+            puzzle.GetComponent<PuzzleGroupBeamSolveChecker>().OnBeamActivated = new UnityEngine.Events.UnityEvent();
+            GameObject beam = Placed("Beam", typeof(RefractionBeam), typeof(DropletPuzzleBeamController));
+            beam.transform.position = new Vector3(200f, 50f);
+            beam.GetComponent<RefractionBeam>().LayerMask = 1 << LayerMask.NameToLayer("Objects");
+            beam.GetComponent<RefractionBeam>().PuzzleColor = PuzzleColor.Blue;
+            beam.GetComponent<DropletPuzzleBeamController>().RefractionBeam = beam.GetComponent<RefractionBeam>();
+            Location.Container.Inject(puzzle.GetComponent<SavePuzzleSolvedState>());
+            puzzle.SetActive(true);
+            beam.SetActive(true);
+
+            Location.RunFrames(1);
+
+            Assert.True(consumer.Solved && puzzle.GetComponent<PuzzleGroupBeamSolveChecker>().Solved);
+            IProgressService progress = Location.Resolve<IProgressService>();
+            progress.CollectProgress();
+            Assert.True(progress.Progress.DungeonData.GetDungeonState(puzzle.scene.name).SolvedStates[puzzle.GetComponent<UniqueId>().Id]);
+            Object.Destroy(beam);
+            Object.Destroy(puzzle);
+        }
+
+        [Fact]
+        public void DarknessShapesAppearAfterTheTorchFadesInAndGoWithIt()
+        {
+            GameObject darkness = Placed("DarknessShapes", typeof(DarknessShapesPuzzle));
+            DarknessShapesPuzzle puzzle = darkness.GetComponent<DarknessShapesPuzzle>();
+            puzzle.TorchCursorToggle.TorchRenderFeature.Material = new Material(Shader.Find("Hidden/Blit"));
+            darkness.SetActive(true);
+            Location.RunFrames(1);
+            Assert.True(puzzle.IsActivated() && !puzzle.Shapes.activeSelf);
+
+            Location.RunFramesUntil(() => puzzle.Shapes.activeSelf, 300);
+            Assert.True(puzzle.Shapes.activeSelf);
+
+            puzzle.Deactivate();
+            Location.RunFramesUntil(() => !darkness.activeSelf, 300);
+            Assert.False(puzzle.IsActivated() || puzzle.Shapes.activeSelf || darkness.activeSelf);
+            Object.Destroy(darkness);
+        }
+
+        [Fact]
+        public void RoomDiceRollShowsTheRolledElementsSceneAndLowersTheHerosResistance()
+        {
+            GameObject room = Placed("RoomDice", typeof(DiceProvider));
+            DiceProvider dice = room.GetComponent<DiceProvider>();
+            room.SetActive(true);
+            Location.RunFrames(1); // the location's systems run before the roll
+            float resist = Location.Player.Stats.Main[StatsMain.ResistIce].Effective;
+            dice.ActiveDiceElement = Element.Ice;
+
+            dice.RollRoomDice();
+            Assert.True(dice.RoomDiceAnimator.GetBool("Start"));
+            dice.RoomDiceEvents.RollFinished(); // the animation's event
+            Location.RunFrames(2);
+
+            Assert.True(dice.IceScene.activeSelf && !dice.FireScene.activeSelf);
+            Assert.Equal(resist - 1f, Location.Player.Stats.Main[StatsMain.ResistIce].Effective);
+            dice.ResetAll();
+            Location.RunFrames(2);
+            Assert.Equal(resist, Location.Player.Stats.Main[StatsMain.ResistIce].Effective);
+            Object.Destroy(room);
+        }
+
+        /// <summary>A tutorial tip of the scene, its text a text of the scene.</summary>
+        private static TutorialTip Tip(TutorialTip tip)
+        {
+            tip.Text = tip.gameObject.AddComponent<TMPro.TextMeshPro>();
+            return tip;
+        }
+
+        /// <summary>A breakable object of the scene: a destructable under its own minion controller.</summary>
+        private static DestructableObject Breakable(string name)
+        {
+            GameObject gameObject = Placed(name, typeof(MinionController), typeof(DestructableObject));
+            gameObject.GetComponent<DestructableObject>().Parent = gameObject.GetComponent<MinionController>();
+            gameObject.SetActive(true);
+            return gameObject.GetComponent<DestructableObject>();
+        }
+
+        [Fact]
+        public void TutorialPotAndGateTipsShowAndEndWhenTheirObjectsBreak()
+        {
+            DestructableObject pot = Breakable("Pot"), gate = Breakable("Gate");
+            GameObject tips = Placed("Tips", typeof(TutorialDestroyObjectPart), typeof(TutorialDestroyGatePart));
+            TutorialDestroyObjectPart potPart = tips.GetComponent<TutorialDestroyObjectPart>();
+            TutorialDestroyGatePart gatePart = tips.GetComponent<TutorialDestroyGatePart>();
+            potPart.ObjectToCrash.Add(pot);
+            gatePart.ObjectToCrash = gate;
+            Tip(potPart.TutorialTip).gameObject.SetActive(false);
+            Tip(gatePart.TutorialTip).gameObject.SetActive(false);
+            var finished = new List<string>();
+            potPart.PartFinished = () => finished.Add("pot");
+            gatePart.PartFinished = () => finished.Add("gate");
+            tips.SetActive(true);
+            Location.RunFrames(1);
+            Assert.False(pot.Parent.enabled || gate.Parent.enabled); // not to be broken before their stage
+
+            potPart.Enter();
+            gatePart.Enter();
+            Assert.True(pot.Parent.enabled && gate.Parent.enabled && potPart.TutorialTip.gameObject.activeSelf && gatePart.TutorialTip.gameObject.activeSelf);
+            pot.Kill();
+            gate.Kill();
+            Location.RunFramesUntil(() => finished.Count == 2, 120);
+
+            Assert.Equal(new[] { "pot", "gate" }, finished);
+            Assert.False(potPart.TutorialTip.gameObject.activeSelf || gatePart.TutorialTip.gameObject.activeSelf);
+            Assert.False(potPart.MovementBlock.gameObject.activeSelf || gatePart.MovementBlock.gameObject.activeSelf);
+            Object.Destroy(tips);
+        }
+
+        [Fact]
+        public void DodgeTipClosesAfterTheSecondDodgeSpell()
+        {
+            GameObject tip = Placed("DodgeTip", typeof(DodgeTutorialTip));
+            Tip(tip.GetComponent<DodgeTutorialTip>().Tip);
+            Location.Container.Inject(tip.GetComponent<DodgeTutorialTip>());
+            tip.SetActive(true);
+            Location.RunFrames(1);
+
+            Contexts.sharedInstance.game.CreateEntity().isDodgeSpellUsed = true;
+            Location.RunFrames(30);
+            Assert.True(tip.activeSelf);
+            Contexts.sharedInstance.game.CreateEntity().isDodgeSpellUsed = true;
+            Location.RunFramesUntil(() => !tip.activeSelf, 120);
+
+            Assert.False(tip.activeSelf);
+            Object.Destroy(tip);
+        }
+
+        [Fact]
+        public void MonsterBuilderDummyEntersBattleAndAttacksWithItsParryChecks()
+        {
+            GameObject dummy = Placed("Dummy", typeof(MinionController), typeof(MonsterBuilder.SimpleMonsterDummy));
+            dummy.GetComponent<MonsterBuilder.SimpleMonsterDummy>().ParryCheckDurations = new List<float> { 0.2f };
+            Location.Container.Inject(dummy.GetComponent<MinionController>());
+            Location.Container.Inject(dummy.GetComponent<MonsterBuilder.SimpleMonsterDummy>());
+            dummy.SetActive(true);
+
+            Location.RunFramesUntil(() => dummy.GetComponent<AutoAttack>()?.IsInActiveAttackSeries == true, 600);
+
+            Assert.True(dummy.GetComponent<AutoAttack>().IsInActiveAttackSeries);
+            Assert.Equal(new List<float> { 0.2f }, dummy.GetComponent<AutoAttack>().ParryCheckDurations);
+            Location.Hero.MovementLockedByStopZone = false;
+            KillPack(Location.Resolve<EnemyPackController>());
+            Object.Destroy(dummy);
         }
     }
 }

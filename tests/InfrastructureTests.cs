@@ -19,13 +19,17 @@ using CodeBase.View.Controllers;
 using Common.Serialization;
 using Data.Services;
 using I2.Loc;
+using Infrastructure.States;
+using Infrastructure.States.GameStates;
 using RSG;
 using StaticData.Data;
 using TMPro;
 using UnityEngine.Video;
 using View.Cinematics;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using View.Controllers;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -55,6 +59,47 @@ namespace Game.Tests
             promise.Then(() => done = true);
             RunFramesUntil(() => done);
             Assert.True(done);
+        }
+
+        // A scene object as the scene holds it: its empty inspector fields filled as the start fills
+        // them, every part injected, inactive until the test enables it.
+        private static T Make<T>(Action<T> set = null) where T : Component
+        {
+            var root = new GameObject(typeof(T).Name);
+            root.SetActive(false);
+            T component = root.AddComponent<T>();
+            set?.Invoke(component);
+            typeof(Start.Host).GetMethod("FillInspectorFields", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+                .Invoke(null, new object[] { component, 3 });
+            foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
+                Booted.Container.Inject(behaviour);
+            return component;
+        }
+
+        // The project's scene loads replace every scene: the test location, if built, is kept, and
+        // the splashscreen the start ends in is entered again after the test.
+        private static void LoadingScenes(Action test)
+        {
+            Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Splashscreen");
+            foreach (GameObject root in SceneManager.GetSceneByName("Location").GetRootGameObjects())
+                Object.DontDestroyOnLoad(root);
+            ICurrentProfileService current = Booted.Resolve<ICurrentProfileService>();
+            string profile = current.Value;
+            try
+            {
+                test();
+            }
+            finally
+            {
+                Booted.Resolve<GameStateMachine>().Enter<SplashscreenState>();
+                Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Splashscreen", 10);
+                // Stops a delay a state started and the test left running.
+                Common.Delay.DestroyInstance();
+                current.Value = profile;
+                Booted.Resolve<global::Sound.MusicService>().Unmute();
+                Booted.Resolve<global::Sound.AmbientService>().Unmute();
+                Cursor.visible = true;
+            }
         }
 
         [Fact]
@@ -274,5 +319,63 @@ namespace Game.Tests
             Booted.Resolve<global::Sound.AmbientService>().Unmute();
             Cursor.visible = true;
         }
+
+        [Fact]
+        public void SplashscreenEndsInTheMainMenu() => LoadingScenes(() =>
+        {
+            SplashscreenPlayer splash = Make<SplashscreenPlayer>(s => s.VideoClips = new System.Collections.Generic.List<VideoClip> { new VideoClip { length = 0.1 } });
+
+            splash.gameObject.SetActive(true);
+            Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Main Menu", 100);
+
+            Assert.Equal(typeof(MainMenuState), Booted.Resolve<GameStateMachine>().ActiveStateType);
+            Assert.Equal("Main Menu", Booted.LoadedScenes.Last());
+        });
+
+        [Fact]
+        public void NewGameNamesTheProfileAppliesTheDifficultyAndPlaysTheIntro() => LoadingScenes(() =>
+        {
+            ISettings settings = Booted.Resolve<ISettings>();
+            string profile = "New" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            DifficultyMainMenu difficulty = null;
+            CreateProfileMenu create = Make<CreateProfileMenu>(c => (c.DifficultyMainMenu, c.Alert) =
+                (difficulty = Make<DifficultyMainMenu>(d => d.CreateProfileMenu = c), c.gameObject.AddComponent<TextMeshProUGUI>()));
+
+            create.gameObject.SetActive(true);
+            create.Name.text = profile;
+            create.OkButton.onClick.Invoke();
+            settings.Gameplay.DifficultyModeSettings.Value = (int)GameplayDifficulty.Hard;
+            difficulty.ApplyButton.onClick.Invoke();
+            Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Intro", 10);
+
+            Assert.Equal(profile, Booted.Resolve<ICurrentProfileService>().Value);
+            Assert.Equal((int)GameplayDifficulty.Hard, PlayerPrefs.GetInt("DifficultyModeTimed"));
+            Assert.Equal(typeof(IntroState), Booted.Resolve<GameStateMachine>().ActiveStateType);
+            Assert.Equal("Intro", Booted.LoadedScenes.Last());
+            settings.Gameplay.DifficultyModeSettings.SetToDefault();
+            settings.Apply();
+        });
+
+        [Fact]
+        public void ContinueLoadsTheProfileSelectedInTheMenu() => LoadingScenes(() =>
+        {
+            string first = Guid.NewGuid().ToString("N"), second = NewProfile();
+            foreach (string profile in new[] { first, second })
+                Wait(Booted.Resolve<IReadWriteProgressService>().Write(Read(profile)));
+            Booted.Resolve<ICurrentProfileService>().Value = second;
+            MainMenuView menu = Make<MainMenuView>();
+
+            menu.gameObject.SetActive(true);
+            RunFramesUntil(() => !string.IsNullOrEmpty(menu.CurrentProfile.ProfileName.text));
+            menu.CurrentProfile.SelectProfile.onClick.Invoke();
+            RunFramesUntil(() => menu.SelectProfile.Layout.GetComponentsInChildren<ProfileItemView>().Any(p => p.Profile == first));
+            menu.SelectProfile.Layout.GetComponentsInChildren<ProfileItemView>().Single(p => p.Profile == first).Button.onClick.Invoke();
+            menu.SelectProfile.BackButton.onClick.Invoke();
+            RunFramesUntil(() => menu.CurrentProfile.ProfileName.text.Contains(first.Substring(0, 7)));
+            menu.ContinueButton.onClick.Invoke();
+
+            Assert.Equal(first, Booted.Resolve<ICurrentProfileService>().Value);
+            Assert.Equal(typeof(LoadProgressState), Booted.Resolve<GameStateMachine>().ActiveStateType);
+        });
     }
 }

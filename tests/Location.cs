@@ -129,12 +129,27 @@ namespace Game.Tests
             Fill(new GameObject("Location").AddComponent<LocationContainer>());
             // The scene's camera shakes through its ProCamera2D shake extension.
             new GameObject("CameraShake").AddComponent<Com.LuisPedroFonseca.ProCamera2D.ProCamera2DShake>();
+            // The sound service's riposte fx, an abstract field its placeholder leaves empty: a mixer lerp.
+            var riposteFx = new GameObject("RiposteFx").AddComponent<Assets.CodeBase.Sound.SoundFx.LerpSoundFx>();
+            Fill(((Assets.CodeBase.Sound.SoundDirector)Booted.Resolve<Assets.CodeBase.Sound.ISoundService>()).SoundFxService.Riposte = riposteFx);
             var context = new GameObject("SceneContext").AddComponent<SceneContext>();
             LocationInstaller installer = context.gameObject.AddComponent<LocationInstaller>();
             var rootUITypes = (Type[])typeof(LocationInstaller).GetProperty("RootUITypes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(installer);
             installer.FxPrefab = Prefab("Fx", typeof(GameFx));
             installer.FxPrefab.GetComponent<GameFx>().HitFxPref = Prefab("HitFx", typeof(SpriteFX));
-            installer.UIRootPrefab = Prefab("UIRoot", rootUITypes);
+            // The gear panel and the blackout are children of the UI root (each hides its own object).
+            // So are the inventory's two tabs and the map, trade, pedestal, loot and player lines windows (each shows and hides its own object), the windows hidden until their states show them.
+            Type[] windows = { typeof(View.Controllers.Map.MapView), typeof(View.Controllers.Items.Trade.TradeWindow), typeof(View.Controllers.Items.Trade.ConstrainedInventoryView), typeof(Assets.CodeBase.View.Controllers.Loot.LootController), typeof(View.UI.PlayerLines.PlayerLinesDialog) };
+            installer.UIRootPrefab = Prefab("UIRoot", rootUITypes.Where(type => type != typeof(GearController) && type != typeof(Assets.CodeBase.View.Components.Animation.LadderBlackout) && type != typeof(GenericInventory) && type != typeof(QuestInventory) && !windows.Contains(type)).ToArray());
+            Prefab("Gear", typeof(GearController)).transform.SetParent(installer.UIRootPrefab.transform);
+            Prefab("Blackout", typeof(Assets.CodeBase.View.Components.Animation.LadderBlackout)).transform.SetParent(installer.UIRootPrefab.transform);
+            foreach (Type window in windows)
+                Prefab(window.Name, window).With(x => x.transform.SetParent(installer.UIRootPrefab.transform)).SetActive(false);
+            View.Controllers.Items.Inventory inventory = installer.UIRootPrefab.GetComponent<View.Controllers.Items.Inventory>();
+            UnityEngine.Object.DestroyImmediate(inventory.Generic.gameObject);
+            UnityEngine.Object.DestroyImmediate(inventory.Quest.gameObject);
+            (inventory.Generic = Prefab<GenericInventory>()).transform.SetParent(installer.UIRootPrefab.transform);
+            (inventory.Quest = Prefab<QuestInventory>()).transform.SetParent(installer.UIRootPrefab.transform);
             installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().TimingHintFx = Prefab<PlaceholderVisualFx>();
             installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().ActiveFx.OnSprites = new[] { new Sprite() };
             foreach (SceneText sceneText in installer.UIRootPrefab.GetComponentsInChildren<SceneText>(true))
@@ -144,17 +159,24 @@ namespace Game.Tests
             }
             GridCellGameObject cell = Prefab<GridCellGameObject>();
             cell.Transform = (RectTransform)cell.gameObject.AddComponent(typeof(RectTransform));
-            typeof(ContainerGameObject).GetField("_cellPref", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(installer.UIRootPrefab.GetComponent<GenericInventory>(), cell.gameObject);
+            typeof(ContainerGameObject).GetField("_cellPref", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(inventory.Generic, cell.gameObject);
             GearSlotTypeId[] rings = { GearSlotTypeId.Ring1, GearSlotTypeId.Ring2, GearSlotTypeId.Ring3, GearSlotTypeId.Ring4 };
-            installer.UIRootPrefab.GetComponent<GearController>().SlotControllers = rings.Select(ring => Prefab<GearSlotController>().With(x => x.SlotTypeId = ring)).ToArray();
+            installer.UIRootPrefab.GetComponentInChildren<GearController>(true).SlotControllers = rings.Select(ring => Prefab<GearSlotController>().With(x => x.SlotTypeId = ring)).ToArray();
             // The gear's empty shield (an asset in the scene): an offhand whose holding skill blocks half a blow.
-            installer.UIRootPrefab.GetComponent<GearController>().EmptyShieldPrototype.Item =
+            installer.UIRootPrefab.GetComponentInChildren<GearController>(true).EmptyShieldPrototype.Item =
                 new Assets.CodeBase.Gameplay.Mechanics.Items.Offhands.Offhand { ShieldRadiusPx = 100, HoldingSkill = new Assets.CodeBase.Gameplay.Mechanics.Skills.HoldingSkill { EffectValue = 0.5f, StaminaDrain = 1 } };
             installer.UIRootPrefab.GetComponent<QuickBarController>().SkillCells = rings.Select(ring => Prefab<QuickBarSkillCell>()).ToArray();
+            // A cell's formations are plain serialized classes, which the engine always creates, each with its objects.
+            foreach (QuickBarSkillCell skillCell in installer.UIRootPrefab.GetComponent<QuickBarController>().SkillCells)
+                skillCell.OneSlotFormation = skillCell.TwoSlotFormation = skillCell.ThreeSlotFormation = new QuickSkillCellFormation { Formation = new GameObject("Formation"),
+                    BackFrameFilled = new GameObject("BackFrame").AddComponent<UnityEngine.UI.Image>(), Icons = new(), HintIcons = new() };
             var blowUp = Resources.Load<BlowUpConfig>("Visuals/Fx/CharacterBlow/blowUpConfig");
             blowUp.DefaultBlowUp = blowUp.GreenBlowUp = blowUp.BrownBlowUp = blowUp.DefaultBlowUpFire = blowUp.GreenBlowUpFire = blowUp.BrownBlowUpFire = Prefab("BlowUp", typeof(BlowUpDeath));
             installer.MenuRootPrefab = Prefab("MenuRoot", typeof(MenuRoot));
             installer.HeroPrefab = Prefab("Hero", typeof(HeroController), typeof(ImpDialogController));
+            // The hero's doll and the gear's doll hold a part for each body part.
+            Doll(installer.HeroPrefab.GetComponent<HeroController>().Conductor);
+            Doll(installer.UIRootPrefab.GetComponentInChildren<GearController>(true).Doll);
             // The hero's hitbox is a square on the player layer, about its body, which stands below the battle.
             installer.HeroPrefab.transform.position = new Vector3(0, -5);
             HeroHitDetector heroHitDetector = installer.HeroPrefab.GetComponent<HeroController>().HitDetector;
@@ -169,6 +191,7 @@ namespace Game.Tests
             // The enemy bars' prefabs, which Resources holds in the build.
             var resources = (System.Collections.Generic.Dictionary<string, UnityEngine.Object>)typeof(ResourceManager).GetField("ResourceCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             resources["GUI/Prefabs/UI/RageBar"] = resources["GUI/Prefabs/UI/StaminaBar"] = Prefab<StatBar>();
+            resources["GUI/Input/TargetLock/LockTarget"] = Prefab("LockTarget");
             installer.CursorShieldPrefab = Prefab<CursorShield>();
             installer.CursorShieldPrefab.ViewPref = Prefab<CursorShieldView>(typeof(Animator));
             installer.BloodPrefab = Prefab<Blood>();
@@ -221,6 +244,18 @@ namespace Game.Tests
 
         private static void Fill(Component component) => FillInspectorFields.Invoke(null, new object[] { component, 3 });
 
+        private static void Doll(Assets.CodeBase.View.Components.Animation.HeroConductor conductor) =>
+            conductor.Parts = ((Assets.CodeBase.View.Components.Animation.Doll.DollPart[])Enum.GetValues(typeof(Assets.CodeBase.View.Components.Animation.Doll.DollPart))).Select(part =>
+            {
+                var partObject = new GameObject(part.ToString());
+                partObject.transform.SetParent(conductor.transform);
+                var partController = partObject.AddComponent<Assets.CodeBase.View.Components.Animation.Doll.DollPartController>();
+                partController.Part = part;
+                Fill(partController);
+                partController.Animator.runtimeAnimatorController = new RuntimeAnimatorController();
+                return partController;
+            }).ToArray();
+
 
         /// <summary>The enemy pack with a spot (at the pack) as its prefab holds in the build, where packs set up from data stand.</summary>
         public static EnemyPackController PackWithSpot()
@@ -233,6 +268,32 @@ namespace Game.Tests
                 typeof(EnemyPackController).GetField("_defaultSpotLocalPositions", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pack, new[] { Vector3.zero });
             }
             return pack;
+        }
+
+        /// <summary>The quick bar's skill cells with their slot formations (plain serialized parts, each a layout object with its images), as the scene holds them.</summary>
+        public static void FillSkillCellFormations()
+        {
+            MethodInfo placeholder = typeof(Start.Host).GetMethod("Placeholder", BindingFlags.NonPublic | BindingFlags.Static);
+            foreach (QuickBarSkillCell cell in Resolve<QuickBarController>().SkillCells)
+                foreach (FieldInfo field in typeof(QuickBarSkillCell).GetFields().Where(f => f.FieldType == typeof(QuickSkillCellFormation) && f.GetValue(cell) == null))
+                {
+                    var formation = new QuickSkillCellFormation();
+                    foreach (FieldInfo part in typeof(QuickSkillCellFormation).GetFields())
+                        part.SetValue(formation, part.GetValue(formation) ?? placeholder.Invoke(null, new object[] { part.FieldType, cell.transform, part.Name, 1 }));
+                    field.SetValue(cell, formation);
+                }
+        }
+
+        /// <summary>The loot containers the hero's dialog, the drop area and the residue spawner refer to, placeholders that would be prefabs or
+        /// filled chests: kept out of the scene's loot (under the prefab holder), as no loot lies in the scene without its contents.</summary>
+        public static void LootPlaceholdersOutOfScene()
+        {
+            var watcher = Resolve<Assets.CodeBase.View.Controllers.Loot.ItemLootWatcherService>();
+            foreach (var loot in UnityEngine.Object.FindObjectsOfType<Assets.CodeBase.View.Controllers.Loot.ItemLootContainerController>(true).Where(x => x.name is "_itemLootContainer" or "ItemLootPrefab"))
+            {
+                watcher.RegisterDisappears(loot);
+                loot.transform.SetParent(_prefabs.transform);
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using Assets.CodeBase.Infrastructure.GameplayStates;
 using Assets.CodeBase.View.Components.Animation;
@@ -5,6 +6,13 @@ using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.UI;
 using Assets.CodeBase.View.UI.Background;
+using Assets.CodeBase.View.UI.UIControls;
+using Assets.CodeBase.View.Controllers.Gear;
+using Assets.CodeBase.View.Controllers.Menu;
+using Assets.CodeBase.Data.Gear;
+using Assets.CodeBase.Gameplay.Mechanics.Items;
+using CodeBase.View.UI.Cursor;
+using View.UI.Cursor.Processors;
 using Assets.View.TechArt.PostProcessing;
 using CodeBase.View.TechArt.PostProcessing;
 using CodeBase.View.UI.SavePointMenu;
@@ -183,9 +191,6 @@ namespace Game.Tests
             Resources.Load<WindowsById>("Data/UI/WindowsById").Windows[WindowTypeId.SavePointMenu] = prefab;
             WindowTypeId closed = WindowTypeId.None;
             windows.OnClosed += id => closed = id;
-            // The placeholder UIRoot carries GearController, whose Start hides its own object (in the game, the gear panel).
-            Transform root = windows.WindowRoot;
-            windows.WindowRoot = new GameObject("WindowRoot").transform;
 
             states.Enter<SavePointState>();
             windows.Open(WindowTypeId.SavePointMenu, new SavePointInfo { Id = "SavePoint" });
@@ -195,7 +200,6 @@ namespace Game.Tests
             var window = (SavePointMenuWindow)windows.OpenedWindows[0];
             window.CloseButton.onClick.Invoke();
             Location.RunFrames(1);
-            windows.WindowRoot = root;
             Assert.False(windows.IsOpened(WindowTypeId.SavePointMenu));
             Assert.Equal(WindowTypeId.SavePointMenu, closed);
             Assert.True(window == null);
@@ -237,6 +241,145 @@ namespace Game.Tests
             states.Enter<PlayingState>();
             Assert.False(Contexts.sharedInstance.game.isPaused || menu.gameObject.activeSelf || grayscale.isActive);
             Assert.Equal(1, Time.timeScale);
+        }
+
+        private static InputActionsSet Actions() =>
+            (InputActionsSet)typeof(InputService).GetField("_inputActionsSet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Booted.Resolve<InputService>());
+
+        [Fact]
+        public void ShieldAndAttackButtonsReachTheHeroThroughItsInputCommandsAndTheBlowShowsItsDamage()
+        {
+            InputActionsSet actions = Actions();
+            var blows = new System.Collections.Generic.List<Gameplay.Combat.Attacks.TakenDamage>();
+            Location.Monster().Monster.DamageTaken += blows.Add;
+            Location.Player.ModifyStamina(Location.Player.MaxStamina.Effective);
+
+            actions.Shield.WasPressed = true;
+            Location.RunFrames(1);
+            actions.Shield.WasPressed = false;
+            bool defending = Location.Hero.HeroDefense.Defending;
+            actions.Shield.WasReleased = true;
+            Location.RunFrames(1);
+            actions.Shield.WasReleased = false;
+            actions.Attack.WasReleased = true;
+            Location.RunFrames(1);
+            actions.Attack.WasReleased = false;
+            Location.RunFramesUntil(() => blows.Count > 0, 120);
+            var texts = Location.Resolve<View.SceneText.SceneTextMaker>();
+            bool damageShown = new[] { "_damageContainer", "_heavyDamageContainer" }.Any(name => ((Transform)typeof(View.SceneText.SceneTextMaker).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(texts))
+                .GetComponentsInChildren<View.SceneText.SceneText>(true).Any(text => text.transform.position.x < 9000));
+            Location.Hero.StopAttacking();
+            Location.Resolve<CodeBase.Gameplay.Combat.HeroAttacks.Services.IHeroAttackService>().StopAllAttacks();
+            Location.Resolve<Assets.CodeBase.View.Controllers.Enemies.EnemyPackController>().KillActivePack();
+            Location.RunFrames(5);
+
+            Assert.True(defending);
+            Assert.False(Location.Hero.HeroDefense.Defending);
+            Assert.Equal(Mechanics.DamageOrigin.FastStrike, Assert.Single(blows).Origin);
+            Assert.True(damageShown);
+        }
+
+        [Fact]
+        public void TheHeroWalksThroughItsConductorAndLowHpShowsItsFx()
+        {
+            HeroConductor conductor = Location.Hero.Conductor;
+            View.TechArt.LowStatFx.LowStatPlayerFx lowStat = Location.Resolve<View.TechArt.LowStatFx.LowStatPlayerFx>();
+            Location.Player.RestoreFullHp();
+            Location.RunFrames(1);
+            bool lowHpShown = lowStat.LowHpFx.gameObject.activeSelf;
+
+            Actions().MoveRight.IsPressed = true;
+            Location.RunFrames(2);
+            Actions().MoveRight.IsPressed = false;
+            bool walking = conductor.IsWalking && conductor.ImpAnimator.GetBool("Walking");
+            Location.Player.ModifyCurrentHp(-Location.Player.MaxHp.Effective * 0.9f);
+            Location.RunFrames(2);
+            Location.Player.RestoreFullHp();
+
+            Assert.True(walking);
+            Assert.False(conductor.IsWalking || conductor.ImpAnimator.GetBool("Walking"));
+            Assert.False(lowHpShown);
+            Assert.True(lowStat.LowHpFx.gameObject.activeSelf);
+        }
+
+        [Fact]
+        public void HudBarsFollowTheHerosHpStaminaRageAndBuildups()
+        {
+            HudContainer hud = Location.Resolve<HudContainer>();
+            Assets.CodeBase.Gameplay.Player player = Location.Player;
+            StatBar rageBar = Object.Instantiate(Prefab<StatBar>());
+            player.RestoreFullHp();
+            GameEntity raging = Contexts.sharedInstance.game.CreateEntity().AddRageBar(rageBar).AddRage(30).AddMaxRage(120);
+            // The icon prefab's colours, as its inspector holds them: at least the one for elements without their own.
+            hud.BuildupEffectsController.BuildupDisplayPrefab.ColorsByElement = new System.Collections.Generic.List<CodeBase.View.UI.StatusEffects.ColorByElement> { new CodeBase.View.UI.StatusEffects.ColorByElement { Element = Mechanics.Element.Unknown } };
+            var trap = Gameplay.EffectProcessing.EffectDescription.FromId(Assets.CodeBase.StaticData.EntityIds.EffectTypeId.TrapStatusBuildup);
+            trap.Buildup = new Gameplay.EffectProcessing.StatusEffects.BuildupDescription(100, 0, Gameplay.EffectProcessing.EffectParams.FromIdAsList(Assets.CodeBase.StaticData.EntityIds.EffectTypeId.CursorTrapEffect));
+            trap.Effect.Duration = 60;
+            // As its gainer applies it: with the buildup gained.
+            EffectEntity buildup = StaticData.Repositories.Effects.EffectBuilding.StatusBuilder.ApplyStatus(trap, player, player).ReplaceBuildup(25);
+            Location.RunFrames(1);
+
+            player.ModifyCurrentHp(-10);
+            player.ReduceStamina(5);
+            Location.RunFrames(1);
+            Assert.Equal($"{player.CurrentHp:0}/{player.MaxHp.Effective:0}", hud.HpBar.AmountText.text);
+            Assert.Equal($"{player.Stamina:0}/{player.MaxStamina.Effective:0}", hud.StaminaBar.AmountText.text);
+            Assert.True(rageBar.gameObject.activeSelf);
+            Assert.Equal("30", rageBar.AmountText.text);
+            Assert.Equal(1, hud.BuildupEffectsController.EffectsRoot.childCount);
+
+            raging.ReplaceRage(0);
+            buildup.ReplaceTimeLeft(0);
+            Location.RunFrames(1);
+            player.RestoreFullHp();
+            Assert.False(rageBar.gameObject.activeSelf);
+            raging.Destroy();
+        }
+
+        [Fact]
+        public void TheCombatCursorChangesWithTheEquippedWeapon()
+        {
+            GearController gear = Location.Resolve<GearController>();
+            CombatCursorProcessor cursor = Location.Resolve<Assets.CodeBase.View.UI.Cursor>().CombatProcessor;
+            var weapon = new Weapon { WeaponType = WeaponType.Sword, InstanceId = System.Guid.NewGuid(), Graphics = new Gameplay.GridItemContainers.ItemGraphics(),
+                MoveSetConfig = Resources.Load<CodeBase.Gameplay.WeaponMoveSets.MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig") };
+
+            Item previous = gear.TryEquip(weapon);
+            Sprite sword = cursor.Combat;
+            gear.DestroyItem(weapon);
+            if (previous != null)
+                gear.TryEquip(previous);
+
+            Assert.Same(Resources.Load<CursorGraphicsConfig>("GUI/Cursor/weaponCursors/sword/swordCursorConfig").CombatSprite, sword);
+            Assert.Same(Resources.Load<CursorGraphicsConfig>(previous == null ? "GUI/Cursor/weaponCursors/default/defaultCursorConfig" : "GUI/Cursor/weaponCursors/sword/swordCursorConfig").CombatSprite, cursor.Combat);
+        }
+
+        [Fact]
+        public void MenuButtonsToggleTheGearAndMapMenus()
+        {
+            MenuController menu = Location.Resolve<MenuController>();
+            GameplayStateMachine states = Location.Resolve<GameplayStateMachine>();
+            GearController gear = Location.Resolve<GearController>();
+            var gearButton = new GameObject("Gear").AddComponent<UnityEngine.UI.Button>();
+            var mapButton = new GameObject("Map").AddComponent<UnityEngine.UI.Button>();
+            MenuItem[] items = menu.MenuItems;
+            menu.enabled = false;
+            menu.MenuItems = new[] { new MenuItem { MenuItemId = MenuItemId.Gear, Button = gearButton }, new MenuItem { MenuItemId = MenuItemId.Map, Button = mapButton } };
+            menu.enabled = true;
+
+            gearButton.onClick.Invoke();
+            bool gearShown = states.InState<GearState>() && gear.gameObject.activeSelf && !Location.Resolve<HudContainer>().HpBar.gameObject.activeSelf;
+            mapButton.onClick.Invoke();
+            bool mapShown = states.InState<MapState>() && !gear.gameObject.activeSelf;
+            mapButton.onClick.Invoke();
+            menu.enabled = false;
+            menu.MenuItems = items;
+            menu.enabled = true;
+
+            Assert.True(gearShown);
+            Assert.True(mapShown);
+            Assert.Equal(typeof(PlayingState), states.ActiveStateType);
+            Assert.True(Location.Resolve<HudContainer>().HpBar.gameObject.activeSelf);
         }
 
         /// <summary>A prefab of T as the inspector would hold it (under a switched-off holder), its fields filled with placeholders.</summary>

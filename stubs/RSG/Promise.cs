@@ -148,7 +148,8 @@ namespace RSG
 
         public void Done()
         {
-            OnSettled(() => { }, ex => PropagateUnhandledException(this, ex));
+            // As RSG's Catch: a throw in the unhandled-exception handler rejects a promise nobody holds.
+            OnSettled(() => { }, ex => Run(() => PropagateUnhandledException(this, ex), _ => { }));
         }
 
         public void Done(Action onResolved)

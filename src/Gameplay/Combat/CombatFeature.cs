@@ -20,7 +20,7 @@ namespace Gameplay.Combat
 {
 	/// <summary>
 	/// Systems run in the order their components flow: input and parry windows, attacks, effects
-	/// and their affections, the damage entities those make, then the end of expired statuses.
+	/// and their affections, statuses ended, and the damage entities the affections make.
 	/// Affected flags are reset last, after every reader of the frame.
 	/// </summary>
 	public sealed class CombatFeature : Feature
@@ -40,6 +40,13 @@ namespace Gameplay.Combat
 			Add(systems.Create<ProcessPeriodicStatusEffects>());
 			Add(systems.Create<EffectsInfrastructureFeature>());
 			Add(systems.Create<VibranceSpellFeature>());
+			// Statuses ended this frame finish their affections before the results systems
+			// recount stats and states from the live ones, then are destructed.
+			Add(systems.Create<UnapplyExpiredEffects>());
+			Add(systems.Create<UnapplyEffectsOnDeadTargets>());
+			Add(systems.Create<UndoStatChangingStatusEffects>());
+			Add(systems.Create<UndoStateEffectsFeature>());
+			Add(systems.Create<DestructUnappliedEffects>());
 			Add(systems.Create<ProcessEffectsResultsFeature>());
 
 			// Damage is reduced before it is dealt, and shown and heard as dealt.
@@ -50,10 +57,7 @@ namespace Gameplay.Combat
 			Add(systems.Create<ShakeCameraOnStrongHitsSystem>());
 			Add(systems.Create<ItemDurabilityOnAttackSystem>());
 
-			Add(systems.Create<UnapplyExpiredEffects>());
-			Add(systems.Create<UnapplyEffectsOnDeadTargets>());
-			Add(systems.Create<UndoStatChangingStatusEffects>());
-			Add(systems.Create<UndoStateEffectsFeature>());
+			Add(systems.Create<UpdateHeroBuildupDisplaySystem>());
 			Add(systems.Create<RemoveUnappliedBuildupDisplaySystem>());
 
 			Add(systems.Create<ResetAffectedSystem>());

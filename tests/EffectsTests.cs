@@ -1,0 +1,194 @@
+using System.Collections.Generic;
+using Assets.CodeBase.Gameplay;
+using Assets.CodeBase.Gameplay.Mechanics;
+using Assets.CodeBase.Gameplay.Mechanics.Items;
+using Assets.CodeBase.Gameplay.Mechanics.Monsters;
+using Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.Repositories;
+using Assets.CodeBase.View.Controllers.Enemies;
+using Gameplay.Combat.Attacks;
+using Gameplay.EffectProcessing;
+using Gameplay.EffectProcessing.Common;
+using Mechanics;
+using StaticData.Repositories.Effects.EffectBuilding;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class EffectsTests
+    {
+        /// <summary>A status of the given type, duration, period and value that the hero applies.</summary>
+        private static EffectEntity Status(EffectTypeId type, IAffectable target, float duration, float period = 0, float value = 0)
+        {
+            EffectDescription description = EffectDescription.FromId(type);
+            description.Effect.Duration = duration;
+            description.Effect.Period = period;
+            description.Effect.Value = value;
+            return description.ApplyStatus(Location.Player, target);
+        }
+
+        private static void KillPack()
+        {
+            Location.Resolve<EnemyPackController>().KillActivePack();
+            Location.RunFrames(5);
+        }
+
+        [Fact]
+        public void APotionHeals()
+        {
+            Location.RunFrames(1);
+            Location.Player.RestoreFullHp();
+            Location.Player.ModifyCurrentHp(-50);
+
+            ((Potion)Repo.Items.Get(ItemPrototypeId.HealingPotionSmall)).PerformAction();
+            Location.RunFrames(3);
+
+            Assert.True(Location.Player.CurrentHp > Location.Player.MaxHp.Effective - 50);
+            Location.Player.RestoreFullHp();
+        }
+
+        [Fact]
+        public void ADamageOverTimeTicksEachPeriodAndExpires()
+        {
+            Monster monster = Location.Monster().Monster;
+            var ticks = new List<TakenDamage>();
+            monster.DamageTaken += ticks.Add;
+
+            EffectEntity poison = Status(EffectTypeId.Poison, monster, duration: 1f, period: 0.25f, value: 2);
+            Location.RunFrames(120);
+
+            Assert.InRange(ticks.Count, 3, 4);
+            Assert.All(ticks, t => Assert.Equal(2, t.ActualDamage));
+            Assert.False(poison.isEnabled);
+            KillPack();
+        }
+
+        [Fact]
+        public void StunAndTheOtherStatesApplyAndAreUndone()
+        {
+            Monster monster = Location.Monster().Monster;
+
+            Status(EffectTypeId.Stun, monster, duration: 0.5f);
+            Status(EffectTypeId.Silence, monster, duration: 0.5f);
+            Status(EffectTypeId.Invulnerable, monster, duration: 0.5f);
+            Location.RunFrames(4); // one initiator is processed a frame
+            bool[] applied = { monster.State.IsStunned, monster.State.IsSilenced, monster.State.IsInvulnerable };
+            Location.RunFrames(60);
+
+            Assert.Equal(new[] { true, true, true }, applied);
+            Assert.Equal(new[] { false, false, false }, new[] { monster.State.IsStunned, monster.State.IsSilenced, monster.State.IsInvulnerable });
+            KillPack();
+        }
+
+        [Fact]
+        public void StatBuffsAndDebuffsChangeStatsAndAreRemoved()
+        {
+            Location.RunFrames(1);
+            var stats = Location.Player.MainStats;
+            float strength = stats[StatsMain.Strength].Effective, agility = stats[StatsMain.Agility].Effective;
+
+            Status(EffectTypeId.ChangeStrength, Location.Player, duration: 0.5f, value: 5);
+            Status(EffectTypeId.ChangeAgility, Location.Player, duration: 0.5f, value: -3);
+            Location.RunFrames(2);
+            float[] changed = { stats[StatsMain.Strength].Effective - strength, stats[StatsMain.Agility].Effective - agility };
+            Location.RunFrames(60);
+
+            Assert.Equal(new[] { 5f, -3f }, changed);
+            Assert.Equal(new[] { strength, agility }, new[] { stats[StatsMain.Strength].Effective, stats[StatsMain.Agility].Effective });
+        }
+
+        [Fact]
+        public void AnAreaEffectHitsEveryTargetInRange()
+        {
+            Monster near = Location.Monster().Monster, alsoNear = Location.Monster().Monster;
+            MinionController far = Location.Monster();
+            far.transform.position += new UnityEngine.Vector3(20, 0);
+            var hit = new List<Monster>();
+            near.DamageTaken += _ => hit.Add(near);
+            alsoNear.DamageTaken += _ => hit.Add(alsoNear);
+            far.Monster.DamageTaken += _ => hit.Add(far.Monster);
+
+            EffectDescription.FromId(EffectTypeId.ExplosionNotAffectingSelf).AsEffect(Location.Player, (UnityEngine.Vector2)near.Appearance.transform.position);
+            Location.RunFrames(3);
+
+            Assert.Equal(new[] { near, alsoNear }, hit);
+            KillPack();
+        }
+
+        [Fact]
+        public void HpAndStaminaRegenerateAndRageDecays()
+        {
+            Location.RunFrames(1);
+            Player player = Location.Player;
+            player.RestoreFullHp();
+            player.ModifyCurrentHp(-10);
+            player.ReduceStamina(10);
+            float hp = player.CurrentHp, stamina = player.Stamina;
+            MinionController monster = Location.Monster();
+            monster.MinionEntity.ReplaceRage(10).ReplaceMaxRage(100).ReplacePeriod(0.25f);
+
+            Location.RunFrames(90);
+
+            Assert.True(player.CurrentHp > hp);
+            Assert.True(player.Stamina > stamina);
+            Assert.InRange(monster.Monster.Rage, 3, 5);
+            player.RestoreFullHp();
+            KillPack();
+        }
+
+        [Fact]
+        public void PoisonLowersHealsUntilItExpires()
+        {
+            Location.RunFrames(1);
+            Player player = Location.Player;
+            player.RestoreFullHp();
+            player.ModifyCurrentHp(-100);
+            float Healed()
+            {
+                float before = player.CurrentHp;
+                CreateEffectEntity.AsEffect(new EffectParams { EffectTypeId = EffectTypeId.Heal, Value = 10 }, player, player);
+                Location.RunFrames(2);
+                return player.CurrentHp - before;
+            }
+
+            Status(EffectTypeId.Poison, player, duration: 0.5f, period: 10, value: 1);
+            float poisoned = Healed();
+            Location.RunFrames(60);
+
+            Assert.Equal(8, poisoned, 0); // a poison of value 1 takes a fifth (a regeneration tick may add a quarter)
+            Assert.Equal(10, Healed(), 0);
+            player.RestoreFullHp();
+        }
+
+        [Fact]
+        public void OverlappingStunsEndWithTheLastAndDeadTargetsLoseTheirStatuses()
+        {
+            Monster monster = Location.Monster().Monster;
+            Status(EffectTypeId.Stun, monster, duration: 0.2f);
+            Status(EffectTypeId.Stun, monster, duration: 0.6f);
+            EffectEntity poison = Status(EffectTypeId.Poison, monster, duration: 10, period: 1, value: 1);
+
+            Location.RunFrames(24);
+            bool stunnedAfterTheFirst = monster.State.IsStunned;
+            Location.RunFrames(24);
+
+            Assert.True(stunnedAfterTheFirst);
+            Assert.False(monster.State.IsStunned);
+            KillPack();
+            Assert.False(poison.isEnabled);
+        }
+
+        [Fact]
+        public void ImmunityBlocksNegativeStatusesOnly()
+        {
+            Monster monster = Location.Monster().Monster;
+            monster.State.ImmunityToEffects.Add(EffectTypeId.Stun);
+            monster.State.ImmunityToEffects.Add(EffectTypeId.ChangeStrength);
+
+            Assert.Equal(StatusFailedReason.Immunity, Status(EffectTypeId.Stun, monster, duration: 1).StatusApplyFailedReason);
+            Assert.Equal(StatusFailedReason.Immunity, Status(EffectTypeId.ChangeStrength, monster, duration: 1, value: -5).StatusApplyFailedReason);
+            Assert.True(Status(EffectTypeId.ChangeStrength, monster, duration: 1, value: 5).isAppliedEffect);
+            KillPack();
+        }
+    }
+}
