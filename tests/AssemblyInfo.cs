@@ -12,7 +12,15 @@ namespace Game.Tests
 {
     public class ByName : ITestCollectionOrderer
     {
+        // TeardownTests leave the process torn down (menu left, app quit), so they come last.
         public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections) =>
-            collections.OrderBy(c => c.DisplayName, System.StringComparer.Ordinal);
+            collections.OrderBy(c => c.DisplayName.EndsWith(".TeardownTests")).ThenBy(c => c.DisplayName, System.StringComparer.Ordinal);
+    }
+
+    // For a class whose tests go on from where the one before left: in the order they are written.
+    public class AsWritten : Xunit.Sdk.ITestCaseOrderer
+    {
+        public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase =>
+            testCases.OrderBy(t => ((IReflectionMethodInfo)t.TestMethod.Method).MethodInfo.MetadataToken);
     }
 }

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using Assets.CodeBase.Gameplay.BehaviourModules;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
+using Assets.CodeBase.Gameplay.Mechanics.Skills;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Controllers.MainCamera;
@@ -9,6 +11,7 @@ using CodeBase.Gameplay.Combat.HeroAttacks.Services;
 using Infrastructure.InputService;
 using Gameplay.BehaviourModules.Common;
 using Gameplay.Combat.Attacks;
+using Gameplay.Projectiles.Views;
 using Mechanics;
 using Xunit;
 
@@ -209,6 +212,96 @@ namespace Game.Tests
             Assert.True(healed > 0, healed.ToString());
             Assert.True(cooldown > 0);
             Assert.Equal(0, Assets.CodeBase.Common.Game.Cooldowns.GetCooldownState(spell));
+        }
+
+        /// <summary>A knife a new monster throws (ThrowProjectiles, launched at its ability clip's frame) touching a collider once past its spawn's block
+        /// immunity, the hero defending first; then what follows. The stand-in's physics sends no trigger messages, so OnTriggerEnter2D is sent as the engine would.</summary>
+        private static (float HpLost, float StaminaLost, bool KnifeGone) KnifeTouches(System.Func<UnityEngine.Collider2D> contact, System.Action defend = null, System.Action<Projectile, MinionController> then = null)
+        {
+            MinionController monster = Location.Monster();
+            var prefabs = new UnityEngine.GameObject("KnifePrefab");
+            prefabs.SetActive(false);
+            var knifePrefab = new UnityEngine.GameObject("Knife");
+            knifePrefab.transform.SetParent(prefabs.transform);
+            Projectile prefab = knifePrefab.AddComponent<UnityEngine.Rigidbody2D>().gameObject.AddComponent<UnityEngine.BoxCollider2D>().gameObject.AddComponent<Projectile>();
+            (prefab.OnReach, prefab.OnBlocked, prefab.OnRepelledWithShield) = (Reached.Destroy, Reached.FallNeutralized, Reached.BounceToPlayer);
+            ThrowProjectiles thrower = Location.Container.InstantiateComponent<ThrowProjectiles>(monster.gameObject);
+            (thrower.ProjectilePref, thrower.LinearSpeed, thrower.OnReachEffect, thrower.ReachEffectAoe, thrower.ReachEffectValue, thrower.StaminaDamageOnBlock, thrower.ReachEffectElement) =
+                (prefab, 5, EffectTypeId.Damage, 100, 10, 10, Mechanics.Element.Physical); // its element as the inspector sets it (left Unknown it replaces the effect's)
+            Location.RunFrames(1);
+            Projectile[] thrown = UnityEngine.Object.FindObjectsOfType<Projectile>();
+            thrower.Act();
+            monster.Conductor.OnAbility1Frame();
+            Projectile knife = System.Linq.Enumerable.Single(System.Linq.Enumerable.Except(UnityEngine.Object.FindObjectsOfType<Projectile>(), thrown));
+            Location.RunFrames(15);
+            Location.Player.RestoreFullHp();
+            Location.Player.ModifyStamina(Location.Player.MaxStamina.Effective);
+            defend?.Invoke();
+            float stamina = Location.Player.Stamina;
+            knife.transform.position = contact().transform.position;
+            knife.OnTriggerEnter2D(contact());
+            Location.RunFrames(3);
+            var result = (Location.Player.MaxHp.Effective - Location.Player.CurrentHp, stamina - Location.Player.Stamina, !knife);
+            then?.Invoke(knife, monster);
+            new HideShieldCommand().Execute(Location.Hero);
+            UnityEngine.Object.Destroy(prefabs);
+            if (knife)
+                UnityEngine.Object.Destroy(knife.gameObject);
+            Location.Resolve<EnemyPackController>().KillActivePack();
+            Location.RunFrames(5);
+            Location.Player.RestoreFullHp();
+            return result;
+        }
+
+        /// <summary>Frames up to whole seconds since the given frame, so the once-a-second timers (HP regeneration) tick for the tests after as before.</summary>
+        private static void RunToWholeSeconds(int since) => Location.RunFrames((60 - (UnityEngine.Time.frameCount - since) % 60) % 60);
+
+        [Fact]
+        public void AThrownKnifeHitsTheHeroIsBlockedOrIsRepelledBackAtTheMonster()
+        {
+            int start = UnityEngine.Time.frameCount;
+            var shield = new UnityEngine.GameObject("Shield") { layer = UnityEngine.LayerMask.NameToLayer("PlayerShield") }.AddComponent<UnityEngine.CircleCollider2D>();
+            var blows = new List<TakenDamage>();
+            var hit = KnifeTouches(() => Location.Hero.HitDetector.HitBoxCollider);
+            var blocked = KnifeTouches(() => shield, () => { new BringShieldCommand().Execute(Location.Hero); Location.RunFrames(20); });
+            var repelled = KnifeTouches(() => shield, () => new BringShieldCommand().Execute(Location.Hero), (knife, monster) =>
+            {
+                monster.Monster.DamageTaken += blows.Add;
+                knife.transform.position = monster.transform.position; // flown back to its thrower
+                knife.OnTriggerEnter2D(monster.HitDetector.HitBoxCollider);
+                Location.RunFrames(3);
+            });
+            UnityEngine.Object.Destroy(shield.gameObject);
+            RunToWholeSeconds(start);
+
+            Assert.Equal(10, hit.HpLost);
+            Assert.True(hit.KnifeGone);
+            Assert.Equal(0, blocked.HpLost);
+            Assert.Equal(20, blocked.StaminaLost); // its 10 on block, as the hero's stamina config rates a blocked blow
+            Assert.False(blocked.KnifeGone);
+            Assert.Equal(0, repelled.HpLost);
+            Assert.Equal(15, repelled.StaminaLost); // the config's repel cost
+            Assert.Equal(10, Assert.Single(blows).ActualDamage);
+        }
+
+        [Fact]
+        public void AFastHitUnderABloodEnchantHeatsItsVibranceSpellWhichCools()
+        {
+            int start = UnityEngine.Time.frameCount;
+            var spell = new VibranceSpell { PrototypeId = 998, LevelScheme = new List<global::Gameplay.Mechanics.Skills.VibranceSpellLevelScheme> { new() { EnchantEffectTypeId = EffectTypeId.BloodEnchant, OverheatMax = 100, OverheatStep = 10 } } };
+            Location.RunFrames(1);
+            spell.Initialize(Location.Player);
+            spell.Activate();
+
+            BlowsTaken(_ => new FastAttackCommand().Execute(Location.Hero));
+            float heat = spell.SpellEntity.OverheatLevel;
+            Location.RunFrames(60);
+            float cooled = spell.SpellEntity.OverheatLevel;
+            spell.CleanUp();
+            RunToWholeSeconds(start);
+
+            Assert.Equal(10, heat);
+            Assert.Equal(0, cooled);
         }
     }
 }

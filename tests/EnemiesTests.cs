@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.BehaviourModules;
 using Assets.CodeBase.Gameplay.BehaviourModules.Objects;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;
+using Assets.CodeBase.Gameplay.Mechanics.Skills;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories.Extensions;
 using Assets.CodeBase.View.Controllers;
@@ -12,6 +14,7 @@ using Assets.CodeBase.View.Controllers.Enemies;
 using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.Controllers.MainCamera;
 using Assets.CodeBase.View.Core.Parallax;
+using Assets.CodeBase.View.PlayerInput.Commands;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam;
@@ -23,16 +26,22 @@ using Gameplay.Bosses.AbilityScenarios.Conditions;
 using Gameplay.Bosses.AbilityScenarios.Conditions.Abstract;
 using Gameplay.Bosses.AbilityScenarios.Sequences;
 using Gameplay.Bosses.AbilityScenarios.Sequences.Nodes;
+using Gameplay.BehaviourModules.Objects;
 using Gameplay.BehaviourModules.Objects.Switches;
+using Gameplay.BehaviourModules.Objects.Traps;
 using Gameplay.BehaviourModules.Tutorial.Behaviours;
 using Gameplay.Bosses.Midgets;
 using Gameplay.Bosses.PlaceOfOrigin;
 using Gameplay.Combat.Attacks;
+using Gameplay.EffectProcessing;
+using Gameplay.Mechanics.Skills;
 using Gameplay.NPC;
 using Infrastructure.Identifiers;
 using Mechanics;
+using StaticData.Repositories.Effects.EffectBuilding;
 using UnityEngine;
 using View.Controllers;
+using View.Components.WayPoints;
 using View.Controllers.Locations;
 using Xunit;
 
@@ -314,10 +323,9 @@ namespace Game.Tests
             Object.Destroy(heroTrigger.gameObject);
         }
 
-        [Fact]
-        public void PackSpawnsWhenTheHeroEntersItsZoneAndIsSavedDefeated()
+        /// <summary>A unique pack spawn of one hairy midget, injected and started as the scene's are.</summary>
+        private static GameObject PlacedPackSpawn()
         {
-            var heroTrigger = new GameObject("HeroTrigger") { layer = LayerMask.NameToLayer("PlayerTrigger") }.AddComponent<BoxCollider2D>();
             GameObject spawn = Placed("PackSpawn", typeof(UniqueId), typeof(PackSpawn));
             spawn.GetComponent<UniqueId>().GenerateNewId();
             spawn.GetComponent<PackSpawn>().Monsters = new[] { MonsterTypeId.HairyMidget };
@@ -326,6 +334,14 @@ namespace Game.Tests
                 Location.Container.Inject(behaviour);
             spawn.SetActive(true);
             Location.RunFrames(1);
+            return spawn;
+        }
+
+        [Fact]
+        public void PackSpawnsWhenTheHeroEntersItsZoneAndIsSavedDefeated()
+        {
+            var heroTrigger = new GameObject("HeroTrigger") { layer = LayerMask.NameToLayer("PlayerTrigger") }.AddComponent<BoxCollider2D>();
+            GameObject spawn = PlacedPackSpawn();
             EnemyPackController pack = Location.PackWithSpot();
             Vector2 start = Location.Hero.WorldPositionXY;
 
@@ -570,6 +586,126 @@ namespace Game.Tests
             Location.Hero.MovementLockedByStopZone = false;
             KillPack(Location.Resolve<EnemyPackController>());
             Object.Destroy(dummy);
+        }
+    
+        [Fact]
+        public void FloorButtonIsPressedWhileAnObjectLiesOnItAndItsStateIsSaved()
+        {
+            GameObject button = Placed("FloorButton", typeof(UniqueId), typeof(BoxCollider2D), typeof(FloorButton));
+            button.GetComponent<UniqueId>().GenerateNewId();
+            FloorButton floor = button.GetComponent<FloorButton>();
+            var events = new List<bool>();
+            floor.EventPressed.AddListener(() => events.Add(true));
+            floor.EventReleased.AddListener(() => events.Add(false));
+            foreach (MonoBehaviour behaviour in button.GetComponents<MonoBehaviour>())
+                Location.Container.Inject(behaviour);
+            button.SetActive(true);
+            Location.RunFrames(1);
+            var box = new GameObject("Box") { layer = LayerMask.NameToLayer("Objects") }.AddComponent<BoxCollider2D>();
+
+            button.SendMessage("OnTriggerEnter2D", box);
+            IProgressService progress = Location.Resolve<IProgressService>();
+            progress.CollectProgress();
+            Assert.True(floor.Pressed && floor.SpriteRenderer.sprite == floor.PressedSprite);
+            Assert.True(progress.Progress.DungeonData.GetDungeonState(button.scene.name).PressedButtonsStates[button.GetComponent<UniqueId>().Id]);
+            box.transform.position = new Vector3(50f, 0f);
+            button.SendMessage("OnTriggerExit2D", box);
+
+            Assert.Equal(new[] { true, false }, events);
+            Assert.Equal(floor.NormalSprite, floor.SpriteRenderer.sprite);
+            Object.Destroy(button);
+            Object.Destroy(box.gameObject);
+        }
+
+        [Fact]
+        public void SawPassingItsDamagePointHitsTheMonsterThereAndBlocksTheWay()
+        {
+            MinionController monster = Location.Monster();
+            var hits = new List<TakenDamage>();
+            monster.Monster.DamageTaken += hits.Add;
+            GameObject gameObject = Placed("Saw", typeof(SawTrapController));
+            SawTrapController saw = gameObject.GetComponent<SawTrapController>();
+            TransformsArray points = saw.wayPointsAnimator.Transforms;
+            points.transform.SetParent(gameObject.transform); // the points stay where the saw runs
+            for (int point = 0; point < 3; point++)
+            {
+                points.Add(Vector3.zero);
+                points[point].position = monster.Monster.Appearance.transform.position + Vector3.right * (point - 1) * 10f;
+            }
+            saw.PointDamageStrait = saw.PointBlockStart = points[1];
+            saw.DamageTrap.EffectTypeId = EffectTypeId.Damage;
+            saw.DamageTrap.EffectValue = 10f;
+            saw.DamageTrap.EffectRange = 1.5f;
+            saw.DamageTrap.transform.SetParent(saw.wayPointsAnimator.transform, false); // the saw's blade
+            saw.MovementBlock._collider.enabled = false;
+            gameObject.SetActive(true);
+
+            saw.StartMoving();
+            Location.RunFramesUntil(() => hits.Count > 0, 120);
+
+            Assert.Equal(10f, Assert.Single(hits).ActualDamage);
+            Assert.True(saw.MovementBlock._collider.enabled);
+            Object.Destroy(gameObject);
+            KillPack(Location.Resolve<EnemyPackController>());
+        }
+
+        [Fact]
+        public void VibranceTipFollowsTheBleedStacksOnThePackWithTheVibranceHealAndLetsTheFightGoOn()
+        {
+            var heroTrigger = new GameObject("HeroTrigger") { layer = LayerMask.NameToLayer("PlayerTrigger") }.AddComponent<BoxCollider2D>();
+            GameObject spawn = PlacedPackSpawn();
+            GameObject tipObject = Placed("VibranceTip", typeof(VibranceTip));
+            VibranceTip tip = tipObject.GetComponent<VibranceTip>();
+            Object.DestroyImmediate(tip.PackToDefeat.gameObject);
+            tip.PackToDefeat = spawn.GetComponent<PackSpawn>();
+            Tip(tip.BleedTip).gameObject.SetActive(false);
+            Tip(tip.VibranceHealTip).gameObject.SetActive(false);
+            Location.Container.Inject(tip);
+            tipObject.SetActive(true);
+            Location.RunFrames(1);
+            var spell = new VibranceSpell { PrototypeId = 998, LevelScheme = new List<VibranceSpellLevelScheme> { new() { VibranceEffectTypeId = EffectTypeId.BloodHealVibrance } } };
+            spell.Initialize(Location.Player);
+            spell.Activate(true);
+            Vector2 start = Location.Hero.WorldPositionXY;
+            EnemyPackController pack = Location.PackWithSpot();
+
+            spawn.SendMessage("OnTriggerEnter2D", heroTrigger);
+            Location.RunFramesUntil(() => Location.Resolve<Battle>().HasBegan, 300);
+            Monster midget = pack.ActivePack[0].Monster;
+            Location.RunFramesUntil(() => tip.BleedTip.gameObject.activeSelf, 120);
+            Assert.True(midget.State.IsImmortal && tip.BleedTip.gameObject.activeSelf);
+            EffectDescription bleed = EffectDescription.FromId(EffectTypeId.Bleed);
+            bleed.Effect.Duration = 5f;
+            bleed.Effect.Period = 1f;
+            bleed.Effect.Value = tip.BleedValue;
+            bleed.ApplyStatus(Location.Player, midget);
+            Location.RunFramesUntil(() => tip.VibranceHealTip.gameObject.activeSelf, 120);
+            Assert.False(tip.BleedTip.gameObject.activeSelf);
+            Assert.True(tip.VibranceHealTip.gameObject.activeSelf);
+
+            Location.Resolve<Battle>().OnPointerEnter(null);
+            Location.RunFrames(1);
+            ((MinionController)pack.ActivePack[0]).transform.position = (Vector2)Assets.CodeBase.View.UI.Cursor.CursorWorldPosition;
+            new ChargeAttackCommand().Execute(Location.Hero);
+            Location.RunFrames(40);
+            new ReleaseChargeAttackCommand().Execute(Location.Hero);
+            Location.RunFramesUntil(() => !midget.State.IsImmortal, 120);
+
+            Assert.False(midget.State.IsImmortal);
+            Location.RunFrames(30);
+            Assert.False(tip.VibranceHealTip.gameObject.activeSelf || tipObject.activeSelf);
+            spell.CleanUp();
+            Location.Hero.StopAttacking();
+            Location.Resolve<CodeBase.Gameplay.Combat.HeroAttacks.Services.IHeroAttackService>().StopAllAttacks();
+            midget.GoldReward = 0; // the location's loot containers are placeholders
+            midget.LootData = null;
+            KillPack(pack);
+            HeroBackTo(start);
+            Object.Destroy(spawn);
+            Object.Destroy(tipObject);
+            Object.Destroy(heroTrigger.gameObject);
+            Location.RunFrames(3);
+            System.Console.WriteLine($"DBG miss {Location.Player.Stats.Main[StatsMain.MissChance].Effective} hp {Location.Player.CurrentHp} st {Location.Player.Stamina} pos {Location.Hero.WorldPositionXY} lock {Location.Hero.MovementLockedByStopZone} battle {Location.Resolve<Battle>().HasBegan} pack {Location.Resolve<EnemyPackController>().ActivePack.Count} stun {Location.Player.State.IsStunned} targets {string.Join(";", Contexts.sharedInstance.game.GetGroup(GameMatcher.AllOf(GameMatcher.HitDetector, GameMatcher.FrontOrderable, GameMatcher.Affectable)).GetEntities().Select(e => e.Affectable + " " + e.isEnabled))}");
         }
     }
 }

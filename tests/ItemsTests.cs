@@ -30,6 +30,15 @@ using Gameplay.GridItemContainers;
 using Gameplay.Managers.Loot;
 using Mechanics;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using View.UI.QuickBar;
+using Infrastructure.InputService;
+using Assets.CodeBase.View.Core.Selection;
+using CodeBase.View.Controllers.Items.DropArea;
+using CodeBase.Gameplay.Mechanics.Items.Durability;
+using Gameplay.EffectProcessing.Items;
+using Gameplay.EffectProcessing.Items.ItemAscension;
+using Gameplay.Mechanics.Items;
 using Xunit;
 
 namespace Game.Tests
@@ -38,8 +47,15 @@ namespace Game.Tests
     {
         // The progress in play before each test, given back after it (the location's player plays on it).
         private readonly ProgressData _progress = Booted.Resolve<IProgressService>().Progress;
+        // The player's progress before each test, given back after it (a new game plays on another).
+        private readonly ProgressData _played = Assets.CodeBase.Gameplay.Player.Get?.GameData;
 
-        public void Dispose() => Booted.Resolve<IProgressService>().Progress = _progress;
+        public void Dispose()
+        {
+            Booted.Resolve<IProgressService>().Progress = _progress;
+            if (_played != null && Assets.CodeBase.Gameplay.Player.Get.GameData != _played)
+                Assets.CodeBase.Gameplay.Player.Init(_played);
+        }
 
         private static ProgressData NewGame(string profile)
         {
@@ -213,6 +229,118 @@ namespace Game.Tests
             Assert.True(container == null);
             Location.Resolve<ItemLootWatcherService>().UpdateProgress(progress);
             Assert.Contains(id, progress.DungeonData.GetDungeonState(Location.Resolve<LocationContainer>().LocationName).PickedUpBakedItemLootIds);
+        }
+
+        [Fact]
+        public void InventoryStateOpensTheInventoryWhichRoutesUsesMovesAndDropsItems()
+        {
+            Location.RunFrames(1);
+            Location.LootPlaceholdersOutOfScene();
+            ItemIcons();
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            QuickBarItemCell cell = Location.QuickBarItemCells()[0];
+            var states = Location.Resolve<GameplayStateMachine>();
+            var inventory = Location.Resolve<Inventory>();
+            var gear = Location.Resolve<GearController>();
+            cell.Item = Repo.Items.Get(ItemPrototypeId.HealingPotionSmall).With(x => ((Potion)x).Quantity = 3);
+            Item[] cuffs = Enumerable.Range(0, 3).Select(_ => Repo.Items.Get(ItemPrototypeId.UnclesCuff).With(x => ((Weapon)x).MoveSetConfig = Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig"))).ToArray();
+            Item key = Repo.Items.Get(ItemPrototypeId.SmallKey);
+            cuffs[2].ContainerPlacement = new ContainerPlacement(20, 20);
+            Item[] bag = inventory.Generic.Items.ToArray();
+            inventory.Generic.Clear();
+
+            states.Enter<InventoryState>();
+            Assert.True(inventory.Generic.gameObject.activeSelf);
+            Assert.True(inventory.TryAddItem(Repo.Items.Get(ItemPrototypeId.HealingPotionSmall)) && inventory.TryAddItem(key) && inventory.TryAddItem(cuffs[0]) && inventory.TryAddItem(cuffs[1]));
+            inventory.AddItemWithResidueDrop(cuffs[2]);
+            Location.RunFrames(1);
+            Assert.Equal(4, ((Potion)cell.Item).Quantity);
+            Assert.Contains(key, Location.Player.GameData.InventoryData.QuestItems);
+            Assert.Same(cuffs[0], gear.Weapon);
+            Assert.Contains(cuffs[1], inventory.Generic.Items);
+            Assert.Contains(Object.FindObjectsOfType<ItemLootContainerController>(), x => x.Items.Contains(cuffs[2]));
+
+            var actions = (InputActionsSet)typeof(InputService).GetField("_inputActionsSet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Location.Resolve<InputService>());
+            actions.Item1.WasPressed = true;
+            Location.RunFrames(1);
+            actions.Item1.WasPressed = false;
+            Assert.Equal(3, ((Potion)cell.Item).Quantity);
+            cell.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Left });
+            // The pointer rests over the bag's first cell.
+            Vector3 at = inventory.Generic.transform.position;
+            inventory.Generic.transform.position = (Vector2)Assets.CodeBase.Common.Game.Camera.UICamera.ScreenToWorldPoint(Input.mousePosition);
+            Location.RunFrames(1);
+            inventory.Generic.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Left });
+            Assert.Null(cell.Item);
+            Assert.Contains(inventory.Generic.Items, x => x is Potion { Quantity: 3 });
+            Assert.Same(cuffs[1], Selected.Item);
+            Location.Resolve<DropArea>().CommonHandler.OnPointerClick(null);
+            Assert.Null(Selected.Item);
+            Assert.Contains(Object.FindObjectsOfType<ItemLootContainerController>(), x => x.Items.Contains(cuffs[1]));
+
+            states.Enter<PlayingState>();
+            Assert.Equal(Inventory.StateType.Hidden, inventory.State);
+            gear.RemoveItem(ItemPrototypeId.UnclesCuff);
+            inventory.Quest.RemoveItem(key);
+            inventory.Generic.transform.position = at;
+            inventory.Generic.Clear();
+            foreach (Item item in bag)
+                inventory.Generic.TryAddItem(item, out _);
+        }
+
+        [Fact]
+        public void AWornWeaponLosesDurabilityWhenWalkedWithThenAscendsOrBreaks()
+        {
+            Location.RunFrames(1);
+            var gear = Location.Resolve<GearController>();
+            // The price list's inspector data: walking costs the weapon one durability.
+            var costs = (Dictionary<ItemDurabilitySpender, List<DurabilityCost>>)typeof(DurabilityPriceList).GetField("_dataBySpender", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Booted.Resolve<DurabilityPriceList>());
+            costs[ItemDurabilitySpender.Walking] = new List<DurabilityCost> { new DurabilityCost { ItemType = ItemType.Weapon, Spender = ItemDurabilitySpender.Walking, Cost = 1 } };
+            var cuff = (Weapon)Repo.Items.Get(ItemPrototypeId.UnclesCuff);
+            cuff.MoveSetConfig = Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig");
+            cuff.Ascension = new Ascension { MaxLevel = 3, DurabilityChance = 1, DurabilityDataPerItemLevel = { new AscensionDataForLevel { UpgradeChance = 1 }, new AscensionDataForLevel() } };
+            Assert.True(gear.TryAddItem(cuff, out _));
+
+            CreateItemEntity.Empty().AddHeroWalkTime(1);
+            Location.RunFrames(2);
+            Assert.Equal(2, cuff.Ascension.Level);
+            Assert.False(cuff.Ascension.Broken);
+            cuff.Ascension.Durability = 1;
+            CreateItemEntity.Empty().AddHeroWalkTime(1);
+            Location.RunFrames(2);
+            Assert.True(cuff.Ascension.Broken);
+            Assert.Equal(1, cuff.Ascension.Level);
+
+            costs.Remove(ItemDurabilitySpender.Walking);
+            gear.RemoveItem(ItemPrototypeId.UnclesCuff);
+        }
+
+        [Fact]
+        public void DroppedLootIsSavedAndComesBackWhenTheLocationLoads()
+        {
+            Location.RunFrames(1);
+            Location.LootPlaceholdersOutOfScene();
+            Location.LootContainerPool();
+            ProgressData progress = Location.Player.GameData;
+            var watcher = Location.Resolve<ItemLootWatcherService>();
+            Item cuff = Repo.Items.Get(ItemPrototypeId.UnclesCuff);
+            Location.Resolve<ResidueSpawner>().TryAddItem(cuff, out _);
+            Location.RunFrames(2);
+            string id = Object.FindObjectsOfType<ItemLootContainerController>().Single(x => x.Items.Contains(cuff)).UniqueId.Id;
+
+            watcher.UpdateProgress(progress);
+            ItemLootContainerController[] dropped = Object.FindObjectsOfType<ItemLootContainerController>().Where(x => x is not GroundItemLootContainer).ToArray();
+            foreach (ItemLootContainerController loot in dropped)
+                Object.Destroy(loot.gameObject);
+            Location.RunFrames(1);
+            // The location entered again holds only the ground loot still lying in it.
+            ((List<ItemLootContainerController>)typeof(ItemLootWatcherService).GetField("_bakedLoot", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(watcher)).RemoveAll(x => !x);
+            watcher.LoadProgress(progress);
+            Location.RunFrames(1);
+
+            ItemLootContainerController[] back = Object.FindObjectsOfType<ItemLootContainerController>().Where(x => x is not GroundItemLootContainer).ToArray();
+            Assert.Equal(dropped.Length, back.Length);
+            Assert.Contains(back, x => x.UniqueId.Id == id && x.Items.Single() == cuff);
         }
 
         /// <summary>The item icon prefab the grid places and the quest inventory's row prefab, UI objects as the inspector holds them.</summary>

@@ -148,7 +148,7 @@ namespace Game.Tests
             View.Controllers.Items.Inventory inventory = installer.UIRootPrefab.GetComponent<View.Controllers.Items.Inventory>();
             UnityEngine.Object.DestroyImmediate(inventory.Generic.gameObject);
             UnityEngine.Object.DestroyImmediate(inventory.Quest.gameObject);
-            (inventory.Generic = Prefab<GenericInventory>()).transform.SetParent(installer.UIRootPrefab.transform);
+            (inventory.Generic = Prefab<GenericInventory>(typeof(RectTransform))).transform.SetParent(installer.UIRootPrefab.transform);
             (inventory.Quest = Prefab<QuestInventory>()).transform.SetParent(installer.UIRootPrefab.transform);
             installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().TimingHintFx = Prefab<PlaceholderVisualFx>();
             installer.UIRootPrefab.GetComponent<CombatCursorProcessor>().ActiveFx.OnSprites = new[] { new Sprite() };
@@ -294,6 +294,27 @@ namespace Game.Tests
                 watcher.RegisterDisappears(loot);
                 loot.transform.SetParent(_prefabs.transform);
             }
+        }
+
+        /// <summary>The quick bar's four item cells under the UI root, as the scene holds them, each on its quick slot and hot key.</summary>
+        public static QuickBarItemCell[] QuickBarItemCells()
+        {
+            QuickBarController quickBar = Resolve<QuickBarController>();
+            if (quickBar.ItemCells.Length == 0)
+            {
+                quickBar.ItemCells = Enumerable.Range(0, 4).Select(_ => Container.InstantiatePrefabForComponent<QuickBarItemCell>(Prefab<QuickBarItemCell>(), quickBar.transform)).ToArray();
+                foreach (string part in new[] { "InitializeItemCells", "SetItemCellsInputs" })
+                    typeof(QuickBarController).GetMethod(part, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(quickBar, null);
+            }
+            return quickBar.ItemCells;
+        }
+
+        /// <summary>The enemy pack's loot container pool on a loot container prefab, as the scene's pack holds it (a placeholder object has no container).</summary>
+        public static void LootContainerPool()
+        {
+            EnemyPackController pack = Resolve<EnemyPackController>();
+            if (!pack.ItemLootContainerPref.GetComponent<Assets.CodeBase.View.Controllers.Loot.ItemLootContainerController>())
+                EnemyPackController.ItemLootContainerPool = PoolFactory.Create<Assets.CodeBase.View.Controllers.Loot.ItemLootContainerController>("itemLootPool", pack.ItemLootContainerPref = Prefab<Assets.CodeBase.View.Controllers.Loot.ItemLootContainerController>().gameObject);
         }
     }
 }

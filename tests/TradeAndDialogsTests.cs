@@ -12,7 +12,10 @@ using Mechanics;
 using Data.Trade;
 using Infrastructure.Identifiers;
 using Infrastructure.States.GameplayStates;
+using System.Linq;
 using System.Reflection;
+using Assets.CodeBase.View.Controllers.StageDialogs;
+using CodeBase.Data.Knowledge;
 using UnityEngine;
 using UnityEngine.UI;
 using View.Controllers.Items;
@@ -78,6 +81,106 @@ namespace Game.Tests
 
         private static void Fill(Component component, int depth) =>
             typeof(Start.Host).GetMethod("FillInspectorFields", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { component, depth });
+
+        [Fact]
+        public void StageDialogPlaysItsLinesAndChoicesTakesAndGivesItemsAndMarksItSeen()
+        {
+            ItemIconPrefab();
+            var inventory = Location.Resolve<Inventory>();
+            if (!(inventory.Quest.EntryPrefab.transform is RectTransform)) // the quest inventory's row, a UI object
+                Fill(inventory.Quest.EntryPrefab = new GameObject("QuestEntry", typeof(RectTransform)).AddComponent<QuestItemEntry>(), 3);
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            var states = Location.Resolve<GameplayStateMachine>();
+            var gameObject = new GameObject("Technocauldron");
+            gameObject.SetActive(false);
+            string id = gameObject.AddComponent<UniqueId>().With(x => x.GenerateNewId()).Id;
+            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.Technocauldron, false));
+            var cauldron = new GameObject("cauldron").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
+            cauldron.ActorName = "cauldron";
+            cauldron.Id.GenerateNewId();
+            cauldron.SpriteRenderer = cauldron.gameObject.AddComponent<SpriteRenderer>();
+            Location.Container.Inject(dialog);
+            Location.Container.Inject(cauldron);
+            gameObject.SetActive(true);
+            inventory.AddItemWithResidueDrop(Repo.Items.Get(ItemPrototypeId.TheMachinePart));
+            // The hero prefab's imp, as its inspector holds it: named, animated by its imp conductor alone.
+            (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
+
+            dialog.Play();
+            Assert.Equal(typeof(DialogState), states.ActiveStateType);
+            Choose("1_part");
+            ChoicesShown();
+            Assert.False(inventory.Contains(ItemPrototypeId.TheMachinePart));
+            Assert.Contains(Choice.MachinePartInTechnocauldron, Location.Player.Knowledge.Choices.MidgetCaves);
+            Choose("1_valve");
+            Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
+            Location.Resolve<IProgressService>().CollectProgress();
+            Object.Destroy(gameObject);
+            bool returned = inventory.Contains(ItemPrototypeId.TheMachinePart);
+            inventory.RemoveItem(ItemPrototypeId.TheMachinePart);
+            Location.Player.Knowledge.Choices.MidgetCaves.Remove(Choice.CauldronFound);
+
+            Assert.Equal(typeof(PlayingState), states.ActiveStateType);
+            Assert.True(returned);
+            Assert.DoesNotContain(Choice.MachinePartInTechnocauldron, Location.Player.Knowledge.Choices.MidgetCaves);
+            Assert.True(Location.Player.GameData.DungeonData.GetDungeonState(gameObject.scene.name).GetDialogSeen(id));
+        }
+
+        [Fact]
+        public void StageDialogGivesGoldAndDeactivatesItsActorForGood()
+        {
+            _ = Location.Container;
+            var inventory = Location.Resolve<Inventory>();
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            var gameObject = new GameObject("StandWithGold");
+            gameObject.SetActive(false);
+            gameObject.AddComponent<UniqueId>().GenerateNewId();
+            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.FisherTownHallStandWithGold, false));
+            var gold = new GameObject("gold").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
+            (gold.ActorName, gold.SpriteRenderer) = ("gold", gold.gameObject.AddComponent<SpriteRenderer>());
+            gold.Id.GenerateNewId();
+            dialog.DialogHeroPositions = new() { new GameObject("Position").AddComponent<View.Controllers.StageDialogs.HeroDialogPosition>().With(x => x.transform.SetParent(gameObject.transform)).With(x => x.transform.position = Location.Hero.WorldPosition) };
+            Location.Container.Inject(dialog);
+            Location.Container.Inject(gold);
+            gameObject.SetActive(true);
+            int before = inventory.Gold;
+
+            dialog.Play();
+            Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
+            (int given, bool shown) = (inventory.Gold - before, gold.gameObject.activeSelf);
+            Object.Destroy(gameObject);
+            inventory.Gold = before;
+
+            Assert.Equal(1000, given);
+            Assert.False(shown);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
+        /// <summary>The animator controllers (engine assets) at the end of their clips: a scene text no longer showing is invisible, the imp is back to idle.</summary>
+        private static bool AnimationsEnded()
+        {
+            foreach (View.SceneText.SceneText text in Object.FindObjectsOfType<View.SceneText.SceneText>())
+                if (!text.Animator.GetBool("showing"))
+                    text.Animator.Play("invisible");
+            foreach (View.Controllers.Imp.ImpConductor imp in Object.FindObjectsOfType<View.Controllers.Imp.ImpConductor>())
+                ((Animator)typeof(View.Controllers.Imp.ImpConductor).GetField("_animator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(imp)).Play("Sprites Layer.Idle", 1);
+            return true;
+        }
+
+        /// <summary>Plays the dialog's frames until the player's lines are shown.</summary>
+        private static View.UI.PlayerLines.PlayerLinesDialog ChoicesShown()
+        {
+            var lines = Location.Resolve<View.UI.PlayerLines.PlayerLinesDialog>();
+            Location.RunFramesUntil(() => AnimationsEnded() && lines.IsActive, 3000);
+            return lines;
+        }
+
+        /// <summary>Picks the player's line of the given term.</summary>
+        private static void Choose(string term)
+        {
+            View.UI.PlayerLines.PlayerLineItem item = ChoicesShown().GetComponentsInChildren<View.UI.PlayerLines.PlayerLineItem>().First(x => x.Term?.EndsWith(term) == true);
+            item.ClickAction(item);
+        }
 
         [Fact]
         public void MapIsBuiltFromTheRoomsAndDoorsAndOpensInMapState()

@@ -11,6 +11,8 @@ using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Controllers.Menu;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
+using Assets.CodeBase.Gameplay.Mechanics.Monsters;
+using Assets.CodeBase.View.Controllers.Enemies;
 using CodeBase.View.UI.Cursor;
 using View.UI.Cursor.Processors;
 using Assets.View.TechArt.PostProcessing;
@@ -330,9 +332,10 @@ namespace Game.Tests
 
             raging.ReplaceRage(0);
             buildup.ReplaceTimeLeft(0);
-            Location.RunFrames(1);
+            Location.RunFrames(2);
             player.RestoreFullHp();
             Assert.False(rageBar.gameObject.activeSelf);
+            Assert.Equal(0, hud.BuildupEffectsController.EffectsRoot.childCount);
             raging.Destroy();
         }
 
@@ -382,15 +385,40 @@ namespace Game.Tests
             Assert.True(Location.Resolve<HudContainer>().HpBar.gameObject.activeSelf);
         }
 
+        [Fact]
+        public void TheBossBarsFollowTheBossHpAndStamina()
+        {
+            EnemyPackController pack = Location.Resolve<EnemyPackController>();
+            StatBar previous = pack.BossHpBarPref;
+            pack.BossHpBarPref = Prefab<StatBar>(typeof(BossBars));
+            MinionController boss = pack.SetupRegisteredAndActivate(new Monster("Boss", 100f) { IsBoss = true }, pack.transform, false, false);
+            Location.RunFrames(2);
+            StatBar hpBar = boss.EnemyUI.GetBossBars().GetComponent<StatBar>();
+            boss.MinionEntity.isShowStaminaBar = true;
+            boss.Monster.MaxStamina.Base = boss.Monster.Stamina = 100;
+
+            boss.Monster.ModifyCurrentHp(-40);
+            boss.Monster.ModifyStamina(-70);
+            Location.RunFrames(1);
+            string hp = hpBar.AmountText.text, stamina = boss.MinionEntity.StaminaBar.AmountText.text;
+            pack.KillActivePack();
+            Location.RunFrames(5);
+            pack.BossHpBarPref = previous;
+
+            Assert.Equal("60/100", hp);
+            Assert.Equal("30", stamina);
+        }
+
         /// <summary>A prefab of T as the inspector would hold it (under a switched-off holder), its fields filled with placeholders.</summary>
-        private static T Prefab<T>() where T : Component
+        private static T Prefab<T>(params System.Type[] more) where T : Component
         {
             var holder = new GameObject("Prefabs");
             holder.SetActive(false);
             var prefab = new GameObject(typeof(T).Name);
             prefab.transform.SetParent(holder.transform);
             T component = prefab.AddComponent<T>();
-            typeof(Start.Host).GetMethod("FillInspectorFields", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { component, 3 });
+            foreach (Component part in more.Select(prefab.AddComponent).Prepend(component))
+                typeof(Start.Host).GetMethod("FillInspectorFields", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { part, 3 });
             return component;
         }
     }

@@ -30,11 +30,13 @@ namespace Gameplay.Components
         }
 
         /// <summary>
-        /// Releases the entity from every owner still retaining it.
+        /// Releases a destroyed entity from every owner still retaining it. A live one is left to its
+        /// context and groups, which release it when it is destroyed (Entitas throws on releasing a
+        /// live entity from all).
         /// </summary>
         public static void ForceRelease(this IEntity entity)
         {
-            if (entity.aerc is SafeAERC aerc)
+            if (!entity.isEnabled && entity.aerc is SafeAERC aerc)
                 foreach (object owner in aerc.owners.ToArray())
                     entity.Release(owner);
         }
