@@ -283,5 +283,25 @@ namespace Game.Tests
             Assert.Equal(15, repelled.StaminaLost); // the config's repel cost
             Assert.Equal(10, Assert.Single(blows).ActualDamage);
         }
+
+        [Fact]
+        public void AFastHitUnderABloodEnchantHeatsItsVibranceSpellWhichCools()
+        {
+            int start = UnityEngine.Time.frameCount;
+            var spell = new VibranceSpell { PrototypeId = 998, LevelScheme = new List<global::Gameplay.Mechanics.Skills.VibranceSpellLevelScheme> { new() { EnchantEffectTypeId = EffectTypeId.BloodEnchant, OverheatMax = 100, OverheatStep = 10 } } };
+            Location.RunFrames(1);
+            spell.Initialize(Location.Player);
+            spell.Activate();
+
+            BlowsTaken(_ => new FastAttackCommand().Execute(Location.Hero));
+            float heat = spell.SpellEntity.OverheatLevel;
+            Location.RunFrames(60);
+            float cooled = spell.SpellEntity.OverheatLevel;
+            spell.CleanUp();
+            RunToWholeSeconds(start);
+
+            Assert.Equal(10, heat);
+            Assert.Equal(0, cooled);
+        }
     }
 }
