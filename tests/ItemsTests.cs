@@ -222,8 +222,7 @@ namespace Game.Tests
             int gold = Location.Player.Inventory.Gold;
             loot.LootList.GetComponentsInChildren<LootItemController>().First(x => x.Item != null).btnItem.onClick.Invoke();
             Assert.Empty(container.Items);
-            loot.BtnGrabAll.onClick.Invoke();
-            Location.RunFrames(1);
+            Location.PressKey(KeyCode.F);
             Assert.Equal(gold + 7, Location.Player.Inventory.Gold);
             Assert.Equal(typeof(PlayingState), states.ActiveStateType);
             Assert.True(container == null);
@@ -239,7 +238,6 @@ namespace Game.Tests
             ItemIcons();
             Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
             QuickBarItemCell cell = Location.QuickBarItemCells()[0];
-            var states = Location.Resolve<GameplayStateMachine>();
             var inventory = Location.Resolve<Inventory>();
             var gear = Location.Resolve<GearController>();
             cell.Item = Repo.Items.Get(ItemPrototypeId.HealingPotionSmall).With(x => ((Potion)x).Quantity = 3);
@@ -249,7 +247,7 @@ namespace Game.Tests
             Item[] bag = inventory.Generic.Items.ToArray();
             inventory.Generic.Clear();
 
-            states.Enter<InventoryState>();
+            Location.PressKey(KeyCode.B);
             Assert.True(inventory.Generic.gameObject.activeSelf);
             Assert.True(inventory.TryAddItem(Repo.Items.Get(ItemPrototypeId.HealingPotionSmall)) && inventory.TryAddItem(key) && inventory.TryAddItem(cuffs[0]) && inventory.TryAddItem(cuffs[1]));
             inventory.AddItemWithResidueDrop(cuffs[2]);
@@ -278,7 +276,7 @@ namespace Game.Tests
             Assert.Null(Selected.Item);
             Assert.Contains(Object.FindObjectsOfType<ItemLootContainerController>(), x => x.Items.Contains(cuffs[1]));
 
-            states.Enter<PlayingState>();
+            Location.PressKey(KeyCode.B);
             Assert.Equal(Inventory.StateType.Hidden, inventory.State);
             gear.RemoveItem(ItemPrototypeId.UnclesCuff);
             inventory.Quest.RemoveItem(key);

@@ -107,6 +107,15 @@ namespace Game.Tests
                 RunFrames(1);
         }
 
+        /// <summary>A key pressed through the engine's input stand-in for a frame, then released for a frame.</summary>
+        public static void PressKey(KeyCode key)
+        {
+            Input.SetKey(key, true);
+            RunFrames(1);
+            Input.SetKey(key, false);
+            RunFrames(1);
+        }
+
         private static SceneContext Build()
         {
             // The project's own scene loads end at the splashscreen; this scene is loaded beside it.

@@ -232,15 +232,14 @@ namespace Game.Tests
         [Fact]
         public void PauseMenuFreezesAndGreysThePlayUntilItIsLeft()
         {
-            GameplayStateMachine states = Location.Resolve<GameplayStateMachine>();
             PauseMenu menu = Location.Resolve<MenuRoot>().PauseMenu;
             BlitRenderFeature grayscale = Booted.Resolve<PostProcessServices>().GetComponent<GrayscaleService>().GrayscaleRenderFeature;
 
-            states.Enter<PauseMenuState>();
+            Location.PressKey(KeyCode.Escape);
             Assert.True(Contexts.sharedInstance.game.isPaused && menu.gameObject.activeSelf && grayscale.isActive);
             Assert.Equal(0, Time.timeScale);
 
-            states.Enter<PlayingState>();
+            Location.PressKey(KeyCode.Escape);
             Assert.False(Contexts.sharedInstance.game.isPaused || menu.gameObject.activeSelf || grayscale.isActive);
             Assert.Equal(1, Time.timeScale);
         }

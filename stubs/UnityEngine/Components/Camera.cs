@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: cameras with real screen/world conversions, the screen, the cursor and the input queries (no device: nothing pressed).
+// Stand-in for the Unity engine: cameras with real screen/world conversions, the screen, the cursor and the input queries (no device: a caller presses keys and buttons and moves the pointer).
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -207,16 +208,46 @@ namespace UnityEngine
         }
     }
 
-    // No device is read: keys and buttons are up and the pointer rests at the origin.
+    // No device is read: keys and buttons are up and the pointer rests at the origin until a caller
+    // sets them. A key set down is held until set up; GetKeyDown and GetKeyUp answer in the next frame
+    // EngineLoop.Frame runs after the change (Time.frameCount), as the engine reads input as a frame begins.
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
+        static readonly Dictionary<KeyCode, int> downFrames = new Dictionary<KeyCode, int>();
+        static readonly Dictionary<KeyCode, int> upFrames = new Dictionary<KeyCode, int>();
+        static readonly HashSet<int> heldButtons = new HashSet<int>();
+
+        // Stand-in only: settable, as a caller moves the pointer.
+        public static Vector3 mousePosition { get; set; }
         public static Vector2 mouseScrollDelta => Vector2.zero;
 
-        public static bool GetKey(KeyCode key) => false;
-        public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKeyUp(KeyCode key) => false;
-        public static bool GetMouseButton(int button) => false;
+        public static bool GetKey(KeyCode key) => heldKeys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => downFrames.TryGetValue(key, out int frame) && frame == Time.frameCount;
+        public static bool GetKeyUp(KeyCode key) => upFrames.TryGetValue(key, out int frame) && frame == Time.frameCount;
+        public static bool GetMouseButton(int button) => heldButtons.Contains(button);
+
+        // Stand-in only: the caller presses (down) or releases a key; setting it as it already is changes nothing.
+        public static void SetKey(KeyCode key, bool down)
+        {
+            if (down ? heldKeys.Add(key) : heldKeys.Remove(key))
+            {
+                (down ? downFrames : upFrames)[key] = Time.frameCount + 1;
+            }
+        }
+
+        // Stand-in only: the caller presses (down) or releases a mouse button.
+        public static void SetMouseButton(int button, bool down)
+        {
+            if (down)
+            {
+                heldButtons.Add(button);
+            }
+            else
+            {
+                heldButtons.Remove(button);
+            }
+        }
     }
 
     public enum KeyCode

@@ -17,7 +17,7 @@ namespace Infrastructure.States.GameplayStates
     /// Gameplay state for free play: combat, enemy UI and common drops are enabled only while this
     /// state is current.
     /// </summary>
-    public class PlayingState : IGameplayState, IState
+    public class PlayingState : IGameplayState, IState, IUpdatable
     {
         private readonly GameplayStateMachine _stateMachine;
         private readonly Battle _battle;
