@@ -1,4 +1,4 @@
-// Plain stand-in for InControl (input actions and devices): keeps bindings, reads no device, so actions report not pressed.
+// Plain stand-in for InControl (input actions and devices): keeps bindings, reads no device; actions are up until a caller presses them.
 using System.Collections.Generic;
 using UnityEngine;
 
