@@ -203,12 +203,11 @@ namespace Game.Tests
             Fill(installer);
             // A scene's speech clip container holds at least its default set.
             new GameObject("Default").AddComponent<SpeechAudioClipSet>().transform.SetParent(installer.ClipSets.transform);
-            // The move set's prefabs are the inspector's: placeholders; its charge leads to the charged move.
+            // The move set's prefabs are the inspector's: placeholders.
             var moves = Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig").MoveSequence.nodes;
             foreach (MoveNode node in moves.OfType<MoveNode>())
                 node.Prefab = Prefab("Move", typeof(MoveConductor));
             moves.OfType<ChargingNode>().Single().Prefab = Prefab("Charge", typeof(MoveConductor));
-            moves.OfType<ChargingNode>().Single().GetPort("_nextNode").Connect(moves.OfType<ChargedMoveNode>().Single().GetPort("_previousNode"));
             context.Installers.Add(installer);
             context.Run();
 

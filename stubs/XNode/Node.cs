@@ -1,4 +1,5 @@
-// Working replacement of xNode (written from the calls in src/): nodes with ports made from their [Input]/[Output] fields.
+// Working replacement of xNode (written from the calls in src/): nodes with ports made from their [Input]/[Output] fields,
+// linked as the serialized graph lists them.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -12,6 +13,9 @@ namespace XNode
         internal static NodeGraph PendingGraph;
 
         public NodeGraph graph;
+
+        // The serialized ports: each lists its connections by node (its place in the graph's nodes) and field name.
+        [SerializeField] private List<SerializedPort> ports = new List<SerializedPort>();
 
         private Dictionary<string, NodePort> _ports;
 
@@ -79,6 +83,28 @@ namespace XNode
             }
 
             Init();
+        }
+
+        // Makes the links its serialized ports list, once the graph holds all its nodes.
+        internal void ReadConnections()
+        {
+            foreach (SerializedPort port in ports)
+                foreach (PortConnection connection in port.connections)
+                    GetPort(port._fieldName).Connect(graph.nodes[connection.node].GetPort(connection.fieldName));
+        }
+
+        [Serializable]
+        private class SerializedPort
+        {
+            public string _fieldName;
+            public List<PortConnection> connections = new List<PortConnection>();
+        }
+
+        [Serializable]
+        private class PortConnection
+        {
+            public int node;
+            public string fieldName;
         }
 
         [AttributeUsage(AttributeTargets.Field)]

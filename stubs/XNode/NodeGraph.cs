@@ -1,4 +1,4 @@
-// Working replacement of xNode (written from the calls in src/): a graph holding its nodes.
+// Working replacement of xNode (written from the calls in src/): a graph holding its nodes, linked as its data lists.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -24,6 +24,15 @@ namespace XNode
             node.EnsureSetUp();
             nodes.Add(node);
             return node;
+        }
+
+        // Read from data: its nodes belong to it, and their ports are linked as they list.
+        protected void OnEnable()
+        {
+            foreach (Node node in nodes)
+                node.graph = this;
+            foreach (Node node in nodes)
+                node.ReadConnections();
         }
     }
 }
