@@ -4,6 +4,7 @@ using System.Reflection;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;
 using Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.StaticData.Repositories.Extensions;
 using Assets.CodeBase.View.Components;
 using Assets.CodeBase.View.Controllers.Enemies;
@@ -62,17 +63,19 @@ namespace Game.Tests
         {
             EnemyPackController pack = Location.PackWithSpot();
             Transform[] spots = ArenaSpots(pack, pack.EnemySpots[0], new GameObject("Spot2").transform);
-            MinionController boss = pack.SetupRegisteredAndActivate(new Monster("Magician", 100f).AddSimpleBehaviour<BossBehaviour>().AddSimpleBehaviour<MagicianBehavior>(), pack.transform, false, false);
+            // The magician of its data, with the behaviours its prefab holds.
+            MinionController boss = pack.SetupRegisteredAndActivate(Repo.Enemies.Get(MonsterTypeId.Magician).AddSimpleBehaviour<BossBehaviour>().AddSimpleBehaviour<MagicianBehavior>(), pack.transform, false, false);
             boss.GetComponent<BossBehaviour>().PhaseConditions = new List<HpPhaseCondition> { new HpPhaseCondition { Phase = BossPhase.Second, HpThreshold = 0.5f } };
             boss.GetComponent<MagicianBehavior>().AbilitySequenceGraph = Graph(BossAbility.MagicianDisappear);
 
             pack.EnterBattle("Magician", null, false);
             Location.RunFramesUntil(() => boss.Conductor.Ability1FrameCallback != null, 100);
             Assert.NotNull(boss.Conductor.Ability1FrameCallback); // DisappearSystem plays the ability picked for the node
+            Assert.NotNull(boss.EnemyUI.GetBossBars()); // its data makes it a boss
             GameEntity bossEntity = boss.MinionEntity;
             Assert.Equal(BossPhase.First, bossEntity.Phase);
 
-            boss.Monster.ModifyCurrentHp(-60);
+            boss.Monster.ModifyCurrentHp(-0.6f);
             Location.RunFrames(1);
             Assert.Equal(BossPhase.Second, bossEntity.Phase);
 
@@ -83,12 +86,12 @@ namespace Game.Tests
             Object.Destroy(ArenaSpots(pack, spots)[1].gameObject);
         }
 
-        /// <summary>A monster of the pack flagged as the boss of its feature.</summary>
-        private static MinionController Boss(string bossFlag, Monster monster = null)
+        /// <summary>The boss of its data in the pack, flagged as the boss of its feature.</summary>
+        private static MinionController Boss(string bossFlag, Monster monster)
         {
             Location.RunFrames(1); // the location's systems run, so they collect the scenario's first request
             EnemyPackController pack = Location.Resolve<EnemyPackController>();
-            MinionController boss = pack.SetupRegisteredAndActivate(monster ?? new Monster("Boss", 100f), pack.transform, false, false);
+            MinionController boss = pack.SetupRegisteredAndActivate(monster, pack.transform, false, false);
             typeof(GameEntity).GetProperty(bossFlag).SetValue(boss.MinionEntity, true);
             return boss;
         }
@@ -113,13 +116,13 @@ namespace Game.Tests
         /// the ability and the feature's system runs it (takes it out of Ready while it stays active).
         /// </summary>
         [Theory]
-        [InlineData(BossAbility.MidgetBossPikes, "isPikeAttackAbility", "isMidgetBoss")]
-        [InlineData(BossAbility.ElectricTwinsActivateFields, "isActivateFieldsAbility", "isElectricTwinsBoss")]
-        [InlineData(BossAbility.PaperDragonDropBombs, "isDropBombsAbility", "isPaperDragonBoss")]
-        [InlineData(BossAbility.WitchhunterUltimateSword, "isUltimateSwordAbility", "isBoss")]
-        public void BossFeatureRunsTheAbilityPickedFromItsScenario(BossAbility ability, string abilityFlag, string bossFlag)
+        [InlineData(MonsterTypeId.MidgetBoss, BossAbility.MidgetBossPikes, "isPikeAttackAbility", "isMidgetBoss")]
+        [InlineData(MonsterTypeId.ElectricTwinsBoss, BossAbility.ElectricTwinsActivateFields, "isActivateFieldsAbility", "isElectricTwinsBoss")]
+        [InlineData(MonsterTypeId.PaperDragon, BossAbility.PaperDragonDropBombs, "isDropBombsAbility", "isPaperDragonBoss")]
+        [InlineData(MonsterTypeId.WitchHunterStorgz, BossAbility.WitchhunterUltimateSword, "isUltimateSwordAbility", "isBoss")]
+        public void BossFeatureRunsTheAbilityPickedFromItsScenario(MonsterTypeId typeId, BossAbility ability, string abilityFlag, string bossFlag)
         {
-            MinionController boss = Boss(bossFlag);
+            MinionController boss = Boss(bossFlag, Repo.Enemies.Get(typeId));
             BossEntity entity = boss.Monster.AsBossAbility().AddCooldownDuration(1f);
             typeof(BossEntity).GetProperty(abilityFlag).SetValue(entity, true);
 
@@ -134,7 +137,7 @@ namespace Game.Tests
         [Fact]
         public void LeechPrinceBeamsADirectedAttackOnEachAttackWhileItsBeamedAttacksRun()
         {
-            MinionController boss = Boss("isBoss"); // the leech prince is flagged a boss only
+            MinionController boss = Boss("isBoss", Repo.Enemies.Get(MonsterTypeId.LeechPrince)); // the leech prince is flagged a boss only
             var array = new GameObject("Beams").AddComponent<DirectedAttackArray>();
             DirectedAttackSetup beam = array.gameObject.AddComponent<DirectedAttackSetup>();
             array.Attacks = new List<ArrayAttack> { new ArrayAttack(beam, 10f) };
@@ -154,7 +157,7 @@ namespace Game.Tests
         [Fact]
         public void MasterOfTheMillsLightningsStopWhileItsCrowStormRuns()
         {
-            MinionController boss = Boss("isMasterOfTheMillBoss");
+            MinionController boss = Boss("isMasterOfTheMillBoss", Repo.Enemies.Get(MonsterTypeId.MasterOfTheMill));
             var spawner = new GameObject("Lightnings").AddComponent<Spawner>();
             spawner.Prefab = new GameObject("Lightning");
             int strikes = 0;
@@ -177,7 +180,7 @@ namespace Game.Tests
         [Fact]
         public void TormentressFiresTheShrapnelOfItsShotNodeAtTheHero()
         {
-            MinionController boss = Boss("isTormentressBoss", new Monster("Tormentress", 100f).AddSimpleBehaviour<ShrapnelShotBehaviour>());
+            MinionController boss = Boss("isTormentressBoss", Repo.Enemies.Get(MonsterTypeId.Tormentress).AddSimpleBehaviour<ShrapnelShotBehaviour>());
             var shrapnel = new GameObject("Shrapnel").AddComponent<ApplyEffectOnEvent>();
             shrapnel.gameObject.SetActive(false);
             boss.GetBehaviour<ShrapnelShotBehaviour>().ShrapnelPrefab = shrapnel.gameObject;
@@ -202,7 +205,7 @@ namespace Game.Tests
         [Fact]
         public void ElementSpidersParriedLegAttackBuildsItsElementUpOnTheSpider()
         {
-            MinionController boss = Boss("isElementSpiderBoss", new Monster("Spider", 100f).AddSimpleBehaviour<ElementSpiderAttackBehaviour>());
+            MinionController boss = Boss("isElementSpiderBoss", Repo.Enemies.Get(MonsterTypeId.ElementSpider).AddSimpleBehaviour<ElementSpiderAttackBehaviour>());
             var spider = new GameObject("Spider");
             spider.SetActive(false);
             boss.GetBehaviour<ElementSpiderAttackBehaviour>().SpiderBehaviour = spider.AddComponent<ElementSpiderBehaviour>().With(x => x.ChosenLeg = ElementalLeg.Ice);
@@ -224,7 +227,7 @@ namespace Game.Tests
         [Fact]
         public void FirstHeroResolvesASolutionDiceAtTheSpawnPointOfItsNode()
         {
-            MinionController boss = Boss("isFirstHeroBoss");
+            MinionController boss = Boss("isFirstHeroBoss", Repo.Enemies.Get(MonsterTypeId.FirstHero));
             var dice = new GameObject("Dice");
             dice.SetActive(false);
             var installer = dice.AddComponent<DiceInstaller>();

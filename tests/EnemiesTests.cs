@@ -361,6 +361,25 @@ namespace Game.Tests
             Object.Destroy(heroTrigger.gameObject);
         }
 
+        [Fact]
+        public void PackOfAnotherMonsterTypeSpawnsFromItsData()
+        {
+            var heroTrigger = new GameObject("HeroTrigger") { layer = LayerMask.NameToLayer("PlayerTrigger") }.AddComponent<BoxCollider2D>();
+            GameObject spawn = PlacedPackSpawn();
+            spawn.GetComponent<PackSpawn>().Monsters = new[] { MonsterTypeId.BerserkBig };
+            EnemyPackController pack = Location.PackWithSpot();
+            Vector2 start = Location.Hero.WorldPositionXY;
+
+            spawn.SendMessage("OnTriggerEnter2D", heroTrigger);
+            Location.RunFramesUntil(() => Location.Resolve<Battle>().HasBegan, 300);
+
+            Assert.Equal("Berserk Big", Assert.Single(pack.ActivePack).Monster.Name);
+            KillPack(pack);
+            HeroBackTo(start);
+            Object.Destroy(spawn);
+            Object.Destroy(heroTrigger.gameObject);
+        }
+
         /// <summary>A room of the location whose background's bounds stand at the given point, injected and initialized as the scene's rooms are.</summary>
         private static Room PlacedRoom(string name, Vector3 at)
         {

@@ -188,6 +188,8 @@ namespace Game.Tests
             EnemyHitDetector hitDetector = (installer.EnemyPackPrefab.EnemyPref = Prefab<MinionController>()).HitDetector;
             hitDetector.gameObject.layer = LayerMask.NameToLayer("Enemy");
             hitDetector.HitBoxCollider.points = new[] { new Vector2(-1, -1), new Vector2(1, -1), new Vector2(1, 1), new Vector2(-1, 1) };
+            // A boss's hp bar carries its boss bars.
+            installer.EnemyPackPrefab.BossHpBarPref = Prefab<StatBar>(typeof(BossBars));
             // The enemy bars' prefabs, which Resources holds in the build.
             var resources = (System.Collections.Generic.Dictionary<string, UnityEngine.Object>)typeof(ResourceManager).GetField("ResourceCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             resources["GUI/Prefabs/UI/RageBar"] = resources["GUI/Prefabs/UI/StaminaBar"] = Prefab<StatBar>();
