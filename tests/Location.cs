@@ -197,6 +197,8 @@ namespace Game.Tests
             EnemyHitDetector hitDetector = (installer.EnemyPackPrefab.EnemyPref = Prefab<MinionController>()).HitDetector;
             hitDetector.gameObject.layer = LayerMask.NameToLayer("Enemy");
             hitDetector.HitBoxCollider.points = new[] { new Vector2(-1, -1), new Vector2(1, -1), new Vector2(1, 1), new Vector2(-1, 1) };
+            // A boss's hp bar carries its boss bars.
+            installer.EnemyPackPrefab.BossHpBarPref = Prefab<StatBar>(typeof(BossBars));
             // The enemy bars' prefabs, which Resources holds in the build.
             var resources = (System.Collections.Generic.Dictionary<string, UnityEngine.Object>)typeof(ResourceManager).GetField("ResourceCache", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             resources["GUI/Prefabs/UI/RageBar"] = resources["GUI/Prefabs/UI/StaminaBar"] = Prefab<StatBar>();
@@ -212,12 +214,11 @@ namespace Game.Tests
             Fill(installer);
             // A scene's speech clip container holds at least its default set.
             new GameObject("Default").AddComponent<SpeechAudioClipSet>().transform.SetParent(installer.ClipSets.transform);
-            // The move set's prefabs are the inspector's: placeholders; its charge leads to the charged move.
+            // The move set's prefabs are the inspector's: placeholders.
             var moves = Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig").MoveSequence.nodes;
             foreach (MoveNode node in moves.OfType<MoveNode>())
                 node.Prefab = Prefab("Move", typeof(MoveConductor));
             moves.OfType<ChargingNode>().Single().Prefab = Prefab("Charge", typeof(MoveConductor));
-            moves.OfType<ChargingNode>().Single().GetPort("_nextNode").Connect(moves.OfType<ChargedMoveNode>().Single().GetPort("_previousNode"));
             context.Installers.Add(installer);
             context.Run();
 
