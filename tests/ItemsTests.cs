@@ -73,6 +73,10 @@ namespace Game.Tests
             Assert.Contains(progress.GearData.Slots, s => s.Item is Weapon w && w.PrototypeId == (int)ItemPrototypeId.UnclesCuff);
             Assert.IsType<Potion>(progress.InventoryData.ItemQuickSlots[0]);
             Assert.Equal(WikiId.FastStrikes, Assert.Single(progress.WikiData.KnownEntries).Id);
+            // Worn at the location, the kit's cuff gives the hero's attacks the move set of its data.
+            var gear = Location.Resolve<GearController>();
+            Assert.True(gear.TryAddItem(progress.GearData.SlotsByType[GearSlotTypeId.Weapon].Item, out _));
+            gear.RemoveItem(ItemPrototypeId.UnclesCuff);
         }
 
         [Fact]
@@ -243,7 +247,7 @@ namespace Game.Tests
             var inventory = Location.Resolve<Inventory>();
             var gear = Location.Resolve<GearController>();
             cell.Item = Repo.Items.Get(ItemPrototypeId.HealingPotionSmall).With(x => ((Potion)x).Quantity = 3);
-            Item[] cuffs = Enumerable.Range(0, 3).Select(_ => Repo.Items.Get(ItemPrototypeId.UnclesCuff).With(x => ((Weapon)x).MoveSetConfig = Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig"))).ToArray();
+            Item[] cuffs = Enumerable.Range(0, 3).Select(_ => Repo.Items.Get(ItemPrototypeId.UnclesCuff)).ToArray();
             Item key = Repo.Items.Get(ItemPrototypeId.SmallKey);
             cuffs[2].ContainerPlacement = new ContainerPlacement(20, 20);
             Item[] bag = inventory.Generic.Items.ToArray();
@@ -297,7 +301,6 @@ namespace Game.Tests
             var costs = (Dictionary<ItemDurabilitySpender, List<DurabilityCost>>)typeof(DurabilityPriceList).GetField("_dataBySpender", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Booted.Resolve<DurabilityPriceList>());
             costs[ItemDurabilitySpender.Walking] = new List<DurabilityCost> { new DurabilityCost { ItemType = ItemType.Weapon, Spender = ItemDurabilitySpender.Walking, Cost = 1 } };
             var cuff = (Weapon)Repo.Items.Get(ItemPrototypeId.UnclesCuff);
-            cuff.MoveSetConfig = Resources.Load<MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig");
             cuff.Ascension = new Ascension { MaxLevel = 3, DurabilityChance = 1, DurabilityDataPerItemLevel = { new AscensionDataForLevel { UpgradeChance = 1 }, new AscensionDataForLevel() } };
             Assert.True(gear.TryAddItem(cuff, out _));
 

@@ -156,6 +156,37 @@ namespace Game.Tests
             Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
         }
 
+        [Fact]
+        public void StageDialogGivesAnItemIntoTheBag()
+        {
+            ItemIconPrefab();
+            var inventory = Location.Resolve<Inventory>();
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            var gameObject = new GameObject("StandWithSkull");
+            gameObject.SetActive(false);
+            gameObject.AddComponent<UniqueId>().GenerateNewId();
+            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.FisherTownHallStandWithSkull, false));
+            foreach (string name in new[] { "skull", "glass" })
+            {
+                var actor = new GameObject(name).With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
+                (actor.ActorName, actor.SpriteRenderer) = (name, actor.gameObject.AddComponent<SpriteRenderer>());
+                actor.Id.GenerateNewId();
+                Location.Container.Inject(actor);
+            }
+            dialog.DialogHeroPositions = new() { new GameObject("Position").AddComponent<View.Controllers.StageDialogs.HeroDialogPosition>().With(x => x.transform.SetParent(gameObject.transform)).With(x => x.transform.position = Location.Hero.WorldPosition) };
+            Location.Container.Inject(dialog);
+            gameObject.SetActive(true);
+
+            dialog.Play();
+            Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
+            bool given = inventory.Generic.Contains(ItemPrototypeId.GoldenSkull);
+            Object.Destroy(gameObject);
+            inventory.RemoveItem(ItemPrototypeId.GoldenSkull);
+
+            Assert.True(given);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
         /// <summary>The animator controllers (engine assets) at the end of their clips: a scene text no longer showing is invisible, the imp is back to idle.</summary>
         private static bool AnimationsEnded()
         {
