@@ -12,6 +12,10 @@ using Assets.CodeBase.View.Controllers.Menu;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;
+using Assets.CodeBase.StaticData.EntityIds;
+using Assets.CodeBase.StaticData.Repositories;
+using CodeBase.View.Core.Tooltip;
+using Mechanics;
 using Assets.CodeBase.View.Controllers.Enemies;
 using CodeBase.View.UI.Cursor;
 using View.UI.Cursor.Processors;
@@ -407,6 +411,29 @@ namespace Game.Tests
 
             Assert.Equal("60/100", hp);
             Assert.Equal("30", stamina);
+        }
+
+        [Fact]
+        public void AnItemsTooltipShowsItsNameAndItsNumbers()
+        {
+            Tooltips tooltips = Location.Resolve<Tooltips>();
+            var cuff = (Weapon)Repo.Items.Get(ItemPrototypeId.UnclesCuff);
+            // The cuff's data holds no name term yet.
+            cuff.NameLocalized.mTerm = "Items/UnclesCuff";
+            cuff.Stats[StatsMain.MaxDamage] = 4;
+            cuff.Stats[StatsMain.Strength] = 3;
+            // The tooltip's colour and armour set assets as its inspector holds them: an entry for each rarity and set.
+            tooltips.ItemTooltip.Colors.ColorsByRarity = System.Enum.GetValues<ItemRarity>().Select(x => new ColorsByRarity { Rarity = x }).ToList();
+            tooltips.ItemTooltip.ArmorSets.ArmorSets = System.Enum.GetValues<CodeBase.Gameplay.Mechanics.Items.ArmorSetType>().Select(x => new ArmorSet { ArmorSetType = x }).ToList();
+
+            tooltips.Show(cuff, rectTransform: (RectTransform)new GameObject("Cell", typeof(RectTransform)).transform);
+            ItemTooltip tooltip = tooltips.ItemTooltip;
+            string name = tooltip.ItemName.text, damage = tooltip.DamageText.text, stats = tooltip.StatsText.text;
+            tooltips.Hide();
+
+            Assert.Equal("UnclesCuff", name);
+            Assert.Equal("Damage <color=#FFD050>0</color> <color=#FFD050>4</color>", damage);
+            Assert.Equal("<color=#1EFFE8>+3</color> Strength", stats.Trim());
         }
 
         /// <summary>A prefab of T as the inspector would hold it (under a switched-off holder), its fields filled with placeholders.</summary>
