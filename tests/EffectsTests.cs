@@ -47,19 +47,21 @@ namespace Game.Tests
             Location.Player.RestoreFullHp();
         }
 
-        [Fact]
-        public void ADamageOverTimeTicksEachPeriodAndExpires()
+        [Theory]
+        [InlineData(EffectTypeId.Poison)]
+        [InlineData(EffectTypeId.Burn)] // scaled by the hero's spell power of 1
+        public void ADamageOverTimeTicksEachPeriodAndExpires(EffectTypeId type)
         {
             Monster monster = Location.Monster().Monster;
             var ticks = new List<TakenDamage>();
             monster.DamageTaken += ticks.Add;
 
-            EffectEntity poison = Status(EffectTypeId.Poison, monster, duration: 1f, period: 0.25f, value: 2);
+            EffectEntity dot = Status(type, monster, duration: 1f, period: 0.25f, value: 2);
             Location.RunFrames(120);
 
             Assert.InRange(ticks.Count, 3, 4);
             Assert.All(ticks, t => Assert.Equal(2, t.ActualDamage));
-            Assert.False(poison.isEnabled);
+            Assert.False(dot.isEnabled);
             KillPack();
         }
 
@@ -126,8 +128,10 @@ namespace Game.Tests
             float hp = player.CurrentHp, stamina = player.Stamina;
             MinionController monster = Location.Monster();
             monster.MinionEntity.ReplaceRage(10).ReplaceMaxRage(100).ReplacePeriod(0.25f);
+            EffectEntity frost = Status(EffectTypeId.Frost, player, duration: 10, period: 10, value: 1); // the hero's stamina ticks slowed, not stopped
 
             Location.RunFrames(90);
+            frost.isUnapplied = true;
 
             Assert.True(player.CurrentHp > hp);
             Assert.True(player.Stamina > stamina);

@@ -13,6 +13,7 @@ using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Enemies;
 using Assets.CodeBase.View.Controllers.Locations;
 using Assets.CodeBase.View.Controllers.MainCamera;
+using Assets.CodeBase.Infrastructure.GameplayStates;
 using Assets.CodeBase.View.Core.Parallax;
 using Assets.CodeBase.View.PlayerInput.Commands;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles;
@@ -20,6 +21,8 @@ using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Logic;
 using CodeBase.Gameplay.Common;
+using CodeBase.View.Controllers.Hero;
+using CodeBase.View.Controllers.Hero.Death;
 using Data.Services;
 using Gameplay.Bosses.AbilityScenarios;
 using Gameplay.Bosses.AbilityScenarios.Conditions;
@@ -37,6 +40,7 @@ using Gameplay.EffectProcessing;
 using Gameplay.Mechanics.Skills;
 using Gameplay.NPC;
 using Infrastructure.Identifiers;
+using Infrastructure.States.GameplayStates;
 using Mechanics;
 using StaticData.Repositories.Effects.EffectBuilding;
 using UnityEngine;
@@ -297,7 +301,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HeroRespawnsAtTheLastSavePointAndACheckpointKeepsItsPackCleared()
+        public void TheHeroDiesSeesTheDeathScreenAndRespawnsAtTheLastSavePointAndACheckpointKeepsItsPackCleared()
         {
             var heroTrigger = new GameObject("HeroTrigger") { layer = LayerMask.NameToLayer("PlayerTrigger") }.AddComponent<BoxCollider2D>();
             GameObject places = Placed("Places", typeof(UniqueId), typeof(SavePoint), typeof(Checkpoint), typeof(PackSpawn));
@@ -312,9 +316,14 @@ namespace Game.Tests
 
             places.SendMessage("OnTriggerEnter2D", heroTrigger);
             Vector2 start = Location.Hero.WorldPositionXY;
-            Contexts.sharedInstance.game.CreateEntity().isPlayerRespawnRequest = true;
-            Location.RunFrames(2);
+            Location.Player.ModifyCurrentHp(-Location.Player.CurrentHp);
+            Location.RunFrames(1);
+            Object.FindObjectOfType<DeathAnimator>().Finished(); // the death animation's last event
+            Object.FindObjectOfType<DeathScreenController>().BtnRevive.onClick.Invoke();
+            // The save before the revival is written in real time.
+            Location.RunFramesUntil(() => { System.Threading.Thread.Sleep(1); return Location.Resolve<GameplayStateMachine>().ActiveStateType == typeof(PlayingState); }, 2000);
 
+            Assert.False(Location.Player.IsDead);
             Assert.Equal(new Vector2(-30f, 2f), Location.Hero.WorldPositionXY);
             Assert.False(places.GetComponent<PackSpawn>().TriggerZone.enabled);
             Location.RunFrames(90);

@@ -92,18 +92,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WikiEntryUnlocksOnceAndIsMarkedRead()
+        public void EachWikiEntryUnlocksOnceAndIsMarkedRead()
         {
             NewGame("items-wiki");
             var wiki = Booted.Resolve<IWikiService>();
+            WikiId[] entries = ((WikiId[])System.Enum.GetValues(typeof(WikiId))).Where(id => id != WikiId.Unknown).ToArray();
 
-            wiki.AddEntry(WikiId.Dodge, silent: true);
+            foreach (WikiId id in entries)
+                wiki.AddEntry(id, silent: true);
             wiki.AddEntry(WikiId.Dodge, silent: true);
             Assert.True(wiki.HasUnreadEntries());
-            wiki.ReadEntry(WikiId.Dodge);
-            wiki.ReadEntry(WikiId.FastStrikes);
+            foreach (WikiId id in entries)
+                wiki.ReadEntry(id);
 
-            Assert.Equal(2, wiki.GetKnownEntries().Count);
+            Assert.Equal(entries, wiki.GetKnownEntries().Select(entry => entry.Id).OrderBy(id => id));
             Assert.False(wiki.HasUnreadEntries());
         }
 

@@ -24,6 +24,7 @@ using CodeBase.Gameplay.WeaponMoveSets;
 using CodeBase.Gameplay.WeaponMoveSets.Animation;
 using CodeBase.Gameplay.WeaponMoveSets.Nodes;
 using CodeBase.View.Controllers.Hero;
+using CodeBase.View.Controllers.Hero.Death;
 using CodeBase.View.Fx.Overlay;
 using Data.Services;
 using Data.Stats;
@@ -172,6 +173,11 @@ namespace Game.Tests
                     BackFrameFilled = new GameObject("BackFrame").AddComponent<UnityEngine.UI.Image>(), Icons = new(), HintIcons = new() };
             var blowUp = Resources.Load<BlowUpConfig>("Visuals/Fx/CharacterBlow/blowUpConfig");
             blowUp.DefaultBlowUp = blowUp.GreenBlowUp = blowUp.BrownBlowUp = blowUp.DefaultBlowUpFire = blowUp.GreenBlowUpFire = blowUp.BrownBlowUpFire = Prefab("BlowUp", typeof(BlowUpDeath));
+            // The hero death config's death screen and death animations are the inspector's prefabs: placeholders.
+            var heroDeath = Resources.Load<HeroDeathConfig>("Gameplay/HeroDeath/Config");
+            heroDeath.DeathScreenPref = Prefab<DeathScreenController>();
+            foreach (DeathSetup setup in heroDeath.Setups)
+                setup.Prefab = Prefab<DeathAnimator>();
             installer.MenuRootPrefab = Prefab("MenuRoot", typeof(MenuRoot));
             installer.HeroPrefab = Prefab("Hero", typeof(HeroController), typeof(ImpDialogController));
             // The hero's doll and the gear's doll hold a part for each body part.

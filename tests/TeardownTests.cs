@@ -4,6 +4,7 @@ using System.Threading;
 using Assets.CodeBase.View.Controllers;
 using CodeBase.Data.Services;
 using CodeBase.Infrastructure.States.GameStates;
+using CodeBase.View.UI.Cinematics;
 using Data.Services;
 using Infrastructure.States;
 using Infrastructure.States.GameStates;
@@ -117,14 +118,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CreditsLoadTheCreditsScene()
+        public void TheBadEndingPlaysItsCinematicThenTheCreditsLoad()
         {
             // Continue: the profile has saves, so the intro goes straight to its location.
             States.Enter<IntroState>();
             RunFramesUntil(() => States.ActiveStateType == typeof(LocationEnterState));
             EnterTheLocationLoop();
 
-            States.Enter<CreditsState>();
+            States.Enter<CinematicBlackoutState, CinematicId>(CinematicId.TheBadEnding);
+            Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Cinematic", 200);
+            Assert.Equal("Cinematic", Booted.LoadedScenes.Last());
+            // The cinematic scene's player, at the end of its clip.
+            Booted.Resolve<CinematicBlackoutState>().CinematicEnd();
             Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Credits", 20);
 
             Assert.Equal("Credits", Booted.LoadedScenes.Last());

@@ -156,6 +156,32 @@ namespace Game.Tests
             Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
         }
 
+        [Fact]
+        public void StageDialogGrantsItsAchievementWhichIsMarkedFulfilled()
+        {
+            _ = Location.Container;
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            var gameObject = new GameObject("TownDog");
+            gameObject.SetActive(false);
+            gameObject.AddComponent<UniqueId>().GenerateNewId();
+            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.TownDog, false));
+            var dog = new GameObject("dog").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
+            (dog.ActorName, dog.SpriteRenderer) = ("dog", dog.gameObject.AddComponent<SpriteRenderer>());
+            dog.Id.GenerateNewId();
+            Location.Container.Inject(dialog);
+            Location.Container.Inject(dog);
+            gameObject.SetActive(true);
+            (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
+
+            dialog.Play();
+            Choose("pet_the_dog");
+            Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
+            Object.Destroy(gameObject);
+
+            Assert.True(Location.Player.GameData.AchievementsData.Achievements[AchievementTypeId.PetTheDog].Fulfilled);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
         /// <summary>The animator controllers (engine assets) at the end of their clips: a scene text no longer showing is invisible, the imp is back to idle.</summary>
         private static bool AnimationsEnded()
         {
@@ -241,25 +267,29 @@ namespace Game.Tests
             Assert.Same(potion, Assert.Single(dungeon.ConstrainedInventories[id].Items));
         }
 
-        [Fact]
-        public void LevelUpSpendsGoldOnAPrimaryStat()
+        [Theory]
+        [InlineData(StatsMain.Strength)]
+        [InlineData(StatsMain.Vitality)]
+        [InlineData(StatsMain.Agility)]
+        [InlineData(StatsMain.Intelligence)]
+        public void LevelUpSpendsGoldOnEachPrimaryStat(StatsMain stat)
         {
             _ = Location.Container;
             Assets.CodeBase.Gameplay.Player player = Location.Player;
             Booted.Resolve<IProgressService>().Progress = player.GameData;
             var levelUp = Booted.Resolve<LevelUpService>();
             player.Inventory.Gold = 100000;
-            float strength = player.MainStats[StatsMain.Strength].Base;
+            float before = player.MainStats[stat].Base;
             int level = player.Stats.Level;
 
             int price = levelUp.Reset().NextPrice;
-            levelUp.UpStat(StatsMain.Strength).Apply();
-            float raised = player.MainStats[StatsMain.Strength].Base;
+            levelUp.UpStat(stat).Apply();
+            float raised = player.MainStats[stat].Base;
             int raisedLevel = player.Stats.Level;
-            player.MainStats[StatsMain.Strength].Base = strength;
+            player.MainStats[stat].Base = before;
             player.Stats.Level = level;
 
-            Assert.Equal(strength + 1, raised);
+            Assert.Equal(before + 1, raised);
             Assert.Equal(level + 1, raisedLevel);
             Assert.Equal(100000 - price, player.Inventory.Gold);
         }

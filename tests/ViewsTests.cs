@@ -339,21 +339,26 @@ namespace Game.Tests
             raging.Destroy();
         }
 
-        [Fact]
-        public void TheCombatCursorChangesWithTheEquippedWeapon()
+        [Theory]
+        [InlineData(WeaponType.Sword, "sword")]
+        [InlineData(WeaponType.Axe, "axe")]
+        [InlineData(WeaponType.Blunt, "blunt")]
+        [InlineData(WeaponType.Mace, "mace")]
+        [InlineData(WeaponType.Hammer, "hammer")]
+        public void TheCombatCursorChangesWithEachEquippedWeapon(WeaponType type, string cursorName)
         {
             GearController gear = Location.Resolve<GearController>();
             CombatCursorProcessor cursor = Location.Resolve<Assets.CodeBase.View.UI.Cursor>().CombatProcessor;
-            var weapon = new Weapon { WeaponType = WeaponType.Sword, InstanceId = System.Guid.NewGuid(), Graphics = new Gameplay.GridItemContainers.ItemGraphics(),
+            var weapon = new Weapon { WeaponType = type, InstanceId = System.Guid.NewGuid(), Graphics = new Gameplay.GridItemContainers.ItemGraphics(),
                 MoveSetConfig = Resources.Load<CodeBase.Gameplay.WeaponMoveSets.MoveSetConfig>("Gameplay/WeaponMoveSets/Fists/fistsMoveSetConfig") };
 
             Item previous = gear.TryEquip(weapon);
-            Sprite sword = cursor.Combat;
+            Sprite shown = cursor.Combat;
             gear.DestroyItem(weapon);
             if (previous != null)
                 gear.TryEquip(previous);
 
-            Assert.Same(Resources.Load<CursorGraphicsConfig>("GUI/Cursor/weaponCursors/sword/swordCursorConfig").CombatSprite, sword);
+            Assert.Same(Resources.Load<CursorGraphicsConfig>($"GUI/Cursor/weaponCursors/{cursorName}/{cursorName}CursorConfig").CombatSprite, shown);
             Assert.Same(Resources.Load<CursorGraphicsConfig>(previous == null ? "GUI/Cursor/weaponCursors/default/defaultCursorConfig" : "GUI/Cursor/weaponCursors/sword/swordCursorConfig").CombatSprite, cursor.Combat);
         }
 
