@@ -25,6 +25,7 @@ using CodeBase.Gameplay.WeaponMoveSets.Animation;
 using CodeBase.Gameplay.WeaponMoveSets.Nodes;
 using CodeBase.View.Controllers.Hero;
 using CodeBase.View.Controllers.Hero.Death;
+using CodeBase.View.Core.Tooltip;
 using CodeBase.View.Fx.Overlay;
 using Data.Services;
 using Data.Stats;
@@ -232,6 +233,10 @@ namespace Game.Tests
             Booted.RunFrames(1);
             // As LocationEnterState refreshes the gear: the holding skill of the offhand.
             context.Container.Resolve<GearController>().RefreshHoldingSkill();
+            // The tooltip's colour and armour set assets as its inspector holds them: an entry for each rarity and set.
+            ItemTooltip itemTooltip = context.Container.Resolve<Tooltips>().ItemTooltip;
+            itemTooltip.Colors.ColorsByRarity = Enum.GetValues<Mechanics.ItemRarity>().Select(x => new ColorsByRarity { Rarity = x }).ToList();
+            itemTooltip.ArmorSets.ArmorSets = Enum.GetValues<CodeBase.Gameplay.Mechanics.Items.ArmorSetType>().Select(x => new ArmorSet { ArmorSetType = x }).ToList();
             return context;
         }
 

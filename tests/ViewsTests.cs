@@ -422,13 +422,8 @@ namespace Game.Tests
         {
             Tooltips tooltips = Location.Resolve<Tooltips>();
             var cuff = (Weapon)Repo.Items.Get(ItemPrototypeId.UnclesCuff);
-            // The cuff's data holds no name term yet.
-            cuff.NameLocalized.mTerm = "Items/UnclesCuff";
             cuff.Stats[StatsMain.MaxDamage] = 4;
             cuff.Stats[StatsMain.Strength] = 3;
-            // The tooltip's colour and armour set assets as its inspector holds them: an entry for each rarity and set.
-            tooltips.ItemTooltip.Colors.ColorsByRarity = System.Enum.GetValues<ItemRarity>().Select(x => new ColorsByRarity { Rarity = x }).ToList();
-            tooltips.ItemTooltip.ArmorSets.ArmorSets = System.Enum.GetValues<CodeBase.Gameplay.Mechanics.Items.ArmorSetType>().Select(x => new ArmorSet { ArmorSetType = x }).ToList();
 
             tooltips.Show(cuff, rectTransform: (RectTransform)new GameObject("Cell", typeof(RectTransform)).transform);
             ItemTooltip tooltip = tooltips.ItemTooltip;

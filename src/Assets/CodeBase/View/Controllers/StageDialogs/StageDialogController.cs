@@ -696,12 +696,12 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
             {
                 _sounds.SoundUI.Play(GeneralSoundClip.AcquiredItem);
                 Item item = _itemStatsGenerator.GenerateByPrototypeId(itemId);
-                // When TryEquip returns an item, the generated item is added to the inventory as
-                // well.
+                // When TryEquip returns an item (the one it replaced, or the generated item when it
+                // could not be equipped), that item goes to the inventory.
                 Item findEquipped = _gear.TryEquip(item);
                 if (findEquipped != null)
                 {
-                    _inventory.AddItemWithResidueDrop(item);
+                    _inventory.AddItemWithResidueDrop(findEquipped);
                 }
 
                 
