@@ -38,7 +38,10 @@ namespace Game.Tests
         [Fact]
         public void FastAttackLowersTheMonstersHp()
         {
+            Assert.False(Location.Resolve<GearController>().WeaponIsEquipped); // bare fists strike for no stamina
+            Location.Player.ModifyStamina(-Location.Player.Stamina);
             List<TakenDamage> blows = BlowsTaken(_ => new FastAttackCommand().Execute(Location.Hero));
+            Location.Player.ModifyStamina(Location.Player.MaxStamina.Effective);
 
             Assert.Equal(DamageOrigin.FastStrike, Assert.Single(blows).Origin);
             Assert.True(blows[0].ActualDamage > 0);

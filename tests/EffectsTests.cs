@@ -67,16 +67,26 @@ namespace Game.Tests
         public void StunAndTheOtherStatesApplyAndAreUndone()
         {
             Monster monster = Location.Monster().Monster;
+            float HpLostToAHit()
+            {
+                float hp = monster.CurrentHp;
+                CreateEffectEntity.AsDamageEffect(8, monster.Appearance.transform.position, Element.Physical, DamageOrigin.FastStrike, Location.Player, monster);
+                Location.RunFrames(3);
+                return hp - monster.CurrentHp;
+            }
 
             Status(EffectTypeId.Stun, monster, duration: 0.5f);
             Status(EffectTypeId.Silence, monster, duration: 0.5f);
             Status(EffectTypeId.Invulnerable, monster, duration: 0.5f);
             Location.RunFrames(4); // one initiator is processed a frame
             bool[] applied = { monster.State.IsStunned, monster.State.IsSilenced, monster.State.IsInvulnerable };
+            float lostWhileInvulnerable = HpLostToAHit();
             Location.RunFrames(60);
 
             Assert.Equal(new[] { true, true, true }, applied);
             Assert.Equal(new[] { false, false, false }, new[] { monster.State.IsStunned, monster.State.IsSilenced, monster.State.IsInvulnerable });
+            Assert.Equal(0, lostWhileInvulnerable);
+            Assert.True(HpLostToAHit() > 0);
             KillPack();
         }
 

@@ -23,6 +23,6 @@ namespace StaticData.Data
     public float RestoreDelaySeconds;
 
     public float AttackStaminaCost(Weapon weapon) =>
-      weapon.StaminaCost;
+      weapon?.StaminaCost ?? 0;
   }
 }

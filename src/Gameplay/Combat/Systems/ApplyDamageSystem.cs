@@ -4,8 +4,9 @@ using Gameplay.Combat.Attacks;
 namespace Gameplay.Combat.Systems
 {
     /// <summary>
-    /// Deals the reduced damage to its target. The damage entity lives for this one frame: it is
-    /// marked Destructed, and the systems after this one still read it before the cleanup.
+    /// Deals the reduced damage to its target, unless the target is invulnerable. The damage entity
+    /// lives for this one frame: it is marked Destructed, and the systems after this one still read
+    /// it before the cleanup.
     /// </summary>
     public class ApplyDamageSystem : IExecuteSystem
     {
@@ -23,9 +24,10 @@ namespace Gameplay.Combat.Systems
         {
             foreach (GameEntity entity in _damages)
             {
-                entity.Target.ApplyDamage(new PerformedDamage(entity.DamageAfterReductions, entity.WorldPosition,
-                    false, entity.Element, entity.Origin, entity.Producer, 0,
-                    entity.isPure, entity.isBlowUpIfLethal, entity.isElectric));
+                if (!entity.Target.State.IsInvulnerable)
+                    entity.Target.ApplyDamage(new PerformedDamage(entity.DamageAfterReductions, entity.WorldPosition,
+                        false, entity.Element, entity.Origin, entity.Producer, 0,
+                        entity.isPure, entity.isBlowUpIfLethal, entity.isElectric));
                 entity.isDestructed = true;
             }
         }

@@ -274,7 +274,9 @@ namespace StaticData.Dialogs.MidgetCaves
 			};
 		}
 
-		// The content of this line is missing from the source; it is a blank placeholder.
-		private IEnumerable<DialogLine> ValveLeft() => new DialogLine[0];
+		private IEnumerable<DialogLine> ValveLeft() => new[]
+		{
+			DialogRepository.ShortSilence,
+		};
 	}
 }

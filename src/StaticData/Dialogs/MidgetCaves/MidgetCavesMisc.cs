@@ -100,7 +100,7 @@ namespace StaticData.Dialogs.MidgetCaves
                 ShortSilence,
                 RestoreCamera,
                 ShortSilence,
-                ImpOu(),
+                ImpOu(waitFor: false),
                 ScenarioExtensions.Says("imp", "Woah! Did you see that?!", "did_you_see", seconds: 1.5f),
                 ShortSilence,
                 ScenarioExtensions.DeactivatesPermanently("dialogZone"));

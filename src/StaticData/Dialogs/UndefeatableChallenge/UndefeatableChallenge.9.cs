@@ -63,7 +63,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                 "mandrik".Says("His brother discovered something about First Hero's Imp sudden disappearance.", "1_problem_1", seconds: 2.9f),
                 DialogRepository.ShortSilence,
                 DialogRepository.SetQuestComplete(QuestId.SurvivorTruth),
-                DialogRepository.ImpDisagrees(),
+                DialogRepository.ImpDisagrees(waitFor: false),
                 playerHasDiary1.Then(()=>new[] {"player".LosesItem(ItemPrototypeId.SurvivorsDiary1)}),
                 playerHasDiary2.Then(()=>new[] {"player".LosesItem(ItemPrototypeId.SurvivorsDiary2)}),
                 "mandrik".Says("So with that being sorted out...", "1_problem_2", seconds: 1.9f),

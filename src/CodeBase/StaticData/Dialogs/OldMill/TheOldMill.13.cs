@@ -196,7 +196,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                 DialogRepository.UnskippableShortSilence,
                 "deviceMirror".Activates(),
                 DialogRepository.UnskippableSilenceFor(0.1f),
-                "deviceMirror".Appears(),
+                "deviceMirror".Appears(fades: true),
                 DialogRepository.UnskippableSilence,
                 DialogRepository.Knowledge(x => x.Dialogs.OldMill.LibraryPuzzlePartFitted = true),
                 DialogRepository.ProgressSaves,

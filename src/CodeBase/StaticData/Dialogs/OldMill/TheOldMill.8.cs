@@ -64,9 +64,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         }),
         "player".SaysOneOfWithLoop(1, () => new PlayerLine[]
         {
-          new("Hmm, it would be usefult to talk to someone about this.", "player/librarian_hint_1"),
-          new("I definitely need to get in touch with alchemists first, they know everything about potions.", "player/librarian_hint_2"),
-          new("The papers have left me sleepy… I need to go to sleep! Empty promises, huh?", "player/wasnt_really_about_sleep")
+          "Hmm, it would be usefult to talk to someone about this.".ToPlayerLine("player/librarian_hint_1", () => new[] { DialogRepository.ForceEnd }),
+          "I definitely need to get in touch with alchemists first, they know everything about potions.".ToPlayerLine("player/librarian_hint_2", () => new[] { DialogRepository.ForceEnd }),
+          "The papers have left me sleepy… I need to go to sleep! Empty promises, huh?".ToPlayerLine("player/wasnt_really_about_sleep", () => new[] { DialogRepository.ForceEnd })
         })
       );
     }
@@ -309,7 +309,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         DialogRepository.SetQuestStep(QuestId.UnclesTask, QuestStepId.MendMillersMind),
         DialogRepository.Knowledge(x => x.Choices.OldMill.AddUnique(Choice.MasterOfTheMillIntroSeen)),
         
-        "masterOfTheMill".BecomesHostile(),
+        "masterOfTheMill".BecomesHostile(activateAfterDefeated: true),
         DialogRepository.ProgressSavesWithoutPosition
         );
   }

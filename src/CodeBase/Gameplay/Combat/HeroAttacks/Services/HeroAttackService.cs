@@ -194,7 +194,7 @@ namespace CodeBase.Gameplay.Combat.HeroAttacks.Services
     }
     
     private bool NotEnoughStaminaForFastStrike() =>
-      _gear.WeaponIsEquipped && _player.Stamina < _heroStaminaConfig.AttackStaminaCost(_gear.Weapon);
+      _player.Stamina < _heroStaminaConfig.AttackStaminaCost(_gear.Weapon);
 
     private void ResetToIdle() =>
       _stateMachine.Enter<IdleState>();

@@ -1,3 +1,4 @@
+using Assets.CodeBase.Common;
 using Assets.CodeBase.StaticData.Repositories;
 using Gameplay.Bosses.Midgets.Systems.FirstPhase.Systems;
 using Gameplay.Bosses.Midgets.Systems.FirstPhase.Systems.EnhancedPikeAttack;
@@ -25,6 +26,7 @@ namespace Gameplay.Bosses.Midgets.Systems.FirstPhase
       Add(systems.Create<ChooseSacrificeTargetSystem>(0.3f));
       Add(systems.Create<PerformSacrificialAttackSystem>());
       Add(systems.Create<DamageSacrificeTargetSystem>());
+      Add(systems.Create<BringDownFireballOnBubbleHitTriggerSystem>(Game.Camera));
 
       Add(systems.Create<PikeAttackSystem>());
       Add(systems.Create<SetupPikeAttackSystem>());

@@ -5,7 +5,8 @@ namespace Gameplay.EffectProcessing.StatusEffects.Lifetime.Systems
 {
     /// <summary>
     /// Flags unapplied effects as destructed once the undo systems have finished their affections,
-    /// so they stop ticking and the destruction cleanup removes them.
+    /// so they stop ticking and the destruction cleanup removes them, and marks their effect id as
+    /// unapplied, so the buildup displays drop it.
     /// </summary>
     public class DestructUnappliedEffects : ReactiveSystem<EffectEntity>
     {
@@ -19,7 +20,11 @@ namespace Gameplay.EffectProcessing.StatusEffects.Lifetime.Systems
         protected override void Execute(List<EffectEntity> unappliedEffects)
         {
             foreach (var effectEntity in unappliedEffects)
+            {
                 effectEntity.isDestructed = true;
+                if (effectEntity.hasEffectId)
+                    effectEntity.ReplaceUnappliedEffectId(effectEntity.EffectId);
+            }
         }
     }
 }

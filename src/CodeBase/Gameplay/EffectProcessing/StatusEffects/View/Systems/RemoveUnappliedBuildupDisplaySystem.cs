@@ -14,7 +14,7 @@ namespace CodeBase.Gameplay.EffectProcessing.StatusEffects.View.Systems
 
         public RemoveUnappliedBuildupDisplaySystem(GameContext game, EffectContext effects)
         {
-            _unappliedEffects = effects.GetGroup(EffectMatcher.AllOf(EffectMatcher.Unapplied, EffectMatcher.EffectId));
+            _unappliedEffects = effects.GetGroup(EffectMatcher.UnappliedEffectId);
             _buildupDisplays = game.GetGroup(GameMatcher.AllOf(GameMatcher.BuildupDisplay, GameMatcher.Affectable));
         }
         
@@ -26,7 +26,7 @@ namespace CodeBase.Gameplay.EffectProcessing.StatusEffects.View.Systems
                 {
                     // Skips displays whose Unity object is already destroyed.
                     if (!buildupDisplay.BuildupDisplay.IsDestroyedOrNull())
-                        buildupDisplay.BuildupDisplay.RemoveBuildup(unappliedEffect.EffectId);
+                        buildupDisplay.BuildupDisplay.RemoveBuildup(unappliedEffect.UnappliedEffectId);
                 }
             }
         }
