@@ -132,6 +132,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MidgetBossDropsAFireballNearTheHeroWhenItsBubbleIsHit()
+        {
+            MinionController boss = Boss("isMidgetBoss");
+            var prefabs = new GameObject("Prefabs");
+            prefabs.SetActive(false);
+            var setup = new GameObject("Setup").AddComponent<Gameplay.Bosses.Midgets.Behaviours.MidgetBossSetup>();
+            setup.FireballPref = new GameObject("Fireball").With(x => x.transform.SetParent(prefabs.transform)).AddComponent<Rigidbody2D>().gameObject.AddComponent<BoxCollider2D>().gameObject.AddComponent<Gameplay.Projectiles.Views.Projectile>();
+            CreateBossEntity.AsBossDependant().AddMidgetBossSetup(setup); // as the boss's first phase sets it up
+            float heroX = Location.Hero.WorldPosition.x;
+
+            CreateBossEntity.Empty().AddWorldPosition(new Vector3(0, 8)).isProjectileReadyToFall = true; // as its bubble trigger asks when a bubble enters it
+            Location.RunFrames(10);
+
+            var fireball = Assert.Single(Object.FindObjectsOfType<Gameplay.Projectiles.Views.Projectile>(), x => x.name.StartsWith("Fireball"));
+            Assert.InRange(fireball.transform.position.x - heroX, -0.5f, 4f);
+            Assert.InRange(fireball.transform.position.y, -2f, 7.9f);
+            Assert.Empty(Contexts.sharedInstance.boss.GetGroup(BossMatcher.ProjectileReadyToFall).GetEntities());
+            CleanUp(boss);
+            Object.Destroy(fireball.gameObject);
+            Object.Destroy(setup.gameObject);
+            Object.Destroy(prefabs);
+        }
+
+        [Fact]
         public void LeechPrinceBeamsADirectedAttackOnEachAttackWhileItsBeamedAttacksRun()
         {
             MinionController boss = Boss("isBoss"); // the leech prince is flagged a boss only

@@ -156,6 +156,50 @@ namespace Game.Tests
             Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
         }
 
+        [Fact]
+        public void StageDialogsEndOnTheirLeavingChoices()
+        {
+            _ = Location.Container;
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
+            var stillPlaying = new System.Collections.Generic.List<string>();
+            const DialogScenarioId hint = DialogScenarioId.MillLibraryRavenAndUntransformedHint;
+            foreach (var (scenario, term) in new[] { (DialogScenarioId.Technocauldron, "1_exit"), (hint, "librarian_hint_1"), (hint, "librarian_hint_2"), (hint, "wasnt_really_about_sleep") })
+            {
+                var gameObject = new GameObject(scenario.ToString());
+                gameObject.SetActive(false);
+                gameObject.AddComponent<UniqueId>().GenerateNewId();
+                StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (scenario, false));
+                var cauldron = new GameObject("cauldron").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
+                (cauldron.ActorName, cauldron.SpriteRenderer) = ("cauldron", cauldron.gameObject.AddComponent<SpriteRenderer>());
+                cauldron.Id.GenerateNewId();
+                Location.Container.Inject(dialog);
+                Location.Container.Inject(cauldron);
+                gameObject.SetActive(true);
+
+                dialog.Play();
+                Choose(term);
+                Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
+                if (dialog.IsPlaying())
+                    stillPlaying.Add(term);
+                Object.Destroy(gameObject);
+            }
+
+            Assert.Empty(stillPlaying);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
+        [Fact]
+        public void ScenariosKeepTheirLinesValues()
+        {
+            Gameplay.Dialogs.StageDialogs.DialogLine Line(DialogScenarioId id, System.Func<Gameplay.Dialogs.StageDialogs.DialogLine, bool> which) =>
+                Assert.Single(Repo.Dialogs.ScenarioById[id].Lines, x => which(x));
+
+            Assert.False(Line(DialogScenarioId.MidgetShadow, x => x.ActorName == DialogRepository.imp && x.Animation != null).Animation.WaitToEnd);
+            Assert.False(Line(DialogScenarioId.ChallengeSewerBossDefeated, x => x.Animation?.Index == DialogRepository.ImpDisagrees().Animation.Index).Animation.WaitToEnd);
+            Assert.True(Line(DialogScenarioId.MillMasterOfTheMillBossIntro, x => x.BecomeHostile != null).BecomeHostile.ActivateAfterDefeated);
+        }
+
         /// <summary>The animator controllers (engine assets) at the end of their clips: a scene text no longer showing is invisible, the imp is back to idle.</summary>
         private static bool AnimationsEnded()
         {
