@@ -137,7 +137,7 @@ namespace Game.Tests
         [Fact]
         public void MidgetBossDropsAFireballNearTheHeroWhenItsBubbleIsHit()
         {
-            MinionController boss = Boss("isMidgetBoss");
+            MinionController boss = Boss("isMidgetBoss", Repo.Enemies.Get(MonsterTypeId.MidgetBoss));
             var prefabs = new GameObject("Prefabs");
             prefabs.SetActive(false);
             var setup = new GameObject("Setup").AddComponent<Gameplay.Bosses.Midgets.Behaviours.MidgetBossSetup>();
