@@ -142,6 +142,7 @@ namespace Game.Tests
             prefabs.SetActive(false);
             var setup = new GameObject("Setup").AddComponent<Gameplay.Bosses.Midgets.Behaviours.MidgetBossSetup>();
             setup.FireballPref = new GameObject("Fireball").With(x => x.transform.SetParent(prefabs.transform)).AddComponent<Rigidbody2D>().gameObject.AddComponent<BoxCollider2D>().gameObject.AddComponent<Gameplay.Projectiles.Views.Projectile>();
+            setup.FireballPref.OnReach = Gameplay.Projectiles.Views.Reached.Destroy;
             CreateBossEntity.AsBossDependant().AddMidgetBossSetup(setup); // as the boss's first phase sets it up
             float heroX = Location.Hero.WorldPosition.x;
 
@@ -152,8 +153,10 @@ namespace Game.Tests
             Assert.InRange(fireball.transform.position.x - heroX, -0.5f, 4f);
             Assert.InRange(fireball.transform.position.y, -2f, 7.9f);
             Assert.Empty(Contexts.sharedInstance.boss.GetGroup(BossMatcher.ProjectileReadyToFall).GetEntities());
+            fireball.OnTriggerEnter2D(new GameObject("Floor") { layer = LayerMask.NameToLayer("FloorHit") }.AddComponent<BoxCollider2D>()); // it lands, as the engine sends
+            Location.RunFrames(2);
+            Assert.False(fireball); // and explodes
             CleanUp(boss);
-            Object.Destroy(fireball.gameObject);
             Object.Destroy(setup.gameObject);
             Object.Destroy(prefabs);
         }

@@ -160,6 +160,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
         Category = EffectCategory.Negative,
         Element = Fire,
         Aoe = 300f,
+        FxPrefabPath = "Visuals/Fx/explosions/blast_big",
         EffectValue = 1f,
 
         PrerequisitesSatisfied = (
