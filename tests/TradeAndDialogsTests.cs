@@ -91,17 +91,9 @@ namespace Game.Tests
                 Fill(inventory.Quest.EntryPrefab = new GameObject("QuestEntry", typeof(RectTransform)).AddComponent<QuestItemEntry>(), 3);
             Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
             var states = Location.Resolve<GameplayStateMachine>();
-            var gameObject = new GameObject("Technocauldron");
-            gameObject.SetActive(false);
-            string id = gameObject.AddComponent<UniqueId>().With(x => x.GenerateNewId()).Id;
-            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.Technocauldron, false));
-            var cauldron = new GameObject("cauldron").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
-            cauldron.ActorName = "cauldron";
-            cauldron.Id.GenerateNewId();
-            cauldron.SpriteRenderer = cauldron.gameObject.AddComponent<SpriteRenderer>();
-            Location.Container.Inject(dialog);
-            Location.Container.Inject(cauldron);
-            gameObject.SetActive(true);
+            StageDialogController dialog = Dialog(DialogScenarioId.Technocauldron, "cauldron");
+            GameObject gameObject = dialog.gameObject;
+            string id = gameObject.GetComponent<UniqueId>().Id;
             inventory.AddItemWithResidueDrop(Repo.Items.Get(ItemPrototypeId.TheMachinePart));
             // The hero prefab's imp, as its inspector holds it: named, animated by its imp conductor alone.
             (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
@@ -132,22 +124,13 @@ namespace Game.Tests
             _ = Location.Container;
             var inventory = Location.Resolve<Inventory>();
             Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
-            var gameObject = new GameObject("StandWithGold");
-            gameObject.SetActive(false);
-            gameObject.AddComponent<UniqueId>().GenerateNewId();
-            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.FisherTownHallStandWithGold, false));
-            var gold = new GameObject("gold").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
-            (gold.ActorName, gold.SpriteRenderer) = ("gold", gold.gameObject.AddComponent<SpriteRenderer>());
-            gold.Id.GenerateNewId();
-            dialog.DialogHeroPositions = new() { new GameObject("Position").AddComponent<View.Controllers.StageDialogs.HeroDialogPosition>().With(x => x.transform.SetParent(gameObject.transform)).With(x => x.transform.position = Location.Hero.WorldPosition) };
-            Location.Container.Inject(dialog);
-            Location.Container.Inject(gold);
-            gameObject.SetActive(true);
+            StageDialogController dialog = Dialog(DialogScenarioId.FisherTownHallStandWithGold, "gold");
+            GameObject gameObject = dialog.gameObject, gold = gameObject.transform.Find("gold").gameObject;
             int before = inventory.Gold;
 
             dialog.Play();
             Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
-            (int given, bool shown) = (inventory.Gold - before, gold.gameObject.activeSelf);
+            (int given, bool shown) = (inventory.Gold - before, gold.activeSelf);
             Object.Destroy(gameObject);
             inventory.Gold = before;
 
@@ -162,25 +145,12 @@ namespace Game.Tests
             ItemIconPrefab();
             var inventory = Location.Resolve<Inventory>();
             Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
-            var gameObject = new GameObject("StandWithSkull");
-            gameObject.SetActive(false);
-            gameObject.AddComponent<UniqueId>().GenerateNewId();
-            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.FisherTownHallStandWithSkull, false));
-            foreach (string name in new[] { "skull", "glass" })
-            {
-                var actor = new GameObject(name).With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
-                (actor.ActorName, actor.SpriteRenderer) = (name, actor.gameObject.AddComponent<SpriteRenderer>());
-                actor.Id.GenerateNewId();
-                Location.Container.Inject(actor);
-            }
-            dialog.DialogHeroPositions = new() { new GameObject("Position").AddComponent<View.Controllers.StageDialogs.HeroDialogPosition>().With(x => x.transform.SetParent(gameObject.transform)).With(x => x.transform.position = Location.Hero.WorldPosition) };
-            Location.Container.Inject(dialog);
-            gameObject.SetActive(true);
+            StageDialogController dialog = Dialog(DialogScenarioId.FisherTownHallStandWithSkull, "skull", "glass");
 
             dialog.Play();
             Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
             bool given = inventory.Generic.Contains(ItemPrototypeId.GoldenSkull);
-            Object.Destroy(gameObject);
+            Object.Destroy(dialog.gameObject);
             inventory.RemoveItem(ItemPrototypeId.GoldenSkull);
 
             Assert.True(given);
@@ -192,22 +162,13 @@ namespace Game.Tests
         {
             _ = Location.Container;
             Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
-            var gameObject = new GameObject("TownDog");
-            gameObject.SetActive(false);
-            gameObject.AddComponent<UniqueId>().GenerateNewId();
-            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (DialogScenarioId.TownDog, false));
-            var dog = new GameObject("dog").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
-            (dog.ActorName, dog.SpriteRenderer) = ("dog", dog.gameObject.AddComponent<SpriteRenderer>());
-            dog.Id.GenerateNewId();
-            Location.Container.Inject(dialog);
-            Location.Container.Inject(dog);
-            gameObject.SetActive(true);
+            StageDialogController dialog = Dialog(DialogScenarioId.TownDog, "dog");
             (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
 
             dialog.Play();
             Choose("pet_the_dog");
             Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
-            Object.Destroy(gameObject);
+            Object.Destroy(dialog.gameObject);
 
             Assert.True(Location.Player.GameData.AchievementsData.Achievements[AchievementTypeId.PetTheDog].Fulfilled);
             Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
@@ -223,23 +184,14 @@ namespace Game.Tests
             const DialogScenarioId hint = DialogScenarioId.MillLibraryRavenAndUntransformedHint;
             foreach (var (scenario, term) in new[] { (DialogScenarioId.Technocauldron, "1_exit"), (hint, "librarian_hint_1"), (hint, "librarian_hint_2"), (hint, "wasnt_really_about_sleep") })
             {
-                var gameObject = new GameObject(scenario.ToString());
-                gameObject.SetActive(false);
-                gameObject.AddComponent<UniqueId>().GenerateNewId();
-                StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (scenario, false));
-                var cauldron = new GameObject("cauldron").With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
-                (cauldron.ActorName, cauldron.SpriteRenderer) = ("cauldron", cauldron.gameObject.AddComponent<SpriteRenderer>());
-                cauldron.Id.GenerateNewId();
-                Location.Container.Inject(dialog);
-                Location.Container.Inject(cauldron);
-                gameObject.SetActive(true);
+                StageDialogController dialog = Dialog(scenario, "cauldron");
 
                 dialog.Play();
                 Choose(term);
                 Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
                 if (dialog.IsPlaying())
                     stillPlaying.Add(term);
-                Object.Destroy(gameObject);
+                Object.Destroy(dialog.gameObject);
             }
 
             Assert.Empty(stillPlaying);
@@ -255,6 +207,26 @@ namespace Game.Tests
             Assert.False(Line(DialogScenarioId.MidgetShadow, x => x.ActorName == DialogRepository.imp && x.Animation != null).Animation.WaitToEnd);
             Assert.False(Line(DialogScenarioId.ChallengeSewerBossDefeated, x => x.Animation?.Index == DialogRepository.ImpDisagrees().Animation.Index).Animation.WaitToEnd);
             Assert.True(Line(DialogScenarioId.MillMasterOfTheMillBossIntro, x => x.BecomeHostile != null).BecomeHostile.ActivateAfterDefeated);
+        }
+
+        /// <summary>A stage dialog as a scene holds it: its actors under it and a place for the hero where the hero stands.</summary>
+        private static StageDialogController Dialog(DialogScenarioId scenario, params string[] actors)
+        {
+            var gameObject = new GameObject(scenario.ToString());
+            gameObject.SetActive(false);
+            gameObject.AddComponent<UniqueId>().GenerateNewId();
+            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (scenario, false));
+            foreach (string name in actors)
+            {
+                var actor = new GameObject(name).With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();
+                (actor.ActorName, actor.SpriteRenderer) = (name, actor.gameObject.AddComponent<SpriteRenderer>());
+                actor.Id.GenerateNewId();
+                Location.Container.Inject(actor);
+            }
+            dialog.DialogHeroPositions = new() { new GameObject("Position").AddComponent<View.Controllers.StageDialogs.HeroDialogPosition>().With(x => x.transform.SetParent(gameObject.transform)).With(x => x.transform.position = Location.Hero.WorldPosition) };
+            Location.Container.Inject(dialog);
+            gameObject.SetActive(true);
+            return dialog;
         }
 
         /// <summary>The animator controllers (engine assets) at the end of their clips: a scene text no longer showing is invisible, the imp is back to idle.</summary>
