@@ -255,6 +255,9 @@ namespace Game.Tests
             Assert.False(Line(DialogScenarioId.MidgetShadow, x => x.ActorName == DialogRepository.imp && x.Animation != null).Animation.WaitToEnd);
             Assert.False(Line(DialogScenarioId.ChallengeSewerBossDefeated, x => x.Animation?.Index == DialogRepository.ImpDisagrees().Animation.Index).Animation.WaitToEnd);
             Assert.True(Line(DialogScenarioId.MillMasterOfTheMillBossIntro, x => x.BecomeHostile != null).BecomeHostile.ActivateAfterDefeated);
+            Assert.False(Line(DialogScenarioId.MillLibraryHoloTable, x => x.Speech?.LocalizationTerm == "1_sounds").Speech.WaitToEnd);
+            Assert.False(Line(DialogScenarioId.ChallengeGoldChest2Floor, x => x.Animation?.Index == 11).Animation.WaitToEnd);
+            Assert.Equal(new[] { false, true }, Repo.Dialogs.ScenarioById[DialogScenarioId.MillLibraryMasterAndUncle1].Lines.Where(x => x.OpacityChange != null).Select(x => x.OpacityChange.WaitToEnd));
         }
 
         /// <summary>The animator controllers (engine assets) at the end of their clips: a scene text no longer showing is invisible, the imp is back to idle.</summary>

@@ -144,7 +144,7 @@ namespace StaticData.Dialogs.Greedfort
 							RestoreCamera,
 							ScenarioExtensions.Says("imp", "I think they've talked about other place, not Greedfort.", "1_other_town", 1.6f),
 							ShortSilence,
-							ScenarioExtensions.Says("imp", "I'm curious though...", "1_alas", 1.2f),
+							ScenarioExtensions.Says("imp", "I'm curious though...", "1_alas", 1.2f, false),
 							ScenarioExtensions.GetsCameraFocus("oldSailor"),
 							ShortSilence,
 							ShortSilence,

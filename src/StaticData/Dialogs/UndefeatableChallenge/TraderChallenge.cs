@@ -127,16 +127,16 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChest2Floor,
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "Hey, tin-head! Want to improve your things?", "1_hey", 2.1f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         HeroMovesTo(unitBasedPosition: 1, true),
         ShortSilence,
         ScenarioExtensions.Says("imp", "You're here too! Did you travel together with that trader or what?",  "1_trap", 2.2f),
         ShortSilence,
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "No, but I can hear the gold crying to be spent!", "1_dunno", 2.1f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("Um... Okay, what's the cost?", "lets_upgrade", ignoreUsed: true, () =>
           {
@@ -145,9 +145,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             // starts after that gap.
             return new DialogLine[]
             {
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Depends, shiny-head. Look.", "2_response_y1_look", 1.5f, sound: Custom2),
-              ScenarioExtensions.Animates("laughingChest", 1),
+              ScenarioExtensions.Animates("laughingChest", 1, false),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
@@ -159,9 +159,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Oh, c'mon, don't be such a wuss!", "5_response_bye", 1.5f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )
@@ -176,19 +176,19 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest2Floor,
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "How 'bout some Casting, eh?", "1_hey", 1.5f, sound: Custom1),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("Sure!", "lets_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Coin well spent!", "2_response_y", 1f, sound: Custom2),
-              ScenarioExtensions.Animates("laughingChest", 1),
+              ScenarioExtensions.Animates("laughingChest", 1, false),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
@@ -199,9 +199,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Scrooge.", "3_response_bye", 0.5f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )
@@ -278,24 +278,24 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeFirstTimeGoldChest3Floor,
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "How about more Casting in Gold, hmmm?", "1_hey", 1.9f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(unitBasedPosition: 1, true),
         ShortSilence,
         ScenarioExtensions.Says("imp", "Hey, why are you helping us?",  "1_why", 1.9f),
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "A poor chest just trying to make some coin, can you blame it?", "2_making_coin", 2.5f),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("Alright.", "lets_upgrade", ignoreUsed: true, () =>
           {
             return new DialogLine[]
             {
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Cha-ching!", "3_response_y", 1f, sound: Custom2),
-              ScenarioExtensions.Animates("laughingChest", 1),
+              ScenarioExtensions.Animates("laughingChest", 1, false),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
@@ -306,9 +306,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Cheapskate.", "4_response_bye", 0.9f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )
@@ -322,9 +322,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest3Floor,
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "Cast in Gold?", "1_hey", 0.5f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
@@ -343,9 +343,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Cheapskate.", "2_response_bye", 1.5f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )
@@ -425,9 +425,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChest4Floor,
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "Back for more?", "1_hey", 0.9f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
           ScenarioExtensions.ToPlayerLine("Yes. Just do your thing.", "lets_upgrade", ignoreUsed: true, () =>
@@ -446,9 +446,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Scrooge.", "2_response_bye", 0.5f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )
@@ -465,9 +465,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeGoldChest4Floor,
         ScenarioExtensions.Says("imp", "They both keep somehow getting to such place. Soon I'll develop a complex.",   "1_complex", 2.1f),
         ShortSilence,
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "Whining does not suite you. Shiny-head, more Cast in Gold?", "1_hey", 1.9f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
@@ -485,9 +485,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "You know where to find me, ehehe.", "2_response_bye", 1.5f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )
@@ -564,9 +564,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
     {
       repo.AddStageDialogScenario(
         DialogScenarioId.ChallengeGoldChestBackStage,
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "A lil' Golden Cast?", "1_hey", 0.9f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
@@ -576,9 +576,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             // camera is restored and the upgrade starts.
             return new DialogLine[]
             {
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "At your service, hehe...", "2_response_y", 1.4f, sound: Custom2),
-              ScenarioExtensions.Animates("laughingChest", 1),
+              ScenarioExtensions.Animates("laughingChest", 1, false),
               RestoreCamera,
               UnskippableShortSilence,
               StartGoldUpgrade
@@ -589,9 +589,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Stingy head.", "3_response_bye", 0.9f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )
@@ -608,9 +608,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
         DialogScenarioId.ChallengeFirstTimeGoldChestBackStage,
         ScenarioExtensions.Says("imp", "What do you need gold for anyways?",   "1_why_need", 1.7f),
         ShortSilence,
-        ScenarioExtensions.Animates("laughingChest", 11),
+        ScenarioExtensions.Animates("laughingChest", 11, false),
         ScenarioExtensions.Says("laughingChest", "None of your business! Get a Cast and skedaddle!", "1_none_business", 1.8f, sound: Custom1),
-        ScenarioExtensions.Animates("laughingChest", 1),
+        ScenarioExtensions.Animates("laughingChest", 1, false),
         ScenarioExtensions.GetsCameraFocus("laughingChest"),
         HeroMovesTo(unitBasedPosition: 1, true),
         ScenarioExtensions.SaysOneOf("player",
@@ -630,9 +630,9 @@ namespace StaticData.Dialogs.UndefeatableChallenge
             return new DialogLine[]
             {
               ShortSilence,
-              ScenarioExtensions.Animates("laughingChest", 11),
+              ScenarioExtensions.Animates("laughingChest", 11, false),
               ScenarioExtensions.Says("laughingChest", "Greedy tin-head.", "2_response_bye", 1.1f, sound: Custom3),
-              ScenarioExtensions.Animates("laughingChest", 1)
+              ScenarioExtensions.Animates("laughingChest", 1, false)
             };
           })
         )

@@ -35,10 +35,10 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                         Knowledge(x => x.Dialogs.FishermenTown.MadProphetSeen = true),
                         "madProphet".Says("...Welcomed be Her soothing embrace! Deep dark down She rests in slumber!", "intro_1", 2.8f),
                         ShortSilence,
-                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f),
+                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f, false),
                         "imp".Says("I mean, this place does look apocalyptic.", "intro_1", 2.2f),
                         ShortSilence,
-                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f),
+                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f, false),
                         "imp".Says("No wonder there's THE END IS NIGH dude.", "intro_2", 2.2f),
                         ShortSilence,
                         "player".SaysOneOf(
@@ -58,10 +58,10 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     () => new[] { 
                         "madProphet".Says("...Welcomed be Her soothing embrace! Deep dark down She rests in slumber!", "intro_1", 2.8f),
                         ShortSilence,
-                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f),
+                        "madProphet".Says("Praised be Her gifts to us!", "intro_2", 2.5f, false),
                         "imp".Says("I mean, this place does look apocalyptic.", "intro_1", 2.2f),
                         ShortSilence,
-                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f),
+                        "madProphet".Says("Praised be her awakening, for she erases the neverending dream that lasted a mere moment!", "intro_3", 2.8f, false),
                         "imp".Says("No wonder there's THE END IS NIGH dude.", "intro_2", 2.2f),
                         ShortSilence,
                         "player".SaysOneOf(
@@ -97,7 +97,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ScenarioExtensions.GetsCameraFocus("tormentress"),
                 UnskippableShortSilence,
                 UnskippableShortSilence,
-                "imp".Says("Kinky. Not judging tho.", "intro_1", 2.1f),
+                "imp".Says("Kinky. Not judging tho.", "intro_1", 2.1f, false),
 
                 "tormentress".Says("<shakeall a=0.15>WHERE IS HE?</shakeall>", "lore_1", 1.8f),
                 ShortSilence,
@@ -109,7 +109,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 "villager".Says("I don't know anything! Ple...", "plead_1", 1.1f),
 
                 ScenarioExtensions.ExitsAnimationState("tormentress", 1),
-                "tormentress".Says("<shakeall a=0.15>USELESS TRASH.</shakeall>", "lore_3", 1.6f),
+                "tormentress".Says("<shakeall a=0.15>USELESS TRASH.</shakeall>", "lore_3", 1.6f, false),
 
                 ScenarioExtensions.EntersAnimationState("tormentress", 3),
                 "tormentress".Says("<shakeall a=0.15>HE SHALL PAY FOR WHAT HE HAD DONE.</shakeall>", "lore_4", 2.3f),
@@ -206,7 +206,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ),
 
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"),
-                DialogRepository.HeroMovesTo(1),
+                DialogRepository.HeroMovesTo(1, true),
 
                 introNotSeen.Then(() => new[] {
                         ScenarioExtensions.Animates("laughingChest", 1),

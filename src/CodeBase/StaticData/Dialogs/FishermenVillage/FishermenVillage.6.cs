@@ -145,7 +145,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 
                 DialogRepository.HeroMovesBackFor(0.01f),
                 
-                ScenarioExtensions.Says("uncle", "<shakeall>What? BWAHA-HA-HA!</shakeall>", "3_haha", 1.5f),
+                ScenarioExtensions.Says("uncle", "<shakeall>What? BWAHA-HA-HA!</shakeall>", "3_haha", 1.5f, false),
                 ScenarioExtensions.Says("imp", "Oi! That's NOT funny! Besides, if I remember correctly...", "8_not_funny", 2.5f),
                 DialogRepository.ShortSilence,
                 ScenarioExtensions.Says("uncle", "<shakeall a=0.05>Imp...</shakeall>", "4_dont_dare", 0.9f),
@@ -311,7 +311,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     "3_die", 1.4f),
                 DialogRepository.ShortSilence,
                 ScenarioExtensions.Says("FirstHero", "\"Death\"?.. Amusing.",
-                    "11_amusing", 1.5f),
+                    "11_amusing", 1.5f, false),
                 DialogRepository.ShortSilence,
                 ScenarioExtensions.Animates("witchHunter", (int)CharacterAnimationId.Die, false),
                 DialogRepository.UnscaledSilenceFor(1.2f),

@@ -329,7 +329,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 										ScenarioExtensions.Drops("thief", ItemPrototypeId.Emerald),
 										
 										ScenarioExtensions.Activates("corpseThief"),
-										ScenarioExtensions.Says("imp", "What the hell, man?!", "02_kill_wtf", 2.1f),
+										ScenarioExtensions.Says("imp", "What the hell, man?!", "02_kill_wtf", 2.1f, false),
 										ProgressSaves,
 										ForceEnd
 									}),
@@ -374,7 +374,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 							ScenarioExtensions.DeactivatesPermanently("thiefNearWithOldSailor"),
 							ScenarioExtensions.Drops("thief", ItemPrototypeId.Emerald),
 							ScenarioExtensions.Activates("corpseThief"),
-							ScenarioExtensions.Says("imp", "What the hell, man?!", "01_kill_wtf_1", 2.1f),
+							ScenarioExtensions.Says("imp", "What the hell, man?!", "01_kill_wtf_1", 2.1f, false),
 							ProgressSaves,
 							ForceEnd
 						}),

@@ -172,7 +172,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             repo.AddStageDialogScenario(
                 DialogScenarioId.MillLibraryRavenAndUntransformed,
                 new DialogLine[]{
-                    DialogRepository.HeroMovesTo(1),
+                    DialogRepository.HeroMovesTo(1, true),
                     "cameraFocus".GetsCameraFocus(),
                     If.RitualCompleted.Then(() =>
                     {
@@ -208,7 +208,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                 "untransformed".Says("Nothing can help me! I'm stuck like this for eternity!", "intro_1",
                                     2f),
                                 DialogRepository.ShortSilence,
-                                "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 1.5f),
+                                "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 1.5f, false),
                                 "raven".Says("No-no-no, it's gonna be okay! We'll figure out how to fix you...", "intro_2",
                                     2.8f),
                                 DialogRepository.ShortSilence,
@@ -233,7 +233,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                             "untransformed".Says("And I'm stuck mid-transformed!", "a_1_plot_2", 1.5f),
                                             DialogRepository.ShortSilence,
                                             "raven".Says("Could've been worse, we might've ended up turned to leeches!", "a_1_plot_3", 2.1f),
-                                            "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 2.5f),
+                                            "untransformed".Says("<shake a=0.15>*sobs*</shake>", "sobs", 2.5f, false),
                                             "raven".Says("We have everything that's needed to make a ritual!.. I think.", "a_1_plot_4", 2.9f),
                                             "raven".Turns(DialogRepository.FromPlayer),
                                             DialogRepository.ShortSilence,

@@ -219,7 +219,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
             // The false argument matches the non-breaking overlap on the next line, so the
             // reaction and the interrupted line play without a pause between them.
             yield return DialogRepository.ImpOu(false);
-            yield return ScenarioExtensions.Says("imp", "Wha...", "u_take_me_1", 0.9f);
+            yield return ScenarioExtensions.Says("imp", "Wha...", "u_take_me_1", 0.9f, false);
             yield return ScenarioExtensions.Says("uncle", "Thank you for letting your old man be a Hero once again.", "u_take_me_1", 3.2f);
             yield return DialogRepository.ShortSilence;
             yield return ScenarioExtensions.Says("uncle", "And... I'm proud of you, my boy.", "u_take_me_2", 1.9f);
