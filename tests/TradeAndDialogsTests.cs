@@ -207,6 +207,9 @@ namespace Game.Tests
             Assert.False(Line(DialogScenarioId.MidgetShadow, x => x.ActorName == DialogRepository.imp && x.Animation != null).Animation.WaitToEnd);
             Assert.False(Line(DialogScenarioId.ChallengeSewerBossDefeated, x => x.Animation?.Index == DialogRepository.ImpDisagrees().Animation.Index).Animation.WaitToEnd);
             Assert.True(Line(DialogScenarioId.MillMasterOfTheMillBossIntro, x => x.BecomeHostile != null).BecomeHostile.ActivateAfterDefeated);
+            Assert.False(Line(DialogScenarioId.MillLibraryHoloTable, x => x.Speech?.LocalizationTerm == "1_sounds").Speech.WaitToEnd);
+            Assert.False(Line(DialogScenarioId.ChallengeGoldChest2Floor, x => x.Animation?.Index == 11).Animation.WaitToEnd);
+            Assert.Equal(new[] { false, true }, Repo.Dialogs.ScenarioById[DialogScenarioId.MillLibraryMasterAndUncle1].Lines.Where(x => x.OpacityChange != null).Select(x => x.OpacityChange.WaitToEnd));
         }
 
         /// <summary>A stage dialog as a scene holds it: its actors under it and a place for the hero where the hero stands.</summary>
