@@ -124,6 +124,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheConsolesGodModeTakesNoBlow()
+        {
+            var console = new UnityEngine.GameObject("Console").AddComponent<Assets.CodeBase.Gameplay.Managers.InGameConsoleManager>();
+            Location.Container.Inject(console);
+
+            var (blows, hpLost, _, _) = HeroBlowsFromAMonster(console.godToggle);
+            console.godToggle();
+            UnityEngine.Object.Destroy(console.gameObject);
+
+            Assert.Empty(blows);
+            Assert.Equal(0, hpLost);
+        }
+
+        [Fact]
         public void ShieldInTheParryWindowParriesTheBlow()
         {
             var (blows, _, attackerStamina, _) = HeroBlowsFromAMonster(() => new BringShieldCommand().Execute(Location.Hero));
