@@ -233,6 +233,8 @@ namespace Game.Tests
             Booted.RunFrames(1);
             // As LocationEnterState refreshes the gear: the holding skill of the offhand.
             context.Container.Resolve<GearController>().RefreshHoldingSkill();
+            // The trade dialog's background, hidden until the dialog opens.
+            context.Container.Resolve<View.Controllers.Items.Trade.TradeWindow>().TradeDialog.Background.SetActive(false);
             // The tooltip's colour and armour set assets as its inspector holds them: an entry for each rarity and set.
             ItemTooltip itemTooltip = context.Container.Resolve<Tooltips>().ItemTooltip;
             itemTooltip.Colors.ColorsByRarity = Enum.GetValues<Mechanics.ItemRarity>().Select(x => new ColorsByRarity { Rarity = x }).ToList();

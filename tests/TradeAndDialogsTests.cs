@@ -374,7 +374,8 @@ namespace Game.Tests
             Location.Player.GameData.TraderProgressData.CurrentProgressLevel = 1;
             trader.ShowTradeWindow();
             Location.Player.GameData.TraderProgressData.CurrentProgressLevel = 0;
-            states.Enter<PlayingState>();
+            Location.PressKey(KeyCode.Escape);
+            Assert.Equal(typeof(PlayingState), states.ActiveStateType);
             Object.Destroy(gameObject);
             Assert.Equal((int)ItemPrototypeId.UnclesCuff, Assert.Single(((ITrader)trader).Items()).PrototypeId);
         }

@@ -188,7 +188,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SavePointMenuOpensByItsIdAndItsCloseButtonReturnsToPlay()
+        public void SavePointMenuOpensByItsIdAndItsCloseButtonOrEscapeReturnsToPlay()
         {
             var windows = (WindowService)Location.Resolve<IWindowService>();
             GameplayStateMachine states = Location.Resolve<GameplayStateMachine>();
@@ -209,6 +209,9 @@ namespace Game.Tests
             Assert.False(windows.IsOpened(WindowTypeId.SavePointMenu));
             Assert.Equal(WindowTypeId.SavePointMenu, closed);
             Assert.True(window == null);
+            Assert.Equal(typeof(PlayingState), states.ActiveStateType);
+            states.Enter<SavePointState>();
+            Location.PressKey(KeyCode.Escape);
             Assert.Equal(typeof(PlayingState), states.ActiveStateType);
         }
 

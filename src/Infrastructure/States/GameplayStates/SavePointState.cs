@@ -8,7 +8,7 @@ namespace Infrastructure.States.GameplayStates
     /// <summary>
     /// Save-point window state; it only waits for Escape to close the window and return to play.
     /// </summary>
-    public class SavePointState : IGameplayState, IState
+    public class SavePointState : IGameplayState, IState, IUpdatable
     {
         private readonly GameplayStateMachine _stateMachine;
         private readonly IWindowService _windowService;

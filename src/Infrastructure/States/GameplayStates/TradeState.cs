@@ -16,7 +16,7 @@ namespace Infrastructure.States.GameplayStates
     /// Trading state; it takes the trader as a payload, keeps combat and drops enabled, and locks
     /// hero movement while the window is open.
     /// </summary>
-    public class TradeState : IGameplayState, IPayloadedState<ITrader>
+    public class TradeState : IGameplayState, IPayloadedState<ITrader>, IUpdatable
     {
         private readonly SellItemClickProcessor _sellItemClickProcessor = new SellItemClickProcessor();
         private readonly Inventory _inventory;
