@@ -299,18 +299,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SplashscreenPlaysItsClipsOneAfterAnother()
+        public void SplashscreenClipIsSkippedWithSpaceForTheNext()
         {
             var root = new GameObject("Splashscreen");
             root.SetActive(false);
             var splash = root.AddComponent<SplashscreenPlayer>();
             splash.VideoPlayer = root.AddComponent<VideoPlayer>();
-            VideoClip first = new VideoClip { length = 0.1 }, last = new VideoClip { length = 1000 };
+            VideoClip first = new VideoClip { length = 1000 }, last = new VideoClip { length = 1000 };
             splash.VideoClips = new System.Collections.Generic.List<VideoClip> { first, last };
             Booted.Container.Inject(splash);
 
             root.SetActive(true);
+            Booted.RunFrames(2);
+            Assert.Equal(first, splash.VideoPlayer.clip);
+            Input.SetKey(KeyCode.Space, true);
             Booted.RunFramesUntil(() => splash.VideoPlayer.clip == last && splash.VideoPlayer.isPlaying, 100);
+            Input.SetKey(KeyCode.Space, false);
 
             Assert.Equal(last, splash.VideoPlayer.clip);
             Assert.True(splash.VideoPlayer.isPlaying);
