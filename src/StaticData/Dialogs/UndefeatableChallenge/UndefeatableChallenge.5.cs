@@ -91,14 +91,14 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                     SilenceFor(0.5f),
 
                     ScenarioExtensions.Animates("laughingChest", 10, false),
-                    ScenarioExtensions.Says("laughingChest", "Bwaha-ha-blrgh-bl-bl-hah!", "long_laughter", 1.2f, true, sound: SoundType.Laugh),
+                    ScenarioExtensions.Says("laughingChest", "Bwaha-ha-blrgh-bl-bl-hah!", "long_laughter", 1.2f, sound: SoundType.Laugh),
                     SilenceFor(0.3f),
                     ScenarioExtensions.Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
                     ScenarioExtensions.Animates("laughingChest", animationIndex: 15, waitToEnd: false),
                     SilenceFor(1.2f),
                     ScenarioExtensions.Animates("laughingChest", 3, false),
                     SilenceFor(0.2f),
-                    ScenarioExtensions.Says("laughingChest", "Heh.", "short_laughter", 0.5f, true, sound: SoundType.Custom1),
+                    ScenarioExtensions.Says("laughingChest", "Heh.", "short_laughter", 0.5f, sound: SoundType.Custom1),
                     ScenarioExtensions.Animates("laughingChest", 1, false),
                     SilenceFor(0.4f),
                     ScenarioExtensions.Moves("laughingChest", new Vector3(-1.8f, 0), 0.1f, 0.4f, LeanTweenType.linear, false),
@@ -127,7 +127,7 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                 DialogScenarioId.Challenge3LvlEntrance,
                 // Main part start
                     ReleaseHeroMovement,
-                    ScenarioExtensions.Says("imp", "He's insufferable incompetent moron.", "preparation_room", 1.5f, true, sound: SoundType.Default)
+                    ScenarioExtensions.Says("imp", "He's insufferable incompetent moron.", "preparation_room", 1.5f, sound: SoundType.Default)
                 );
         }
 
@@ -158,12 +158,12 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                     ScenarioExtensions.Animates("mandrik", 1, false),
                     ScenarioExtensions.GetsCameraFocus("mandrik"),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrik", "Thanks to your recklessness and defiance...", "changed", 1.9f, true, sound: SoundType.Custom1),
+                    ScenarioExtensions.Says("mandrik", "Thanks to your recklessness and defiance...", "changed", 1.9f, sound: SoundType.Custom1),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrik", "now even I don't know what's up ahead.", "unknown_future", 2.1f, true, sound: SoundType.Custom1),
+                    ScenarioExtensions.Says("mandrik", "now even I don't know what's up ahead.", "unknown_future", 2.1f, sound: SoundType.Custom1),
                     RestoreCamera,
                     ShortSilence,
-                    ScenarioExtensions.Says("imp", "So it sounds promising then.", "preparation_room", 1.5f, true, sound: SoundType.Default)
+                    ScenarioExtensions.Says("imp", "So it sounds promising then.", "preparation_room", 1.5f, sound: SoundType.Default)
             );
         }
 
@@ -179,19 +179,19 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                 // Main part start
                     ScenarioExtensions.Animates("mandrik", 1, false),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrik", "You've changed only the wrapping.", "appearance", 1.5f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("mandrik", "You've changed only the wrapping.", "appearance", 1.5f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrik", "While the nature of challenges remains the same!", "but_same", 2.1f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("mandrik", "While the nature of challenges remains the same!", "but_same", 2.1f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("imp", "That's the whole point!", "thats_the_point", 1.2f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "That's the whole point!", "thats_the_point", 1.2f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("imp", "Even with bare minimum I made it exciting!", "skills_matter", 1.9f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "Even with bare minimum I made it exciting!", "skills_matter", 1.9f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrik", "Unbelievable!", "unbelievable", 0.5f, true, sound: SoundType.Anger),
+                    ScenarioExtensions.Says("mandrik", "Unbelievable!", "unbelievable", 0.5f, sound: SoundType.Anger),
                     ScenarioExtensions.Animates("mandrik", animationIndex: 9, waitToEnd: false),
                     ShortSilence,
                     ShortSilence,
-                    ScenarioExtensions.Says("imp", "At lest he admitted I WAS reasonable there.", "pun_1", 2.5f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "At lest he admitted I WAS reasonable there.", "pun_1", 2.5f, sound: SoundType.Default),
 
                     ScenarioExtensions.DeactivatesPermanently("mandrik")
                 ); 
@@ -208,13 +208,13 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                 DialogScenarioId.Challenge3LvlSecondTraps,
                 // Main part start
                     ScenarioExtensions.Animates("mandrik", 1, false),
-                    ScenarioExtensions.Says("imp", "What's up with the silent treatment?", "treatment_1", 1.7f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "What's up with the silent treatment?", "treatment_1", 1.7f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrik", "I do exactly like an observer does — I observe.", "treatment_1", 2.4f, true, sound: SoundType.Custom1),
+                    ScenarioExtensions.Says("mandrik", "I do exactly like an observer does — I observe.", "treatment_1", 2.4f, sound: SoundType.Custom1),
                     ShortSilence,
-                    ScenarioExtensions.Says("imp", "So it's not connected with me outperforming you?", "treatment_2", 2.8f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("imp", "So it's not connected with me outperforming you?", "treatment_2", 2.8f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrik", "Nyeeegh!", "treatment_2", 0.7f, true, sound: SoundType.Anger),
+                    ScenarioExtensions.Says("mandrik", "Nyeeegh!", "treatment_2", 0.7f, sound: SoundType.Anger),
                     ScenarioExtensions.Animates("mandrik", animationIndex: 9, waitToEnd: false),
                     SilenceFor(2),
                     ScenarioExtensions.DeactivatesPermanently("mandrik")
@@ -232,11 +232,11 @@ namespace StaticData.Dialogs.UndefeatableChallenge
                 DialogScenarioId.Challenge3LvlSecondPreparations,
                 // Main part start
                     ReleaseHeroMovement,
-                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Huh, next room is almost same I've left it.</wiggle>", "almost_same", 1.5f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>Huh, next room is almost same I've left it.</wiggle>", "almost_same", 1.5f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>This one WILL test your skills!</wiggle>", "entertained_yet", 1.9f, true, sound: SoundType.Default),
+                    ScenarioExtensions.Says("mandrikSpeaker", "<wiggle a=0.1 f=8>This one WILL test your skills!</wiggle>", "entertained_yet", 1.9f, sound: SoundType.Default),
                     ShortSilence,
-                    ScenarioExtensions.Says("imp", "Amuse me.", "amuse_me", 1.2f, true, sound: SoundType.Default)
+                    ScenarioExtensions.Says("imp", "Amuse me.", "amuse_me", 1.2f, sound: SoundType.Default)
                 );
         }
     }

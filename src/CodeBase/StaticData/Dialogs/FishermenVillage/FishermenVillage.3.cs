@@ -206,7 +206,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ),
 
                 ScenarioExtensions.GetsCameraFocus("cameraFocus"),
-                DialogRepository.HeroMovesTo(1, true),
+                DialogRepository.HeroMovesTo(1),
 
                 introNotSeen.Then(() => new[] {
                         ScenarioExtensions.Animates("laughingChest", 1),

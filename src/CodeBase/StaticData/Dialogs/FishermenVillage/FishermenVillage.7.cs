@@ -43,7 +43,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                         // spawning.
                         CreateBossEntity.AsBossDependant().isCannonballRepelBuffZoneSpawnWatcher = true;
                     }),
-                    ScenarioExtensions.Shouts("imp", "MOVE! Collect Raven's energy to repel those cannonballs!", "imp_ghostship_2", waitToEnd: true),
+                    ScenarioExtensions.Shouts("imp", "MOVE! Collect Raven's energy to repel those cannonballs!", "imp_ghostship_2"),
                     ForceEnd
                 }),
 
@@ -69,7 +69,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 
                 UnscaledSilenceFor(1),
                 Knowledge(x => x.Dialogs.FishermenTown.GhostShipIntroSeen = true),
-                ScenarioExtensions.Shouts("imp", "MOVE, let's try to repel those cannonballs!", "imp_ghostship_1", waitToEnd: true)
+                ScenarioExtensions.Shouts("imp", "MOVE, let's try to repel those cannonballs!", "imp_ghostship_1")
             );
         }
     }

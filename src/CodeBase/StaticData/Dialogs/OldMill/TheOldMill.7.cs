@@ -172,7 +172,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
             repo.AddStageDialogScenario(
                 DialogScenarioId.MillLibraryRavenAndUntransformed,
                 new DialogLine[]{
-                    DialogRepository.HeroMovesTo(1, true),
+                    DialogRepository.HeroMovesTo(1),
                     "cameraFocus".GetsCameraFocus(),
                     If.RitualCompleted.Then(() =>
                     {

@@ -39,28 +39,28 @@ namespace CodeBase.StaticData.Dialogs.OldMill
       // always plays, whatever the player knows.
       repo.AddStageDialogScenario(DialogScenarioId.MillLibraryRavenAndUntransformedHint,
         DialogRepository.ShortSilence,
-        "imp".Says("Looks like someone's notes...", "note_1", 1.2f, true),
+        "imp".Says("Looks like someone's notes...", "note_1", 1.2f),
         DialogRepository.ShortSilence,
-        "imp".Says("\"Transfiguration of living objects...\"", "note_2", 1.7f, true),
+        "imp".Says("\"Transfiguration of living objects...\"", "note_2", 1.7f),
         DialogRepository.ShortSilence,
-        "imp".Says("\"The light blinds the seeker, the darkness shall unveil hidden.\"", "hint_1", 2.2f, true),
+        "imp".Says("\"The light blinds the seeker, the darkness shall unveil hidden.\"", "hint_1", 2.2f),
         DialogRepository.ShortSilence,
-        "imp".Says("\"The leader of ritual has to anchor himself be an art of Alchemy.\"", "hint_2", 2.2f, true),
-        "imp".Says("\"Flesh is to be prepared as well.\"", "hint_3", 1.9f, true),
+        "imp".Says("\"The leader of ritual has to anchor himself be an art of Alchemy.\"", "hint_2", 2.2f),
+        "imp".Says("\"Flesh is to be prepared as well.\"", "hint_3", 1.9f),
         DialogRepository.ShortSilence,
-        "imp".Says("\"And stabilized then by Blood, but leader sheds blood first.\"", "hint_4", 2.5f, true),
-        "imp".Says("\"The last step is to bind by Alchemy to a desired form.\"", "hint_5", 2.5f, true),
+        "imp".Says("\"And stabilized then by Blood, but leader sheds blood first.\"", "hint_4", 2.5f),
+        "imp".Says("\"The last step is to bind by Alchemy to a desired form.\"", "hint_5", 2.5f),
         DialogRepository.ShortSilence,
         third.Then(() => new DialogLine[]
         {
           DialogRepository.ShortSilence,
-          "imp".Says("What is this gibberish?", "not_useful_now", 1.5f, true)
+          "imp".Says("What is this gibberish?", "not_useful_now", 1.5f)
         }),
         second.Then(() => new DialogLine[]
         {
-          "imp".Says("Okay, that's order, but it doesn't explain which potions to use on whom.", "librarians_1", 2.5f, true),
+          "imp".Says("Okay, that's order, but it doesn't explain which potions to use on whom.", "librarians_1", 2.5f),
           DialogRepository.ShortSilence,
-          "imp".Says("We could ask those two arguing wackos we saw before.", "librarians_2", 2.5f, true)
+          "imp".Says("We could ask those two arguing wackos we saw before.", "librarians_2", 2.5f)
         }),
         "player".SaysOneOfWithLoop(1, () => new PlayerLine[]
         {
@@ -81,33 +81,33 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         "cameraFocus".GetsCameraFocus(),
         DialogRepository.SilenceFor(1f),
         
-        "firstHero".Says("I may turn a blind eye to your precious school of mumbo-jumbo.", "plot_1", 2.2f, true),
+        "firstHero".Says("I may turn a blind eye to your precious school of mumbo-jumbo.", "plot_1", 2.2f),
         DialogRepository.ShortSilence,
-        "firstHero".Says("But results must be achieved soon, Miller.", "plot_2", 1.8f, true),
+        "firstHero".Says("But results must be achieved soon, Miller.", "plot_2", 1.8f),
         DialogRepository.ShortSilence,
-        "firstHero".Says("<shakeall a=0.15>The Arcanum will obey my will!</shakeall>", "plot_3", 1.9f, true),
+        "firstHero".Says("<shakeall a=0.15>The Arcanum will obey my will!</shakeall>", "plot_3", 1.9f),
         DialogRepository.ShortSilence,
-        "firstHero".Says("Find. Me. The Solution.", "plot_4", 1.7f, true),
+        "firstHero".Says("Find. Me. The Solution.", "plot_4", 1.7f),
         DialogRepository.ShortSilence,
-        "firstHero".Says("Are we clear?", "plot_5", 1.5f, true),
-        DialogRepository.ShortSilence,
-        
-        "masterOfTheMill".Says("...", "plot_1", 1.5f, true),
-        "masterOfTheMill".Says("Yes.", "plot_2", 1.5f, true),
+        "firstHero".Says("Are we clear?", "plot_5", 1.5f),
         DialogRepository.ShortSilence,
         
-        "firstHero".Says("...Your little students need your wing to hide under, who knows, what may happen to them otherwise?", "plot_6", 3.1f, true),
-        DialogRepository.ShortSilence,
-        "firstHero".Says("So let's try again.", "plot_7", 1.2f, true),
+        "masterOfTheMill".Says("...", "plot_1", 1.5f),
+        "masterOfTheMill".Says("Yes.", "plot_2", 1.5f),
         DialogRepository.ShortSilence,
         
-        "firstHero".Says("Yes, <i>what</i>, Miller?", "plot_8", 1.8f, true),
+        "firstHero".Says("...Your little students need your wing to hide under, who knows, what may happen to them otherwise?", "plot_6", 3.1f),
         DialogRepository.ShortSilence,
-        "masterOfTheMill".Says("Yes... Master.", "plot_3", 1.5f, true),
+        "firstHero".Says("So let's try again.", "plot_7", 1.2f),
+        DialogRepository.ShortSilence,
+        
+        "firstHero".Says("Yes, <i>what</i>, Miller?", "plot_8", 1.8f),
+        DialogRepository.ShortSilence,
+        "masterOfTheMill".Says("Yes... Master.", "plot_3", 1.5f),
         DialogRepository.UnskippableShortSilence,
         
         "masterOfTheMill".ChangesOpacity(to: 1f, waitToEnd: false),
-        "firstHero".ChangesOpacity(to: 1f, waitToEnd: true),
+        "firstHero".ChangesOpacity(to: 1f),
 
         DialogRepository.UnscaledSilenceFor(.5f),
         
@@ -127,17 +127,17 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         "table".Says("*mechanical whirring and eerie sounds*", "1_sounds", 3.1f, false),
         DialogRepository.ShortSilence,
 
-        "imp".Says("Ooooh, I knew Miller is smart, but didn't expect him to actually figure it out!", "1_smart", 2.3f, true),
+        "imp".Says("Ooooh, I knew Miller is smart, but didn't expect him to actually figure it out!", "1_smart", 2.3f),
         DialogRepository.ShortSilence,
-        "imp".Says("Kid, this device has captured the moment of The Great Roll, the cacophony of chaotic changes!", "2_world_creation", 2.6f, true),
+        "imp".Says("Kid, this device has captured the moment of The Great Roll, the cacophony of chaotic changes!", "2_world_creation", 2.6f),
         DialogRepository.ShortSilence,
-        "imp".Says("A pleiad of Cataclysms: each turn sparked a new world to manifest.", "3_new_world", 1.9f, true),
+        "imp".Says("A pleiad of Cataclysms: each turn sparked a new world to manifest.", "3_new_world", 1.9f),
         DialogRepository.ShortSilence,
-        "imp".Says("Until the Dice settled down on one face...", "4_settled_down", 1.7f, true),
+        "imp".Says("Until the Dice settled down on one face...", "4_settled_down", 1.7f),
         DialogRepository.ShortSilence,
-        "imp".Says("The Genesis. The moment your world was created.", "5_creation", 2.1f, true),
+        "imp".Says("The Genesis. The moment your world was created.", "5_creation", 2.1f),
         DialogRepository.ShortSilence,
-        "imp".Says("And a new turn would erase it... but that's only if some sicko would want to do it, that is.", "6_sicko", 2.4f, true),
+        "imp".Says("And a new turn would erase it... but that's only if some sicko would want to do it, that is.", "6_sicko", 2.4f),
         DialogRepository.ShortSilence
       );
 
@@ -151,19 +151,19 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         "cameraFocus".GetsCameraFocus(),
         DialogRepository.SilenceFor(1f),
 
-        "masterOfTheMill".Says("We are on the verge of a new era of the Mill.", "new_age", 1.9f, true),
+        "masterOfTheMill".Says("We are on the verge of a new era of the Mill.", "new_age", 1.9f),
         DialogRepository.ShortSilence,
 
-        "masterOfTheMill".Says("The project I mentioned brings exceptional possibilities for all of us!", "project", 3.5f, true),
+        "masterOfTheMill".Says("The project I mentioned brings exceptional possibilities for all of us!", "project", 3.5f),
         DialogRepository.ShortSilence,
 
-        "invisibleStudent1".Says("What is the subject of it, Headmaster?", "what_proj", 1.9f, true),
+        "invisibleStudent1".Says("What is the subject of it, Headmaster?", "what_proj", 1.9f),
         DialogRepository.ShortSilence,
 
-        "masterOfTheMill".Says("You will see everything for yourselves very soon.", "soon", 2.1f, true),
+        "masterOfTheMill".Says("You will see everything for yourselves very soon.", "soon", 2.1f),
         DialogRepository.ShortSilence,
 
-        "masterOfTheMill".ChangesOpacity(to: 1f, waitToEnd: true),
+        "masterOfTheMill".ChangesOpacity(to: 1f),
         DialogRepository.UnscaledSilenceFor(.5f),
         "masterOfTheMill".DeactivatesPermanently()
       );
@@ -178,18 +178,18 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         "cameraFocus".GetsCameraFocus(),
         DialogRepository.SilenceFor(1f),
         
-        "uncle".Says("Bloody gobshite!", "plot_1", 1.3f, true),
+        "uncle".Says("Bloody gobshite!", "plot_1", 1.3f),
         DialogRepository.ShortSilence,
-        "uncle".Says("He put you on a magic leash, he muzzled you like a feral dog!", "break", 2.6f, true),
+        "uncle".Says("He put you on a magic leash, he muzzled you like a feral dog!", "break", 2.6f),
         DialogRepository.ShortSilence,
-        "uncle".Says("Yet you're limp like your dick in our attempts to break <i>you</i> free!", "free", 2.8f, true),
+        "uncle".Says("Yet you're limp like your dick in our attempts to break <i>you</i> free!", "free", 2.8f),
         DialogRepository.ShortSilence,
-        "uncle".Says("We <b>know</b> what must be done!", "try", 1.6f, true),
+        "uncle".Says("We <b>know</b> what must be done!", "try", 1.6f),
         DialogRepository.ShortSilence,
-        "masterOfTheMill".Says("...Thank you, old friend.", "break_right", 1.8f, true),
+        "masterOfTheMill".Says("...Thank you, old friend.", "break_right", 1.8f),
 
         "uncle".ChangesOpacity(to: 1f, waitToEnd: false),
-        "masterOfTheMill".ChangesOpacity(to: 1f, waitToEnd: true),
+        "masterOfTheMill".ChangesOpacity(to: 1f),
 
         DialogRepository.UnscaledSilenceFor(.5f),
 
@@ -209,14 +209,14 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         "candle".Says("*pshhhh*", "break_right", 1.8f, false),
         DialogRepository.ShortSilence,
 
-        "imp".Says("Ohhh, that's a powerful artifact! Miller's an expert on them!", "1_artifact", 1.6f, true),
+        "imp".Says("Ohhh, that's a powerful artifact! Miller's an expert on them!", "1_artifact", 1.6f),
         DialogRepository.ShortSilence,
-        "imp".Says("Well, more like he's the <i>only</i> one who knows precisely how they work.", "2_knows_precisely", 2.2f, true),
+        "imp".Says("Well, more like he's the <i>only</i> one who knows precisely how they work.", "2_knows_precisely", 2.2f),
         DialogRepository.ShortSilence,
 
-        "imp".Says("But I think I will be able to make use of it in the dark anyways.", "3_make_use", 2.1f, true),
+        "imp".Says("But I think I will be able to make use of it in the dark anyways.", "3_make_use", 2.1f),
         DialogRepository.ShortSilence,
-        "imp".Says("No, i won't just \"light it, duh\"! Just... take it!", "4_take_it", 1.9f, true),
+        "imp".Says("No, i won't just \"light it, duh\"! Just... take it!", "4_take_it", 1.9f),
 
         "player".ReceivesAndEquips(ItemPrototypeId.Candle),
         "candle".DeactivatesPermanently()
@@ -231,21 +231,21 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         "cameraFocus".GetsCameraFocus(),
         DialogRepository.SilenceFor(1f),
 
-        "masterOfTheMill".Says("The Coin is ready.", "coin", 1.5f, true),
+        "masterOfTheMill".Says("The Coin is ready.", "coin", 1.5f),
         DialogRepository.ShortSilence,
         
-        "uncle".Says("Are you sure this whole rigmarole of anchoring Leash to the Coin works?", "plan", 3.1f, true),
+        "uncle".Says("Are you sure this whole rigmarole of anchoring Leash to the Coin works?", "plan", 3.1f),
         DialogRepository.ShortSilence,
-        "masterOfTheMill".Says("Linked spell annihilates when destroyed by the hand of who casted it.", "explains_1", 3.1f, true),
+        "masterOfTheMill".Says("Linked spell annihilates when destroyed by the hand of who casted it.", "explains_1", 3.1f),
         DialogRepository.ShortSilence,
-        "masterOfTheMill".Says("And since the Bane Ceremon is <i>always</i> held by First Hero...", "explains_2", 2.9f, true),
+        "masterOfTheMill".Says("And since the Bane Ceremon is <i>always</i> held by First Hero...", "explains_2", 2.9f),
         DialogRepository.ShortSilence,
         
-        "uncle".Says("Ugh.", "grump_1", 0.6f, true),
-        "uncle".Says("I'd still prefer the good ol' sword to the chest way.", "grump_2", 2.3f, true),
+        "uncle".Says("Ugh.", "grump_1", 0.6f),
+        "uncle".Says("I'd still prefer the good ol' sword to the chest way.", "grump_2", 2.3f),
         
         "uncle".ChangesOpacity(to: 1f, waitToEnd: false),
-        "masterOfTheMill".ChangesOpacity(to: 1f, waitToEnd: true),
+        "masterOfTheMill".ChangesOpacity(to: 1f),
 
         DialogRepository.UnscaledSilenceFor(.5f),
 
@@ -262,19 +262,19 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         "cameraFocus".GetsCameraFocus(),
         DialogRepository.SilenceFor(1f),
 
-        "uncle".Says("The boy can do this.", "plot_1", 1.6f, true),
+        "uncle".Says("The boy can do this.", "plot_1", 1.6f),
         DialogRepository.ShortSilence,
-        "masterOfTheMill".Says("Aren't you worried at least a tiny bit?", "plot_1", 1.9f, true),
+        "masterOfTheMill".Says("Aren't you worried at least a tiny bit?", "plot_1", 1.9f),
         DialogRepository.ShortSilence,
 
-        "uncle".Says("I've raised a hero.", "plot_2", 1.4f, true),
-        "uncle".Says("And when... ahem, <i>if</i> he fails, Imp can take care of them both.", "plot_3", 2.8f, true),
+        "uncle".Says("I've raised a hero.", "plot_2", 1.4f),
+        "uncle".Says("And when... ahem, <i>if</i> he fails, Imp can take care of them both.", "plot_3", 2.8f),
         DialogRepository.ShortSilence,
-        "masterOfTheMill".Says("The Coin still gets into the hands of the Brotherhood, one way or another.", "plot_2", 3f, true),
+        "masterOfTheMill".Says("The Coin still gets into the hands of the Brotherhood, one way or another.", "plot_2", 3f),
         DialogRepository.ShortSilence,
 
         "uncle".ChangesOpacity(to: 1f, waitToEnd: false),
-        "masterOfTheMill".ChangesOpacity(to: 1f, waitToEnd: true),
+        "masterOfTheMill".ChangesOpacity(to: 1f),
         DialogRepository.UnscaledSilenceFor(.5f),
         
         "uncle".DeactivatesPermanently(),
@@ -287,9 +287,9 @@ namespace CodeBase.StaticData.Dialogs.OldMill
     /// </summary>
     private static void AddMillLibraryImpAfterWind(DialogRepository repo) =>
       repo.AddStageDialogScenario(DialogScenarioId.MillLibraryImpAfterWind,
-        "imp".Says("Wow, you took those blows like a champ!", "1_pun", 1.5f, true),
+        "imp".Says("Wow, you took those blows like a champ!", "1_pun", 1.5f),
         DialogRepository.ShortSilence,
-        "imp".Says("What? Too \"punny\" for you?", "2_too_punny", 1.1f, true)
+        "imp".Says("What? Too \"punny\" for you?", "2_too_punny", 1.1f)
       );
 
     /// <summary>
@@ -299,11 +299,11 @@ namespace CodeBase.StaticData.Dialogs.OldMill
     /// </summary>
     private static void AddMillMasterOfTheMillBossIntro(DialogRepository repo) =>
       repo.AddStageDialogScenario(DialogScenarioId.MillMasterOfTheMillBossIntro,
-        "imp".Says("Huh?", "huh", 0.9f, true),
-        DialogRepository.HeroMovesTo(1, true),
+        "imp".Says("Huh?", "huh", 0.9f),
+        DialogRepository.HeroMovesTo(1),
         DialogRepository.ShortSilence,
 
-        "masterOfTheMill".Says("YOUR FAULT! HOW DARE YOU COME HERE AFTER YOU FAILED?!", "incoherent_1", 2f, true),
+        "masterOfTheMill".Says("YOUR FAULT! HOW DARE YOU COME HERE AFTER YOU FAILED?!", "incoherent_1", 2f),
         DialogRepository.ShortSilence,
  
         DialogRepository.SetQuestStep(QuestId.UnclesTask, QuestStepId.MendMillersMind),

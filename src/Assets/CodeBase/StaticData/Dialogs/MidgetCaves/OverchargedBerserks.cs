@@ -89,7 +89,7 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
                         "berserkLead".Turns(DialogRepository.ToPlayer),
                         DialogRepository.Silence,
                         "berserkLead".Shouts("RHHAARHHHH!!!", "roar", 2),
-                        "berserkLead".Animates(1, true),
+                        "berserkLead".Animates(1),
                         DialogRepository.ShortSilence,
                         DialogRepository.ImpOu(true),
                         DialogRepository.RestoreCamera,

@@ -677,7 +677,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
 
                 _sceneTextMaker.PlayerMessage(
                     string.Format("SceneMessag/Received".LocalizeOrWarnAndUseTerm(), item.NameLocalized), Color.green,
-                    sprite: item.Graphics.InventoryImage, duration: -1);
+                    sprite: item.Graphics.InventoryImage);
                 _sounds.SoundUI.Play(GeneralSoundClip.AcquiredItem);
             }
 
@@ -707,7 +707,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
                 
                 _sceneTextMaker.PlayerMessage(
                     string.Format("SceneMessag/Received".LocalizeOrWarnAndUseTerm(), item.NameLocalized), Color.green,
-                    sprite: item.Graphics.InventoryImage, duration: -1);
+                    sprite: item.Graphics.InventoryImage);
             }
 
             OnLineFinished(line);
