@@ -121,7 +121,7 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
               ScenarioExtensions.Shouts("guard", "Wait... WHAT?!", "intro_wha", 1.5f, true, SoundType.Default),
               ShortSilence,
               ScenarioExtensions.Animates("traitorLead", 3, true),
-              ScenarioExtensions.Dies("guard"),
+              ScenarioExtensions.Dies("guard", false),
               ShortSilence,
               ScenarioExtensions.Turns("traitorLead", FromPlayer),
               ScenarioExtensions.TurnsTo("guard2", "traitor2"),
