@@ -155,12 +155,17 @@ namespace Game.Tests
         public void CombatTutorialMovesFromBlocksToParriesOnTheFourthBlock()
         {
             Location.RunFrames(1);
+            var dialog = TradeAndDialogsTests.Dialog<View.Controllers.StageDialogs.Tutorial.TutorialDialogController>(DialogScenarioId.None);
+            Entitas.IGroup<TutorialEntity> requests = Contexts.sharedInstance.tutorial.GetGroup(TutorialMatcher.ScenarioId);
             TutorialEntity progress = Contexts.sharedInstance.tutorial.CreateEntity().With(x => x.isTutorialProgress = true).AddBlocksMade(3);
             AffectionEntity block = Contexts.sharedInstance.affection.CreateEntity().AddBlocked(1f).AddTarget(Location.Player);
 
             Location.RunFrames(1);
-
             Assert.True(progress.hasParriesMade && !progress.hasBlocksMade);
+            Location.RunFramesUntil(() => requests.count == 0 && !dialog.IsPlaying(), 100); // the tutorial dialog plays the parry scenario
+            Object.Destroy(dialog.gameObject);
+
+            Assert.Equal(0, requests.count);
             progress.Destroy();
             if (block.isEnabled)
                 block.Destroy();

@@ -213,12 +213,14 @@ namespace Game.Tests
         }
 
         /// <summary>A stage dialog as a scene holds it: its actors under it and a place for the hero where the hero stands.</summary>
-        private static StageDialogController Dialog(DialogScenarioId scenario, params string[] actors)
+        private static StageDialogController Dialog(DialogScenarioId scenario, params string[] actors) => Dialog<StageDialogController>(scenario, actors);
+
+        internal static T Dialog<T>(DialogScenarioId scenario, params string[] actors) where T : StageDialogController
         {
             var gameObject = new GameObject(scenario.ToString());
             gameObject.SetActive(false);
             gameObject.AddComponent<UniqueId>().GenerateNewId();
-            StageDialogController dialog = gameObject.AddComponent<StageDialogController>().With(x => (x.ScenarioId, x.PlayOnAwake) = (scenario, false));
+            T dialog = gameObject.AddComponent<T>().With(x => (x.ScenarioId, x.PlayOnAwake) = (scenario, false));
             foreach (string name in actors)
             {
                 var actor = new GameObject(name).With(x => x.transform.SetParent(gameObject.transform)).AddComponent<DialogActorController>();

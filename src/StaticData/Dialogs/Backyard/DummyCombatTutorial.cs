@@ -1,4 +1,5 @@
 using Assets.CodeBase.StaticData.Dialogs;
+using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Gameplay.Dialogs.StageDialogs;
 using UnityEngine;
@@ -14,8 +15,13 @@ namespace StaticData.Dialogs.Backyard
   {
     public static void AddTo(DialogRepository repo)
     {
-      // The tutorial plays its counters line by line through the Text lines below; no scenario of
-      // its own is registered here.
+      // The tutorial plays its counters line by line through the Text lines below. The scenarios
+      // that its systems ask the tutorial dialog for are missing from the source; each is a blank
+      // placeholder line.
+      foreach (DialogScenarioId id in new[] { DialogScenarioId.CombatBlockTutorial, DialogScenarioId.CombatParryTutorial,
+                 DialogScenarioId.CombatRiposteTutorial, DialogScenarioId.CombatTutorial7, DialogScenarioId.CombatTutorial9,
+                 DialogScenarioId.MorphDummyInSmall, DialogScenarioId.AfterDodgeTutorial })
+        repo.AddStageDialogScenario(id, DialogRepository.LocEmpty);
     }
 
     public static DialogLine FastStrikesTextLine(int count, TutorialTipsLanguage language) =>
