@@ -62,8 +62,9 @@ namespace Game.Tests
         }
 
         // A scene object as the scene holds it: its empty inspector fields filled as the start fills
-        // them, every part injected, inactive until the test enables it.
-        private static T Make<T>(Action<T> set = null) where T : Component
+        // them, every part injected (by the project's container unless another is given), inactive
+        // until the test enables it.
+        internal static T Make<T>(Action<T> set = null, Zenject.DiContainer container = null) where T : Component
         {
             var root = new GameObject(typeof(T).Name);
             root.SetActive(false);
@@ -72,7 +73,7 @@ namespace Game.Tests
             typeof(Start.Host).GetMethod("FillInspectorFields", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
                 .Invoke(null, new object[] { component, 3 });
             foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
-                Booted.Container.Inject(behaviour);
+                (container ?? Booted.Container).Inject(behaviour);
             return component;
         }
 

@@ -31,20 +31,6 @@ namespace Game.Tests
         private static void RunFramesUntil(Func<bool> condition) =>
             Booted.RunFramesUntil(() => { Thread.Sleep(1); return condition(); }, 2000);
 
-        // A scene object as the scene holds it (see InfrastructureTests.Make).
-        private static T Make<T>(Zenject.DiContainer container, Action<T> set = null) where T : Component
-        {
-            var root = new GameObject(typeof(T).Name);
-            root.SetActive(false);
-            T component = root.AddComponent<T>();
-            set?.Invoke(component);
-            typeof(Start.Host).GetMethod("FillInspectorFields", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-                .Invoke(null, new object[] { component, 3 });
-            foreach (MonoBehaviour behaviour in root.GetComponentsInChildren<MonoBehaviour>(true))
-                container.Inject(behaviour);
-            return component;
-        }
-
         // The test location, built in code, is kept through the scene loads as a scene would be loaded again.
         private static void KeepLocation()
         {
@@ -70,7 +56,7 @@ namespace Game.Tests
             Booted.Resolve<ICurrentProfileService>().Value = profile;
             States.Enter<IntroState>();
             Booted.RunFramesUntil(() => SceneManager.GetActiveScene().name == "Intro", 20);
-            IntroPlayer intro = Make<IntroPlayer>(Booted.Container, i => i.VideoPlayer = i.gameObject.AddComponent<VideoPlayer>());
+            IntroPlayer intro = InfrastructureTests.Make<IntroPlayer>(i => i.VideoPlayer = i.gameObject.AddComponent<VideoPlayer>());
             intro.VideoPlayer.clip = new VideoClip { length = 0.1 };
 
             intro.gameObject.SetActive(true);
@@ -91,7 +77,7 @@ namespace Game.Tests
             RunFramesUntil(() => backedUp);
             progress.Progress.StatsData.DeathCount = 0;
             EnterTheLocationLoop();
-            PauseMenu pause = Make<PauseMenu>(Location.Container);
+            PauseMenu pause = InfrastructureTests.Make<PauseMenu>(container: Location.Container);
 
             pause.gameObject.SetActive(true);
             pause.RestoreButton.onClick.Invoke();
@@ -106,7 +92,7 @@ namespace Game.Tests
         public void PauseMenuLeavesForTheMainMenu()
         {
             EnterTheLocationLoop();
-            PauseMenu pause = Make<PauseMenu>(Location.Container);
+            PauseMenu pause = InfrastructureTests.Make<PauseMenu>(container: Location.Container);
 
             pause.gameObject.SetActive(true);
             pause.BackToMainMenu.onClick.Invoke();
@@ -139,7 +125,7 @@ namespace Game.Tests
         [Fact]
         public void MainMenuQuitsTheGame()
         {
-            MainMenuView menu = Make<MainMenuView>(Booted.Container);
+            MainMenuView menu = InfrastructureTests.Make<MainMenuView>();
 
             menu.gameObject.SetActive(true);
             menu.QuitButton.onClick.Invoke();
