@@ -8,7 +8,9 @@ using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.StaticData.Repositories.Extensions;
 using Assets.CodeBase.View.Components;
 using Assets.CodeBase.View.Controllers.Enemies;
+using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Controllers;
+using Assets.CodeBase.View.PlayerInput.Commands;
 using Assets.Entitas;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles;
 using CodeBase.Gameplay.Bosses.Common.Spawn;
@@ -30,6 +32,7 @@ using Gameplay.Bosses;
 using Gameplay.DirectedAttacks.Behaviors.Array;
 using Gameplay.DirectedAttacks.Behaviors;
 using Gameplay.EffectProcessing;
+using Mechanics;
 using UnityEngine;
 using Xunit;
 
@@ -75,7 +78,7 @@ namespace Game.Tests
             GameEntity bossEntity = boss.MinionEntity;
             Assert.Equal(BossPhase.First, bossEntity.Phase);
 
-            boss.Monster.ModifyCurrentHp(-0.6f);
+            boss.Monster.ModifyCurrentHp(-0.6f * boss.Monster.MaxHp.Effective);
             Location.RunFrames(1);
             Assert.Equal(BossPhase.Second, bossEntity.Phase);
 
@@ -159,6 +162,27 @@ namespace Game.Tests
             CleanUp(boss);
             Object.Destroy(setup.gameObject);
             Object.Destroy(prefabs);
+        }
+
+        [Fact]
+        public void MidgetBossOfItsDataSurvivesTheHerosBlowAndEntersItsSecondPhaseUnderHalfItsHp()
+        {
+            MinionController boss = Boss("isMidgetBoss", Repo.Enemies.Get(MonsterTypeId.MidgetBoss));
+            Location.Resolve<Battle>().OnPointerEnter(null);
+            Location.RunFrames(1);
+            boss.transform.position = (Vector2)Assets.CodeBase.View.UI.Cursor.CursorWorldPosition; // under the pointer, as Location.Monster stands
+            var gear = Location.Resolve<GearController>();
+            gear.TryAddItem(Repo.Items.Get(ItemPrototypeId.UnclesCuff).With(x => x.Stats[StatsMain.MinDamage] = x.Stats[StatsMain.MaxDamage] = 100), out _); // a stronger hero's cuff, so a few of its blows take the boss under half its HP
+
+            new FastAttackCommand().Execute(Location.Hero);
+            Location.RunFramesUntil(() => boss.Monster.CurrentHp < boss.Monster.MaxHp.Effective, 60);
+            Assert.InRange(boss.Monster.CurrentHp, 1, boss.Monster.MaxHp.Effective - 1); // it survives the blow
+            Location.RunFramesUntil(() => boss.MinionEntity.isEnteredSecondPhase || boss.Monster.IsDead, 600);
+            Location.Hero.StopAttacking();
+
+            Assert.True(boss.MinionEntity.isEnteredSecondPhase && !boss.Monster.IsDead);
+            gear.RemoveItem(ItemPrototypeId.UnclesCuff);
+            CleanUp(boss);
         }
 
         [Fact]

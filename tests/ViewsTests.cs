@@ -11,7 +11,6 @@ using Assets.CodeBase.View.Controllers.Gear;
 using Assets.CodeBase.View.Controllers.Menu;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
-using Assets.CodeBase.Gameplay.Mechanics.Monsters;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.View.Core.Tooltip;
@@ -402,7 +401,7 @@ namespace Game.Tests
             EnemyPackController pack = Location.Resolve<EnemyPackController>();
             StatBar previous = pack.BossHpBarPref;
             pack.BossHpBarPref = Prefab<StatBar>(typeof(BossBars));
-            MinionController boss = pack.SetupRegisteredAndActivate(new Monster("Boss", 100f) { IsBoss = true }, pack.transform, false, false);
+            MinionController boss = pack.SetupRegisteredAndActivate(Repo.Enemies.Get(MonsterTypeId.Magician), pack.transform, false, false);
             Location.RunFrames(2);
             StatBar hpBar = boss.EnemyUI.GetBossBars().GetComponent<StatBar>();
             boss.MinionEntity.isShowStaminaBar = true;
@@ -416,7 +415,7 @@ namespace Game.Tests
             Location.RunFrames(5);
             pack.BossHpBarPref = previous;
 
-            Assert.Equal("60/100", hp);
+            Assert.Equal("960/1000", hp);
             Assert.Equal("30", stamina);
         }
 
