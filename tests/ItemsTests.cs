@@ -293,6 +293,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Key2DrinksThePotionOnTheSecondQuickBarSlot()
+        {
+            Location.RunFrames(1);
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            QuickBarItemCell cell = Location.QuickBarItemCells()[1];
+            cell.Item = Repo.Items.Get(ItemPrototypeId.HealingPotionSmall).With(x => ((Potion)x).Quantity = 3);
+
+            Location.PressKey(KeyCode.Alpha2);
+
+            Assert.Equal(2, ((Potion)cell.Item).Quantity);
+            cell.Item = null;
+        }
+
+        [Fact]
         public void AWornWeaponLosesDurabilityWhenWalkedWithThenAscendsOrBreaks()
         {
             Location.RunFrames(1);

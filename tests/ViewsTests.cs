@@ -219,18 +219,16 @@ namespace Game.Tests
         public void HeldMoveKeysMoveTheHeroThroughItsInputCommands()
         {
             Transform hero = Location.Hero.transform;
-            InputService input = Booted.Resolve<InputService>();
-            var actions = (InputActionsSet)typeof(InputService).GetField("_inputActionsSet", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(input);
             Location.RunFrames(1);
             float start = hero.position.x;
 
-            actions.MoveRight.IsPressed = true;
+            Input.SetKey(KeyCode.D, true);
             Location.RunFrames(10);
-            actions.MoveRight.IsPressed = false;
+            Input.SetKey(KeyCode.D, false);
             float right = hero.position.x;
-            actions.MoveLeft.IsPressed = true;
+            Input.SetKey(KeyCode.A, true);
             Location.RunFrames(10);
-            actions.MoveLeft.IsPressed = false;
+            Input.SetKey(KeyCode.A, false);
 
             Assert.True(right > start);
             Assert.True(hero.position.x < right);

@@ -1,4 +1,5 @@
-// Plain stand-in for InControl (input actions and devices): keeps bindings, reads no device; actions are up until a caller presses them.
+// Plain stand-in for InControl (input actions and devices): an action answers from its key and mouse bindings through the engine's
+// Input stand-in, beside a caller's own press (IsPressed/WasPressed/WasReleased set); controller bindings are kept and read no device.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -102,9 +103,13 @@ namespace InControl
 
         public string Name { get; }
 
-        public bool IsPressed { get; set; }
-        public bool WasPressed { get; set; }
-        public bool WasReleased { get; set; }
+        private bool _isPressed;
+        private bool _wasPressed;
+        private bool _wasReleased;
+
+        public bool IsPressed { get => _isPressed || Bound(Input.GetKey, Input.GetMouseButton); set => _isPressed = value; }
+        public bool WasPressed { get => _wasPressed || Bound(Input.GetKeyDown, Input.GetMouseButtonDown); set => _wasPressed = value; }
+        public bool WasReleased { get => _wasReleased || Bound(Input.GetKeyUp, Input.GetMouseButtonUp); set => _wasReleased = value; }
 
         public void AddDefaultBinding(Key key) => AddBinding(new KeyBindingSource(key));
 
@@ -117,6 +122,28 @@ namespace InControl
             _bindings.Add(binding);
             return true;
         }
+
+        // Whether a key binding answers the key query or a mouse binding the button query (left 0, right 1).
+        private bool Bound(System.Func<KeyCode, bool> key, System.Func<int, bool> button)
+        {
+            foreach (BindingSource binding in _bindings)
+            {
+                if (binding is KeyBindingSource k && Answers(k.Key, key))
+                    return true;
+                if (binding is MouseBindingSource m && m.Control != Mouse.None && button(m.Control == Mouse.LeftButton ? 0 : 1))
+                    return true;
+            }
+            return false;
+        }
+
+        // A key through the engine's key codes: Key1-4 the number row, Alt either Alt, the rest the key of the same name.
+        private static bool Answers(Key key, System.Func<KeyCode, bool> query) => key switch
+        {
+            Key.None => false,
+            >= Key.Key1 and <= Key.Key4 => query(KeyCode.Alpha1 + (key - Key.Key1)),
+            Key.Alt => query(KeyCode.LeftAlt) || query(KeyCode.RightAlt),
+            _ => query((KeyCode)System.Enum.Parse(typeof(KeyCode), key.ToString()))
+        };
 
         public static implicit operator bool(PlayerAction action) => action != null && action.IsPressed;
     }

@@ -209,14 +209,17 @@ namespace UnityEngine
     }
 
     // No device is read: keys and buttons are up and the pointer rests at the origin until a caller
-    // sets them. A key set down is held until set up; GetKeyDown and GetKeyUp answer in the next frame
-    // EngineLoop.Frame runs after the change (Time.frameCount), as the engine reads input as a frame begins.
+    // sets them. A key or button set down is held until set up; GetKeyDown/GetKeyUp and GetMouseButtonDown/
+    // GetMouseButtonUp answer in the next frame EngineLoop.Frame runs after the change (Time.frameCount),
+    // as the engine reads input as a frame begins.
     public static class Input
     {
         static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
         static readonly Dictionary<KeyCode, int> downFrames = new Dictionary<KeyCode, int>();
         static readonly Dictionary<KeyCode, int> upFrames = new Dictionary<KeyCode, int>();
         static readonly HashSet<int> heldButtons = new HashSet<int>();
+        static readonly Dictionary<int, int> buttonDownFrames = new Dictionary<int, int>();
+        static readonly Dictionary<int, int> buttonUpFrames = new Dictionary<int, int>();
 
         // Stand-in only: settable, as a caller moves the pointer.
         public static Vector3 mousePosition { get; set; }
@@ -226,6 +229,8 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => downFrames.TryGetValue(key, out int frame) && frame == Time.frameCount;
         public static bool GetKeyUp(KeyCode key) => upFrames.TryGetValue(key, out int frame) && frame == Time.frameCount;
         public static bool GetMouseButton(int button) => heldButtons.Contains(button);
+        public static bool GetMouseButtonDown(int button) => buttonDownFrames.TryGetValue(button, out int frame) && frame == Time.frameCount;
+        public static bool GetMouseButtonUp(int button) => buttonUpFrames.TryGetValue(button, out int frame) && frame == Time.frameCount;
 
         // Stand-in only: the caller presses (down) or releases a key; setting it as it already is changes nothing.
         public static void SetKey(KeyCode key, bool down)
@@ -236,16 +241,12 @@ namespace UnityEngine
             }
         }
 
-        // Stand-in only: the caller presses (down) or releases a mouse button.
+        // Stand-in only: the caller presses (down) or releases a mouse button; setting it as it already is changes nothing.
         public static void SetMouseButton(int button, bool down)
         {
-            if (down)
+            if (down ? heldButtons.Add(button) : heldButtons.Remove(button))
             {
-                heldButtons.Add(button);
-            }
-            else
-            {
-                heldButtons.Remove(button);
+                (down ? buttonDownFrames : buttonUpFrames)[button] = Time.frameCount + 1;
             }
         }
     }
