@@ -293,6 +293,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheGoldWindowOpensTheBagWhereAClickPicksAnItemUpAndEscapeClosesItLeavingTheUI()
+        {
+            Location.RunFrames(1);
+            ItemIcons();
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            var states = Location.Resolve<GameplayStateMachine>();
+            var inventory = Location.Resolve<Inventory>();
+            Item cuff = Repo.Items.Get(ItemPrototypeId.UnclesCuff);
+            Assert.True(inventory.Generic.TryAddItem(cuff, out _));
+
+            // As a stage dialog's line opens it.
+            states.Enter<FillingGoldState>();
+            ClickInBag(cuff);
+            Assert.Same(cuff, Selected.Item);
+            Assert.DoesNotContain(cuff, inventory.Generic.Items);
+            Selected.Item = null;
+            Location.PressKey(KeyCode.Escape);
+            Assert.Equal(typeof(PlayingState), states.ActiveStateType);
+            Assert.True(Location.Resolve<Assets.CodeBase.View.UI.UIRoot>().gameObject.activeSelf);
+        }
+
+        /// <summary>The pointer over an item of the bag, then a left click on the bag as the event system passes it.</summary>
+        internal static void ClickInBag(Item item)
+        {
+            GenericInventory bag = Location.Resolve<Inventory>().Generic;
+            Input.mousePosition = Assets.CodeBase.Common.Game.Camera.UICamera.WorldToScreenPoint(bag.transform.TransformPoint(item.ContainerPlacement.Position.center));
+            bag.OnPointerClick(new PointerEventData(null) { button = PointerEventData.InputButton.Left });
+        }
+
+        [Fact]
         public void AWornWeaponLosesDurabilityWhenWalkedWithThenAscendsOrBreaks()
         {
             Location.RunFrames(1);

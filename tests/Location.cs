@@ -149,8 +149,8 @@ namespace Game.Tests
             installer.FxPrefab = Prefab("Fx", typeof(GameFx));
             installer.FxPrefab.GetComponent<GameFx>().HitFxPref = Prefab("HitFx", typeof(SpriteFX));
             // The gear panel and the blackout are children of the UI root (each hides its own object).
-            // So are the inventory's two tabs and the map, trade, pedestal, loot and player lines windows (each shows and hides its own object), the windows hidden until their states show them.
-            Type[] windows = { typeof(View.Controllers.Map.MapView), typeof(View.Controllers.Items.Trade.TradeWindow), typeof(View.Controllers.Items.Trade.ConstrainedInventoryView), typeof(Assets.CodeBase.View.Controllers.Loot.LootController), typeof(View.UI.PlayerLines.PlayerLinesDialog) };
+            // So are the inventory's two tabs and the map, trade, gold, pedestal, loot and player lines windows (each shows and hides its own object), the windows hidden until their states show them.
+            Type[] windows = { typeof(View.Controllers.Map.MapView), typeof(View.Controllers.Items.Trade.TradeWindow), typeof(CodeBase.View.Controllers.Items.FillWithGold.FillWithGoldWindow), typeof(View.Controllers.Items.Trade.ConstrainedInventoryView), typeof(Assets.CodeBase.View.Controllers.Loot.LootController), typeof(View.UI.PlayerLines.PlayerLinesDialog) };
             installer.UIRootPrefab = Prefab("UIRoot", rootUITypes.Where(type => type != typeof(GearController) && type != typeof(Assets.CodeBase.View.Components.Animation.LadderBlackout) && type != typeof(GenericInventory) && type != typeof(QuestInventory) && !windows.Contains(type)).ToArray());
             Prefab("Gear", typeof(GearController)).transform.SetParent(installer.UIRootPrefab.transform);
             Prefab("Blackout", typeof(Assets.CodeBase.View.Components.Animation.LadderBlackout)).transform.SetParent(installer.UIRootPrefab.transform);

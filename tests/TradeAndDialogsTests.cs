@@ -349,17 +349,9 @@ namespace Game.Tests
         [Fact]
         public void TraderSellsItsStockBuysBackAndRestocksOnANewProgressLevel()
         {
-            ItemIconPrefab();
+            TraderController trader = Trader();
             var inventory = Location.Resolve<Inventory>();
-            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
             var states = Location.Resolve<GameplayStateMachine>();
-            var gameObject = new GameObject("Trader");
-            gameObject.SetActive(false);
-            gameObject.AddComponent<UniqueId>().GenerateNewId();
-            TraderController trader = gameObject.AddComponent<TraderController>();
-            trader._traderConfig = Resources.Load<TraderConfig>("Data/Trade/Trader");
-            Location.Container.Inject(trader);
-            gameObject.SetActive(true);
             inventory.Gold = 1000;
 
             trader.ShowTradeWindow();
@@ -378,8 +370,46 @@ namespace Game.Tests
             Location.Player.GameData.TraderProgressData.CurrentProgressLevel = 0;
             Location.PressKey(KeyCode.Escape);
             Assert.Equal(typeof(PlayingState), states.ActiveStateType);
-            Object.Destroy(gameObject);
+            Object.Destroy(trader.gameObject);
             Assert.Equal((int)ItemPrototypeId.UnclesCuff, Assert.Single(((ITrader)trader).Items()).PrototypeId);
+        }
+
+        [Fact]
+        public void CtrlClickOnABagItemSellsItWhileTradingAndNotOutside()
+        {
+            TraderController trader = Trader();
+            var inventory = Location.Resolve<Inventory>();
+            Item[] cuffs = { Repo.Items.Get(ItemPrototypeId.UnclesCuff).With(x => x.Price = 10), Repo.Items.Get(ItemPrototypeId.UnclesCuff).With(x => x.Price = 10) };
+            Assert.True(inventory.Generic.TryAddItem(cuffs[0], out _) && inventory.Generic.TryAddItem(cuffs[1], out _));
+            int gold = inventory.Gold;
+
+            trader.ShowTradeWindow();
+            Input.SetKey(KeyCode.LeftControl, true);
+            ItemsTests.ClickInBag(cuffs[0]);
+            Assert.Equal(gold + 5, inventory.Gold);
+            Assert.DoesNotContain(cuffs[0], inventory.Generic.Items);
+            Location.PressKey(KeyCode.Escape);
+            ItemsTests.ClickInBag(cuffs[1]);
+            Input.SetKey(KeyCode.LeftControl, false);
+            Assert.Equal(gold + 5, inventory.Gold);
+            Assert.Same(cuffs[1], Selected.Item);
+            Selected.Item = null;
+            Object.Destroy(trader.gameObject);
+        }
+
+        /// <summary>A trader on the location's trader config, as the scene holds one.</summary>
+        private static TraderController Trader()
+        {
+            ItemIconPrefab();
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            var gameObject = new GameObject("Trader");
+            gameObject.SetActive(false);
+            gameObject.AddComponent<UniqueId>().GenerateNewId();
+            TraderController trader = gameObject.AddComponent<TraderController>();
+            trader._traderConfig = Resources.Load<TraderConfig>("Data/Trade/Trader");
+            Location.Container.Inject(trader);
+            gameObject.SetActive(true);
+            return trader;
         }
     }
 }

@@ -68,25 +68,25 @@ namespace UnityEngine
 
         public float xMin
         {
-            get { return Math.Min(m_XMin, m_XMin + m_Width); }
+            get { return m_XMin; }
             set { float old = xMax; m_XMin = value; m_Width = old - m_XMin; }
         }
 
         public float yMin
         {
-            get { return Math.Min(m_YMin, m_YMin + m_Height); }
+            get { return m_YMin; }
             set { float old = yMax; m_YMin = value; m_Height = old - m_YMin; }
         }
 
         public float xMax
         {
-            get { return Math.Max(m_XMin, m_XMin + m_Width); }
+            get { return m_XMin + m_Width; }
             set { m_Width = value - m_XMin; }
         }
 
         public float yMax
         {
-            get { return Math.Max(m_YMin, m_YMin + m_Height); }
+            get { return m_YMin + m_Height; }
             set { m_Height = value - m_YMin; }
         }
 
