@@ -39,10 +39,10 @@ public sealed class AppliedEffectComponent : IComponent
 }
 
 /// <summary>
-/// Unique, so only one affection entity at a time can hold an attack link; ordinary per-effect
-/// links use EffectLink or AoeAffectionLink instead.
+/// Links an affection entity to its attack; several affection entities may link to the same
+/// attack, like the per-effect links EffectLink and AoeAffectionLink.
 /// </summary>
-[Affection, Unique]
+[Affection]
 public sealed class AttackLinkComponent : IComponent
 {
 	public AttackEntity target;
