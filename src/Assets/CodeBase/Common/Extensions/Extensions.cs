@@ -180,7 +180,7 @@ namespace Assets.CodeBase.Common.Extensions
             if (n > 0 && (n & (n - 1)) == 0)
                 return n;
 
-            while (n != 0) {
+            while (n > 0) {
                 n >>= 1;
                 count += 1;
             }
