@@ -83,7 +83,7 @@ namespace Assets.CodeBase.Common.Extensions
 
         public static bool IsPointInAlphaArea(Vector2 point, Vector2 screenPos, Texture2D area, float alphaThreshold = 0, float scale = 1)
         {
-            Rect checkedPos = new Rect(screenPos.x, screenPos.y, area.width, area.height);
+            Rect checkedPos = new Rect(screenPos.x, screenPos.y, area.width * scale, area.height * scale);
             if (checkedPos.Contains(point))
             {
                 // Texture y runs opposite to the rect's y, so the offset is taken from the height;
