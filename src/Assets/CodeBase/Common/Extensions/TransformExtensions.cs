@@ -63,7 +63,7 @@ namespace Assets.CodeBase.Common.Extensions
         }
         public static Vector3 GetRightTopPosition(this RectTransform trans)
         {
-	        return new Vector3((1 + trans.pivot.x) * trans.rect.width, (1 - trans.pivot.y) * trans.rect.height, trans.localPosition.z);
+	        return new Vector3((1 - trans.pivot.x) * trans.rect.width, (1 - trans.pivot.y) * trans.rect.height, trans.localPosition.z);
         }
         /// <summary>
         /// Both overloads keep the current local z.
