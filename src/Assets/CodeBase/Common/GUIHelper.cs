@@ -9,6 +9,7 @@ namespace Assets.CodeBase.Common
     public const float NativeHeight = 720f;
 
     private static bool _initialized = false;
+    private static Color _lastColor;
     private static readonly Texture2D StaticRectTexture = new Texture2D(1, 1);
     private static readonly GUIStyle StaticRectStyle = new GUIStyle();
 
@@ -23,11 +24,12 @@ namespace Assets.CodeBase.Common
 
     public static void DrawRect(Rect position, Color color)
     {
-      if (!_initialized)
+      if (!_initialized || color != _lastColor)
       {
         StaticRectTexture.SetPixel(0, 0, color);
         StaticRectTexture.Apply();
         StaticRectStyle.normal.background = StaticRectTexture;
+        _lastColor = color;
         _initialized = true;
       }
 
