@@ -21,6 +21,7 @@ namespace Assets.CodeBase.Common.Serialization
       catch (System.Exception e)
       {
         Debug.Log(e.Message);
+        throw;
       }
       finally
       {
