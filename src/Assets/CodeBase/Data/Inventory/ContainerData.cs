@@ -57,15 +57,15 @@ namespace Assets.CodeBase.Data.Inventory
         {
             foreach (GridCell cell in Grid)
             {
-                GridCell left = Grid.Find(x => x.GridX == cell.GridX - 1);
-                GridCell down = Grid.Find(x => x.GridY == cell.GridY - 1);
-                GridCell cellLeft = Grid.Find(x => x.GridX == cell.GridX - 1);
-                GridCell cellLeft2 = Grid.Find(x => x.GridX == cell.GridX - 1);
+                GridCell left = Grid.Find(x => x.GridX == cell.GridX - 1 && x.GridY == cell.GridY);
+                GridCell down = Grid.Find(x => x.GridX == cell.GridX && x.GridY == cell.GridY - 1);
+                GridCell right = Grid.Find(x => x.GridX == cell.GridX + 1 && x.GridY == cell.GridY);
+                GridCell up = Grid.Find(x => x.GridX == cell.GridX && x.GridY == cell.GridY + 1);
 
                 cell.Neighbors[0] = left; //Left
                 cell.Neighbors[1] = down; //Down
-                cell.Neighbors[2] = cellLeft;
-                cell.Neighbors[3] = cellLeft2;
+                cell.Neighbors[2] = right; //Right
+                cell.Neighbors[3] = up; //Up
             }
         }
     }
