@@ -37,7 +37,7 @@ namespace Assets.CodeBase.Gameplay.AffectableState.Systems
                 DelayAtMaxLevel(raged);
                 if (raged.TimeSinceLastTick >= raged.Period)
                 {
-                    raged.ReplaceRage(raged.Rage - 1);
+                    raged.ReplaceRage(System.Math.Max(raged.Rage - 1, 0));
                     raged.ReplaceTimeSinceLastTick(0);
                     // Clears the flag so the hold-off can apply again the next time max is
                     // reached.
