@@ -238,19 +238,20 @@ namespace Assets.CodeBase.Gameplay.Managers
         }
 
         /// <summary>
-        /// For weapons the shared list is cleared and refilled with the four damage stats. Later
-        /// calls for any item type then see only those four. A copy is returned.
+        /// For weapons a separate list holding the four damage stats is used. Other item types
+        /// see the shared list. A copy is returned.
         /// </summary>
         private static StatsMain[] GetStatPoolByItemType(ItemType itemType)
         {
             if (itemType == ItemType.Weapon)
             {
-                _statPool.Clear();
-                _statPool.Add(StatsMain.DamageIncreasePercent);
-                _statPool.Add(StatsMain.CosmosDmgInc);
-                _statPool.Add(StatsMain.BloodDmgInc);
-                _statPool.Add(StatsMain.RadianceDmgInc);
-                _statPool.Remove(StatsMain.Armor);
+                var weaponPool = new List<StatsMain>();
+                weaponPool.Add(StatsMain.DamageIncreasePercent);
+                weaponPool.Add(StatsMain.CosmosDmgInc);
+                weaponPool.Add(StatsMain.BloodDmgInc);
+                weaponPool.Add(StatsMain.RadianceDmgInc);
+                weaponPool.Remove(StatsMain.Armor);
+                return weaponPool.ToArray();
             }
 
             return _statPool.ToArray();
