@@ -93,12 +93,12 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Items
     }
     public string Name
     {
-      get => NameLocalized;
+      get => string.IsNullOrEmpty(_overrideName) ? (string)NameLocalized : _overrideName;
       set => _overrideName = value;
     }
     public string Description
     {
-      get => DescriptionLocalized;
+      get => string.IsNullOrEmpty(_overrideDescription) ? (string)DescriptionLocalized : _overrideDescription;
       set => _overrideDescription = value;
     }
     public string ShortDescription
