@@ -400,6 +400,8 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Monsters
         public Monster Duplicate()
         {
             Monster monster = (Monster) MemberwiseClone();
+            monster.DamageTaken = null;
+            monster.Interrupted = null;
             monster.Loot = Loot.Select(x => x.Clone()).ToList();
             monster.LootData = LootData;
 
