@@ -123,7 +123,7 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Skills
 
     private void DeactivateHoldEffects()
     {
-      _effectEntity.Destroy();
+      _effectEntity?.Destroy();
       _effectEntity = null;
     }
   }
