@@ -34,11 +34,11 @@ namespace Assets.CodeBase.Gameplay.Mechanics.Skills
     /// Throws if read before Initialize, since SpellEntity is null until then.
     /// </summary>
     public bool IsActive => SpellEntity.isActive;
-    public bool IsFullyActive => IsActive && _vibranceEffectEntity is not null && _enchantEffectEntity is not null;
+    public bool IsFullyActive => IsActive && _enchantEffectEntity is not null;
     /// <summary>
     /// True after Activate(true), which marks the spell active without creating the enchant.
     /// </summary>
-    public bool OnlyVibranceActive => IsActive && _vibranceEffectEntity is not null && _enchantEffectEntity is null;
+    public bool OnlyVibranceActive => IsActive && _enchantEffectEntity is null;
 
     public override void Initialize(IAffectable caster)
     {
