@@ -90,7 +90,10 @@ namespace Assets.CodeBase.Gameplay
             Get = Get ?? new Player();
             Get.GameData = gameData;
             Get.InitWrappers();
-            // Entities created earlier are kept, because InitEntities only fills null fields.
+            // The choices entity is rebuilt from the new knowledge wrapper; other entities created
+            // earlier are kept, because InitEntities only fills null fields.
+            Get.ChoicesEntity.SafeDestroy();
+            Get.ChoicesEntity = null;
             Get.InitEntities();
         }
 
