@@ -79,8 +79,8 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
       // The order of entries matters. BossDefeated is checked before IntroBossShowed, so after the
       // fight the enter zone is also deactivated, not just ended. The allied branch sets
       // IntroBossShowed at its start. A later entry into the zone therefore hits the second guard
-      // and ends early, whichever answer the player gave. RestoreCamera sits last so the camera is
-      // restored after every branch that reaches the end.
+      // and ends early, unless the player had no part, in which case the flag is cleared again.
+      // RestoreCamera sits last so the camera is restored after every branch that reaches the end.
       repo.AddStageDialogScenario(
         DialogScenarioId.TheMachineArrangement,
         new[]
@@ -395,6 +395,7 @@ namespace Assets.CodeBase.StaticData.Dialogs.MidgetCaves
               {
                 ScenarioExtensions.ToPlayerLine("I haven't found it yet, give me some time.", "1_p_no", () => new[]
                 {
+                  Knowledge(x => x.Dialogs.MidgetCaves.IntroBossShowed = false),
                   ShortSilence,
                   ScenarioExtensions.Says("traitorLead", "Damn! We're almost out of it... Go find it fast!", "1_n_find_it", 1.5f, true, SoundType.Default),
                 })
