@@ -957,7 +957,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
             });
             
             // Three FireExplosions at 0, 0.5 and 1.0 s, each scattered by up to ±1.5 on X. Each
-            // carries this effect's damage already scaled and a burn boost of 2.3.
+            // carries this effect's base damage and a burn boost of 2.3.
             repo.AddImprint(EffectTypeId.FireExplosion2, new EffectImprint(EffectKind.FireDamage)
             {
                 Category = EffectCategory.Negative,
@@ -972,9 +972,9 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                     var count = 3;
                     var selfProducer = self.Producer;
                     var selfWorldPosition = self.WorldPosition;
-                    // Scaled once now. If FireExplosion later scales its EffectValue again inside
-                    // Affect, the spell power is applied twice.
-                    var effectValue = self.EffectValue.ScaledBySpellPower(self);
+                    // Left unscaled here. FireExplosion scales its EffectValue by spell power
+                    // inside Affect.
+                    var effectValue = self.EffectValue;
 
                     for (var i = 0; i < count; i++)
                     {
@@ -1009,7 +1009,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                     var count = 3;
                     var selfProducer = self.Producer;
                     var selfWorldPosition = self.WorldPosition;
-                    var effectValue = self.EffectValue.ScaledBySpellPower(self);
+                    var effectValue = self.EffectValue;
 
                     for (var i = 0; i < count; i++)
                     {
