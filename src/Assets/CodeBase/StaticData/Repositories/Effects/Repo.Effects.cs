@@ -599,7 +599,7 @@ namespace Assets.CodeBase.StaticData.Repositories.Effects
                         var damageBack = CreateAffectionEntity
                             .AsAffectionOf(self)
                             .AddProducer(self.Target)
-                            .AddTarget(self.Producer)
+                            .AddTarget(damage.Producer)
                             .AddDamageDealt(damage.DamageDealt * self.EffectValue)
                             .AddOrigin(DamageOrigin.Effect)
                             .AddKind(EffectKind.Damage);
