@@ -56,7 +56,7 @@ namespace Assets.CodeBase.StaticData.Repositories
 
         public List<Monster> All() => 
             Monsters
-                .Select(x => x.Value)
+                .Select(x => x.Value.Duplicate())
                 .ToList();
 
         private void AddMidgets()
