@@ -48,7 +48,7 @@ namespace Assets.CodeBase.View.Components.Animation
         protected override void OnStart()
         {
             PlayIdle();
-            // Gear is a static event, and nothing shown here unsubscribes from it.
+            // Gear is a static event; the handler unsubscribes itself once this object is destroyed.
             Gear.SlotItemChanged += Equipment_SlotItemChanged;
         }
 
@@ -163,6 +163,11 @@ namespace Assets.CodeBase.View.Components.Animation
 
         void Equipment_SlotItemChanged(SlotItemChangedArgs e)
         {
+            if (this == null)
+            {
+                Gear.SlotItemChanged -= Equipment_SlotItemChanged;
+                return;
+            }
             SetItemClips(e.Item, e.ItemType);
         }
 
