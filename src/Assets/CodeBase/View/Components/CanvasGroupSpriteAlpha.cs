@@ -12,7 +12,7 @@ namespace Assets.CodeBase.View.Components
 		public CanvasGroup CanvasGroup;
 		public SpriteRenderer[] SpriteRenderers;
 
-		private float _currentAlpha;
+		private float _currentAlpha = -1f;
 
 		protected override void OnAwake()
 		{
