@@ -39,6 +39,9 @@ namespace Assets.CodeBase.View.Components
 		{
 			if (!GameplayConstants.ScreenRect.Contains(_inputService.MousePosition))
 				_dragging = false;
+
+			if (_inputService.GetAttackButtonUp)
+				_dragging = false;
 		}
 
 		/// <summary>
