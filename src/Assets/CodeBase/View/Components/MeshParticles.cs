@@ -30,10 +30,11 @@ namespace Assets.CodeBase.View.Components
 		public void SetVerticies(Sprite sprite)
 		{
 			Sprite = sprite;
-			// Triangles are assigned before vertices here, unlike Awake; Unity rejects vertex
-			// arrays smaller than the current triangle indices.
-			_mf.mesh.triangles = Sprite.triangles.Select(x => (int) x).ToArray();
+			// The mesh is cleared first, then vertices are assigned before triangles as in Awake;
+			// Unity rejects vertex arrays smaller than the current triangle indices.
+			_mf.mesh.Clear();
 			_mf.mesh.vertices = Sprite.vertices.Select(v2 => new Vector3(v2.x, v2.y, 0f)).ToArray();
+			_mf.mesh.triangles = Sprite.triangles.Select(x => (int) x).ToArray();
 			_mf.mesh.uv = Sprite.uv;
 		}
 	}
