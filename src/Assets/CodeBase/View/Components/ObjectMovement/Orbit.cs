@@ -50,7 +50,7 @@ namespace Assets.CodeBase.View.Components.ObjectMovement
             var posX = offsetX + targetX;
             var posY = offsetY + targetY;
             // Only x and y follow the orbit; z is kept as it was.
-            cachedTransform.localPosition = new Vector3(posX, posY, cachedTransform.localPosition.z);
+            cachedTransform.position = new Vector3(posX, posY, cachedTransform.position.z);
         }
 
         IEnumerator DelayStart()
