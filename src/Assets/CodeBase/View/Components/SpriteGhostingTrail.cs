@@ -78,26 +78,26 @@ namespace Assets.CodeBase.View.Components
 
         void InitIfMissing()
         {
-            if (!Ghosts.IsNullOrEmpty())
-                return;
-
-            // Ghosts are clones of the main effect, parented here at the local origin.
-            Ghosts = new SpriteFX[GhostCount];
-                
-            for (int i = 0; i < GhostCount; i++)
+            if (Ghosts.IsNullOrEmpty())
             {
-                var t = Injected.Instantiate(SpriteFX);
-                t.transform.SetParent(transform);
-                t.transform.localPosition = Vector3.zero;
-                Ghosts[i] = t;
+                // Ghosts are clones of the main effect, parented here at the local origin.
+                Ghosts = new SpriteFX[GhostCount];
+                    
+                for (int i = 0; i < GhostCount; i++)
+                {
+                    var t = Injected.Instantiate(SpriteFX);
+                    t.transform.SetParent(transform);
+                    t.transform.localPosition = Vector3.zero;
+                    Ghosts[i] = t;
+                }
             }
 
             // Colors needs at least one entry per ghost, because RefreshGhosts indexes it by
             // ghost. White is used when none are given.
             if (Colors.IsNullOrEmpty())
             {
-                Colors = new Color[GhostCount];
-                for (int i = 0; i < GhostCount; i++)
+                Colors = new Color[Ghosts.Length];
+                for (int i = 0; i < Ghosts.Length; i++)
                 {
                     Colors[i] = Color.white;
                 }
