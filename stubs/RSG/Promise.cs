@@ -47,6 +47,7 @@ namespace RSG
     {
         IPromise Then(Action onResolved);
         IPromise Then(Func<IPromise> onResolved);
+        IPromise Then(Action onResolved, Action<Exception> onRejected);
         IPromise<TConverted> Then<TConverted>(Func<IPromise<TConverted>> onResolved);
         IPromise Progress(Action<float> onProgress);
         void Done();
@@ -119,6 +120,21 @@ namespace RSG
                 if (Run(onResolved, result.Reject))
                     result.Resolve();
             }, result.Reject);
+            return result;
+        }
+
+        public IPromise Then(Action onResolved, Action<Exception> onRejected)
+        {
+            var result = new Promise();
+            OnSettled(() =>
+            {
+                if (Run(onResolved, result.Reject))
+                    result.Resolve();
+            }, ex =>
+            {
+                if (Run(() => onRejected(ex), result.Reject))
+                    result.Resolve();
+            });
             return result;
         }
 

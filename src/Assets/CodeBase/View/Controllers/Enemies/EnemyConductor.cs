@@ -481,7 +481,11 @@ namespace Assets.CodeBase.View.Controllers.Enemies
     public void PlayDialogAnimation(int index, Action onFinished = null)
     {
       _animator.SetTrigger(_dialogAnimations.ElementAtOrFirst(index - 1));
-      SetOnWatchEnd(_dialogAnimationStates.ElementAtOrFirst(index - 1), onFinished);
+      SetOnWatchEnd(_dialogAnimationStates.ElementAtOrFirst(index - 1), onFinished == null ? (Action)null : () =>
+      {
+        DialogAnimationFinishedFrameCallback -= OnMiniFinished;
+        onFinished();
+      });
       if (onFinished != null)
         DialogAnimationFinishedFrameCallback += OnMiniFinished;
 
@@ -522,12 +526,15 @@ namespace Assets.CodeBase.View.Controllers.Enemies
     }
 
     /// <summary>
-    /// Each call replaces the stored promise. A promise still pending from an earlier call is no
-    /// longer resolved here.
+    /// Each call replaces the stored promise. A promise still pending from an earlier call settles
+    /// together with the new one.
     /// </summary>
     public IPromise PlayStaggered()
     {
+      var previous = _staggeredOrRipostedPromise;
       _staggeredOrRipostedPromise = new Promise();
+      if (previous != null)
+        _staggeredOrRipostedPromise.Then(() => previous.Resolve(), ex => previous.Reject(ex));
       _animator.SetTrigger(_parriedHash);
       return _staggeredOrRipostedPromise;
     }
@@ -916,10 +923,8 @@ namespace Assets.CodeBase.View.Controllers.Enemies
       if (currentStateHash == _specialState1StateHash)
         return EnemyState.SpecialState1;
 
-      // This compares against the dialog trigger-parameter hashes, not _dialogAnimationStates, so
-      // Animation1 to Animation5 states reach this line only if the hashes coincide, and otherwise
-      // map to Idle.
-      if (_dialogAnimations.Contains(currentStateHash))
+      // This compares against the Animation1 to Animation5 state hashes.
+      if (_dialogAnimationStates.Contains(currentStateHash))
         return EnemyState.DialogAnimation;
 
       return EnemyState.Idle;
