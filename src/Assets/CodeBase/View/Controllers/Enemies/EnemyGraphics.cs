@@ -128,14 +128,22 @@ namespace Assets.CodeBase.View.Controllers.Enemies {
     protected override void OnDisabled() {
       base.OnDisabled();
       // Stopping the coroutines mid-flash or mid-telegraph would leave the sprite tinted or
-      // _telegraphingAttack set; the reset restores the colour only.
+      // _telegraphingAttack set; the reset restores the colour and clears the telegraph.
       StopAllCoroutines();
+      if (_telegraphingAttack) {
+        _materialOutline.Disable();
+        _telegraphingAttack = false;
+      }
       ResetToDefaultColor();
     }
 
     public void DrawDamageOverlay() {
-      // The current colour is stashed even when no flash starts, which overwrites what Show would
-      // restore after Hide.
+      // A sprite hidden by zero alpha keeps its stash and gets no flash. Otherwise the current
+      // colour is stashed even when no flash starts.
+      if (SrEnemy != null && SrEnemy.color.a <= 0f) {
+        return;
+      }
+
       _stashedColor = SrEnemy?.color ?? Color.white;
       // StartCoroutine cannot run on an inactive object, so the flash is skipped there.
       if (SrEnemy != null && SrEnemy.enabled && gameObject.activeInHierarchy) {
