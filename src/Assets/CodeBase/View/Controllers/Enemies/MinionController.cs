@@ -719,7 +719,7 @@ namespace Assets.CodeBase.View.Controllers.Enemies
             var childSpriteRenderers = GetComponentsInChildren<SpriteRenderer>(true);
             foreach (var spriteRenderer in childSpriteRenderers)
             {
-                if (!spriteRenderer.GetComponent<IgnoreOrderAdjustment>())
+                if (spriteRenderer != _graphics.SrEnemy && !spriteRenderer.GetComponent<IgnoreOrderAdjustment>())
                 {
                     spriteRenderer.sortingOrder += orderAdjustment;
                     spriteRenderer.sortingLayerName = layerId;
