@@ -40,6 +40,7 @@ namespace Assets.CodeBase.View.Controllers.Enemies
             {
                 _started = true;
                 ProcessNext();
+                _lastSwitchTime = Game.Time.Current;
             });
         }
 
