@@ -147,6 +147,11 @@ namespace Assets.CodeBase.View.Controllers.Gear
 				// Equip.
 				Game.Gear.RefreshHoldingSkill();
 			}
+
+			if (slot.SlotType == ItemType.Cape)
+			{
+				RefreshDodgeSpell();
+			}
 		}
 
 		public Item TryEquip(Item item)
@@ -251,7 +256,7 @@ namespace Assets.CodeBase.View.Controllers.Gear
 			CanvasGroup.SetVisibleAndInteractable(true);
 			foreach (GearSlotController gearSlot in SlotControllers)
 			{
-				Doll.SetItemClips(gearSlot.Slot.Item, gearSlot.SlotTypeId.ToItemType());
+				Doll?.SetItemClips(gearSlot.Slot.Item, gearSlot.SlotTypeId.ToItemType());
 			}
 			Doll?.gameObject.SetActive(true);
 			OnVisibilityChanged?.Invoke(true);
