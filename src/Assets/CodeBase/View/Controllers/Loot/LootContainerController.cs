@@ -133,6 +133,8 @@ namespace Assets.CodeBase.View.Controllers.Loot
         {
             if (_highlightSettings.HoverOutline && _pointerOver)
                 MaterialOutline.Enable(_highlightSettings.HoverOutlineColor, _highlightSettings.HoverOutlineSize);
+            else
+                MaterialOutline.Disable();
         }
 
         public virtual void Set(LootContainer lootContainer) =>
