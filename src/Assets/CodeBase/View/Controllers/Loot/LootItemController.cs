@@ -63,6 +63,7 @@ namespace Assets.CodeBase.View.Controllers.Loot
 			Gold = gold;
 			imItem.sprite = ResourceManager.Get<Sprite>(GoldIconPath);
 			ItemNameText.text = gold.ToString();
+			QuantityText.text = "";
 			ItemNameText.color = RarityWithColors.First(x => x.ItemRarity == ItemRarity.Common).Color;
 			btnItem.onClick.AddListener(() => { clickCallback(); });
 
