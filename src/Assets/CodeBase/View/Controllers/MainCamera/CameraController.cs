@@ -185,6 +185,7 @@ namespace Assets.CodeBase.View.Controllers.MainCamera
         {
           SetNewWindowSize(newSize);
           _windowMovementLocked = false;
+          _windowSmoothResize = null;
         });
     }
 
@@ -194,7 +195,8 @@ namespace Assets.CodeBase.View.Controllers.MainCamera
     /// </summary>
     public void CancelSmoothWindowResize()
     {
-      LeanTween.cancel(_windowSmoothResize.uniqueId);
+      if (_windowSmoothResize != null)
+        LeanTween.cancel(_windowSmoothResize.uniqueId);
       _windowSmoothResize = null;
     }
 
@@ -431,7 +433,7 @@ namespace Assets.CodeBase.View.Controllers.MainCamera
         .Done(() => OrthographicZoom.ResetSizeOnly());
 
     /// <summary>
-    /// Each tween starts from the default multiplier, not the current one, and the promise resolves
+    /// Each tween starts from the current multiplier, and the promise resolves
     /// when it completes.
     /// </summary>
     private IPromise ZoomFor(float duration, float to, LeanTweenType ease = LeanTweenType.linear)
@@ -439,7 +441,7 @@ namespace Assets.CodeBase.View.Controllers.MainCamera
       Promise promise = new Promise();
 
       LeanTween
-        .value(gameObject, AddOrthographicZoom, OrthographicZoom.SizeDefaultMultiplier, to, duration)
+        .value(gameObject, AddOrthographicZoom, OrthographicZoom.OrthSizeMultiplier, to, duration)
         .setEase(ease)
         .setOnComplete(() => promise.Resolve());
 
