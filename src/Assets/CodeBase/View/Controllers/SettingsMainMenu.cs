@@ -93,8 +93,8 @@ namespace Assets.CodeBase.View.Controllers
     
     private void EnableSettingsView()
     {
-      // Finds only views under active objects, since inactive ones are skipped by default.
-      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>();
+      // Finds views under inactive objects too, so hidden category panels are included.
+      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>(true);
 
       foreach (ISettingsView settingsView in settingsViews)
         settingsView.Enable();
@@ -102,7 +102,7 @@ namespace Assets.CodeBase.View.Controllers
 
     private void DisableSettingsView()
     {
-      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>();
+      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>(true);
 
       foreach (ISettingsView settingsView in settingsViews)
         settingsView.Disable();
