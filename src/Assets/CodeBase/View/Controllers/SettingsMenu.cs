@@ -87,7 +87,7 @@ namespace Assets.CodeBase.View.Controllers
 
     private void EnableSettingsView()
     {
-      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>();
+      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>(true);
 
       foreach (ISettingsView settingsView in settingsViews)
         settingsView.Enable();
@@ -95,7 +95,7 @@ namespace Assets.CodeBase.View.Controllers
 
     private void DisableSettingsView()
     {
-      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>();
+      ISettingsView[] settingsViews = gameObject.GetComponentsInChildren<ISettingsView>(true);
 
       foreach (ISettingsView settingsView in settingsViews)
         settingsView.Disable();
