@@ -868,6 +868,7 @@ namespace Assets.CodeBase.View.Controllers.StageDialogs
                         if (!_customClipsAudio.clip)
                         {
                             Debug.LogError($"No Clip with name \"{args.ClipName}\" in Stage Dialog");
+                            OnLineFinished();
                             return;
                         }
                     }
