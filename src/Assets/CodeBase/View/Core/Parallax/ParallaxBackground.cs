@@ -56,6 +56,7 @@ namespace Assets.CodeBase.View.Core.Parallax
 				_parallaxGrip = TryFindGrip();
 			}
 
+			StopMoving();
 			MoveWithParallaxGrip();
 
 			if (BoundsDummy == null)
