@@ -48,6 +48,7 @@ namespace Assets.CodeBase.View.PlayerInput
             _commandsById[HeroCommandId.BringShield] = new BringShieldCommand();
             _commandsById[HeroCommandId.HideShield] = new HideShieldCommand();
             _commandsById[HeroCommandId.Dodge] = new DodgeCommand();
+            _commandsById[HeroCommandId.Null] = _nullCommand;
         }
         public void Execute(HeroCommandId commandId, HeroController hero)
         {
