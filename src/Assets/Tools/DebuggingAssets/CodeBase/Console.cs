@@ -154,9 +154,8 @@ namespace Assets.Tools.DebuggingAssets.CodeBase
                   (Event.current.keyCode == KeyCode.Tab))
               {
                 // The suggestion string looks like " #C93247 Name #!   (..."; after splitting on
-                // spaces, index 2 is the bare method name. When several suggestions contain the
-                // typed text, the shortest name wins. If none contains it, First throws.
-                _consoleString = matchingMethods.Where(x => x.ToLower().Contains(_consoleString.ToLower())).Select(y => y.Split(Splitters)[2]).OrderBy(x => x.Length).First();
+                // spaces, index 2 is the bare method name of the highlighted suggestion.
+                _consoleString = matchingMethods[i].Split(Splitters)[2];
                 bNeedCursorFixing = true;
               }
             }
@@ -243,7 +242,7 @@ namespace Assets.Tools.DebuggingAssets.CodeBase
             _consoleString = _history[_currentHistoryIndex];
           }
 
-          if (Event.current.keyCode == ToggleKey)
+          if (Event.current.keyCode == ToggleKey && Event.current.type == EventType.KeyDown)
             if (!_bJustToggled)
               if (_consoleEnabled)
                 ToggleConsole();
