@@ -260,9 +260,9 @@ public class BoundingBox
 	{
 		Vector3 PointDirection = (Position - Cam.transform.position).normalized;
 		float Angle = Vector3.Angle(Cam.transform.forward, PointDirection);
-		// Vector3.Angle only returns 0 to 180, so this rejects only points directly behind the
-		// camera.
-		if (Angle >= 180 || Angle < 0)
+		// Vector3.Angle only returns 0 to 180; 90 or more means the point is level with or
+		// behind the camera.
+		if (Angle >= 90 || Angle < 0)
 		{
 			return false;
 		}
