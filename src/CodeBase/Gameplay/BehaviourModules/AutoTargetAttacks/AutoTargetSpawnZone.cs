@@ -22,7 +22,8 @@ namespace CodeBase.Gameplay.BehaviourModules.AutoTargetAttacks
     {
       if (collision.IsOfLayer("PlayerTrigger"))
       {
-        // A second enter before exit overwrites the token without cancelling the earlier delay.
+        // A second enter before exit restarts the delay.
+        CancelDelayed();
         _delayed = Delay.For(StartDelay, Spawn);
       }
     }
