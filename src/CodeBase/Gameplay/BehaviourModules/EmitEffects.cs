@@ -95,9 +95,10 @@ namespace CodeBase.Gameplay.BehaviourModules
 
         public void SwitchOn(EmitParams emitParams)
         {
-            // Effects add up across calls; switching on twice emits duplicates, and SwitchOff does
-            // not clear them. emitParams.Interval is not applied.
+            // Effects and interval are replaced by those in emitParams on each call.
+            EffectsToEmit.Clear();
             EffectsToEmit.AddRange(emitParams.EffectsToEmit);
+            Interval = emitParams.Interval;
             SwitchOn();
         }
 
