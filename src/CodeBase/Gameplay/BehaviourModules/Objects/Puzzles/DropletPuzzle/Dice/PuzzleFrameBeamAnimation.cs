@@ -11,6 +11,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Dice
   {
     public PuzzleBeamOnEdgeFx PuzzleBeamOnEdgeFxPrefab;
     private readonly List<PuzzleBeamOnEdgeFx> _pool = new List<PuzzleBeamOnEdgeFx>(3);
+    private readonly HashSet<PuzzleBeamOnEdgeFx> _stopping = new HashSet<PuzzleBeamOnEdgeFx>();
     private PuzzleFrameDiceFxData[] _edges = Array.Empty<PuzzleFrameDiceFxData>();
 
     private void Awake()
@@ -56,6 +57,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Dice
       item.BeamPosition = worldPos;
       item.BeamColor = beamColor;
       item.Play(data, worldPos, beamColor, activated);
+      _stopping.Remove(item);
     }
 
     private bool FindExisting(Vector2 worldPos, PuzzleColor beamColor)
@@ -63,7 +65,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Dice
       for (int i = 0; i < _pool.Count; i++)
       {
         PuzzleBeamOnEdgeFx item = _pool[i];
-        if (item.isActiveAndEnabled && item.BeamPosition == worldPos && item.BeamColor == beamColor)
+        if (item.isActiveAndEnabled && !_stopping.Contains(item) && item.BeamPosition == worldPos && item.BeamColor == beamColor)
         {
           item.RemainThisFrame = true;
           return true;
@@ -81,9 +83,14 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Dice
       for (int i = 0; i < _pool.Count; i++)
       {
         PuzzleBeamOnEdgeFx item = _pool[i];
-        if (item.isActiveAndEnabled && !item.RemainThisFrame)
+        if (item.isActiveAndEnabled && !item.RemainThisFrame && !_stopping.Contains(item))
         {
           item.Stop();
+          _stopping.Add(item);
+        }
+        else if (!item.isActiveAndEnabled)
+        {
+          _stopping.Remove(item);
         }
         item.RemainThisFrame = false;
       }
