@@ -70,7 +70,7 @@ namespace CodeBase.Gameplay.BehaviourModules
           break;
       }
 
-      if (SpawnBeforeTeleport)
+      if (SpawnBeforeTeleport || OnBeforeTeleported != null)
         Parent.Conductor.Custom1Callback = BeforeTeleport;
 
       Parent.Conductor.PlayAbility(abilityIndex);
@@ -91,7 +91,8 @@ namespace CodeBase.Gameplay.BehaviourModules
     private void BeforeTeleport()
     {
       OnBeforeTeleported?.Invoke();
-      Injected.Instantiate(SpawnBeforeTeleport, transform.position, Quaternion.identity);
+      if (SpawnBeforeTeleport)
+        Injected.Instantiate(SpawnBeforeTeleport, transform.position, Quaternion.identity);
     }
 
     private void SpawnAfterTeleportObject()
