@@ -86,6 +86,13 @@ namespace CodeBase.Gameplay.Bosses.Challenge.ElectricTwins
       // Ability durations follow the boss's current effective Swiftness, so it is re-read every
       // frame.
       _abilityPicker.SetDurationModifier(Monster.MainStats[StatsMain.Swiftness].Effective);
+
+      if (!_fieldsActive)
+        return;
+
+      _reversePolarityTimer -= UnityEngine.Time.deltaTime;
+      if (_reversePolarityTimer <= 0)
+        ReversePolarity();
     }
 
     public void ActivateFields()
@@ -96,6 +103,7 @@ namespace CodeBase.Gameplay.Bosses.Challenge.ElectricTwins
 
       PositiveTwin.ActivateField();
       NegativeTwin.ActivateField();
+      _reversePolarityTimer = ReversePolarityCooldown;
       _fieldsActive = true;
     }
 
