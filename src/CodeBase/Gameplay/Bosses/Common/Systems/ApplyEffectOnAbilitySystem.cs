@@ -22,14 +22,14 @@ namespace CodeBase.Gameplay.Bosses.Common.Systems
 
     protected override ICollector<BossEntity> GetTrigger(IContext<BossEntity> context) =>
       context.CreateCollector(BossMatcher.AllOf(BossMatcher.ApplyEffectOnAbility, BossMatcher.ActiveAbility,
-          BossMatcher.Index, BossMatcher.Effects)
+          BossMatcher.Index, BossMatcher.Effects, BossMatcher.Ready)
         .Added());
 
     /// <summary>
     /// Split with ApplyEffectOnAllySystem by TargetAllyPositions, so each ability is handled by
     /// exactly one of the two systems.
     /// </summary>
-    protected override bool Filter(BossEntity entity) => entity.isActiveAbility && !entity.hasTargetAllyPositions;
+    protected override bool Filter(BossEntity entity) => entity.isReady && entity.isActiveAbility && !entity.hasTargetAllyPositions;
 
     protected override void Execute(List<BossEntity> abilities)
     {
