@@ -26,12 +26,13 @@ namespace CodeBase.Gameplay.Bosses.Common.Systems
     public override void Execute()
     {
       foreach (BossEntity ability in _summonAbilities.GetEntities(Buffer))
-      foreach (GameEntity boss in _bosses)
       {
-        boss.Conductor.PlayAbility(ability.Index);
+        foreach (GameEntity boss in _bosses)
+          boss.Conductor.PlayAbility(ability.Index);
         // Removing Index drops the ability out of this group, so the animation starts only once;
-        // with several bosses the second loop pass would read a removed Index.
-        ability.RemoveIndex();
+        // it is removed after every boss has read it.
+        if (_bosses.count > 0)
+          ability.RemoveIndex();
       }
     }
   }
