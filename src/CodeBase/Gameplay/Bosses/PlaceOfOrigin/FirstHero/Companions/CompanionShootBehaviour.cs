@@ -66,11 +66,16 @@ namespace CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero.Companions
 
             _bullet.LookAt(newAdjustedTargetPoint);
 
-            _bullet.Shoot(startPointPosition, newAdjustedTargetPoint, ProjectileSpeed, OnProjectileReached);
+            var trail = Injected.Instantiate(BulletTrailPrefab);
+            _trail = trail;
 
-            _trail = Injected.Instantiate(BulletTrailPrefab);
+            trail.Place(startPointPosition, newAdjustedTargetPoint, _bullet.transform);
 
-            _trail.Place(startPointPosition, newAdjustedTargetPoint, _bullet.transform);
+            _bullet.Shoot(startPointPosition, newAdjustedTargetPoint, ProjectileSpeed, (pos, hit) =>
+            {
+                _trail = trail;
+                OnProjectileReached(pos, hit);
+            });
         }
         
         private void OnProjectileReached(Vector3 pos, Collider2D collider2D)
