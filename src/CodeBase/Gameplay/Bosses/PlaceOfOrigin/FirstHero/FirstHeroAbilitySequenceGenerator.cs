@@ -59,8 +59,9 @@ namespace CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero
                             (IsNodeForElement(_diceProvider.ActiveDiceElement, x) || IsGeneralNode(x)))
                 .PickRandom();
 
-            // This throws when no entry qualifies, because result is then null.
-            if (_parryHintsConfig.StartTimingByEntryId.TryGetValue(result.UniqueId, out var parryHintDatas))
+            // When no entry qualifies, result is null and no parry hints are queued.
+            if (result != null &&
+                _parryHintsConfig.StartTimingByEntryId.TryGetValue(result.UniqueId, out var parryHintDatas))
             {
                 foreach (var parryHintData in parryHintDatas)
                 {
