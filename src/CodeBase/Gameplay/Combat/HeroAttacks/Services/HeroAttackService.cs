@@ -174,13 +174,17 @@ namespace CodeBase.Gameplay.Combat.HeroAttacks.Services
       if (!Battle.HitsAvailable())
         return false;
       
-      // This message has no rate limit, unlike the stamina warning, so it is shown on every tick
-      // while the block lasts.
+      // Like the stamina warning, this message is limited to one per WarnDelay seconds while the
+      // block lasts.
       if (_player.Stats.State.AttackIsBlocked || _player.State.IsStunned)
       {
-        _textMaker.CombatMessage(_attackInput.CursorWorldPosition, 
-          ScenarioExtensions.LocalizeOrWarnAndUseTerm("SceneMessag/CannotAttackNow"),
-          Color.gray, false);
+        if (_lastWarnTime + WarnDelay < Time.time)
+        {
+          _lastWarnTime = Time.time;
+          _textMaker.CombatMessage(_attackInput.CursorWorldPosition, 
+            ScenarioExtensions.LocalizeOrWarnAndUseTerm("SceneMessag/CannotAttackNow"),
+            Color.gray, false);
+        }
         return false;
       }
 
