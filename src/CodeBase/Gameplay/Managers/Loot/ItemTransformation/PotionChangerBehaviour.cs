@@ -16,6 +16,7 @@ namespace CodeBase.Gameplay.Managers.Loot.ItemTransformation
             // Each item is passed through ImprovePotion before the sweep below, so a potion used
             // up by the improvement is caught by the quantity check.
             var items = ItemContainer.Items.Select(item => changer.ImprovePotion(item)).
+                Where(improved => !ItemContainer.Items.Contains(improved)).
                 ToList();
 
             // Snapshot with ToList because the loop removes from the same collection.
