@@ -48,7 +48,7 @@ namespace CodeBase.Gameplay.Mechanics
                 var stat = change.Key;
                 // Each secondary stat becomes its initial base plus the summed bonus, which
                 // replaces any previous value instead of adding to it.
-                change.Value.Base += _base.Stats[stat].Base;
+                change.Value.Base += _base.Stats.SafeBase(stat);
                 if (stats.ContainsKey(stat))
                     stats[stat].Base = change.Value.Base;
                 else
