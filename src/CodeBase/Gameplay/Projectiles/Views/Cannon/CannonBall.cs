@@ -106,7 +106,7 @@ namespace CodeBase.Gameplay.Projectiles.Views.Cannon
       }
 
       // Parry checking only stays on while the player has the cannonball repel status.
-      if (!Player.Get.HasStatus(EffectTypeId.CannonballRepelStatus))
+      if (_attackEntity.IsSafeEnabled() && !Player.Get.HasStatus(EffectTypeId.CannonballRepelStatus))
       {
         _attackEntity.isCheckingParry = false;
       }
@@ -114,7 +114,8 @@ namespace CodeBase.Gameplay.Projectiles.Views.Cannon
       // Past the window end, parry is off and the ball no longer collides through HitImpact.
       if (Projectile.Phase >= PhaseEndParry)
       {
-        _attackEntity.isCheckingParry = false;
+        if (_attackEntity.IsSafeEnabled())
+          _attackEntity.isCheckingParry = false;
         HitImpact.DeactivateCollisions();
       }
 
