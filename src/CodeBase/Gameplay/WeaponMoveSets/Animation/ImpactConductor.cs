@@ -42,7 +42,7 @@ namespace CodeBase.Gameplay.WeaponMoveSets.Animation
     private bool IsPlaying()
     {
       AnimatorStateInfo state = Animator.GetCurrentAnimatorStateInfo(0);
-      return state.length >= state.normalizedTime;
+      return state.normalizedTime < 1f;
     }
   }
 }
