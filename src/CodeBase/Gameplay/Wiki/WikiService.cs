@@ -71,6 +71,9 @@ namespace CodeBase.Gameplay.Wiki
 
     public void AddEntries(List<WikiId> wikiIds)
     {
+      if (wikiIds.Count == 0)
+        return;
+
       foreach (WikiId id in wikiIds) 
         AddEntry(id, true);
       
