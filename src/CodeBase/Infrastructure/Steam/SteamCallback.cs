@@ -9,7 +9,7 @@ namespace CodeBase.Infrastructure.Steam
     /// Routes Steam warning messages to the Unity log, pumps Steam callbacks, and shuts the API
     /// down on destroy.
     /// </summary>
-    public class SteamCallback
+    public class SteamCallback : MonoBehaviour
     {
         private SteamAPIWarningMessageHook_t _steamAPIWarningMessageHook;
 
