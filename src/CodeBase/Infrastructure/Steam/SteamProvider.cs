@@ -51,17 +51,20 @@ namespace CodeBase.Infrastructure.Steam
         }
 
         /// <summary>
-        /// Makes times minus 1 attempts, with waits growing geometrically. With 2, 2, 10 that is
-        /// nine attempts after 2, 4, 8 and so on up to 512 seconds, about 17 minutes in total.
+        /// Makes up to times minus 1 attempts, stopping at the first success, with waits growing
+        /// geometrically. With 2, 2, 10 that is at most nine attempts after 2, 4, 8 and so on up
+        /// to 512 seconds, about 17 minutes in total.
         /// </summary>
         private async void TryInit(int firstWait, int factor, int times)
         {
             for (int i = 1; i < times; i++)
             {
                 await Task.Delay(firstWait * 1000);
-                // The loop keeps retrying even after a successful Init, and the callbacks below
+                // The loop stops after a successful Init, and the callbacks below
                 // are registered whether or not any attempt succeeded.
                 Initialized = SteamAPI.Init();
+                if (Initialized)
+                    break;
                 firstWait *= factor;
             }
             Debug.LogWarning("[Steamworks.NET] TryInit() Completed.");
