@@ -20,12 +20,12 @@ namespace CodeBase.StaticData.Data
 		{
 			_data = new()
 			{
-				{ ItemType.Weapon, new DodgeCostByItemType(2.4f, 0.6f, 1.2f) },
-				{ ItemType.Offhand, new DodgeCostByItemType(2.4f, 0.6f, 1.2f) },
-				{ ItemType.Body, new DodgeCostByItemType(3, 0.7f, 1.5f) },
-				{ ItemType.Helmet, new DodgeCostByItemType(1.6f, 0.4f, 0.8f) },
-				{ ItemType.Boots, new DodgeCostByItemType(1.6f, 0.4f, 0.8f) },
-				{ ItemType.Gloves, new DodgeCostByItemType(1, 0.3f, 0.5f) },
+				{ ItemType.Weapon, new DodgeCostByItemType(2.4f, 1.2f, 0.6f) },
+				{ ItemType.Offhand, new DodgeCostByItemType(2.4f, 1.2f, 0.6f) },
+				{ ItemType.Body, new DodgeCostByItemType(3, 1.5f, 0.7f) },
+				{ ItemType.Helmet, new DodgeCostByItemType(1.6f, 0.8f, 0.4f) },
+				{ ItemType.Boots, new DodgeCostByItemType(1.6f, 0.8f, 0.4f) },
+				{ ItemType.Gloves, new DodgeCostByItemType(1, 0.5f, 0.3f) },
 			};
 		}
 
