@@ -24,12 +24,13 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
             // The conditions in this anonymous object are lambdas, so they are evaluated when the
             // scenario reaches the step that uses them, not when this object is built. Inventory
             // and choice changes made earlier in the same run are therefore seen by later checks.
-            // PlayerHasTormentressHeart and PlayerHasNoTormentressesHeart are exact opposites, so
-            // at any one moment exactly one of them holds.
+            // PlayerHasNoTormentressesHeart excludes the case where the heart was given to Chester,
+            // so at any one moment exactly one of the three heart conditions holds.
             var s = new
             {
                 PlayerHasNoTormentressesHeart = DialogRepository.Condition(() =>
-                    !DialogRepository.PlayerHas(ItemPrototypeId.TormentressHeart)),
+                    !DialogRepository.PlayerHas(ItemPrototypeId.TormentressHeart) &&
+                    !DialogRepository.PlayerChoices.Contain(global::CodeBase.Data.Knowledge.Choice.ChesterGivenTormentressHeart)),
                 PlayerHasTormentressHeart = DialogRepository.Condition(() =>
                     DialogRepository.PlayerHas(ItemPrototypeId.TormentressHeart)),
                 TormentressesHeartGivenToChester = DialogRepository.Condition(() =>
