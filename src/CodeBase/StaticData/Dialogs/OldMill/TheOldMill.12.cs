@@ -208,8 +208,8 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                     Gameplay.Quests.QuestStepId.ExploreSecretRoom),
                                 DialogRepository.ShortSilence,
                                 DialogRepository.RestoreCamera,
-                                DialogRepository.ForceEnd,
-                                DialogRepository.ProgressSaves
+                                DialogRepository.ProgressSaves,
+                                DialogRepository.ForceEnd
                             }),
                         "That's your problem, pal".ToPlayerLine("reject",
                             () => new DialogLine[]
@@ -260,8 +260,8 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                                     Gameplay.Quests.QuestStepId.ExploreSecretRoom),
                                 DialogRepository.ShortSilence,
                                 DialogRepository.RestoreCamera,
-                                DialogRepository.ForceEnd,
-                                DialogRepository.ProgressSaves
+                                DialogRepository.ProgressSaves,
+                                DialogRepository.ForceEnd
                             }))
                 })
             };
