@@ -106,7 +106,7 @@ namespace CodeBase.StaticData.Dialogs.OldMill
         DialogRepository.SilenceFor(1f),
         ("ivanushka").Says("<wiggle a=0.15>*I kept bringing more... and more...*</wiggle>", "exposition_4", 1.5f),
         DialogRepository.SilenceFor(1f),
-        ("ivanushka").Says("<shake a=0.15>*He ate...*</shake>", "exposition_4", 1.5f),
+        ("ivanushka").Says("<shake a=0.15>*He ate...*</shake>", "exposition_4_2", 1.5f),
         DialogRepository.SilenceFor(1f),
         ("ivanushka").Says("<shake a=0.15>*I told her to run!..*</shake>", "exposition_5", 1.8f),
         DialogRepository.SilenceFor(1.5f),
