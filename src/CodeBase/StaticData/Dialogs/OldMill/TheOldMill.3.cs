@@ -176,8 +176,8 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
 
         /// <summary>
         /// This scene moves LiarTask to RetaliateForBetrayal, turns on the leech spawners and
-        /// permanently removes the darkness. ProgressSaves comes last, after every knowledge and
-        /// quest change above it.
+        /// permanently removes the darkness. ProgressSaves comes just before the dialog ends, after
+        /// every knowledge and quest change above it.
         /// </summary>
         private static void AddMillForest3LiarsTrap(DialogRepository repo) {
             // The door is locked with UnexistingKey, so the player cannot open it with a key and
@@ -204,8 +204,8 @@ namespace CodeBase.StaticData.Dialogs.OldMill {
                 "leechSpawners".Activates(),
                 DialogRepository.ShortSilence,
                 "darkness".DeactivatesPermanently(),
-                DialogRepository.ForceEnd,
-                DialogRepository.ProgressSaves);
+                DialogRepository.ProgressSaves,
+                DialogRepository.ForceEnd);
         }
 
         /// <summary>
