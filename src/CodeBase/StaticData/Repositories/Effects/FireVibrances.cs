@@ -110,7 +110,7 @@ namespace CodeBase.StaticData.Repositories.Effects
             // existing one is overwritten and its timer restarted instead.
             if (statusCount < 2)
             {
-              StatusBuilder.ApplyStatus(EffectDescription.FromId(EntityIds.EffectTypeId.ChangeAbsorption), self.Producer, initiator.Target, self.EffectId)
+              StatusBuilder.ApplyStatus(EffectDescription.FromId(EntityIds.EffectTypeId.ChangeAbsorption), self.Producer, self.Target, self.EffectId)
                 .ReplaceEffectValue(effectValue)
                 .AddTimeLeft(duration)
                 .AddDuration(duration);
