@@ -65,7 +65,7 @@ namespace CodeBase.StaticData.Repositories.Effects
           // change as negative.
           EffectDescription.FromId(EffectTypeId.AllSpellCooldownChange).With(x => x.Effect.Value = self.EffectValue).
             AsEffect(initiator.Producer, initiator.Target, true)
-              .ReplaceCategory(self.EffectValue > 0 ? EffectCategory.Positive : EffectCategory.Negative);
+              .ReplaceCategory(self.EffectValue > 0 ? EffectCategory.Negative : EffectCategory.Positive);
           return self.EffectId.AsProcessed().AsList();
         }
       });
