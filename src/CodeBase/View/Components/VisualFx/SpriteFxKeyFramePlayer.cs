@@ -30,7 +30,8 @@ namespace CodeBase.View.Components.VisualFx
 
         public int CurrentFrame()
         {
-            return _framesBySprites.TryGetValue(_spriteFX.SpriteRenderer.sprite, out int frame)
+            Sprite sprite = _spriteFX.SpriteRenderer.sprite;
+            return sprite != null && _framesBySprites.TryGetValue(sprite, out int frame)
                 ? frame : 0;
         }
 
