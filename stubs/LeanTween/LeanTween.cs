@@ -190,6 +190,11 @@ public static class LeanTween
         }
     }
 
+    public static bool isTweening(int uniqueId)
+    {
+        return Tweens.Exists(tween => tween.id == uniqueId);
+    }
+
     public static void cancel(GameObject gameObject)
     {
         foreach (LTDescr tween in Tweens.ToArray())

@@ -13,6 +13,7 @@ namespace CodeBase.View.Components.VisualFx
         private Vector3 _initialPos;
         
         private bool _right;
+        private int _tweenId = -1;
 
         public void Shake(bool right)
         {
@@ -22,10 +23,16 @@ namespace CodeBase.View.Components.VisualFx
 
         private LTDescr CreateVibrationTween()
         {
-            // The rest position is captured again on every shake, so a new shake started mid-shake
-            // treats the shifted position as its rest point.
-            _initialPos = transform.localPosition;
-            return LeanTween.value(gameObject, t => Vibration(t), 0f, 1.0f, _vibrationSettings.Time);
+            // The rest position is captured only when no shake is running; a new shake started
+            // mid-shake replaces the running one and keeps the same rest point.
+            if (_tweenId >= 0 && LeanTween.isTweening(_tweenId))
+                LeanTween.cancel(_tweenId);
+            else
+                _initialPos = transform.localPosition;
+            LTDescr tween = LeanTween.value(gameObject, t => Vibration(t), 0f, 1.0f, _vibrationSettings.Time)
+                .setOnComplete(() => transform.localPosition = _initialPos);
+            _tweenId = tween.uniqueId;
+            return tween;
         }
     
         private void Vibration(float t)
