@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Infrastructure;
@@ -27,6 +28,7 @@ namespace CodeBase.View.Controllers.Enemies.Death
         private BlowUpConfig _blowUpConfig;
         private GabbyDictionary<BlowUpType, ObjectPool<BlowUpDeath>> _blowUpPools;
         private GabbyDictionary<BlowUpType, ObjectPool<BlowUpDeath>> _blowUpFirePools;
+        private readonly HashSet<BlowUpDeath> _fireBlowUps = new();
 
         public EnemyDeathService(ISoundService soundService, EnemyPackController enemyPack)
         {
@@ -83,8 +85,7 @@ namespace CodeBase.View.Controllers.Enemies.Death
             // returned after 6 seconds.
             if (minion.Monster.BlowUpType != BlowUpType.Custom)
             {
-                // Returns to _blowUpPools by the effect's own Type, including fire blow-ups taken
-                // from _blowUpFirePools.
+                // Returns to the pools the effect was taken from, by the effect's own Type.
                 Delay.WithCoroutineFor(6, () => PutInPoolByType(blowUpDeath));
             }
             
@@ -173,15 +174,16 @@ namespace CodeBase.View.Controllers.Enemies.Death
 
         private BlowUpDeath PickFireBlowUpDeath(MinionController minion)
         {
-            return _blowUpFirePools.TryGetValue(minion.Monster.BlowUpType, out var blowUpDeaths)
+            var blowUpDeath = _blowUpFirePools.TryGetValue(minion.Monster.BlowUpType, out var blowUpDeaths)
                 ? blowUpDeaths.Get() : _blowUpFirePools[BlowUpType.Default].Get();
+            _fireBlowUps.Add(blowUpDeath);
+            return blowUpDeath;
         }
 
         private void PutInPoolByType(BlowUpDeath blowUpDeath)
         {
-            // Throws if Type has no entry in _blowUpPools, for example a type that only exists in
-            // the fire pools.
-            _blowUpPools[blowUpDeath.Type].Put(blowUpDeath);
+            // Throws if Type has no entry in the pools the effect was taken from.
+            (_fireBlowUps.Remove(blowUpDeath) ? _blowUpFirePools : _blowUpPools)[blowUpDeath.Type].Put(blowUpDeath);
         }
 
         public void Initialize()
