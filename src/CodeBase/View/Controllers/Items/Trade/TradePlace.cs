@@ -25,9 +25,8 @@ namespace CodeBase.View.Controllers.Items.Trade {
     }
 
     private void UpdateTradePlace() {
-      // The price is written only when the place turns visible; picking another item while it is
-      // already shown keeps the old price.
-      if (!PricePlace.activeSelf && Selected.Item != null) {
+      // The price is written on every selection change while an item is selected.
+      if (Selected.Item != null) {
         PricePlace.SetActive(true);
         // The displayed price is the item price divided by the buy rate and truncated, for example
         // 100 / 1.5 gives 66. The sale itself uses SellPrice, so the two can differ.
