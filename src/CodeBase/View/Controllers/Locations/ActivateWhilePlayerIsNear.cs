@@ -71,9 +71,15 @@ namespace CodeBase.View.Controllers.Locations
             // Hero to the right uses the left target and needs the hero facing left (negative turn
             // direction); otherwise the right target needs zero or positive direction.
             if (transform.position.x - _hero.WorldPosition.x < 0)
+            {
+                TargetRight.SetActive(false);
                 TargetLeft.SetActive(_hero.TurnDirection < 0 && !HeroInsideExclusionZone(LeftExcludedZone));
+            }
             else
+            {
+                TargetLeft.SetActive(false);
                 TargetRight.SetActive(_hero.TurnDirection >= 0 && !HeroInsideExclusionZone(RightExcludedZone));
+            }
         }
 
         private bool HeroIsAround(float distanceToHero)
@@ -83,7 +89,7 @@ namespace CodeBase.View.Controllers.Locations
 
         private bool HeroInsideExclusionZone(RectZone excludedZone)
         {
-            if (ExcludedZone == null)
+            if (excludedZone == null)
                 return false;
 
             // Zones are stored relative to this object, so the hero position is converted to local
