@@ -45,11 +45,11 @@ namespace CodeBase.View.Controllers.Loot
 
             // A zero direction makes the cast a point test, hitting only colliders under the
             // cursor.
-            Physics2D.RaycastNonAlloc(
+            int count = Physics2D.RaycastNonAlloc(
                 _cameraController.UICamera.ScreenToWorldPoint(_inputService.MousePosition), Vector2.zero, _hits);
 
-            if (_hits.Any(x => x.collider == _collider2D))
-                if (_hits.All(x => x.transform == null || x.transform.gameObject.layer != 9))
+            if (_hits.Take(count).Any(x => x.collider == _collider2D))
+                if (_hits.Take(count).All(x => x.transform == null || x.transform.gameObject.layer != 9))
                 {
                     _sceneTextMaker.ObjectMessage("SceneMessag/NoLootingWhileInCombat".LocalizeOrWarnAndUseTerm(),
                         Color.red,
