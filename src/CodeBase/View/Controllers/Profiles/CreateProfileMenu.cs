@@ -48,11 +48,11 @@ namespace CodeBase.View.Controllers.Profiles
       MainButtons.SetActive(false);
       BackButton.onClick.AddListener(Back);
       OkButton.onClick.AddListener(StartGame);
-      // Setting the text before adding the listener means the suggested name is not checked, and
-      // the OK button keeps its previous state.
+      // The text is set before the listener is added, so the suggested name is checked explicitly
+      // to refresh the OK button and the alert.
       Name.text = InitialProfileName();
       Name.onValueChanged.AddListener(ValidateName);
-      Alert.enabled = false;
+      ValidateName(Name.text);
     }
 
     /// <summary>
