@@ -118,6 +118,9 @@ namespace CodeBase.View.Core.Tooltip
     {
       await ActivateMainTooltip(item, isQuickSlot, rectTransform);
 
+      if (ActiveItem != item)
+        return;
+
       if (CompareNeeded(item)) 
         ActivateCompareTooltip(item, isQuickSlot);
     }
