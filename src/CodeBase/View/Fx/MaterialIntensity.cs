@@ -12,6 +12,8 @@ namespace CodeBase.View.Fx
         [Tooltip("Value 0..1")] public float IntensityPower;
         Material _material;
         bool _powerIsLocked;
+        float _flashBase;
+        int _flashTweenId;
 
         void Awake()
         {
@@ -38,23 +40,27 @@ namespace CodeBase.View.Fx
         /// </summary>
         public void Flash()
         {
-            var cached = IntensityPower;
+            if (_powerIsLocked)
+                LeanTween.cancel(gameObject, _flashTweenId);
+            else
+                _flashBase = IntensityPower;
+            var cached = _flashBase;
             _powerIsLocked = true;
-            LeanTween
+            _flashTweenId = LeanTween
                 .value(gameObject, v => { IntensityPower = v; }, cached, cached * 3f, 0.2f)
                 .setOnComplete(() =>
                 {
                     // The callbacks can fire after the object is destroyed, so each one checks
                     // first.
                     if (!gameObject.IsDestroyedOrNull())
-                        LeanTween
+                        _flashTweenId = LeanTween
                             .value(gameObject, v => { IntensityPower = v; }, IntensityPower, cached, 0.2f)
                             .setOnComplete(() =>
                             {
                                 if (!gameObject.IsDestroyedOrNull())
                                     _powerIsLocked = false;
-                            });
-                });
+                            }).uniqueId;
+                }).uniqueId;
         }
 
         public void SetPower(float power)
