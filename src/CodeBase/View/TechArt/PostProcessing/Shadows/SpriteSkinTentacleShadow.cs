@@ -99,7 +99,7 @@ namespace CodeBase.View.TechArt.PostProcessing.Shadows
         {
             Cache.Clear();
             var localToWorldMatrix = SpriteSkin.transform.localToWorldMatrix;
-            var rootPosition = transform.position;
+            var rootPosition = transform.position.X(SpriteSkin.rootBone.position.x);
             var rootScale = SpriteSkin.rootBone.lossyScale;
 
             if (boneTransforms.Length == 0)
@@ -130,8 +130,9 @@ namespace CodeBase.View.TechArt.PostProcessing.Shadows
                     boneTransforms[index2].MultiplyPoint(position) * boneWeights[i].weight2 +
                     boneTransforms[index3].MultiplyPoint(position) * boneWeights[i].weight3;
 
-                // This is relative to the shadow's own position, unlike the simple shadow, which
-                // uses the root bone.
+                // This is relative to the shadow's own position, taken at the root bone's X where
+                // the shadow is moved after this rebuild, unlike the simple shadow, which uses the
+                // root bone.
                 var posInSpriteSkinLocal = localToWorldMatrix.MultiplyPoint(position) - rootPosition;
                 posInSpriteSkinLocal.x /= rootScale.x;
                 posInSpriteSkinLocal.y /= rootScale.y;
