@@ -44,9 +44,8 @@ namespace CodeBase.View.UI.LevelUp
                 case StatsMain.ResistPoison:
                     return $"{(value * 100):0}%";
                 default:
-                    // "1" is a custom format with no digit placeholder, so every other stat prints
-                    // the literal "1".
-                    return $"{value:1}";
+                    // Every other stat prints its plain value.
+                    return $"{value}";
             }
         }
     }
