@@ -90,7 +90,7 @@ namespace Data.Services
     public IEnumerable<string> Profiles =>
       !Directory.Exists(SavesFolder)
         ? Enumerable.Empty<string>()
-        : Directory.GetDirectories(SavesFolder).Select(Path.GetFileNameWithoutExtension);
+        : Directory.GetDirectories(SavesFolder).Select(Path.GetFileName);
 
     /// <summary>
     /// Resolves with the latest save of each profile folder holding a .dat file; a save that fails
@@ -99,7 +99,7 @@ namespace Data.Services
     public IPromise<IEnumerable<ProgressData>> GetProfiles()
     {
       if (!Directory.Exists(SavesFolder))
-        return new Promise<IEnumerable<ProgressData>>();
+        return Promise<IEnumerable<ProgressData>>.Resolved(Enumerable.Empty<ProgressData>());
 
       var promises = new List<IPromise<ProgressData>>();
 
@@ -111,7 +111,7 @@ namespace Data.Services
         {
           if (!latest.Path.IsNullOrEmpty())
           {
-            ReadAsync(latest.Path, Path.GetFileNameWithoutExtension(profileDirectory), promise);
+            ReadAsync(latest.Path, Path.GetFileName(profileDirectory), promise);
             promises.Add(promise);
           }
         }
@@ -398,7 +398,7 @@ namespace Data.Services
         // Creates the profile or backup folder on the first save.
         fileInfo.Directory?.Create();
 
-        using (FileStream file = File.OpenWrite(fullPath)) await file.WriteAsync(buffer, 0, buffer.Length);
+        using (FileStream file = File.Create(fullPath)) await file.WriteAsync(buffer, 0, buffer.Length);
       }
 
       #endregion
