@@ -72,10 +72,14 @@ namespace Data.Stats
     /// </summary>
     public bool IsParryHintActive => true;
     /// <summary>
-    /// This is a shallow copy, so the clone shares the ImmunityToEffects list with the original.
+    /// This is a shallow copy, except that the clone gets its own copy of the ImmunityToEffects list.
     /// </summary>
-    public State Clone() => 
-      (State) MemberwiseClone();
+    public State Clone()
+    {
+      State clone = (State) MemberwiseClone();
+      clone.ImmunityToEffects = new List<EffectTypeId>(ImmunityToEffects);
+      return clone;
+    }
 
     public void AddInvulnerable() =>
       InvulnerableModifier++;
