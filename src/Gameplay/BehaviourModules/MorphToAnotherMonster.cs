@@ -63,6 +63,8 @@ namespace Gameplay.BehaviourModules
             {
                 Parent.SwapMonster(_monster, false);
 
+                ApplyLootOverrides();
+
                 finishPromise.Resolve();
                 return finishPromise;
             }
