@@ -106,7 +106,7 @@ namespace Gameplay.BehaviourModules.Objects.Bombs
             Monster.Kill();
             if (_isCopy)
             {
-                FadeOut();
+                OnCopyDestroyed();
             }
             else
             {
