@@ -32,7 +32,7 @@ namespace Gameplay.BehaviourModules.Objects.Bouncing
       
     private void Place(Vector2 worldFrom, Vector2 worldTo)
     {
-      Vector2 buff = Vector2.Lerp(worldFrom, worldFrom, 0.5f);
+      Vector2 buff = Vector2.Lerp(worldFrom, worldTo, 0.5f);
       transform.position = buff;
       Origin.position = worldFrom;
       Target.position = worldTo;
