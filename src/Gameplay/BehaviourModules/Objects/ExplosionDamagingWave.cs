@@ -44,13 +44,16 @@ namespace Gameplay.BehaviourModules.Objects
       base.Update();
       var range = RangeOfRing();
 
-      // Once one hit passes the checks, every hit in the frame is affected, including ones that
-      // failed them.
+      // Once one hit passes the checks, every hit in the frame is affected that no obstacle or
+      // camera boundary shields.
       if (TargetInRange(range, out var hitCount))
       {
         for (var i = 0; i < hitCount; i++)
         {
-          if (!_affectedColliders.Contains(_hits[i].collider))
+          var bounds = _hits[i].collider.bounds;
+          if (!_affectedColliders.Contains(_hits[i].collider) &&
+              NoObstaclesBetween(bounds.center) &&
+              NoCameraBoundariesBetween(bounds.center))
           {
             Affect(_hits[i].collider.bounds.center);
             _affectedColliders.Add(_hits[i].collider);
