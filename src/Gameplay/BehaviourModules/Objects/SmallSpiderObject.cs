@@ -45,7 +45,7 @@ namespace Gameplay.BehaviourModules.Objects
                           true,
                           transform.position,
                           DamageOnDeath)
-                .ReplaceEffectValue(3)
+                .ReplaceEffectValue(DamageOnDeath)
                 .ReplaceTarget(Player);
         }
     }
