@@ -68,8 +68,9 @@ namespace Gameplay.BehaviourModules.PerilousAttacks
         private void PerformPerilousAttack()
         {
             Conductor.PlayAbility(AnimationIndex);
-            // Subscribes on every attack and never unsubscribes here, so handlers accumulate until
+            // Removes any earlier subscription first, so only one handler stays attached until
             // CleanUp.
+            Conductor.StateEntered -= MakeAttackPerilous;
             Conductor.StateEntered += MakeAttackPerilous;
         }
 
