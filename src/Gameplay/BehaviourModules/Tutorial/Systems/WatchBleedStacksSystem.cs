@@ -54,10 +54,8 @@ namespace Gameplay.BehaviourModules.Tutorial.Systems {
         }
         
         foreach (EffectEntity bleed in _bleeds) {
-          // Bleeds of another kind, and any effect on the hero itself, reset the baseline and add
-          // nothing.
+          // Bleeds of another kind, and any effect on the hero itself, add nothing.
           if (bleed.Kind != EffectKind.BloodDot || bleed.Target == _hero.Affectable) {
-            _previousStackCount = 0;
             continue;
           }
           
@@ -81,6 +79,7 @@ namespace Gameplay.BehaviourModules.Tutorial.Systems {
             
             CreateTutorialEntity.Empty()
               .AddScenarioId(DialogScenarioId.CombatBlockTutorial);
+            break;
           }
         }
       }
