@@ -38,7 +38,8 @@ namespace Gameplay.Bosses.AbilityScenarios.Sequences
         public virtual void Initialize(AbilitySequenceGraph sequences, IAffectable owner)
         {
             Owner = owner;
-            // ParallelHistory is not cleared here, so it carries over between calls.
+            // Both histories are cleared here, so nothing carries over between calls.
+            ParallelHistory.Clear();
             History.Clear();
                 
             AllSequenceNodes = sequences
