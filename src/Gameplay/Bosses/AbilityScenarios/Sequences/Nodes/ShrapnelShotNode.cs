@@ -11,6 +11,7 @@ namespace Gameplay.Bosses.AbilityScenarios.Sequences.Nodes
         public override BossAbility Id => BossAbility.TormentressShrapnel;
         public float FallDelay;
         
+        [OdinSerialize]
         public List<EffectDescription> Effects;
     }
 }
