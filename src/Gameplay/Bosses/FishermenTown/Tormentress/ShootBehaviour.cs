@@ -113,13 +113,20 @@ namespace Gameplay.Bosses.FishermenTown.Tormentress
             // length whatever the aim point.
             Vector3 target = start + dirToTarget.normalized * 50;
 
-            _bullet = Injected.Instantiate(_activeBulletPrefab);
+            Bullet bullet = Injected.Instantiate(_activeBulletPrefab);
+            _bullet = bullet;
             _bullet.transform.position = start;
             _bullet.LookAt(target);
-            // Only one bullet and trail are tracked; a second shot before the first lands replaces
-            // them in the fields.
-            _bullet.Shoot(start, target, ProjectileSpeed, OnProjectileReached);
-            _trail = Injected.Instantiate(BulletTrailPrefab);
+            // Each landing puts its own bullet and trail back in the fields, so a second shot
+            // before the first lands does not lose them.
+            AutoTargetSmokeTrail trail = null;
+            _bullet.Shoot(start, target, ProjectileSpeed, (pos, hitCollider) =>
+            {
+                _bullet = bullet;
+                _trail = trail;
+                OnProjectileReached(pos, hitCollider);
+            });
+            _trail = trail = Injected.Instantiate(BulletTrailPrefab);
             _trail.Place(start, target, _bullet.transform);
         }
 
