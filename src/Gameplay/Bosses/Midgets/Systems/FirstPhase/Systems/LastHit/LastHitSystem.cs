@@ -23,12 +23,14 @@ namespace Gameplay.Bosses.Midgets.Systems.FirstPhase.Systems.LastHit
 
     public void Execute()
     {
-      // Runs only while a hero exists. Every killed summon that has a LastDamageSource counts as
+      // Runs only while a hero exists. A killed summon whose LastDamageSource is the boss counts as
       // the boss's last hit.
       foreach (GameEntity boss in _bosses)
       foreach (GameEntity sacrifice in _killedMinions)
       foreach (GameEntity _ in _heroes)
       {
+        if (sacrifice.LastDamageSource.Affectable != boss.Affectable)
+          continue;
         // The kill ends the current sacrifice target, if there is one.
         boss.Make(x => x.RemoveActiveSacrificeTarget(), boss.hasActiveSacrificeTarget);
         BossPlacedLastHit(boss, sacrifice);
