@@ -47,8 +47,8 @@ namespace Gameplay.Bosses.Midgets.Systems.FirstPhase.Systems.Sacrifice
         // nothing but still uses up its readiness.
         if (_enemyPack.Value.VacantSpots().Count() > 1)
         {
-          // The summon always goes to EnemySpots[0], whichever spots VacantSpots reported as free.
-          Transform vacantSpot = _enemyPack.Value.EnemySpots[0];
+          // The summon goes to the first spot that VacantSpots reports as free.
+          Transform vacantSpot = _enemyPack.Value.VacantSpots().First();
           Summon(vacantSpot, ability.SummonTypeIds,
             bossAbilityEntity.MidgetBossSetup.SummonFxPref, boss);
         }
