@@ -20,9 +20,9 @@ namespace Gameplay.Bosses.Midgets.Systems.SecondPhase.Systems
 
         protected override void Execute(List<GameEntity> killed)
         {
-            // One batch adds only 1, however many vessels died together.
+            // One batch adds the number of vessels that died together.
             foreach (var counter in _killCounters)
-                counter.ReplaceKilledVessels(counter.KilledVessels + 1);
+                counter.ReplaceKilledVessels(counter.KilledVessels + killed.Count);
         }
     }
 }
