@@ -125,8 +125,9 @@ namespace Gameplay.Channeled
 
     private void AfterAttackDelay()
     {
-      // Skips the start if a loop is already running or the object was destroyed during the delay.
-      if(_damageCoroutine == null && !this.IsDestroyedOrNull())
+      // Skips the start if the beam has stopped, a loop is already running or the object was
+      // destroyed during the delay.
+      if(_playing && _damageCoroutine == null && !this.IsDestroyedOrNull())
         _damageCoroutine = StartCoroutine(DamageTick());
     }
 
@@ -172,6 +173,7 @@ namespace Gameplay.Channeled
 
     private void InteractWithAffectedLayers()
     {
+      _affectedHit = default;
       if(Physics2dVisualized.HorizontalScanLineCast(_originPosition, _beamLastPoint, RayScanWidth, _hits, 
         Settings.AffectedLayers, 0.1f) > 0)
       {
