@@ -28,7 +28,9 @@ namespace Gameplay.Combat.Attacks.Systems {
 
     protected override void Execute(List<AttackEntity> attacks) {
       foreach (AttackEntity attack in attacks) {
-        // Only physical hits play the impact. Other elements show nothing from this system.
+        _strikeConductor.AnimateStrike(attack.strikeSpritesPath.Value, attack.WorldPosition, Order);
+
+        // Only physical hits play the impact. Other elements show only their strike sprites.
         if (attack.Element == Element.Physical) {
           _strikeConductor.AnimateStrike(DefaultHitPath, attack.WorldPosition, Order);
         }
