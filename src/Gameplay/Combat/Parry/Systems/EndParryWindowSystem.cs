@@ -38,9 +38,19 @@ namespace Gameplay.Combat.Parry.Systems
             foreach (GameEntity windowEntity in windows)
             {
                 GameEntity startParryRequest = _game.GetEntityWithId(windowEntity.entityLink.Id);
-                // The linked start request stays parrying while any other window still has a
-                // running Delay.
-                if (_existingRequests.count == 0)
+                // The linked start request stays parrying while any other window linked to it
+                // still has a running Delay.
+                bool linkedWindowRunning = false;
+                foreach (GameEntity otherWindow in _existingRequests)
+                {
+                    if (otherWindow.entityLink.Id.Equals(windowEntity.entityLink.Id))
+                    {
+                        linkedWindowRunning = true;
+                        break;
+                    }
+                }
+
+                if (!linkedWindowRunning)
                 {
                     startParryRequest?.With(x => x.isParrying = false);
                     startParryRequest.SafeDestroy();
