@@ -61,8 +61,8 @@ namespace Gameplay.DirectedAttacks.Systems
         };
 
         setup
-          .AddInstantiatingPosition(startingPosition)
-          .AddStartingPosition(instantiatingPosition);
+          .AddInstantiatingPosition(instantiatingPosition)
+          .AddStartingPosition(startingPosition);
       }
     }
   }
