@@ -51,8 +51,12 @@ namespace Gameplay.DirectedAttacks.Systems
                     .With(x => x.isMoveCompleted = true)
                     .With(x => x.isExchangingDelays = arrayData.ExchangeDelays);
 
-                // Takes every matching setup in the context, not only the ones from this array.
-                GameEntity[] attacks = _attackSetups.GetEntities();
+                // Takes only this array's own setups, not those of other arrays.
+                GameEntity[] attacks = _attackSetups
+                    .GetEntities()
+                    .Where(x => x.Producer == array.Producer &&
+                                arrayData.Attacks.Exists(a => a.Attack == x.DirectedAttackSetup))
+                    .ToArray();
 
                 // Each cycle swaps two different attacks and pushes one round.
                 for (int i = 0; i < arrayData.ShuffleCycles; i++)
