@@ -58,7 +58,12 @@ namespace Gameplay.EffectProcessing.Affection.StatChanges
             break;
           case StatsMain.HPInc:
             // HPInc changes are written to the MaxHp mod, not to HPInc itself.
-            forTarget.MainStats[StatsMain.MaxHp].Mod = modifications;
+            forTarget.MainStats[StatsMain.MaxHp].Mod =
+              modifications + changes[StatsMain.MaxHp].Sum(Changes(forTarget));
+            break;
+          case StatsMain.MaxHp:
+            forTarget.MainStats[stat].Mod = modifications +
+              (forTarget.MainStats.ContainsKey(StatsMain.HPInc) ? changes[StatsMain.HPInc].Sum(Changes(forTarget)) : 0);
             break;
           case StatsMain.AttackSpeed:
             // Attack speed values are treated as a target speed: with base 1.0 and changes summing
@@ -86,8 +91,8 @@ namespace Gameplay.EffectProcessing.Affection.StatChanges
     /// </summary>
     private ILookup<StatsMain, AffectionEntity> AllActiveChangesOn(IAffectable target) =>
       _statChangers.GetEntities(Buffer)
-        .DistinctUniques()
         .Where(x => x.Target == target)
+        .DistinctUniques()
         .ToLookup(x => x.statChanged.Stat);
   }
   
