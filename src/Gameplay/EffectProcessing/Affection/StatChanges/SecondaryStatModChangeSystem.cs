@@ -28,14 +28,16 @@ namespace Gameplay.EffectProcessing.Affection.StatChanges
 
     protected override void Execute(List<AffectionEntity> entities)
     {
+      var processed = new HashSet<IAffectable>();
       foreach (AffectionEntity entity in entities)
-        ProcessTarget(entity.Target);
+        if (processed.Add(entity.Target))
+          ProcessTarget(entity.Target);
     }
 
     private void ProcessTarget(IAffectable target)
     {
-      // Runs once per request entity, so several requests for the player in one batch add the
-      // increments several times.
+      // Runs once per distinct target in a batch, so several requests for the player add the
+      // increments only once.
       foreach (PrimaryStatProfile profile in _config.primaryStatProfiles)
         ProcessProfile(profile, target);
     }
