@@ -168,7 +168,7 @@ namespace Gameplay.EffectProcessing.Infrastructure.Systems
             _processingQueue.All(effect =>
                 effect.hasTarget &&
                 effect.Satisfied(
-                    effect.ActiveAffections().Without(_processed, initiator),
+                    effect.ActiveAffections().Without(_processed, effect),
                     initiator,
                     initiator.ActiveAffections().Without(_processed, effect)
                 ) == false);
