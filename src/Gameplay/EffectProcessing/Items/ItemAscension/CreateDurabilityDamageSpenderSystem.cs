@@ -28,7 +28,7 @@ namespace Gameplay.EffectProcessing.Items.ItemAscension
                 GameMatcher.Producer.Added(), GameMatcher.Target.Added());
 
         protected override bool Filter(GameEntity entity) =>
-            entity.hasDamageDealt && entity.hasTarget && entity.hasProducer &&
+            entity.hasDamageDealt && entity.hasTarget && entity.hasProducer && entity.hasOrigin &&
             entity.Origin != DamageOrigin.Effect && 
             entity.DamageDealt > float.Epsilon;
 
