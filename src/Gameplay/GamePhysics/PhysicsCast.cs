@@ -44,13 +44,13 @@ namespace Gameplay.GamePhysics
             // 1.5.
             var radius = aoe / 100;
             DrawDebug(worldPos, radius, 1f);
-            // The buffer is cleared first, so when nothing is hit the caller's set is left empty
-            // even though default (null) is returned.
+            // The buffer is cleared first, so when nothing is hit the caller's set is returned
+            // empty.
             buffer.Clear();
             
             var hitCount = Physics2D.OverlapCircleNonAlloc(worldPos, radius, _overlaps, layerMask);
             if (hitCount <= 0)
-                return default;
+                return buffer;
 
             for (var i = 0; i < hitCount; i++)
             {
