@@ -59,11 +59,11 @@ namespace Gameplay.GridItemContainers
 
             if (FitsHere(toSwapWith, GridIndex(targetCell)))
             {
-                RemoveItem(target);
+                Items.Remove(target);
                 OnItemRemoved(new InventoryItemEventArgs(target.PrototypeId));
 
                 Place(toSwapWith, GridIndex(targetCell));
-                OnItemAdded(new InventoryItemEventArgs(target.PrototypeId));
+                OnItemAdded(new InventoryItemEventArgs(toSwapWith.PrototypeId));
 
                 return removed;
             }
@@ -218,7 +218,7 @@ namespace Gameplay.GridItemContainers
         public bool RemoveAndClear(Item item, out GridCell from)
         {
             ClearGridForRemove(item, out from);
-            var removed = RemoveItem(item);
+            var removed = Items.Remove(item);
             if (removed)
             {
                 OnItemRemoved(new InventoryItemEventArgs(item.PrototypeId));
