@@ -43,9 +43,10 @@ namespace Gameplay.Managers.Loot
 
     public StatsRandomizer()
     {
-      // Armour gets every stat that has a randomizer except the weapon-only ones, so adding a key
+      // Armour gets every stat that has a randomizer except the weapon-only and on-hit ones, so adding a key
       // to the dictionary puts it in the armour pool automatically.
-      _armorStatPool = _statMainRandomizers.Keys.Except(_weaponStatPool).ToList();
+      _armorStatPool = _statMainRandomizers.Keys.Except(_weaponStatPool)
+        .Except(new[] { StatsMain.LifeStealPerc, StatsMain.LifeOnHit }).ToList();
       // Drops weapon stats that have no randomizer, so a picked stat always has one to run.
       _weaponStatPool.RemoveWhere(s => !_statMainRandomizers.ContainsKey(s));
     }
