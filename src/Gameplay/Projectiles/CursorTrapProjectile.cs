@@ -38,7 +38,8 @@ namespace Gameplay.Projectiles
                 TrapGenerator.Generate();
             }
 
-            PlayDestroyFx();
+            if (DestroyFx != null)
+                PlayDestroyFx();
             AffectAndNeutralize(null);
             Destroy(gameObject);
         }
