@@ -38,6 +38,7 @@ namespace Gameplay.Projectiles
             while (NeedMore())
             {
                 Run();
+                Count++;
                 // SpawnPeriod is read again after every run.
                 yield return new WaitForSeconds(SpawnPeriod.Value());
             }
