@@ -224,9 +224,9 @@ namespace Gameplay.Projectiles.Views
 
             if (HitShield(other))
             {
-                // A block that bounces charges stamina and then takes the repel path, which also
-                // costs RepelCost.
-                if (OnBlocked == Reached.Bounce)
+                // A block that bounces, with a repel outcome set, charges stamina and then takes
+                // the repel path, which also costs RepelCost.
+                if (OnBlocked == Reached.Bounce && OnRepelledWithShieldAction != Reached.None)
                 {
                     ProcessStaminaOnBlock();
                     
