@@ -62,8 +62,11 @@ namespace Gameplay.Projectiles.Views
         {
             // Doubled scale only while the reached animation plays; its callback sets it back to
             // 1.
-            transform.localScale = new Vector3(2, 2, 1);
             // _targetReachedSprites and _targetReachedFPS are never set here.
+            if (_targetReachedSprites == null || _targetReachedFPS <= 0)
+                return;
+
+            transform.localScale = new Vector3(2, 2, 1);
             SpriteConductor.PlayOnce(_targetReachedSprites, _targetReachedFPS, false,
                 () => { transform.localScale = new Vector3(1, 1, 1); }, false);
         }
