@@ -31,7 +31,10 @@ namespace Gameplay.Spellcast.Systems
             {
                 caster.isCasting = false;
                 caster.RemoveCastDuration();
-                caster.Conductor.EndCasting();
+                var castingIndex = caster.hasCastIndex ? caster.CastIndex : DefaultCastingIndex;
+                if (caster.hasCastIndex)
+                    caster.RemoveCastIndex();
+                caster.Conductor.EndCasting(castingIndex);
             }
         }
     }
