@@ -30,6 +30,7 @@ namespace Infrastructure.InputService
       _inputActionsSet = new InputActionsSet();
 
       AddDefaultBindings();
+      AddBindingsFromSettings();
     }
 
     /// <summary>
