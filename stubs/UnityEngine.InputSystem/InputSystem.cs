@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine: the Input System package's devices; only the native mouse exists, it reads no hardware and keeps the values set on it.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.InputSystem
@@ -46,6 +47,11 @@ namespace UnityEngine.InputSystem
         private static readonly List<InputDevice> Devices = new List<InputDevice> { new Mouse { native = true, added = true } };
 
         public static IReadOnlyList<InputDevice> devices => Devices;
+
+        // Raised once a frame by the engine's frame loop, before Update, where the input system updates.
+        public static event Action onAfterUpdate;
+
+        internal static void RaiseAfterUpdate() => onAfterUpdate?.Invoke();
 
         public static InputDevice AddDevice(string layout)
         {

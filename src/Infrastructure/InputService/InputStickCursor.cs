@@ -33,6 +33,13 @@ namespace Infrastructure.InputService
 
     private void Start()
     {
+      _lastTime = InputState.currentTime;
+      InputSystem.onAfterUpdate += MoveMouseWithRightStick;
+    }
+
+    private void OnDestroy()
+    {
+      InputSystem.onAfterUpdate -= MoveMouseWithRightStick;
     }
 
     private StickCursorMode _mode;

@@ -48,11 +48,12 @@ namespace UnityEngine
 
         public static int ExitCode { get; internal set; }
 
-        // Runs one frame: Time advances, Start, FixedUpdate steps, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, Destroy.
+        // Runs one frame: Time advances, the input system's update, Start, FixedUpdate steps, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, Destroy.
         public static void Frame(float deltaTime = 1f / 60f)
         {
             UseThisThread();
             Time.BeginFrame(deltaTime);
+            InputSystem.InputSystem.RaiseAfterUpdate();
             SceneManager.ProcessFrame();
             RunStarts();
             while (Time.BeginFixedStep())
