@@ -39,10 +39,10 @@ namespace Sound.MusicServiceStates
       var factor = 0f;
 
       // The loop always sets the exact target on its last pass, when factor reaches 1. With time
-      // 0, InverseLerp returns 1 at once and the target is set in one frame.
+      // 0, factor is 1 at once and the target is set in one frame.
       while (factor < 1)
       {
-        factor = Mathf.InverseLerp(time0, time0 + time, Time.realtimeSinceStartup);
+        factor = time > 0 ? Mathf.InverseLerp(time0, time0 + time, Time.realtimeSinceStartup) : 1f;
         var volume = Mathf.Lerp(from, target, factor);
         Set(volume);
         yield return null;
