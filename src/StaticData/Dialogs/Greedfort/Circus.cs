@@ -99,8 +99,8 @@ namespace StaticData.Dialogs.Greedfort
       // Each branch matches a single stage and ends in ForceEnd, so one talk with the beastmaster
       // plays one branch. The inserted scenarios advance Circus.Stage themselves, and the next
       // talk moves to the next branch. None plays the intro, which sets IntroSeen. IntroSeen plays
-      // the outbreak start, which sets OutbreakQuestStarted. DealtWithBeasts plays the outro,
-      // which ends on KidnappedAcrobatsSeen. MagicianDoorSeen plays the compere confession, which
+      // the outbreak start, which sets OutbreakQuestStarted. DealtWithBeasts and OutroSeen play the
+      // outro, which ends on KidnappedAcrobatsSeen. MagicianDoorSeen plays the compere confession, which
       // sets CompereConfessionSeen. The ScenarioById lookups stay inside lambdas because the
       // scenarios they name are added to the repo only after this method, further down AddTo.
       repo.AddStageDialogScenario(DialogScenarioId.CircusDialogs, MetFirstTime.Then(() => new DialogLine[]
@@ -122,6 +122,12 @@ namespace StaticData.Dialogs.Greedfort
         }),
 
         DealtWithBeasts.Then(() => new DialogLine[]
+        {
+          DialogRepository.Insert(() => repo.ScenarioById[DialogScenarioId.BeastsOutbreakOutro].Lines),
+          DialogRepository.ForceEnd
+        }),
+
+        OutroSeen.Then(() => new DialogLine[]
         {
           DialogRepository.Insert(() => repo.ScenarioById[DialogScenarioId.BeastsOutbreakOutro].Lines),
           DialogRepository.ForceEnd
