@@ -202,10 +202,13 @@ namespace StaticData.Repositories.Effects
                 {
                     var total = self.EffectValue;
                     
-                    // Pays out in ten parts spaced 0.1 apart. Each part is truncated to an int, so
-                    // a total below 10, such as the default 1, pays nothing, and 25 pays 20.
+                    // Pays out in ten parts spaced 0.1 apart. Each part is the step between truncated
+                    // running totals, so the parts always add up to the whole amount.
                     for (int iter = 0; iter < 10; iter++)
-                        Delay.For(iter * 0.1f, () => Player.Get.Inventory.AddGold((int)(total / 10)));   
+                    {
+                        int part = (int)(total * (iter + 1) / 10) - (int)(total * iter / 10);
+                        Delay.For(iter * 0.1f, () => Player.Get.Inventory.AddGold(part));
+                    }
                     
                     return self.EffectId.AsProcessed().AsList();
                 },
