@@ -35,11 +35,14 @@ namespace View.Components
             }
 
             var spriteRenderer = GetComponent<SpriteRenderer>();
+            var startColor = spriteRenderer != null ? spriteRenderer.color : Color.white;
             // Deactivation waits for the fade to finish, so the object stays active for
             // DeactivationDelay plus FadeTime in all.
             LeanTween.alpha(spriteRenderer != null ? spriteRenderer.gameObject : gameObject, 0, FadeTime).setOnComplete(() =>
             {
                 gameObject.SetActive(false);
+                if (spriteRenderer != null)
+                    spriteRenderer.color = startColor;
             });
         }
     }
