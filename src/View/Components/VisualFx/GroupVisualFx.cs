@@ -62,14 +62,14 @@ namespace View.Components.VisualFx
         }
 
         /// <summary>
-        /// The loop stops before the last child, so that child is not terminated here.
+        /// Terminates every child, including the last one.
         /// </summary>
         public override void Terminate(bool leaveSprite = false, bool resetToInitialSprite = false)
         {
             if (_children.Length == 0) return;
-            for (int i = 0; i < _children.Length-1; i++)
+            for (int i = 0; i < _children.Length; i++)
             {
-                _children[i].Terminate(false, false);
+                _children[i].Terminate(leaveSprite, resetToInitialSprite);
             }
         }
     }
