@@ -21,9 +21,10 @@ namespace View.Components.VisualFx.ItemFx
         public void OnAnimationEnd()
         {
             gameObject.SetActive(false);
-            _onFinished?.Invoke();
-            // Cleared after invoking so a second end event calls nothing.
+            var onFinished = _onFinished;
+            // Cleared before invoking so a second end event calls nothing.
             _onFinished = null;
+            onFinished?.Invoke();
         }
     }
 }
