@@ -63,6 +63,7 @@ namespace View.Components.VisualFx
         public override void Play(Action afterPlayed = null)
         {
             // afterPlayed is not used, since the loop has no natural end.
+            _playing = true;
             PlayNext();
         }
 
