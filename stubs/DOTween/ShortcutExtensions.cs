@@ -23,15 +23,15 @@ namespace DG.Tweening
             return TweenManager.Add(new RotateTweener(target, endValue, duration)).SetTarget(target);
         }
 
-        // Sends the transform's tweens to their end; returns how many.
-        public static int DOComplete(this Transform target)
+        // Kills the transform's tweens where they stand; returns how many.
+        public static int DOKill(this Transform target, bool complete = false)
         {
             int count = 0;
             foreach (Tween tween in TweenManager.All())
             {
-                if (Equals(tween.Target, target) && tween.Active && tween.Loops != -1)
+                if (Equals(tween.Target, target) && tween.Active)
                 {
-                    tween.Complete();
+                    tween.Kill(complete);
                     count++;
                 }
             }

@@ -94,8 +94,8 @@ namespace View.Components.WayPoints
             bezierPoints[l + 1] = position + _points[Count - 1] - _dirs[Count - 1];
             bezierPoints[l + 2] = position + _points[0] + _dirs[0];
 
-            // Completes any running tween so that replaying does not stack paths.
-            TransformToMove.DOComplete();
+            // Kills any running tween so that replaying does not stack paths.
+            TransformToMove.DOKill();
             TransformToMove.DOPath(bezierPoints, Speed, PathType.CubicBezier, PathMode.Full3D, 30, Color.cyan)
                 .SetSpeedBased().SetEase(Ease.Linear).SetLoops(-1);                
         }
