@@ -101,6 +101,6 @@ namespace View.Controllers
         /// PlayOneShot lets this overlap whatever the AudioSource is already playing.
         /// </summary>
         private void PlayOffSound() => 
-            _upgradeSound.PlayOneShot(_offSound);
+            _upgradeSound?.PlayOneShot(_offSound);
     }
 }
