@@ -20,10 +20,10 @@ namespace View.Controllers.Enemies.Sound {
             if (Sound == null)
                 return;
 
-            // Parsing ignores case. It plays through Parent.Sound rather than the Sound field that
+            // Parsing ignores case. It plays through the Sound field that
             // was checked above.
             if (System.Enum.TryParse(soundClipKey, true, out EnemySoundClip soundClip))
-                Parent.Sound.Play(soundClip);
+                Sound.Play(soundClip);
             else
                 Debug.LogWarning($"Requested sound key {soundClipKey} is not supported");
         }
