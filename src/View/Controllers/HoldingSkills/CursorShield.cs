@@ -48,6 +48,7 @@ namespace View.Controllers.HoldingSkills {
         private bool _holding;
         private Vector3 _position;
         private Cursor _cursor;
+        private System.Action _unsubscribeHoldingSkill;
 
         public bool Holding => _holding;
         public Vector3 ShieldPosition => _position;
@@ -114,13 +115,18 @@ namespace View.Controllers.HoldingSkills {
         }
 
         private void SubscribeHoldingSkill() {
-            _gear.Offhand.HoldingSkill.StateChanged += HoldingSkillStateChanged;
-            _gear.Offhand.HoldingSkill.OnLowStaminaSkillUsed += CreateLowStaminaParry;
+            var skill = _gear.Offhand.HoldingSkill;
+            skill.StateChanged += HoldingSkillStateChanged;
+            skill.OnLowStaminaSkillUsed += CreateLowStaminaParry;
+            _unsubscribeHoldingSkill = () => {
+                skill.StateChanged -= HoldingSkillStateChanged;
+                skill.OnLowStaminaSkillUsed -= CreateLowStaminaParry;
+            };
         }
 
         private void UnsubscribeHoldingSkill() {
-            _gear.Offhand.HoldingSkill.StateChanged -= HoldingSkillStateChanged;
-            _gear.Offhand.HoldingSkill.OnLowStaminaSkillUsed -= CreateLowStaminaParry;
+            _unsubscribeHoldingSkill?.Invoke();
+            _unsubscribeHoldingSkill = null;
         }
 
         /// <summary>
