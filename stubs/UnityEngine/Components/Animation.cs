@@ -217,6 +217,9 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) =>
             _states.TryGetValue(layerIndex, out AnimatorStateInfo info) ? info : new AnimatorStateInfo { Length = 1f, Speed = speed };
 
+        // States are entered at once (Play/CrossFade), so no layer is ever in a transition.
+        public bool IsInTransition(int layerIndex) => false;
+
         // Layers are not known without the controller's data; "Base Layer" is 0.
         public int GetLayerIndex(string layerName) => layerName == "Base Layer" ? 0 : -1;
 

@@ -55,7 +55,8 @@ namespace View.Controllers.Imp
 
 			// Checks only the configured layer; the callback is never called if that layer never
 			// returns to the idle state.
-			while (_animator.GetCurrentAnimatorStateInfo(_checkLayerIndex).fullPathHash != _idleStateHash)
+			while (_animator.IsInTransition(_checkLayerIndex) ||
+				_animator.GetCurrentAnimatorStateInfo(_checkLayerIndex).fullPathHash != _idleStateHash)
 			{
 				yield return null;
 			}
