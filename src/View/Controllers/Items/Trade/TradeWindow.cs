@@ -81,6 +81,10 @@ namespace View.Controllers.Items.Trade
             {
                 TradeDialog.Buy(item);
             }
+            else
+            {
+                TradeDialog.Sell(Selected.Item, _traderData.SellPrice(Selected.Item.Price), false);
+            }
         }
     }
 }
