@@ -30,9 +30,9 @@ namespace View.Controllers.Locations
             if (_activated)
                 return;
             
-            // Non-player colliders are ignored only while the object is active and Level is set;
+            // Non-player colliders are ignored only while the object is active;
             // otherwise any collider starts the transfer.
-            if (gameObject.activeSelf && !PlayerEntered(collision) && !Level.IsNullOrEmpty())
+            if (gameObject.activeSelf && !PlayerEntered(collision))
                 return;
 
             if (DeactivatesWhenTriggered)
