@@ -43,7 +43,7 @@ namespace View.Controllers.Stats
                 OnHide();
         }
 
-        private void OnLevelChanged() => UpdateText();
+        private void OnLevelChanged() => ValueText.text = GetStatValue(_statsWrapper);
 
         private void OnShown() => UpdateText();
 
@@ -57,8 +57,8 @@ namespace View.Controllers.Stats
         }
 
         /// <summary>
-        /// Refreshes itself every second; a level change also calls this without cancelling the
-        /// existing timer, so several loops can run at once.
+        /// Refreshes itself every second; a level change only rewrites the text and starts no
+        /// timer of its own.
         /// </summary>
         private void UpdateText()
         {
