@@ -129,13 +129,13 @@ namespace View.SceneText.TextEffects
                 Duration > 0f && _timePassed > Duration)
                 return;
 
-            // The decay is applied to the stored strength on every character and every frame, so
-            // it adds up over time. Duration must be positive here.
-            ShakeStrength *= 1f - _timePassed / Duration;
+            // The decay scales only this frame's offset and leaves the stored strength untouched.
+            // Without a positive duration there is no decay.
+            var falloff = Duration > 0f ? 1f - _timePassed / Duration : 1f;
 
             var moveDir = new Vector3(
-                _offset * ShakeStrength * uniformIntensity,
-                XOnly ? 0 : RandomDirection().y,
+                _offset * ShakeStrength * falloff * uniformIntensity,
+                XOnly ? 0 : RandomDirection().y * falloff,
                 0
             );
             TextUtilities.MoveChar(data.vertices, moveDir);
