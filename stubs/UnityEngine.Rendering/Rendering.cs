@@ -12,6 +12,12 @@ namespace UnityEngine.Rendering
         BlendIndices = 13
     }
 
+    public enum IndexFormat
+    {
+        UInt16 = 0,
+        UInt32 = 1
+    }
+
     public class SortingGroup : Behaviour
     {
         public int sortingOrder;

@@ -304,6 +304,7 @@ namespace UnityEngine
         private Vector2[] _uv = new Vector2[0];
 
         public Bounds bounds;
+        public Rendering.IndexFormat indexFormat;
 
         public Vector3[] vertices
         {
