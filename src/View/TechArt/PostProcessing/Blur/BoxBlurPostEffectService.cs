@@ -34,6 +34,7 @@ namespace View.TechArt.PostProcessing.Blur {
     }
 
     public void PlayPositionScreen(Vector2 pos) {
+      Active = true;
       BlurRenderFeature.SetActive(true);
     }
 
@@ -81,6 +82,9 @@ namespace View.TechArt.PostProcessing.Blur {
     /// screenshot mode takes a fresh capture.
     /// </summary>
     public void DiscardScreenshot() {
+      if (_screenshot != null && _screenshot != Texture2D.blackTexture) {
+        Destroy(_screenshot);
+      }
       _screenshot = Texture2D.blackTexture;
       Material.SetTexture(ScreenshotId, _screenshot);
       Material.DisableKeyword("SCREENSHOT");
