@@ -398,9 +398,14 @@ namespace View.UI.QuickBar
 
         private void DeactivateVibranceSpell()
         {
-            // Clear the shared active slot before deactivating so hold checks on other cells see
-            // it free.
-            _quickBar.ActiveVibranceSpell = null;
+            // Clear the shared active slot before deactivating, when it holds this cell's spell or,
+            // from a cell with a vibrance spell, one running with only its vibrance effect, so hold
+            // checks on other cells see it free and that spell restarts in full.
+            if (_quickBar.ActiveVibranceSpell == _vibranceSpell
+                || HasVibranceSpell && _quickBar.ActiveVibranceSpell?.OnlyVibranceActive == true)
+            {
+                _quickBar.ActiveVibranceSpell = null;
+            }
             _vibranceSpell?.Deactivate();
         }
 
