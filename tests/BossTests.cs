@@ -138,6 +138,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABossCastingForADurationEndsTheCastOfItsAbilitysIndex()
+        {
+            MinionController boss = Boss("isBoss", Repo.Enemies.Get(MonsterTypeId.Magician));
+            CreateBossEntity.AsBossDependant().AddCastIndex(2).AddCastDuration(0.1f)
+                .With(x => x.isCastForDurationAbility = true).With(x => x.isActiveAbility = true).With(x => x.isReady = true);
+            var animator = (Animator)typeof(EnemyConductor).GetField("_animator", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(boss.Conductor);
+
+            Location.RunFrames(2);
+            Assert.True(animator.GetBool("IsCasting2"));
+            Location.RunFrames(10);
+
+            Assert.False(animator.GetBool("IsCasting2"));
+            Assert.False(boss.MinionEntity.hasCastIndex);
+            CleanUp(boss);
+        }
+
+        [Fact]
         public void MidgetBossDropsAFireballNearTheHeroWhenItsBubbleIsHit()
         {
             MinionController boss = Boss("isMidgetBoss", Repo.Enemies.Get(MonsterTypeId.MidgetBoss));
