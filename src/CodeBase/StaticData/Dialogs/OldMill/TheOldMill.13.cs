@@ -139,8 +139,8 @@ namespace CodeBase.StaticData.Dialogs.OldMill
                   DialogRepository.SetQuestStep(QuestId.LiarTask, QuestStepId.ExploreSecretRoom),
                   DialogRepository.ShortSilence,
                   DialogRepository.RestoreCamera,
-                  DialogRepository.ForceEnd,
-                  DialogRepository.ProgressSaves
+                  DialogRepository.ProgressSaves,
+                  DialogRepository.ForceEnd
                 })
                 )
               }),
