@@ -362,6 +362,22 @@ namespace Game.Tests
         });
 
         [Fact]
+        public void ProfileMenuReopenedAfterAnInvalidNameLetsTheSuggestedNameThrough()
+        {
+            CreateProfileMenu create = Make<CreateProfileMenu>(c => c.Alert = c.gameObject.AddComponent<TextMeshProUGUI>());
+
+            create.gameObject.SetActive(true);
+            create.Name.text = "two words";
+            Assert.False(create.OkButton.interactable);
+            create.BackButton.onClick.Invoke();
+            create.gameObject.SetActive(true);
+
+            Assert.True(create.OkButton.interactable);
+            Assert.False(create.Alert.enabled);
+            Object.Destroy(create.gameObject);
+        }
+
+        [Fact]
         public void ContinueLoadsTheProfileSelectedInTheMenu() => LoadingScenes(() =>
         {
             string first = Guid.NewGuid().ToString("N"), second = NewProfile();

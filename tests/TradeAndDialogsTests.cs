@@ -199,6 +199,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheOldMillTrapSavesTheProgressBeforeItEnds()
+        {
+            _ = Location.Container;
+            ProgressData progress = Location.Player.GameData;
+            Booted.Resolve<IProgressService>().Progress = progress;
+            string profile = progress.Profile;
+            progress.Profile = "test-" + System.Guid.NewGuid().ToString("N");
+            string folder = System.IO.Path.Combine(ReadWriteProgressService.SavesFolder, progress.Profile);
+            StageDialogController dialog = Dialog(DialogScenarioId.MillForest3LiarsTrap, "door", "untransformedLiar", "leechSpawners", "darkness");
+
+            dialog.Play();
+            // The save is written on the thread pool, in real time, not in frames.
+            Location.RunFramesUntil(() => { System.Threading.Thread.Sleep(1); return AnimationsEnded() && !dialog.IsPlaying(); }, 3000);
+            bool saved = System.IO.Directory.Exists(folder) && System.IO.Directory.GetFiles(folder, "*.dat").Length > 0;
+            Object.Destroy(dialog.gameObject);
+            progress.Profile = profile;
+            progress.KnowledgeData.DialogKnowledge.OldMill.UntransformedLiarTrappedTheHero = false;
+
+            Assert.True(saved);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
+        [Fact]
         public void ScenariosKeepTheirLinesValues()
         {
             Gameplay.Dialogs.StageDialogs.DialogLine Line(DialogScenarioId id, System.Func<Gameplay.Dialogs.StageDialogs.DialogLine, bool> which) =>
