@@ -37,6 +37,7 @@ using Gameplay.Bosses.Midgets;
 using Gameplay.Bosses.PlaceOfOrigin;
 using Gameplay.Combat.Attacks;
 using Gameplay.EffectProcessing;
+using Gameplay.EffectProcessing.Common;
 using Gameplay.Mechanics.Skills;
 using Gameplay.NPC;
 using Infrastructure.Identifiers;
@@ -169,6 +170,27 @@ namespace Game.Tests
             progress.Destroy();
             if (block.isEnabled)
                 block.Destroy();
+        }
+
+        [Fact]
+        public void BleedStageEndsOnceWhenTwoBleedsReachTheStackLimit()
+        {
+            var watch = new Gameplay.BehaviourModules.Tutorial.Systems.WatchBleedStacksSystem(Contexts.sharedInstance.effect, Contexts.sharedInstance.tutorial, Location.Hero);
+            Entitas.IGroup<TutorialEntity> requests = Contexts.sharedInstance.tutorial.GetGroup(TutorialMatcher.ScenarioId);
+            TutorialEntity progress = Contexts.sharedInstance.tutorial.CreateEntity().With(x => x.isTutorialProgress = true).With(x => x.isStackingBleed = true);
+            EffectEntity Bleed(string target) => Contexts.sharedInstance.effect.CreateEntity().WithNewEffectId().AddEffectValue(7)
+                .AddKind(EffectKind.BloodDot).AddTarget(new Monster(target, 100f)).With(x => x.isAppliedEffect = true);
+            EffectEntity[] bleeds = { Bleed("First"), Bleed("Second") };
+
+            watch.Execute();
+
+            Assert.True(progress.hasBlocksMade && !progress.isStackingBleed);
+            Assert.Equal(new[] { DialogScenarioId.CombatBlockTutorial }, requests.GetEntities().Select(x => x.ScenarioId));
+            foreach (TutorialEntity request in requests.GetEntities())
+                request.Destroy();
+            foreach (EffectEntity bleed in bleeds)
+                bleed.Destroy();
+            progress.Destroy();
         }
 
         [Fact]

@@ -147,6 +147,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AProfileNamedWithADotIsListedAndLoadedUnderItsWholeName()
+        {
+            string profile = NewProfile() + ".2";
+            IReadWriteProgressService saves = Booted.Resolve<IReadWriteProgressService>();
+            Wait(saves.Write(Read(profile)));
+            System.Collections.Generic.IEnumerable<ProgressData> profiles = null;
+
+            saves.GetProfiles().Then(p => profiles = p);
+            RunFramesUntil(() => profiles != null);
+
+            Assert.Contains(profile, saves.Profiles);
+            Assert.Contains(profiles, p => p?.Profile == profile);
+        }
+
+        [Fact]
         public void SoundSettingsReachTheMixerPersistAndResetToDefaults()
         {
             ISettings settings = Booted.Resolve<ISettings>();
