@@ -26,9 +26,10 @@ namespace CodeBase.Gameplay.Bosses.Common.Systems
 
     public override void Execute()
     {
+      List<BossEntity> abilities = _abilities.GetEntities(Buffer);
       foreach (GameEntity boss in _bosses.GetEntities(_bossBuffer))
       {
-        foreach (BossEntity ability in _abilities.GetEntities(Buffer))
+        foreach (BossEntity ability in abilities)
         {
           ability.isReady = false;
 
