@@ -322,5 +322,25 @@ namespace Game.Tests
             Object.Destroy(point.gameObject);
             Object.Destroy(dice);
         }
+
+        [Fact]
+        public void EachOfTwoBossesPlaysTheSummonOfItsScenario()
+        {
+            MinionController boss = Boss("isBoss", new Monster("Boss", 100f));
+            MinionController twin = Boss("isBoss", new Monster("Twin", 100f));
+            var point = new GameObject("SummonPoint").AddComponent<CodeBase.Gameplay.Bosses.Common.Summon.SummonPoint>();
+            CreateBossEntity.AsBossDependant().AddSummonPoint(point).AddAllyPosition(CodeBase.Gameplay.Bosses.Common.Summon.AllyPosition.None); // a vacant spot, as the boss sets its summon points up
+            BossEntity summon = boss.Monster.AsBossAbility().With(x => x.isAllySummonAbility = true);
+            StartScenario(boss, Graph(BossAbility.Summon, 5f, typeof(SummonNode)));
+
+            Location.RunFrames(2);
+
+            Assert.True(boss.Conductor.Animator.GetBool("Ability1"));
+            Assert.True(twin.Conductor.Animator.GetBool("Ability1"));
+            Assert.False(summon.hasIndex);
+            CleanUp(twin);
+            CleanUp(boss);
+            Object.Destroy(point.gameObject);
+        }
     }
 }

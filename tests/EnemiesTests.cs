@@ -20,6 +20,7 @@ using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Logic;
+using CodeBase.Gameplay.Bosses.PlaceOfOrigin.FirstHero;
 using CodeBase.Gameplay.Common;
 using CodeBase.View.Controllers.Hero;
 using CodeBase.View.Controllers.Hero.Death;
@@ -28,6 +29,7 @@ using Gameplay.Bosses.AbilityScenarios;
 using Gameplay.Bosses.AbilityScenarios.Conditions;
 using Gameplay.Bosses.AbilityScenarios.Conditions.Abstract;
 using Gameplay.Bosses.AbilityScenarios.Sequences;
+using Gameplay.Bosses.AbilityScenarios.Sequences.CustomConfigs;
 using Gameplay.Bosses.AbilityScenarios.Sequences.Nodes;
 using Gameplay.BehaviourModules.Objects;
 using Gameplay.BehaviourModules.Objects.Switches;
@@ -121,6 +123,25 @@ namespace Game.Tests
             Assert.Same(baseEntry, generator.Next());
             Assert.Same(trigger, generator.Next());
             Assert.Same(baseEntry, generator.Next());
+        }
+
+        [Fact]
+        public void FirstHeroPicksNoEntryUntilTheDiceRollsTheElementOfOne()
+        {
+            var graph = ScriptableObject.CreateInstance<AbilitySequenceGraph>();
+            StartCastNode fireEntry = graph.AddNode<StartCastNode>();
+            fireEntry.CustomData = new List<NodeCustomData> { new FirstHeroSpellCustomData { Element = Element.Fire } };
+            DiceProvider dice = Placed("Dice", typeof(DiceProvider)).GetComponent<DiceProvider>();
+            var hints = ScriptableObject.CreateInstance<ParryHintsConfig>();
+            hints.StartTimingByEntryId = new Dictionary<string, List<ParryHintData>>();
+            var generator = new FirstHeroAbilitySequenceGenerator(dice, hints);
+            generator.Initialize(graph, null);
+
+            dice.ActiveDiceElement = Element.Ice;
+            Assert.Null(generator.Next());
+            dice.ActiveDiceElement = Element.Fire;
+            Assert.Same(fireEntry, generator.Next());
+            Object.Destroy(dice.gameObject);
         }
 
         [Fact]

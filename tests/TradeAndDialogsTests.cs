@@ -342,6 +342,27 @@ namespace Game.Tests
             Assert.Same(potion, Assert.Single(dungeon.ConstrainedInventories[id].Items));
         }
 
+        [Fact]
+        public void PotionChangerImprovesThePotionOfItsContainerAndKeepsTheOtherItemOnce()
+        {
+            _ = Location.Container;
+            var gameObject = new GameObject("PuzzleContainer");
+            gameObject.SetActive(false);
+            gameObject.AddComponent<UniqueId>().GenerateNewId();
+            ConstrainedInventory container = gameObject.AddComponent<ConstrainedInventory>();
+            gameObject.SetActive(true);
+            Item cuff = Repo.Items.Get(ItemPrototypeId.UnclesCuff);
+            container.Items.Add(cuff);
+            container.Items.Add(Repo.Items.Get(ItemPrototypeId.HealingPotionSmall));
+
+            gameObject.AddComponent<CodeBase.Gameplay.Managers.Loot.ItemTransformation.PotionChangerBehaviour>().With(x => x.ItemContainer = container).ChangePotion();
+            Object.Destroy(gameObject);
+
+            Assert.Equal(2, container.Items.Count);
+            Assert.Same(cuff, container.Items[0]);
+            Assert.Equal((int)ItemPrototypeId.PotionOfIncredibleVigor, container.Items[1].PrototypeId);
+        }
+
         [Theory]
         [InlineData(StatsMain.Strength)]
         [InlineData(StatsMain.Vitality)]
