@@ -30,12 +30,13 @@ namespace CodeBase.Gameplay.Bosses.Common.Systems
 
     public override void Execute()
     {
+      List<BossEntity> abilities = _abilities.GetEntities(Buffer);
       foreach (GameEntity boss in _bosses.GetEntities(_bossBuffer))
       {
-        foreach (BossEntity ability in _abilities.GetEntities(Buffer))
+        foreach (BossEntity ability in abilities)
         {
-          // With several bosses, each one spawns for this ability, because Ready is only read when
-          // the group was built.
+          // With several bosses, each one spawns for this ability, because the abilities are read
+          // once, before the first boss clears Ready.
           ability.isReady = false;
 
           foreach (SpawnPointId pointId in BossSpawnTools.SelectPoints(ability))
