@@ -128,6 +128,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FireExplosionsOfASpellScaleTheirDamageOnceBySpellPower()
+        {
+            MinionController monster = Location.Monster(maxHp: 1000);
+            var blows = new List<TakenDamage>();
+            monster.Monster.DamageTaken += blows.Add;
+            Data.Stats.StatValue spellPower = Location.Player.MainStats[StatsMain.SpellPower];
+            float power = spellPower.Base;
+            spellPower.Base += 1;
+
+            EffectDescription.FromId(EffectTypeId.FireExplosion2).AsEffect(Location.Player, (UnityEngine.Vector2)monster.transform.position);
+            Location.RunFrames(90); // its three explosions, 0.5 s apart
+            float effective = spellPower.Effective;
+            spellPower.Base = power;
+
+            Assert.Equal(3, blows.Count);
+            Assert.All(blows, b => Assert.Equal(40 * effective, b.ActualDamage, 3)); // its 40, scaled once
+            KillPack();
+        }
+
+        [Fact]
         public void HpAndStaminaRegenerateAndRageDecays()
         {
             Location.RunFrames(1);

@@ -222,6 +222,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheMachineArrangementAsksForThePartAgainWhenTheHeroComesBackWithoutIt()
+        {
+            _ = Location.Container;
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
+            var lines = Location.Resolve<View.UI.PlayerLines.PlayerLinesDialog>();
+            var caves = Location.Player.Knowledge.Dialogs.MidgetCaves;
+            caves.MachineGuardsKilled = true; // the guards' part of the scene (their actors' animations) already played
+            StageDialogController dialog = Dialog(DialogScenarioId.TheMachineArrangement, "traitorLead");
+            var asked = new System.Collections.Generic.List<bool>();
+
+            for (int entry = 0; entry < 2; entry++)
+            {
+                dialog.Play();
+                Location.RunFramesUntil(() => AnimationsEnded() && (lines.IsActive || !dialog.IsPlaying()), 3000);
+                asked.Add(lines.IsActive);
+                if (lines.IsActive)
+                    Choose("1_p_no");
+                Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
+            }
+            Object.Destroy(dialog.gameObject);
+            (caves.IntroBossShowed, caves.MachineGuardsKilled) = (false, false);
+
+            Assert.Equal(new[] { true, true }, asked);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
+        [Fact]
         public void ScenariosKeepTheirLinesValues()
         {
             Gameplay.Dialogs.StageDialogs.DialogLine Line(DialogScenarioId id, System.Func<Gameplay.Dialogs.StageDialogs.DialogLine, bool> which) =>
