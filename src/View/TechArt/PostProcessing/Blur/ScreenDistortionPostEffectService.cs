@@ -26,10 +26,10 @@ namespace View.TechArt.PostProcessing.Blur {
     }
 
     /// <summary>
-    /// Ignores the position and only switches the feature on; the next Update sets it back to match
-    /// Active.
+    /// Ignores the position; sets Active too, so the next Update keeps the feature on.
     /// </summary>
     public void PlayPositionScreen(Vector2 pos) {
+      Active = true;
       ScreenDistortionRenderFeature.SetActive(true);
     }
 
