@@ -195,6 +195,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GivingGoldPaysItsWholeValue()
+        {
+            Location.RunFrames(1);
+            var inventory = Location.Resolve<View.Controllers.Items.Inventory>();
+            int before = inventory.Gold;
+
+            CreateEffectEntity.AsEffect(new EffectParams { EffectTypeId = EffectTypeId.GiveGold }, Location.Player, Location.Player);
+            Location.RunFrames(90); // ten parts, 0.1 s apart
+            int given = inventory.Gold - before;
+            inventory.Gold = before;
+
+            Assert.Equal(1, given); // the effect's default value
+        }
+
+        [Fact]
         public void OverlappingStunsEndWithTheLastAndDeadTargetsLoseTheirStatuses()
         {
             Monster monster = Location.Monster().Monster;

@@ -182,6 +182,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AmbientMutedWithNoTransitionTimeFallsSilent()
+        {
+            global::Sound.AmbientService ambient = Booted.Resolve<global::Sound.AmbientService>();
+            float time = ambient.MutedTransitionTime, volume = ambient.MixerParameter.Get();
+            ambient.MutedTransitionTime = 0;
+            ambient.MixerParameter.Set(0.5f);
+
+            ambient.Mute();
+            Booted.RunFrames(3);
+            float muted = ambient.MixerParameter.Get();
+            ambient.MutedTransitionTime = time;
+            ambient.Unmute();
+            ambient.MixerParameter.Set(volume);
+
+            Assert.Equal(0, muted, 3);
+        }
+
+        [Fact]
         public void FirstLaunchLanguagePickStoresTheFlagAndAppliesTheLanguage()
         {
             ISettings settings = Booted.Resolve<ISettings>();

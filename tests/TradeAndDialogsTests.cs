@@ -175,6 +175,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBeastmasterTellsOfTheAcrobatsAfterASaveWithinTheOutro()
+        {
+            _ = Location.Container;
+            Booted.Resolve<IProgressService>().Progress = Location.Player.GameData;
+            (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
+            var circus = Location.Player.Knowledge.Dialogs.Circus;
+            var stage = circus.Stage;
+            circus.Stage = Data.Knowledge.Dungeons.Circus.CircusDialogStage.OutbreakOutroSeen; // as the outro's first save holds it
+            Location.Player.GameData.Profile = "test-circus"; // the outro saves twice
+            StageDialogController dialog = Dialog(DialogScenarioId.CircusDialogs, "beastmaster", "circusWorker", "zooDoor", "magicVagonDoorDialog", "scaredMagicianDialog");
+            dialog.DialogHeroPositions.Add(dialog.DialogHeroPositions[0]); // the outro walks the hero to its second place
+
+            dialog.Play();
+            Location.RunFramesUntil(() => AnimationsEnded() && !dialog.IsPlaying(), 3000);
+            var reached = circus.Stage;
+            Object.Destroy(dialog.gameObject);
+            circus.Stage = stage;
+            Location.Player.GameData.Profile = null;
+
+            Assert.Equal(Data.Knowledge.Dungeons.Circus.CircusDialogStage.KidnappedAcrobatsSeen, reached);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
+        [Fact]
         public void StageDialogsEndOnTheirLeavingChoices()
         {
             _ = Location.Container;
