@@ -68,7 +68,7 @@ namespace Assets.CodeBase.View.Controllers
 
     private void DisableSettingsView()
     {
-      foreach (var view in gameObject.GetComponentsInChildren<Settings.ISettingsView>())
+      foreach (var view in gameObject.GetComponentsInChildren<Settings.ISettingsView>(true))
       {
         view.Disable();
       }
