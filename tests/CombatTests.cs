@@ -178,6 +178,24 @@ namespace Game.Tests
             Assert.False(Location.Player.State.IsInvulnerable);
         }
 
+        [Fact]
+        public void ATakenOffCapeTakesItsDodgeWithIt()
+        {
+            GearController gear = Location.Resolve<GearController>();
+            gear.TryEquip(new Cape { DodgeSkillId = SkillTypeId.Disappear });
+            gear.DodgeSpell.FxPrefab = new UnityEngine.GameObject("DodgeFx"); // its prefab's placeholder
+            gear.RemoveItem(Location.Player.GameData.GearData.SlotsByType[Assets.CodeBase.Data.Gear.GearSlotTypeId.Cape]);
+            Location.Player.ModifyStamina(Location.Player.MaxStamina.Effective);
+            Location.RunFrames(60); // past an earlier dodge's cooldown
+
+            new DodgeCommand().Execute(Location.Hero);
+            Location.RunFrames(12); // past its wind-up (0.1 s)
+            bool invulnerable = Location.Player.State.IsInvulnerable;
+            Location.RunFrames(24); // past the time a dodge lasts (0.35 s)
+
+            Assert.False(invulnerable);
+        }
+
         /// <summary>An input action pressed for one frame, as its device would.</summary>
         private static void Press(System.Func<InputActionsSet, InControl.PlayerAction> action)
         {

@@ -174,6 +174,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void APacksFirstTurnLastsItsInterval()
+        {
+            EnemyPackController pack = Location.Resolve<EnemyPackController>();
+            MinionController first = pack.SetupRegisteredAndActivate(new Monster("First", 100f).AddSimpleBehaviour<AutoAttack>(), pack.transform, false, false);
+            MinionController second = pack.SetupRegisteredAndActivate(new Monster("Second", 100f).AddSimpleBehaviour<AutoAttack>(), pack.transform, false, false);
+            bool[] Turns() => new[] { first.Arbiter.ActionsAllowed, second.Arbiter.ActionsAllowed };
+            Location.RunFramesUntil(() => Assets.CodeBase.Common.Game.Time.Current > 6f, 600); // the battle starts past the turn interval
+
+            pack.EnterBattle("Pack", null, false);
+            Location.RunFrames(1); // the first turn is handed out a frame later
+            bool[] given = Turns();
+            Location.RunFrames(5);
+            bool[] later = Turns();
+            KillPack(pack);
+
+            Assert.Single(given, true);
+            Assert.Equal(given, later);
+        }
+
+        [Fact]
         public void CombatTutorialMovesFromBlocksToParriesOnTheFourthBlock()
         {
             Location.RunFrames(1);

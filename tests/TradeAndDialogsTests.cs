@@ -1,6 +1,7 @@
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.Infrastructure.GameplayStates;
+using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using Assets.CodeBase.View.ItemContainers;
@@ -271,6 +272,24 @@ namespace Game.Tests
 
             Assert.Equal(new[] { true, true }, asked);
             Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
+        [Fact]
+        public void AnActorWithoutTheLinesAudioClipGoesOnToItsNextLine()
+        {
+            _ = Location.Container;
+            StageDialogController dialog = Dialog(DialogScenarioId.None, "radio");
+            DialogActorController actor = dialog.GetComponentInChildren<DialogActorController>();
+            // Its inspector's audio source and clips, none of them the one the line names.
+            typeof(DialogActorController).GetField("_customClipsAudio", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(actor, actor.gameObject.AddComponent<AudioSource>());
+            typeof(DialogActorController).GetField("_audioClips", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(actor, new System.Collections.Generic.List<AudioClip>());
+            int finished = 0;
+
+            actor.PlayLine("radio".PlaysAudio("static"), dialog, () => finished++);
+            actor.PlayLine("radio".StopsAudio(), dialog, () => finished++);
+            Object.Destroy(dialog.gameObject);
+
+            Assert.Equal(2, finished);
         }
 
         [Fact]
