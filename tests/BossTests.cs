@@ -223,6 +223,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADirectedAttackAppearsAtItsStartAndMovesToItsStartPosition()
+        {
+            Location.RunFrames(1);
+            var prefabs = new GameObject("DirectedAttackPrefabs");
+            prefabs.SetActive(false);
+            var array = new GameObject("Pikes").AddComponent<DirectedAttackArray>();
+            DirectedAttackSetup pike = array.gameObject.AddComponent<DirectedAttackSetup>();
+            pike.Start = new GameObject("Start").AddComponent<AttackStartSetup>();
+            pike.Start.transform.position = new Vector3(0, 5);
+            pike.Start.StartPosition = new GameObject("StartPosition").transform;
+            pike.Start.StartPosition.position = new Vector3(3, 5);
+            pike.Start.Prefab = new GameObject("PikeStart").With(x => x.transform.SetParent(prefabs.transform)).AddComponent<DirectedAttackStart>();
+            pike.Start.Delay = 100f; // the pike itself is not thrown in the test
+            pike.ImpactMarker = new GameObject("Impact").AddComponent<ImpactMarkerSetup>();
+            pike.ImpactMarker.Prefab = new GameObject("Marker").With(x => x.transform.SetParent(prefabs.transform)).AddComponent<ImpactMarker>();
+            array.Attacks = new List<ArrayAttack> { new ArrayAttack(pike, 0f) };
+
+            CreateEntity.Empty().AddProducer(Location.Player).AddDirectedAttackArray(array); // its start and marker go under the producer's appearance, here the hero's
+            Location.RunFrames(2);
+
+            DirectedAttackStart start = Assert.Single(Location.Hero.GetComponentsInChildren<DirectedAttackStart>());
+            Assert.Equal(new Vector3(3, 5), start.transform.position);
+            foreach (Component made in new Component[] { start, array, pike.Start, pike.Start.StartPosition, pike.ImpactMarker }.Concat(Location.Hero.GetComponentsInChildren<ImpactMarker>()))
+                Object.Destroy(made.gameObject);
+            Object.Destroy(prefabs);
+            Location.RunFrames(1);
+        }
+
+        [Fact]
         public void MasterOfTheMillsLightningsStopWhileItsCrowStormRuns()
         {
             MinionController boss = Boss("isMasterOfTheMillBoss", Repo.Enemies.Get(MonsterTypeId.MasterOfTheMill));

@@ -744,5 +744,24 @@ namespace Game.Tests
             Object.Destroy(gameObject);
             KillPack(Location.Resolve<EnemyPackController>());
         }
+
+        [Fact]
+        public void EmitterThrowsItsSpawnCountAndStops()
+        {
+            GameObject gameObject = Placed("Emitter", typeof(Gameplay.Projectiles.PeriodicEmitterToLine));
+            var emitter = gameObject.GetComponent<Gameplay.Projectiles.PeriodicEmitterToLine>();
+            var droplet = new GameObject("Droplet");
+            droplet.SetActive(false);
+            emitter.Prefab = droplet.AddComponent<Gameplay.Projectiles.CubicBezierThrowableObject>();
+            (emitter.SpawnDelay, emitter.SpawnPeriod, emitter.EndlessSpawn, emitter.SpawnCount) = (new(0f), new(0.1f), false, 2);
+            emitter.TargetStart = emitter.TargetEnd = new Vector2(100f, 0f); // a flight of 100 s: no throw lands in the test
+            gameObject.SetActive(true);
+
+            Location.RunFrames(60);
+
+            Assert.Equal(2, gameObject.GetComponentsInChildren<Gameplay.Projectiles.CubicBezierThrowableObject>().Length);
+            Object.Destroy(gameObject);
+            Object.Destroy(droplet);
+        }
     }
 }

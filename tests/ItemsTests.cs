@@ -193,6 +193,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GearsMaxHpAndMaximumHealthBothRaiseTheMaxHp()
+        {
+            var gear = Location.Resolve<GearController>();
+            Location.RunFrames(1);
+            Assets.CodeBase.Gameplay.Player player = Location.Player;
+            Booted.Resolve<IProgressService>().Progress = player.GameData;
+            GearSlot head = player.GameData.GearData.SlotsByType[GearSlotTypeId.Head];
+            Item worn = head.Item;
+            if (worn != null)
+                gear.RemoveItem(head);
+            Location.RunFrames(2);
+            float maxHp = player.MaxHp.Effective;
+
+            gear.Equip(head, new Helmet().With(x => x.Stats[StatsMain.MaxHp] = 10).With(x => x.Stats[StatsMain.HPInc] = 20));
+            Location.RunFrames(2);
+            float raised = player.MaxHp.Effective - maxHp;
+            if (worn != null) gear.Equip(head, worn); else gear.RemoveItem(head);
+            Location.RunFrames(2);
+
+            Assert.Equal(30, raised);
+        }
+
+        [Fact]
         public void LockedGroundLootOpensWithItsKeyGivesARowThenAllAndIsSavedAsTaken()
         {
             Location.RunFrames(1);
