@@ -156,7 +156,7 @@ namespace View.Controllers.Map
             Vector2 rectTransformSize = rectTransform.pivot * rectTransform.GetSize();
             // Offset of this rect's lower-left corner from the parent's lower-left corner, using
             // pivots and localPosition.
-            return parentPivot + ((Vector3)rectTransform.localPosition).XY() - rectTransformSize;
+            return parentPivot + rectTransform.localPosition.XY() - rectTransformSize;
         }
     }
 }
