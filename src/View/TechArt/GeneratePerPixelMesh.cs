@@ -56,8 +56,8 @@ namespace View.TechArt
 
                     // Dividing by width and then multiplying by width/100 leaves x/100. Grid cells
                     // are 0.01 units before the final scaling by 4.
-                    float xScale = width / (float)100;
-                    float yScale = height / (float)100;
+                    float xScale = width / 100f;
+                    float yScale = height / 100f;
 
                     vert0.Scale(new Vector3(1f / width, 1f / height, 1));
                     vert1.Scale(new Vector3(1f / width, 1f / height, 1));
