@@ -179,8 +179,7 @@ namespace View.Controllers.HoldingSkills {
             var cursor = _cursor.CustomCursorData.ScreenPosition;
             // A z of 1 places the point one unit in front of the game camera.
             var cameraPoint = new Vector3(cursor.x, cursor.y, 1f);
-            var position = _cameras.Camera.GameCamera.ScreenToWorldPoint(cameraPoint);
-            return position;
+            return _cameras.Camera.GameCamera.ScreenToWorldPoint(cameraPoint);
         }
 
         private void FixedUpdate() => UpdateMoveDirection();
