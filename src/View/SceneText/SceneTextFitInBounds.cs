@@ -66,7 +66,7 @@ namespace View.SceneText {
     /// Refits whenever the text rect changes size, since the typewriter can grow it after the
     /// start.
     /// </summary>
-    private void OnTextResized(RectTransform arg0) {
+    private void OnTextResized(RectTransform textRect) {
       FitInBoundaries();
     }
 

@@ -78,6 +78,6 @@ namespace View.Controllers.HoldingSkills {
             };
         }
 
-        private void OnSkillStateChanged(HoldingSkillState obj) => _follow = obj == HoldingSkillState.BeginHold;
+        private void OnSkillStateChanged(HoldingSkillState state) => _follow = state == HoldingSkillState.BeginHold;
     }
 }
