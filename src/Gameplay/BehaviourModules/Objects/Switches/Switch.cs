@@ -1,7 +1,6 @@
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Locations;
-using cag;
 using Common;
 using UnityEngine;
 using UnityEngine.Events;
