@@ -1,3 +1,4 @@
+using Assets.CodeBase.Common;
 using Entitas;
 
 namespace Gameplay.Combat.Parry.Systems
@@ -14,8 +15,8 @@ namespace Gameplay.Combat.Parry.Systems
             // Creates the unique attributes entity. A spam factor of 1 leaves the 0.08 s default
             // window undivided.
             _game.isParryAttributes = true;
-            _game.parryAttributesEntity.ReplaceParrySpamFactor(1);
-            _game.parryAttributesEntity.ReplaceParryWindow(0.08f);
+            _game.parryAttributesEntity.ReplaceParrySpamFactor(GameplayConstants.ParrySpamFactor);
+            _game.parryAttributesEntity.ReplaceParryWindow(GameplayConstants.ParryDurationSeconds);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Assets.CodeBase.Common;
 using Entitas;
 
 namespace Gameplay.Combat.Parry.Systems
@@ -22,7 +23,7 @@ namespace Gameplay.Combat.Parry.Systems
             {
                 // Returns to the 0.08 s default after the enhanced period. The spam factor is left
                 // unchanged.
-                parryAttributes.ReplaceParryWindow(0.08f);
+                parryAttributes.ReplaceParryWindow(GameplayConstants.ParryDurationSeconds);
                 Assets.CodeBase.Common.Game.CursorShield.SetFast(false);
             }
         }
