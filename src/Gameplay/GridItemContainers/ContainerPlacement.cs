@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using Assets.CodeBase.Common;
 using Sirenix.OdinInspector;
 using UnityEngine;
 
@@ -35,12 +36,12 @@ namespace Gameplay.GridItemContainers
         {
             // Each cell is 40 units; y is negated so rows grow downward, e.g. cell (2,3) sits at
             // (80, -120).
-            _transformX = gridX * 40;
-            _transformY = -1 * gridY * 40;
+            _transformX = gridX * GameplayConstants.GridCellSize;
+            _transformY = -1 * gridY * GameplayConstants.GridCellSize;
             GridX = gridX;
             GridY = gridY;
 
-            Position = new Rect(_transformX, _transformY, Width * 40, -1 * Height * 40);
+            Position = new Rect(_transformX, _transformY, Width * GameplayConstants.GridCellSize, -1 * Height * GameplayConstants.GridCellSize);
         }
 
         /// <summary>
