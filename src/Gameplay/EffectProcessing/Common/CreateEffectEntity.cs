@@ -1,3 +1,4 @@
+using Assets.CodeBase.Common;
 using Assets.CodeBase.Common.Extensions;
 using Assets.CodeBase.Gameplay.Entities;
 using Assets.CodeBase.Gameplay.GameManagement;
@@ -157,7 +158,7 @@ namespace Gameplay.EffectProcessing.Common
       .With(e => e.ReplaceFxPrefabPath(description.Effect.FxPrefabPath), when: !description.Effect.FxPrefabPath.IsNullOrEmpty())
       .With(e => e.ReplaceAffectionFxPrefabPath(description.Effect.AffectionFxPrefabPath), when: !description.Effect.AffectionFxPrefabPath.IsNullOrEmpty())
       .With(e => e.ReplaceElement(description.Effect.Element), when: description.Effect.Element != Element.Unknown)
-      .With(e => e.ReplaceBuildupMax(100), when: description.Buildup != null && !description.Buildup.FullBuildupEffects.IsNullOrEmpty())
+      .With(e => e.ReplaceBuildupMax(GameplayConstants.StatusBuildupMax), when: description.Buildup != null && !description.Buildup.FullBuildupEffects.IsNullOrEmpty())
       .With(e => e.ReplaceBuildupTickValue(description.Buildup.Tick), when: description.Buildup != null && description.Buildup.Tick != 0)
       .With(e => e.ReplaceFullBuildupEffects(description.Buildup.FullBuildupEffects), when: description.Buildup != null && !description.Buildup.FullBuildupEffects.IsNullOrEmpty())
       .With(e => e.ReplaceInitialBuildup(description.Buildup.InitialBuildup), when: description.Buildup != null && description.Buildup.InitialBuildup > 0)
@@ -295,7 +296,7 @@ namespace Gameplay.EffectProcessing.Common
         .With(e => e.AddTarget(target), when: () => target != null)
         .With(e => e.AddDuration(imprint.Duration), when: () => imprint.Duration > 0f)
         .With(e => e.AddPeriod(imprint.Period), when: () => imprint.Period > 0)
-        .With(e => e.AddBuildupMax(100), when: imprint.FullBuildupEffects != null)
+        .With(e => e.AddBuildupMax(GameplayConstants.StatusBuildupMax), when: imprint.FullBuildupEffects != null)
         .With(e => e.AddBuildupTickValue(imprint.BuildupTick), when: () => imprint.BuildupTick != 0)
         .With(e => e.AddFullBuildupEffects(imprint.FullBuildupEffects), when: imprint.FullBuildupEffects != null)
         .With(e => e.AddInitialBuildup(imprint.InitialBuildup), when: () => imprint.InitialBuildup > 0)
