@@ -22,7 +22,7 @@ namespace Gameplay.DirectedAttacks.Behaviors
     private const string DefaultHitPath = "Visuals/Fx/Blood/defaultHitImpact";
     private const float DefaultParryCheckDuration = 0.1f;
 
-    public float ParryCheckDuration = 0.1f;
+    public float ParryCheckDuration = DefaultParryCheckDuration;
     public HitImpact Hurtbox;
 
     private GameEntity _owner;
