@@ -50,7 +50,7 @@ namespace CodeBase.Gameplay.Projectiles.Views
     public void Emit(Vector2 position)
     {
       // FloorRange is the full width, so half of it becomes the radius on each side.
-      float centerRange = (float) FloorRange.Value() / 2;
+      float centerRange = FloorRange.Value() / 2;
       PointsOnFloorRandomizer.Prepare(position, centerRange);
       StartCoroutine(Launch(centerRange, position));
     }

@@ -41,7 +41,7 @@ namespace CodeBase.View.Components.VisualFx
             // Sine wave divided by a term growing with t squared. With the defaults, t=0 gives 0
             // and t=1 gives sin(16)/8.5, about -0.034, times Amplitude 0.1.
             float vect =
-                Mathf.Sin((float) t * settings.Frequency * settings.ScaleTime) / (t * t * settings.ScaleTime * settings.ScaleTime * settings.Descending + 0.5f);
+                Mathf.Sin(t * settings.Frequency * settings.ScaleTime) / (t * t * settings.ScaleTime * settings.ScaleTime * settings.Descending + 0.5f);
             Vector3 dir = _right ? Vector3.right : Vector3.left;
             transform.localPosition = _initialPos + dir * (vect * settings.Amplitude);
         }
