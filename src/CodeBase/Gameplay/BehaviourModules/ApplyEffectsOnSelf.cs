@@ -19,7 +19,7 @@ namespace CodeBase.Gameplay.BehaviourModules
 
             foreach (EffectDescription effect in Effects)
             {
-                CreateEffectEntity.AsEffect(effect, (IAffectable)Monster, (IAffectable)Monster, true);
+                CreateEffectEntity.AsEffect(effect, Monster, Monster, true);
             }
         }
     }

@@ -103,7 +103,7 @@ namespace CodeBase.Gameplay.Bosses.TheOldMill.LeechPrince.Behaviours
 
             // Disabling the arbiter hands control of actions to the ability sequence graph.
             Parent.Arbiter.Disable();
-            _abilityPicker.Initialize(AbilitySequenceGraph, (IAffectable)Monster);
+            _abilityPicker.Initialize(AbilitySequenceGraph, Monster);
             
             TeleportBehaviour.OnBeforeTeleported += SpawnProjectilesBeforeTeleported;
 
