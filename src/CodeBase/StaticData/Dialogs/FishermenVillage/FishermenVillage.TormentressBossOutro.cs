@@ -26,7 +26,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
             // and choice changes made earlier in the same run are therefore seen by later checks.
             // PlayerHasNoTormentressesHeart excludes the case where the heart was given to Chester,
             // so at any one moment exactly one of the three heart conditions holds.
-            var s = new
+            var conditions = new
             {
                 PlayerHasNoTormentressesHeart = DialogRepository.Condition(() =>
                     !DialogRepository.PlayerHas(ItemPrototypeId.TormentressHeart) &&
@@ -52,14 +52,14 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
             // above them would make every run take the resume branch.
             repo.AddStageDialogScenario(FisherTownTormentressBossOutro,
                 // Start the Solution explosion cinematic only
-                s.OnlyTormentressOutroCinematicNeeded.Then(() => new DialogLine[]
+                conditions.OnlyTormentressOutroCinematicNeeded.Then(() => new DialogLine[]
                 {
                     DialogRepository.BlackoutFor(3),
                     DialogRepository.UnscaledSilenceFor(1.2f),
                     DialogRepository.Cinematic(View.UI.Cinematics.CinematicId.SolutionExplosion),
                     DialogRepository.ForceEnd
                 }),
-                s.OutroNeverSeen.Then(() => new DialogLine[]
+                conditions.OutroNeverSeen.Then(() => new DialogLine[]
                 {
                     ScenarioExtensions.Activates("TormentressRevived"),
                     ScenarioExtensions.ChangesOpacity("TormentressRevived", 0, .01f, false),
@@ -70,7 +70,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     DialogRepository.Execute(_ => CreateEntity.AsAchievementUpdate(AchievementTypeId.DefeatTormentress)),
                     DialogRepository.UnscaledSilenceFor(3),
                 }),
-                s.OutroStartedButNotFinished.Then(() => new DialogLine[]
+                conditions.OutroStartedButNotFinished.Then(() => new DialogLine[]
                 {
                     ScenarioExtensions.Activates("TormentressRevived"),
                     ScenarioExtensions.ChangesOpacity("TormentressRevived", 1, .01f, false),
@@ -171,7 +171,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
 
                 // ++++ Cases ++++
                 // Case1: The player gave away the heart
-                s.TormentressesHeartGivenToChester.Then(() => ScenarioExtensions.SaysOneOf(
+                conditions.TormentressesHeartGivenToChester.Then(() => ScenarioExtensions.SaysOneOf(
                     "player",
                     ScenarioExtensions.ToPlayerLine("I didn't know she can be helped. I gave it to a chest.",
                         "1_gave_away_heart", () => new DialogLine[]
@@ -190,7 +190,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     )),
 
                 // Case2: Player hasn't seen the heart
-                s.PlayerHasNoTormentressesHeart.Then(() => ScenarioExtensions.SaysOneOf(
+                conditions.PlayerHasNoTormentressesHeart.Then(() => ScenarioExtensions.SaysOneOf(
                     "player",
                     ScenarioExtensions.ToPlayerLine("I'm sorry. I didn't know she can be helped.",
                         "2_not_found_heart", () => new DialogLine[]
@@ -208,7 +208,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                     )),
 
                 // Case3: Player has the heart
-                s.PlayerHasTormentressHeart.Then(() => ScenarioExtensions.SaysOneOf(
+                conditions.PlayerHasTormentressHeart.Then(() => ScenarioExtensions.SaysOneOf(
                     "player",
                     ScenarioExtensions.ToPlayerLine("Will this lift up your mood? (Give him a Powerful Heart)",
                         "3_give_heart", () => new DialogLine[]
@@ -271,7 +271,7 @@ namespace CodeBase.StaticData.Dialogs.FishermenVillage
                 ScenarioExtensions.Says("FirstHero", "So touching.", "1_touching", 1.1f),
                 ScenarioExtensions.TurnsTo("uncle", "apprentice"),
                 DialogRepository.HeroMovesBackFor(0.01f),
-                s.TormentressSaved.Then(() => new DialogLine[]
+                conditions.TormentressSaved.Then(() => new DialogLine[]
                 {
                     ScenarioExtensions.TurnsTo("TormentressRevived", "apprentice")
                 }),
