@@ -260,5 +260,4 @@ namespace View.Hotbar { }
 namespace View.MapTreasure { }
 namespace View.TechArt.PostProcessing.SketchLines { }
 namespace View.TechArt.Underlandings { }
-namespace cag { }
 namespace int_GUID { }namespace Gameplay.EffectProcessing.NumericValues { }

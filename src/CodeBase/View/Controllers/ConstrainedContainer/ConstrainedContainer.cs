@@ -1,7 +1,6 @@
 using Assets.CodeBase.Common;
 using Assets.CodeBase.StaticData.Dialogs;
 using Assets.CodeBase.View.Controllers.Locations;
-using cag;
 using Sound;
 using View.Controllers.Items.Trade;
 using View.Controllers.Locations;
