@@ -269,7 +269,7 @@ namespace StaticData.Dialogs.MidgetCaves
 				ScenarioExtensions.Then(playerHasMachinePart, MergatorHasGunpowder),
 				ScenarioExtensions.Then(playerHasBloodExtract, MergatorHasBlood),
 				ScenarioExtensions.Then(playerHasRagePowder, MergatorHasPowder),
-				ScenarioExtensions.ToPlayerLine("*Turn valve*", "1_valve", new mv().TechnocauldronHappy),
+				ScenarioExtensions.ToPlayerLine("*Turn valve*", "1_valve", new TechnocauldronOutcomes().TechnocauldronHappy),
 				ScenarioExtensions.ToPlayerLine("Maybe later... yuck!", "1_exit", ValveLeft),
 			};
 		}

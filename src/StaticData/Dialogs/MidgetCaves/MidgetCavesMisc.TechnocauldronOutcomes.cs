@@ -8,7 +8,7 @@ using Assets.CodeBase.StaticData.Repositories;
 
 namespace StaticData.Dialogs.MidgetCaves {
   public partial class MidgetCavesMisc {
-    private sealed partial class mv {
+    private sealed partial class TechnocauldronOutcomes {
 
       /// <summary>
       /// Plays the bubbling lines, then checks the cauldron. The mix counts only when part, blood
