@@ -61,7 +61,6 @@ namespace Assets.CodeBase.View.Controllers.Locations
 
       if (MorphNeeded())
       {
-        // Hack; FIX related to #1820
         var uniqueId = GetComponent<UniqueId>();
         // Without a UniqueId the saved actor state cannot be found, so the morph goes ahead.
         if (!uniqueId)
