@@ -94,7 +94,7 @@ namespace Infrastructure.EntitySerialization
 						break;
 					
 					case FullySavedComponent fullySavedComponent:
-						entity.ReplaceComponent(componentIndex, (IComponent)fullySavedComponent.Component);
+						entity.ReplaceComponent(componentIndex, fullySavedComponent.Component);
 						break;
 				}
 			}
@@ -129,7 +129,7 @@ namespace Infrastructure.EntitySerialization
 						break;
 					
 					case FullySavedComponent fullySavedComponent:
-						entity.ReplaceComponent(componentIndex, (IComponent)fullySavedComponent.Component);
+						entity.ReplaceComponent(componentIndex, fullySavedComponent.Component);
 						break;
 				}
 			}
