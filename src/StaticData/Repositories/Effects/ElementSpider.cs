@@ -705,8 +705,7 @@ namespace StaticData.Repositories.Effects
       // This finds the boss by the target's affectable id. It returns null when the target is not
       // a game entity with that id, and callers use ?. on the result.
       GameEntity elementSpiderEntity = gameContext.GetEntityWithAffectableId(self.Target.Id);
-      ElementSpiderBehaviour elementSpiderBehaviour = elementSpiderEntity?.GameObj.GetComponent<ElementSpiderBehaviour>();
-      return elementSpiderBehaviour;
+      return elementSpiderEntity?.GameObj.GetComponent<ElementSpiderBehaviour>();
     }
   }
 }
