@@ -179,8 +179,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules.Objects
 
         private bool NobodyNear()
         {
-            // Uses the literal 250 rather than AOE, so both radii must be changed together.
-            var c = AoeSystem.Overlap(transform.position, 250);
+            var c = AoeSystem.Overlap(transform.position, AOE);
 
             return c == 0;
         }
