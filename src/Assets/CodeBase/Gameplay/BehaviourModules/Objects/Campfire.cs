@@ -172,7 +172,7 @@ namespace Assets.CodeBase.Gameplay.BehaviourModules.Objects
             base.InitMonsterSub(monsterName);
             // A huge absorb value together with Immortalize keeps hits from ever killing the
             // campfire; only Extinguish kills it.
-            Parent.Monster.MainStats[StatsMain.Absorb].Base = 2.1474836E+09f;
+            Parent.Monster.MainStats[StatsMain.Absorb].Base = int.MaxValue;
             Parent.Monster.Immortalize();
             Parent.Monster.DamageTaken += Monster_DamageTaken;
         }
