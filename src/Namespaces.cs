@@ -260,4 +260,4 @@ namespace View.Hotbar { }
 namespace View.MapTreasure { }
 namespace View.TechArt.PostProcessing.SketchLines { }
 namespace View.TechArt.Underlandings { }
-namespace int_GUID { }namespace Gameplay.EffectProcessing.NumericValues { }
+namespace Gameplay.EffectProcessing.NumericValues { }

@@ -1,4 +1,3 @@
-using int_GUID;
 using Assets.CodeBase.Data.Gear;
 using Assets.CodeBase.Data.Items;
 using Assets.CodeBase.Data.Services;
