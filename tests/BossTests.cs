@@ -182,6 +182,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MidgetBossPlacesTheLastHitOnlyOnASacrificeItKilledItself()
+        {
+            MinionController boss = Boss("isMidgetBoss", Repo.Enemies.Get(MonsterTypeId.MidgetBoss));
+            bool KilledBy(Assets.CodeBase.Gameplay.Mechanics.IAffectable killer)
+            {
+                MinionController sacrifice = Location.Monster().With(x => x.MinionEntity.isSummon = true); // as the boss summons it
+                sacrifice.MinionEntity.ReplaceLastDamageSource(new Gameplay.Combat.Attacks.LastDamageSource(killer, 0, default));
+                sacrifice.KillMonster();
+                Location.RunFrames(1);
+                return sacrifice.SuppressDeathFx; // the boss's last hit plays its blood pool instead of the death effect
+            }
+
+            Assert.False(KilledBy(Location.Hero.HeroEntity.Affectable));
+            Assert.True(KilledBy(boss.Monster));
+            CleanUp(boss);
+        }
+
+        [Fact]
         public void MidgetBossOfItsDataSurvivesTheHerosBlowAndEntersItsSecondPhaseUnderHalfItsHp()
         {
             MinionController boss = Boss("isMidgetBoss", Repo.Enemies.Get(MonsterTypeId.MidgetBoss));
