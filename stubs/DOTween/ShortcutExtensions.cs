@@ -24,14 +24,14 @@ namespace DG.Tweening
         }
 
         // Kills the transform's tweens where they stand; returns how many.
-        public static int DOKill(this Transform target, bool complete = false)
+        public static int DOKill(this Transform target)
         {
             int count = 0;
             foreach (Tween tween in TweenManager.All())
             {
                 if (Equals(tween.Target, target) && tween.Active)
                 {
-                    tween.Kill(complete);
+                    tween.Kill();
                     count++;
                 }
             }
