@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using Assets.CodeBase.View.Controllers.Enemies;
+using Common.Extensions;
 using Zenject;
 
 namespace CodeBase.Gameplay.BehaviourModules.CastSpells.Conditions
@@ -16,12 +18,12 @@ namespace CodeBase.Gameplay.BehaviourModules.CastSpells.Conditions
     }
 
     /// <summary>
-    /// More than one entry means at least one member besides a single caster. The count includes
-    /// destroyed entries, because nothing here filters them.
+    /// More than one entry means at least one member besides a single caster. Destroyed entries
+    /// are not counted, as the ally pickers skip them.
     /// </summary>
     public override bool Satisfied()
     {
-      return _enemyPack.ActivePack.Count > 1;
+      return _enemyPack.ActivePack.Count(x => !x.IsDestroyedOrNull()) > 1;
     }
   }
 }
