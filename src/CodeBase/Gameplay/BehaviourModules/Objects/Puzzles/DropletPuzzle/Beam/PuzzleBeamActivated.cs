@@ -47,7 +47,7 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam
     /// Runs after beam tracing in Update, so a frame with no NotifyActivatedEvent call counts as
     /// not hit.
     /// </summary>
-    private void LateUpdate()
+    protected virtual void LateUpdate()
     {
       if (activatedLastFrame && !activatedThisFrame)
         OnStateChanged?.Invoke(false);

@@ -34,7 +34,11 @@ namespace CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam
     /// <summary>
     /// Resets the counter each frame, so activations only count within one frame.
     /// </summary>
-    private void LateUpdate() => _currentBeams = 0;
+    protected override void LateUpdate()
+    {
+      base.LateUpdate();
+      _currentBeams = 0;
+    }
 
     private void Increment()
     {
