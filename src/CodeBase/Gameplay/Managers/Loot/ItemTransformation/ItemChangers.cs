@@ -59,18 +59,6 @@ namespace CodeBase.Gameplay.Managers.Loot.ItemTransformation
                     .AddItem(item)
                     .AddAscension(item.Ascension)
                     .isLeveledUp = true;
-
-                CreateItemEntity.Empty()
-                    .AddId(item.InstanceId)
-                    .AddItem(item)
-                    .AddAscension(item.Ascension)
-                    .isLeveledUp = true;
-
-                CreateItemEntity.Empty()
-                    .AddId(item.InstanceId)
-                    .AddItem(item)
-                    .AddAscension(item.Ascension)
-                    .isLeveledUp = true;
             }
         }
     }
