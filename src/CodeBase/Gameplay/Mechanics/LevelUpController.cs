@@ -62,10 +62,10 @@ namespace CodeBase.Gameplay.Mechanics
 
     public void Apply()
     {
-      _levelUpService.Apply();
       // Charges exactly what the pending points cost, the difference between held gold and the
-      // remaining budget.
+      // remaining budget, before the service applies and saves.
       _inventory.RemoveGold(_inventory.Gold - _leftGold);
+      _levelUpService.Apply();
       DataReset();
     }
 
