@@ -15,7 +15,7 @@ namespace CodeBase.Gameplay.ViewInfrastructure.CameraShake
       LazyResolve<CameraController> camera)
     {
       _camera = camera;
-      _shakes = game.GetGroup(GameMatcher.CameraShake);
+      _shakes = game.GetGroup(GameMatcher.AllOf(GameMatcher.CameraShake).NoneOf(GameMatcher.StrongShake, GameMatcher.SuperStrongShake));
     }
 
     public override void Execute()
