@@ -19,7 +19,7 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
         /// string.Format puts nothing where the number goes. The same null value is also passed on
         /// as the highlighted value. Player choices use ToPlayerLine with a lambda, so each
         /// branch's lines are built only when that branch is picked. Lines placed after the outer
-        /// SaysOneOf run after whichever branch finishes.
+        /// SaysOneOf run after the deal branch; the refusals play their own and end with ForceEnd.
         /// </summary>
         public IEnumerable<DialogLine> lines =>
             new DialogLine[]
@@ -149,7 +149,8 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                                         DialogRepository.ImpChangesOpacity(1f, 0.75f),
                                         DialogRepository.ProgressSaves,
                                         DialogRepository.SetQuestStep(QuestId.UnclesTask, QuestStepId.DefeatTheFirstHero),
-                                        "Greed".DeactivatesPermanently()
+                                        "Greed".DeactivatesPermanently(),
+                                        DialogRepository.ForceEnd
                                     }))
                         }),
                     "I'm not interested in anything you can offer.".ToPlayerLine("deal_1_no", () =>
@@ -161,7 +162,8 @@ namespace CodeBase.StaticData.Dialogs.PlaceOfOrigin
                             DialogRepository.ImpChangesOpacity(1f, 0.75f),
                             DialogRepository.ProgressSaves,
                             DialogRepository.SetQuestStep(QuestId.UnclesTask, QuestStepId.DefeatTheFirstHero),
-                            "Greed".DeactivatesPermanently()
+                            "Greed".DeactivatesPermanently(),
+                            DialogRepository.ForceEnd
                         })),
                 "Greed".Says("Your choice. Was it worth it?..", "outro_1", 1.7f),
                 DialogRepository.ShortSilence,
