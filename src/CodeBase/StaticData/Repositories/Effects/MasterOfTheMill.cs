@@ -134,10 +134,10 @@ namespace CodeBase.StaticData.Repositories.Effects
                 }
             });
 
-            // Its buildup target is FreezeBuildupGainer rather than a dedicated status imprint,
-            // unlike the stun chain above; full buildup fires WindWallFullBuildupFreeze.
+            // Its buildup target is the shared FreezeBuildupStatus rather than a dedicated status
+            // imprint, unlike the stun chain above; full buildup fires WindWallFullBuildupFreeze.
             repo.AddImprint(EffectTypeId.WindWallFreezeBuildupGainer, StatusBuilder
-                    .StatusBuildupGainer(EffectTypeId.FreezeBuildupGainer,
+                    .StatusBuildupGainer(EffectTypeId.FreezeBuildupStatus,
                         EffectParams.FromIdAsList(EffectTypeId.WindWallFullBuildupFreeze),
                         100, 1, -1, 1f, 1f)
                     .With(x => x.Category = EffectCategory.Negative)
