@@ -59,9 +59,9 @@ namespace Gameplay.Combat.LockTarget
               targetToLockOn.isLockedOnTarget = true;
             }              
           }
-
-          request.Destroy();
         }
+
+        request.Destroy();
       }
     }
   }
