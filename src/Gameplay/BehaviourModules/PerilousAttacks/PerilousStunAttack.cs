@@ -12,6 +12,7 @@ using Common.Extensions;
 using Common.Timers.Cooldowns;
 using Gameplay.BehaviourModules.PerilousAttacks;
 using UnityEngine.Scripting;
+using Assets.CodeBase.StaticData.EntityIds;
 
 namespace Gameplay.BehaviourModules.PerilousAttacks
 {
@@ -135,6 +136,12 @@ namespace Gameplay.BehaviourModules.PerilousAttacks
             var monster = base.AddBehaviourComponent(minionController);
             monster.Cooldown = Cooldown;
             monster.AnimationIndex = AnimationIndex;
+            monster.Params = new PerilousAttackParams
+            {
+                ParryCheckDuration = ParryCheckDuration,
+                Effects = new List<EffectDescription>
+                    { EffectDescription.FromId(EffectTypeId.StunStatus, 0f, 0f, StunDuration) }
+            };
             return monster;
         }
     }
