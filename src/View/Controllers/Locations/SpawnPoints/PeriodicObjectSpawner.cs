@@ -93,9 +93,8 @@ namespace View.Controllers.Locations.SpawnPoints
 		{
 			_delayed.SafeDestroy();
 			_delayed = null;
-			// Disabling drops the pending delay and the promise; the promise is only created in
-			// Awake, so it is not rebuilt on re-enable.
-			SpawnedAllPromise = null;
+			// Disabling drops the pending delay but keeps the promise, which the spawns after
+			// re-enabling resolve.
 		}
 	}
 }
