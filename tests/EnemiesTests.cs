@@ -16,6 +16,8 @@ using Assets.CodeBase.View.Controllers.MainCamera;
 using Assets.CodeBase.Infrastructure.GameplayStates;
 using Assets.CodeBase.View.Core.Parallax;
 using Assets.CodeBase.View.PlayerInput.Commands;
+using CodeBase.Gameplay.BehaviourModules.CastSpells;
+using CodeBase.Gameplay.BehaviourModules.CastSpells.Conditions;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
 using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam;
@@ -34,6 +36,7 @@ using Gameplay.Bosses.AbilityScenarios.Sequences.Nodes;
 using Gameplay.BehaviourModules.Objects;
 using Gameplay.BehaviourModules.Objects.Switches;
 using Gameplay.BehaviourModules.Objects.Traps;
+using Gameplay.BehaviourModules.PerilousAttacks;
 using Gameplay.BehaviourModules.Tutorial.Behaviours;
 using Gameplay.Bosses.Midgets;
 using Gameplay.Bosses.PlaceOfOrigin;
@@ -191,6 +194,51 @@ namespace Game.Tests
 
             Assert.Single(given, true);
             Assert.Equal(given, later);
+        }
+
+        [Fact]
+        public void CasterCastsNoSpellNeedingAlliesWhenItsOnlyAllyIsDestroyed()
+        {
+            EnemyPackController pack = Location.Resolve<EnemyPackController>();
+            MinionController caster = pack.SetupRegisteredAndActivate(new Monster("Caster", 100f).AddSimpleBehaviour<AutoCastSpellsBehaviour>(), pack.transform, false, false);
+            MinionController ally = pack.SetupRegisteredAndActivate(new Monster("Ally", 100f), pack.transform, false, false);
+            caster.GetBehaviour<AutoCastSpellsBehaviour>().SpellSetups = new List<SpellSetup> { new SpellSetup { Conditions = new List<SpellCondition> { new HasAliveAlliesCondition() } } };
+            Object.Destroy(ally.gameObject); // gone, still listed in the pack
+            Location.RunFrames(1);
+            caster.Conductor.SetState(Animator.StringToHash("Base Layer.Idle")); // as its animator enters the state
+
+            caster.GetBehaviour<AutoCastSpellsBehaviour>().Act();
+
+            Assert.False(caster.Conductor.Animator.GetBool("IsCasting"));
+            KillPack(pack);
+        }
+
+        [Fact]
+        public void PerilousStunAttackMakesTheNextBlowPerilousWithItsParryCheckAndStun()
+        {
+            EnemyPackController pack = Location.Resolve<EnemyPackController>();
+            Monster stunner = new Monster("Stunner", 100f).AddSimpleBehaviour<AutoAttack>()
+                .AddBehaviour(new PerilousStunAttackImprint { ParryCheckDuration = 0.3f, StunDuration = 2f, AnimationIndex = 1 });
+            MinionController monster = pack.SetupRegisteredAndActivate(stunner, pack.transform, false, false);
+            // Its prefab's hit impact, which the attack's active frame turns on.
+            var impact = new GameObject("HitImpact");
+            impact.transform.SetParent(monster.transform, false);
+            HitImpact hitImpact = Location.Container.InstantiateComponent<HitImpact>(impact);
+            hitImpact.Collider = impact.AddComponent<CircleCollider2D>();
+            hitImpact.FxPref = new GameObject("HitFx");
+            hitImpact.FxPref.transform.SetParent(impact.transform);
+            Entitas.IGroup<AttackEntity> perilous = Contexts.sharedInstance.attack.GetGroup(AttackMatcher.Perilous);
+            Location.RunFramesUntil(() => monster.Conductor.Animator.GetBool("Ability1"), 60);
+
+            monster.Conductor.SetState(Animator.StringToHash("Base Layer.Ability1")); // as its animator enters the ability
+            monster.Conductor.OnAttackActiveFrameStartCallback(); // the blow's active frame
+
+            AttackEntity blow = Assert.Single(perilous.GetEntities());
+            Assert.Equal(0.3f, blow.ParryCheckDuration);
+            EffectDescription stun = Assert.Single(blow.Effects);
+            Assert.True(stun.Effect.EffectTypeId == EffectTypeId.StunStatus && stun.Effect.Value == 2f);
+            KillPack(pack);
+            Object.Destroy(GameObject.Find("HitFx(Clone)"));
         }
 
         [Fact]
