@@ -19,6 +19,10 @@ using Assets.CodeBase.View.Controllers.Enemies;
 using CodeBase.View.UI.Cursor;
 using View.UI.Cursor.Processors;
 using Assets.View.TechArt.PostProcessing;
+using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle;
+using CodeBase.Gameplay.BehaviourModules.Objects.Puzzles.DropletPuzzle.Beam;
+using CodeBase.Gameplay.ViewInfrastructure.CameraShake;
+using CodeBase.View.Controllers.Locations.SpawnPoints;
 using CodeBase.View.TechArt.PostProcessing;
 using CodeBase.View.UI.SavePointMenu;
 using CodeBase.View.UI.WindowService;
@@ -28,6 +32,7 @@ using Infrastructure.InputService;
 using Infrastructure.States.GameplayStates;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using View.Controllers.Locations.SpawnPoints;
 using View.TechArt.PostProcessing;
 using View.TechArt.PostProcessing.Blur;
 using View.TechArt.PostProcessing.ChromaticAberration;
@@ -94,6 +99,28 @@ namespace Game.Tests
             Object.Destroy(instance);
             Object.Destroy(prefab);
             Object.Destroy(camera);
+        }
+
+        [Fact]
+        public void ABeamGroupReportsItsStateOnWhenAChildIsHitAndOffOnceNoneIs()
+        {
+            _ = Location.Container; // built first, so the group is not placed in a scene the start unloads
+            var group = new GameObject("BeamGroup");
+            group.SetActive(false);
+            var consumer = new GameObject("Consumer").AddComponent<DropletPuzzlePuzzleBeamConsumer>();
+            consumer.transform.SetParent(group.transform);
+            consumer.Color = PuzzleColor.AllColors;
+            consumer.OnBeamActivated = new UnityEngine.Events.UnityEvent(); // as the engine serializes it
+            PuzzleGroupBeamSolveChecker checker = group.AddComponent<PuzzleGroupBeamSolveChecker>();
+            var states = new System.Collections.Generic.List<bool>();
+            checker.OnStateChanged += states.Add;
+            group.SetActive(true);
+
+            consumer.BeamInteraction(PuzzleColor.Blue);
+            Booted.RunFrames(3);
+            Object.Destroy(group);
+
+            Assert.Equal(new[] { true, false }, states);
         }
 
         [Fact]
@@ -308,6 +335,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheNormalShakeLeavesAStrongShakeToItsOwnSystem()
+        {
+            ShakeCameraSystem normalShakes = Location.Resolve<ISystemFactory>().Create<ShakeCameraSystem>();
+            GameEntity strong = Assets.Entitas.CreateEntity.AsStrongCameraShake();
+            GameEntity normal = Assets.Entitas.CreateEntity.AsCameraShake();
+
+            normalShakes.Execute();
+            bool strongLeft = strong.isEnabled, normalPlayed = !normal.isEnabled;
+            Location.RunFrames(1);
+
+            Assert.True(strongLeft && normalPlayed);
+            Assert.False(strong.isEnabled);
+        }
+
+        [Fact]
         public void HudBarsFollowTheHerosHpStaminaRageAndBuildups()
         {
             HudContainer hud = Location.Resolve<HudContainer>();
@@ -415,6 +457,39 @@ namespace Game.Tests
 
             Assert.Equal("960/1000", hp);
             Assert.Equal("30", stamina);
+        }
+
+        [Fact]
+        public void ASpawnerSwitchedOffAndOnStillLetsItsKillerKillOnceItHasSpawnedAll()
+        {
+            MinionController target = Location.Monster();
+            var killer = new GameObject("Killer");
+            killer.SetActive(false);
+            killer.AddComponent<KillOnChildSpawnersFinished>().KillTarget = target;
+            var spawnerObject = new GameObject("Spawner");
+            spawnerObject.transform.SetParent(killer.transform);
+            PeriodicObjectSpawner spawner = spawnerObject.AddComponent<PeriodicObjectSpawner>();
+            var drop = new GameObject("SpawnedDrop");
+            drop.SetActive(false);
+            spawner.Items.Add(new GameObjectWithWeight { Prefab = drop });
+            spawner.EndlessSpawn = false;
+            spawner.SpawnCount = 2;
+            spawner.SpawnDelayMin = spawner.SpawnDelayMax = spawner.SpawnPeriodMin = spawner.SpawnPeriodMax = 0.1f;
+            killer.SetActive(true);
+            Location.RunFrames(1);
+
+            spawner.gameObject.SetActive(false);
+            spawner.gameObject.SetActive(true);
+            Location.RunFramesUntil(() => target.Monster.IsDead, 120);
+            bool killed = target.Monster.IsDead;
+            Location.Resolve<EnemyPackController>().KillActivePack();
+            Location.RunFrames(5);
+            Object.Destroy(killer);
+            Object.Destroy(drop);
+            foreach (GameObject spawned in Object.FindObjectsOfType<Transform>(true).Where(x => x.name == "SpawnedDrop(Clone)").Select(x => x.gameObject))
+                Object.Destroy(spawned);
+
+            Assert.True(killed);
         }
 
         [Fact]
