@@ -1,11 +1,14 @@
 using System.Collections.Generic;
+using System.Linq;
 using Assets.CodeBase.Gameplay;
 using Assets.CodeBase.Gameplay.Mechanics;
 using Assets.CodeBase.Gameplay.Mechanics.Items;
 using Assets.CodeBase.Gameplay.Mechanics.Monsters;
 using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
+using Assets.CodeBase.View.Controllers;
 using Assets.CodeBase.View.Controllers.Enemies;
+using CodeBase.View.UI.StatusEffects;
 using Gameplay.Combat.Attacks;
 using Gameplay.EffectProcessing;
 using Gameplay.EffectProcessing.Common;
@@ -192,6 +195,30 @@ namespace Game.Tests
             Assert.Equal(8, poisoned, 0); // a poison of value 1 takes a fifth (a regeneration tick may add a quarter)
             Assert.Equal(10, Healed(), 0);
             player.RestoreFullHp();
+        }
+
+        [Fact]
+        public void TheWindWallsFreezeBuildupGoesIntoTheFreezeBuildupStatus()
+        {
+            Location.RunFrames(1);
+            Player player = Location.Player;
+            // The hero's buildup icon's colours, as its inspector holds them: at least the one for elements without their own.
+            StatusEffectDisplay icon = Location.Resolve<HudContainer>().BuildupEffectsController.BuildupDisplayPrefab;
+            List<ColorByElement> colors = icon.ColorsByElement;
+            icon.ColorsByElement = new List<ColorByElement> { new ColorByElement { Element = Element.Unknown } };
+
+            EffectDescription.FromId(EffectTypeId.WindWallFreezeBuildupGainer).AsEffect(player, player);
+            Location.RunFrames(2);
+            float? buildup = player.Status(EffectTypeId.FreezeBuildupStatus)?.Buildup;
+            bool gainerIsAStatus = player.HasStatus(EffectTypeId.FreezeBuildupGainer);
+            foreach (EffectEntity status in player.AllStatuses().Where(s => s.Prototype is EffectTypeId.FreezeBuildupStatus or EffectTypeId.FreezeBuildupGainer).ToList())
+                status.isUnapplied = true;
+            Location.RunFrames(2);
+            icon.ColorsByElement = colors;
+
+            Assert.Equal(2, buildup); // the imprint's value
+            Assert.False(gainerIsAStatus);
+            Assert.False(player.HasStatus(EffectTypeId.FreezeBuildupStatus));
         }
 
         [Fact]

@@ -21,6 +21,7 @@ using Assets.CodeBase.StaticData.EntityIds;
 using Assets.CodeBase.StaticData.Repositories;
 using CodeBase.Gameplay.Mechanics.GoldenPouring;
 using CodeBase.Gameplay.Mechanics.Items;
+using CodeBase.Gameplay.Managers.Loot.ItemTransformation;
 using CodeBase.Gameplay.Quests;
 using CodeBase.Gameplay.Wiki;
 using CodeBase.Data;
@@ -39,6 +40,8 @@ using CodeBase.Gameplay.Mechanics.Items.Durability;
 using Gameplay.EffectProcessing.Items;
 using Gameplay.EffectProcessing.Items.ItemAscension;
 using Gameplay.Mechanics.Items;
+using Infrastructure.Identifiers;
+using View.Controllers.Items.Trade;
 using Xunit;
 
 namespace Game.Tests
@@ -383,6 +386,30 @@ namespace Game.Tests
 
             costs.Remove(ItemDurabilitySpender.Walking);
             gear.RemoveItem(ItemPrototypeId.UnclesCuff);
+        }
+
+        [Fact]
+        public void TheMillsSizeChangerShrinksItsItemsToOneCellAndAscendsEachOnce()
+        {
+            Location.RunFrames(1);
+            var gameObject = new GameObject("PuzzleContainer");
+            gameObject.SetActive(false);
+            gameObject.AddComponent<UniqueId>().GenerateNewId();
+            ConstrainedInventory container = gameObject.AddComponent<ConstrainedInventory>();
+            ChangeItemSizeBehaviour changer = gameObject.AddComponent<ChangeItemSizeBehaviour>().With(x => x.ItemContainer = container);
+            Location.Container.Inject(changer);
+            gameObject.SetActive(true);
+            Item cuff = Repo.Items.Get(ItemPrototypeId.UnclesCuff);
+            cuff.Ascension = new Ascension { MaxLevel = 5 };
+            cuff.ContainerPlacement = new ContainerPlacement(2, 3);
+            container.Items.Add(cuff);
+
+            changer.ChangeSize();
+            Location.RunFrames(2);
+            Object.Destroy(gameObject);
+
+            Assert.Equal((1, 1), (cuff.ContainerPlacement.Width, cuff.ContainerPlacement.Height));
+            Assert.Equal(2, cuff.Ascension.Level);
         }
 
         [Fact]
