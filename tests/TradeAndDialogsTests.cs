@@ -275,6 +275,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RefusingGreedsDealPlaysItsClosingOnce()
+        {
+            _ = Location.Container;
+            ProgressData progress = Location.Player.GameData;
+            Booted.Resolve<IProgressService>().Progress = progress;
+            (Assets.CodeBase.Common.Game.DialogImp.ActorName, Assets.CodeBase.Common.Game.DialogImp.EnemyConductor) = (DialogRepository.imp, null);
+            (string profile, CodeBase.Data.QuestData quests) = (progress.Profile, progress.QuestData);
+            progress.Profile = "test-" + System.Guid.NewGuid().ToString("N"); // the closing saves
+            progress.QuestData = new CodeBase.Data.QuestData();
+            // Greed's deal as a stage dialog plays it, under a scenario of its own.
+            Repo.Dialogs.AddStageDialogScenario(DialogScenarioId.None, new CodeBase.StaticData.Dialogs.PlaceOfOrigin.PlaceOfOrigin().lines.ToArray());
+            StageDialogController dialog = Dialog(DialogScenarioId.None, "Greed");
+            Input.SetKey(KeyCode.Space, true); // the player skips the speeches
+
+            dialog.Play();
+            Choose("deal_1_question");
+            Choose("deal_2_no");
+            // The save is written on the thread pool, in real time, not in frames.
+            Location.RunFramesUntil(() => { System.Threading.Thread.Sleep(1); return AnimationsEnded() && !dialog.IsPlaying(); }, 3000);
+            Input.SetKey(KeyCode.Space, false);
+            CodeBase.Data.QuestData set = progress.QuestData;
+            Object.Destroy(dialog.gameObject);
+            Repo.Dialogs.ScenarioById.Remove(DialogScenarioId.None);
+            (progress.Profile, progress.QuestData) = (profile, quests);
+
+            // Set once, the quest's step is not archived as done by a second closing.
+            Assert.Equal(CodeBase.Gameplay.Quests.QuestStepId.DefeatTheFirstHero, Assert.Single(set.ActiveQuests).ActiveStep.Id);
+            Assert.Empty(set.CompletedQuests);
+            Assert.Equal(typeof(PlayingState), Location.Resolve<GameplayStateMachine>().ActiveStateType);
+        }
+
+        [Fact]
         public void AnActorWithoutTheLinesAudioClipGoesOnToItsNextLine()
         {
             _ = Location.Container;
@@ -459,6 +491,53 @@ namespace Game.Tests
             Assert.Equal(before + 1, raised);
             Assert.Equal(level + 1, raisedLevel);
             Assert.Equal(100000 - price, player.Inventory.Gold);
+        }
+
+        [Fact]
+        public void TheLevelUpScreenSavesTheGoldLeftAfterThePointsItBought()
+        {
+            _ = Location.Container;
+            Assets.CodeBase.Gameplay.Player player = Location.Player;
+            Booted.Resolve<IProgressService>().Progress = player.GameData;
+            var gameObject = new GameObject("LevelUp");
+            gameObject.SetActive(false);
+            LevelUpController levelUp = gameObject.AddComponent<LevelUpController>();
+            Location.Container.Inject(levelUp);
+            gameObject.SetActive(true);
+            (int gold, float strength, int level, string profile) = (player.Inventory.Gold, player.MainStats[StatsMain.Strength].Base, player.Stats.Level, player.GameData.Profile);
+            player.Inventory.Gold = 100000;
+            player.GameData.Profile = "test-" + System.Guid.NewGuid().ToString("N"); // applying saves the game
+            string folder = System.IO.Path.Combine(ReadWriteProgressService.SavesFolder, player.GameData.Profile);
+            Location.RunFrames(1); // its Start takes the held gold as the budget
+
+            levelUp.IncreaseStrength();
+            int left = levelUp.LeftGold;
+            levelUp.Apply();
+            // The save is written on the thread pool, in real time, not in frames: it is read once its file is closed.
+            Location.RunFramesUntil(() => { System.Threading.Thread.Sleep(1); return System.IO.Directory.Exists(folder) && System.IO.Directory.GetFiles(folder, "*.dat").Any(Closed); }, 3000);
+            ProgressData saved = null;
+            Booted.Resolve<IReadWriteProgressService>().ReadOrInitialize(player.GameData.Profile).Then(x => saved = x);
+            Location.RunFramesUntil(() => { System.Threading.Thread.Sleep(1); return saved != null; }, 3000);
+            Object.Destroy(gameObject);
+            player.MainStats[StatsMain.Strength].Base = strength;
+            player.Stats.Level = level;
+            (player.Inventory.Gold, player.GameData.Profile) = (gold, profile);
+
+            Assert.True(left < 100000);
+            Assert.Equal(left, saved.InventoryData.Gold);
+
+            static bool Closed(string path)
+            {
+                try
+                {
+                    using System.IO.FileStream file = System.IO.File.OpenRead(path);
+                    return file.Length > 0;
+                }
+                catch (System.IO.IOException)
+                {
+                    return false;
+                }
+            }
         }
 
         [Fact]
