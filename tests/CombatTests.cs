@@ -229,6 +229,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASwitchPressedWithNothingLockedDoesNotMoveTheNextLock()
+        {
+            MinionController left = Location.Monster(), middle = Location.Monster(), right = Location.Monster();
+            left.transform.position += UnityEngine.Vector3.left * 3;
+            right.transform.position += UnityEngine.Vector3.right * 3;
+            left.EnteredBattle(); // as their pack enters the battle
+            middle.EnteredBattle();
+            right.EnteredBattle();
+            Location.RunFrames(1);
+
+            Press(x => x.SwitchTargetLeft);
+            Press(x => x.LockTarget);
+            bool middleLockedAfterLeft = middle.MinionEntity.isLockedOnTarget;
+            Press(x => x.LockTarget);
+            Press(x => x.SwitchTargetRight);
+            Press(x => x.LockTarget);
+            bool middleLockedAfterRight = middle.MinionEntity.isLockedOnTarget;
+            Press(x => x.LockTarget);
+            Location.Resolve<EnemyPackController>().KillActivePack();
+            Location.RunFrames(5);
+
+            Assert.True(middleLockedAfterLeft);
+            Assert.True(middleLockedAfterRight);
+        }
+
+        [Fact]
         public void AHeroSpellHealsAndItsCooldownRuns()
         {
             var scheme = new Assets.CodeBase.Gameplay.Mechanics.Skills.SpellLevelScheme { EffectTypeId = EffectTypeId.Heal, Cooldown = 0.5f };
