@@ -43,7 +43,7 @@ namespace Game.Tests
         private static void RunFramesUntil(Func<bool> condition) =>
             Booted.RunFramesUntil(() => { Thread.Sleep(1); return condition(); }, 2000);
 
-        private static ProgressData Read(string profile)
+        internal static ProgressData Read(string profile)
         {
             ProgressData progress = null;
             bool done = false;

@@ -499,11 +499,8 @@ namespace Game.Tests
             _ = Location.Container;
             Assets.CodeBase.Gameplay.Player player = Location.Player;
             Booted.Resolve<IProgressService>().Progress = player.GameData;
-            var gameObject = new GameObject("LevelUp");
-            gameObject.SetActive(false);
-            LevelUpController levelUp = gameObject.AddComponent<LevelUpController>();
-            Location.Container.Inject(levelUp);
-            gameObject.SetActive(true);
+            LevelUpController levelUp = InfrastructureTests.Make<LevelUpController>(container: Location.Container);
+            levelUp.gameObject.SetActive(true);
             (int gold, float strength, int level, string profile) = (player.Inventory.Gold, player.MainStats[StatsMain.Strength].Base, player.Stats.Level, player.GameData.Profile);
             player.Inventory.Gold = 100000;
             player.GameData.Profile = "test-" + System.Guid.NewGuid().ToString("N"); // applying saves the game
@@ -515,10 +512,8 @@ namespace Game.Tests
             levelUp.Apply();
             // The save is written on the thread pool, in real time, not in frames: it is read once its file is closed.
             Location.RunFramesUntil(() => { System.Threading.Thread.Sleep(1); return System.IO.Directory.Exists(folder) && System.IO.Directory.GetFiles(folder, "*.dat").Any(Closed); }, 3000);
-            ProgressData saved = null;
-            Booted.Resolve<IReadWriteProgressService>().ReadOrInitialize(player.GameData.Profile).Then(x => saved = x);
-            Location.RunFramesUntil(() => { System.Threading.Thread.Sleep(1); return saved != null; }, 3000);
-            Object.Destroy(gameObject);
+            ProgressData saved = InfrastructureTests.Read(player.GameData.Profile);
+            Object.Destroy(levelUp.gameObject);
             player.MainStats[StatsMain.Strength].Base = strength;
             player.Stats.Level = level;
             (player.Inventory.Gold, player.GameData.Profile) = (gold, profile);
